@@ -1,0 +1,61 @@
+using Common;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace AppCore.Common
+{
+    /// <summary>
+    /// Synchronous load cache keyed by path, cleared per asset bundle when that bundle unloads.
+    /// </summary>
+    public static class ResourcePool
+    {
+        private class Context
+        {
+            public UnityEngine.Object Object { get; set; }
+            public string AssetBundleName { get; set; }
+        }
+
+        private static readonly Dictionary<string, Context> _contexts = new Dictionary<string, Context>();
+
+        public static Action<string, UnityEngine.Object> OnUnload { get; set; }
+
+        public static void Init()
+        {
+            ResourceLoader.Instance.OnAssetBundleUnload += AssetBundleUnload;
+        }
+
+        public static UnityEngine.Object LoadResource(string path, Type type)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+
+            // Failed loads are cached as null and not retried until their bundle unloads.
+            if (!_contexts.TryGetValue(path, out var ctx))
+            {
+                ctx = new Context
+                {
+                    Object = ResourceLoader.Instance.Load(path, type, out var assetBundleName), AssetBundleName = assetBundleName
+                };
+                _contexts.Add(path, ctx);
+            }
+
+            return ctx.Object;
+        }
+
+        private static void AssetBundleUnload(string assetBundleName)
+        {
+            _contexts.RemoveAll((path, ctx) => ctx.AssetBundleName == assetBundleName, (path, ctx) =>
+            {
+                // Listeners are notified before the object is destroyed so they can drop their
+                // references.
+                OnUnload?.Invoke(path, ctx.Object);
+                // allowDestroyingAssets is true because these are loaded assets, not scene
+                // objects.
+                UnityEngine.Object.DestroyImmediate(ctx.Object, true);
+            });
+        }
+    }
+}

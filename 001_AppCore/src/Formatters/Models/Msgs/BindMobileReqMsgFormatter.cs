@@ -1,0 +1,72 @@
+// 代码自动生成，请勿修改
+#pragma warning disable 1591
+#pragma warning disable 169
+#pragma warning disable 1570
+#pragma warning disable 0219
+using System;
+using System.Buffers;
+using MessagePack;
+using MessagePack.Internal;
+using MessagePack.Formatters;
+using AppCore.Formatters.Models;
+
+namespace AppCore.Formatters.Models.Msgs {
+    /// <summary>
+    /// Writes a fixed 4-element array of strings in the order nation code, mobile, password, auth
+    /// code; the reader depends on exactly this order.
+    /// </summary>
+    public sealed class BindMobileReqMsgFormatter : MessagePack.Formatters.IMessagePackFormatter<global::Models.Msgs.BindMobileReqMsg> {
+        public void Serialize(ref MessagePackWriter writer, global::Models.Msgs.BindMobileReqMsg value, MessagePackSerializerOptions options) {
+            var _resolver = options.Resolver;
+            writer.WriteArrayHeader(4);
+            // Null strings pass through the string formatter, so a missing value travels as nil
+            // and comes back as null.
+            _resolver.GetFormatterWithVerify<string>().Serialize(ref writer, value.NationCode, options);
+            _resolver.GetFormatterWithVerify<string>().Serialize(ref writer, value.Mobile, options);
+            _resolver.GetFormatterWithVerify<string>().Serialize(ref writer, value.Password, options);
+            _resolver.GetFormatterWithVerify<string>().Serialize(ref writer, value.AuthCode, options);
+        }
+
+        public global::Models.Msgs.BindMobileReqMsg Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options) {
+            if (reader.TryReadNil()) {
+                throw new System.InvalidOperationException("typecode is null, struct not supported");
+            }
+
+            var _resolver = options.Resolver;
+            var length = reader.ReadArrayHeader();
+            string nationCode = default(string);
+            string mobile = default(string);
+            string password = default(string);
+            string authCode = default(string);
+
+            // Each position maps to one field; positions beyond 3 are skipped, and a short array
+            // leaves the later strings null.
+            for (int i = 0; i < length; i++) {
+                switch (i) {
+                    case 0:
+                        nationCode = _resolver.GetFormatterWithVerify<string>().Deserialize(ref reader, options);
+                        break;
+                    case 1:
+                        mobile = _resolver.GetFormatterWithVerify<string>().Deserialize(ref reader, options);
+                        break;
+                    case 2:
+                        password = _resolver.GetFormatterWithVerify<string>().Deserialize(ref reader, options);
+                        break;
+                    case 3:
+                        authCode = _resolver.GetFormatterWithVerify<string>().Deserialize(ref reader, options);
+                        break;
+                    default:
+                        reader.Skip();
+                        break;
+                }
+            }
+
+            return new global::Models.Msgs.BindMobileReqMsg {
+                NationCode = nationCode,
+                Mobile = mobile,
+                Password = password,
+                AuthCode = authCode
+            };
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Models;
+using Models.Msgs;
+
+namespace AppCore.Formatters.Models.Msgs
+{
+    /// <summary>
+    /// One-element array with the friend id only.
+    /// </summary>
+    public sealed class NotifyFriendOnlineHintMsgFormatter : global::MessagePack.Formatters.IMessagePackFormatter<NotifyFriendOnlineHintMsg>
+    {
+        public void Serialize(ref global::MessagePack.MessagePackWriter writer, NotifyFriendOnlineHintMsg value, global::MessagePack.MessagePackSerializerOptions options)
+        {
+
+            writer.WriteArrayHeader(1);
+            writer.Write(value.FriendId);
+        }
+
+        public NotifyFriendOnlineHintMsg Deserialize(ref global::MessagePack.MessagePackReader reader, global::MessagePack.MessagePackSerializerOptions options)
+        {
+            // A nil value throws instead of producing a message.
+            if (reader.TryReadNil())
+            {
+                throw new global::System.InvalidOperationException("typecode is null, struct not supported");
+            }
+
+
+            var length = reader.ReadArrayHeader();
+            var __FriendId__ = default(int);
+
+            // Extra items are skipped; an empty array yields FriendId zero.
+            for (int i = 0; i < length; i++)
+            {
+                switch (i)
+                {
+                    case 0:
+                        __FriendId__ = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.Skip();
+                        break;
+                }
+            }
+
+            return new NotifyFriendOnlineHintMsg
+            {
+                FriendId = __FriendId__,
+            };
+        }
+    }
+}

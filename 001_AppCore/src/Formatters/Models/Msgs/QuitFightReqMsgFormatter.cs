@@ -1,0 +1,46 @@
+// 代码自动生成，请勿修改
+#pragma warning disable 1591
+#pragma warning disable 169
+#pragma warning disable 1570
+#pragma warning disable 0219
+using System;
+using System.Buffers;
+using MessagePack;
+using MessagePack.Internal;
+using MessagePack.Formatters;
+using AppCore.Formatters.Models;
+
+namespace AppCore.Formatters.Models.Msgs {
+    /// <summary>
+    /// Written as an empty array rather than nil, so the reader's nil check passes and it still
+    /// gets a header.
+    /// </summary>
+    public sealed class QuitFightReqMsgFormatter : MessagePack.Formatters.IMessagePackFormatter<global::Models.Msgs.QuitFightReqMsg> {
+        public void Serialize(ref MessagePackWriter writer, global::Models.Msgs.QuitFightReqMsg value, MessagePackSerializerOptions options) {
+            var _resolver = options.Resolver;
+            writer.WriteArrayHeader(0);
+        }
+
+        public global::Models.Msgs.QuitFightReqMsg Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options) {
+            if (reader.TryReadNil()) {
+                throw new System.InvalidOperationException("typecode is null, struct not supported");
+            }
+
+            var _resolver = options.Resolver;
+            var length = reader.ReadArrayHeader();
+
+            // Case 0 falls through to default, so every element is skipped; the message has no
+            // fields to fill.
+            for (int i = 0; i < length; i++) {
+                switch (i) {
+                    case 0:
+                    default:
+                        reader.Skip();
+                        break;
+                }
+            }
+
+            return new global::Models.Msgs.QuitFightReqMsg {};
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Buffers;
+using MessagePack;
+using Models.Msgs;
+
+namespace AppCore.Formatters.Models.Msgs
+{
+    /// <summary>
+    /// RestoreRoomReqMsg carries no fields and is written as an empty array.
+    /// </summary>
+    public sealed class RestoreRoomReqMsgFormatter : MessagePack.Formatters.IMessagePackFormatter<global::Models.Msgs.RestoreRoomReqMsg>
+    {
+        public void Serialize(ref MessagePackWriter writer, global::Models.Msgs.RestoreRoomReqMsg value, MessagePackSerializerOptions options)
+        {
+            var formatterResolver = options.Resolver;
+            
+            // An empty array keeps the message non-nil, which Deserialize requires.
+            writer.WriteArrayHeader(0);
+        }
+
+        public global::Models.Msgs.RestoreRoomReqMsg Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+        {
+            if (reader.TryReadNil())
+            {
+                throw new System.InvalidOperationException("typecode is null, struct not supported");
+            }
+
+            var formatterResolver = options.Resolver;
+            var length = reader.ReadArrayHeader();
+            
+
+            // Any elements sent by a newer peer are skipped, and a default message is returned.
+            for (int i = 0; i < length; i++)
+            {
+                var key = i;
+
+                switch (key)
+                {
+                    default:
+                        reader.Skip();
+                        break;
+                }
+            }
+
+            var ____result = new global::Models.Msgs.RestoreRoomReqMsg();
+            return ____result;
+        }
+    }
+}

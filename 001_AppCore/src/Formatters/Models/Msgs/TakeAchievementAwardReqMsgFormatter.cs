@@ -1,0 +1,54 @@
+using Models.Msgs;
+using MessagePack;
+using MessagePack.Formatters;
+using System;
+using Models;
+
+namespace AppCore.Formatters.Models.Msgs
+{
+    /// <summary>
+    /// Writes TakeAchievementAwardReqMsg as a one-element array holding DefineName. The string goes
+    /// through the resolver's string formatter, so a null DefineName is written as nil.
+    /// </summary>
+    public sealed class TakeAchievementAwardReqMsgFormatter : IMessagePackFormatter<TakeAchievementAwardReqMsg>
+    {
+        public void Serialize(ref MessagePackWriter writer, TakeAchievementAwardReqMsg value, MessagePackSerializerOptions options)
+        {
+            var formatterResolver = options.Resolver;
+            writer.WriteArrayHeader(1);
+            formatterResolver.GetFormatterWithVerify<string>().Serialize(ref writer, value.DefineName, options);
+        }
+
+        public TakeAchievementAwardReqMsg Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+        {
+// A nil in place of the whole message throws. A nil DefineName inside the array is still accepted.
+if (reader.TryReadNil())
+{
+    throw new InvalidOperationException("typecode is null, struct not supported");
+}
+
+var formatterResolver = options.Resolver;
+            var length = reader.ReadArrayHeader();
+            var __DefineName__ = default(string);
+
+            for (int i = 0; i < length; i++)
+            {
+                switch (i)
+    {
+        case 0:
+            __DefineName__ = formatterResolver.GetFormatterWithVerify<string>().Deserialize(ref reader, options);
+            break;
+        default:
+            // Extra elements are skipped. An empty array leaves DefineName null, so consumers must
+            // handle null.
+            reader.Skip();
+            break;
+    }
+            }
+
+            var ____result = new TakeAchievementAwardReqMsg();
+            ____result.DefineName = __DefineName__;
+            return ____result;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using MessagePack;
+using MessagePack.Formatters;
+using Models;
+using Models.Msgs;
+using System.Buffers;
+using AppCore.Formatters.Models;
+namespace AppCore.Formatters.Models.Msgs
+{
+    /// <summary>
+    /// Writes TakeMailAttachmentsReqMsg as a one-element array holding MailId.
+    /// </summary>
+    public sealed class TakeMailAttachmentsReqMsgFormatter : IMessagePackFormatter<global::Models.Msgs.TakeMailAttachmentsReqMsg>
+    {
+        public void Serialize(ref MessagePackWriter writer, global::Models.Msgs.TakeMailAttachmentsReqMsg value, MessagePackSerializerOptions options)
+        {
+            IFormatterResolver formatterResolver = options.Resolver;
+            // The header must match the single write below.
+            writer.WriteArrayHeader(1);
+            writer.Write(value.MailId);
+        }
+
+        public global::Models.Msgs.TakeMailAttachmentsReqMsg Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
+        {
+            // Nil input throws rather than producing a null message.
+            if (reader.TryReadNil())
+            {
+                throw new InvalidOperationException("typecode is null, struct not supported");
+            }
+            IFormatterResolver formatterResolver = options.Resolver;
+            int num = reader.ReadArrayHeader();
+            int mailId = default(int);
+            // An empty array yields MailId 0, which cannot be told apart from a sent 0. Extra
+            // elements are skipped.
+            for (int i = 0; i < num; i++)
+            {
+                int num2 = i;
+                switch (num2)
+                {
+                    case 0:
+                        mailId = reader.ReadInt32();
+                        break;
+                    default:
+                        reader.Skip();
+                        break;
+                }
+            }
+
+            return new global::Models.Msgs.TakeMailAttachmentsReqMsg
+            {
+                MailId = mailId
+            };
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace Models
+{
+    /// <summary>
+    /// Members are implicit ordinals from 0; reordering them changes every stored value.
+    /// </summary>
+    public enum AccountType
+    {
+        Default,
+        Google,
+        Apple,
+        Facebook,
+        QQ,
+        WeiXin
+    }
+}

@@ -1,0 +1,8 @@
+namespace Models
+{
+    public enum AchievementType
+    {
+        Parent,
+        Child
+    }
+}

@@ -1,0 +1,11 @@
+namespace Models
+{
+    /// <summary>
+    /// ThisWeek is 0 and therefore the default.
+    /// </summary>
+    public enum PassRankType
+    {
+        ThisWeek,
+        LastWeek
+    }
+}

@@ -1,0 +1,11 @@
+using MessagePack;
+
+namespace Models
+{
+	[MessagePackObject]
+	public class RoomOption
+	{
+		[Key(0)]
+		public PropsModeOption PropsModeOption { get; set; }
+	}
+}

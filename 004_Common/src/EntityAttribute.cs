@@ -1,0 +1,12 @@
+using System;
+
+namespace Common
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class EntityAttribute : Attribute
+    {
+        public EntityAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CloseButton : MonoBehaviour
+{
+    public void OnClick()
+    {
+        UIBaseView panel = GetComponentInParent<UIBaseView>();
+        if (panel != null)
+            panel.Close();
+    }
+}

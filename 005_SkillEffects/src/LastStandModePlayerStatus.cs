@@ -1,0 +1,9 @@
+using UnityEngine;
+using Models;
+using AppCore.Controllers;
+
+// 乱斗模式玩家状态
+public class LastStandModePlayerStatus : MonoBehaviour
+{
+
+}

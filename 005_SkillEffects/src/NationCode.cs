@@ -1,0 +1,4 @@
+public class NationCode
+{
+    public const string DefaultNationCode = "86";
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using JALVEDOR.SDK;
+
+public class ShareButton : MonoBehaviour
+{
+    /// <summary>
+    /// Opens the screen crop view, passing Language.ShareContent.
+    /// </summary>
+    public void OnClick()
+    {
+        UICropScreenView.ShowCropScreenView( Language.ShareContent);
+    }
+}

@@ -1,0 +1,38 @@
+using AppCore.Common;
+using AppCore.PropsSkills;
+using Common;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SkillEffects
+{
+    public class ZhaYaoSkill : BaseSkillEffect
+    {
+        public ZhaYaoSkill(BasePropsSkill skill, PropsSkillType skillType) : base(skill, skillType)
+        {
+        }
+
+        /// <summary>
+        /// Spawns one pooled hit effect per targeted cell on the player's own board. Unknown cell
+        /// ids are skipped.
+        /// </summary>
+        protected override void DoOnAttackMe(BasePropsSkill skill, int attackerId, int targetId, List<long> cells)
+        {
+            Vector3 scale = new Vector3(PropsSkill.Define.HitEffectScaleX, PropsSkill.Define.HitEffectScaleY, 1f);
+            var checkerboard = View.MyCheckerboard;
+            foreach (var id in cells)
+            {
+                var cell = checkerboard.LineGrid.GetCell(id);
+                if (cell != null)
+                {
+                    var item = checkerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
+                    var go = GameObjectPool.Allocate(skill.Define.HitEffect);
+                    go.transform.SetParent(View.Transform);
+                    // Scale is set after parenting, so it is taken relative to View.Transform.
+                    go.transform.localScale = item.UIScale * scale;
+                    go.transform.position = item.transform.position;
+                }
+            }
+        }
+    }
+}

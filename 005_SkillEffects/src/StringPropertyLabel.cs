@@ -1,0 +1,36 @@
+using AppCore;
+using Common;
+using Tool;
+using UnityEngine;
+using UnityEngine.UI;
+using static Tool.CanvasHelper;
+
+public class StringPropertyLabel : MonoBehaviour
+{
+	[SerializeField]
+	private Text _Label;
+
+	[SerializeField]
+	private StringObserver _Observer;
+
+	private void Awake()
+	{
+		// The label changes only when the observer raises an event after StartObserve is called on
+		// enable.
+		_Observer.Events.AddListener((string name) =>
+		{
+			_Label.text = name;
+		});
+	}
+
+	void OnEnable()
+	{
+		// Observes whatever player exists at enable time, including null.
+		_Observer.StartObserve(PlayerManager.Instance.MyPlayer);
+	}
+
+	void OnDisable()
+	{
+		_Observer.StopObserve();
+	}
+}

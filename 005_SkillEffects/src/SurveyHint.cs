@@ -1,0 +1,52 @@
+using System;
+using Common;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows _HintImg until the player settings record the survey as read, re-checking every
+/// _TimerInterval on a timer.
+/// </summary>
+public class SurveyHint : MonoBehaviour
+{
+    [SerializeField] Image _HintImg;
+    [SerializeField] int _TimerInterval;
+
+    ITimer m_Timer;
+    void Start()
+    {
+        // Guard so only one timer and one exit handler are ever created per component.
+        if (m_Timer == null)
+        {
+            m_Timer = TimerFactory.Instance.Create(TimerType.UnityUpdate, "", false);
+            m_Timer.OnTick = OnTick;
+            m_Timer.Interval = _TimerInterval;
+            m_Timer.Immediately = true;
+            m_Timer.Active = true;
+            
+            AppCore.App instance = AppCore.App.Instance;
+            instance.OnBeforeExit = (Action<AppCore.App>)Delegate.Combine(instance.OnBeforeExit, new Action<AppCore.App>(OnBeforeExit));
+        }
+       
+    }
+
+    void OnDestroy()
+    {
+        AppCore.App instance = AppCore.App.Instance;
+        // A new delegate instance still removes the handler, because delegates compare equal by
+        // target and method.
+        instance.OnBeforeExit = (Action<AppCore.App>)Delegate.Remove(instance.OnBeforeExit, new Action<AppCore.App>(OnBeforeExit));
+    }
+
+    void OnBeforeExit(AppCore.App obj)
+    {
+        // Unhook the tick before destroying the timer so it cannot call back into this component.
+        m_Timer.OnTick = (Action<ITimer>)Delegate.Remove(m_Timer.OnTick, new Action<ITimer>(OnTick));
+        m_Timer.Destroy();
+    }
+
+    void OnTick(ITimer obj)
+    {
+        _HintImg.enabled = !PlayerSettings.Instance.Settings.ReadSurvey;
+    }
+}

@@ -1,0 +1,13 @@
+using Common;
+using UnityEngine;
+
+public class UIVIPHint1 : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
