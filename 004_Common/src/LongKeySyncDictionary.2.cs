@@ -8,57 +8,7 @@ namespace Common
     /// Values must be non-null. NotifyAdd subscribes to each value's PropertyChanged.
     /// </summary>
     [MessagePackObject]
-    public class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary where TValue : INotifyPropertyChanged
+    public partial class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary where TValue : INotifyPropertyChanged
     {
-        public Action<ILongKeySyncDictionary, long, object> OnAdd { get; set; }
-        public Action<ILongKeySyncDictionary, long, object> OnRemove { get; set; }
-        public Action<ILongKeySyncDictionary, object> OnItemChanged { get; set; }
-        
-        public bool Foreach(Func<long, object, bool> callback)
-        {
-            foreach (var kv in this)
-            {
-                if (!callback(kv.Key, kv.Value))
-                {
-                    return false;
-                }
-            }
-            
-            return true;
-        }
-
-        public object GetValue(long key)
-        {
-            return this[key];
-        }
-        
-        public void Add(long key, object value)
-        {
-            // The key is boxed so that the call binds to the base overload taking object key and
-            // value.
-            base.Add((object)key, value);
-        }
-
-        protected override void NotifyAdd(long key, TValue value)
-        {
-            // OnAdd runs before the subscription, so changes made inside the handler are not
-            // reported.
-            OnAdd?.Invoke(this, key, value);
-            value.PropertyChanged += ItemPropertyChanged;
-        }
-        
-        protected override void NotifyRemove(long key, TValue value)
-        {
-            // The handler is detached before OnRemove, so changes made during removal are not
-            // reported.
-            value.PropertyChanged -= ItemPropertyChanged;
-            OnRemove?.Invoke(this, key, value);
-        }
-
-        private void ItemPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            // Passes the changed item, not its key.
-            OnItemChanged?.Invoke(this, sender);
-        }
     }
 }

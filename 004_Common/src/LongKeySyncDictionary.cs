@@ -7,7 +7,7 @@ namespace Common
     /// changes come from each stored value's PropertyChanged for as long as the value stays in the
     /// dictionary.
     /// </summary>
-    public class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary
+    public partial class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary
         where TValue : System.ComponentModel.INotifyPropertyChanged
     {
         public Action<ILongKeySyncDictionary, long, object> OnAdd { get; set; }
@@ -39,7 +39,9 @@ namespace Common
 
         public void Add(long key, object value)
         {
-            Add(key, (TValue)value);
+            // The key is boxed so that the call binds to the base overload taking object key and
+            // value.
+            base.Add((object)key, value);
         }
         
         protected override void NotifyAdd(long key, TValue value)
