@@ -8,16 +8,6 @@ using Common;
 
 namespace Network
 {
-    internal enum KcpNetState
-    {
-        Disconnected,
-        Connecting,
-        /// <summary>
-        /// Connceted is spelled this way throughout, so rename every use together.
-        /// </summary>
-        Connceted
-    }
-
     public class KcpNetClient : INetClient, IKcpCallback
     {
         /// <summary>
@@ -150,7 +140,7 @@ namespace Network
             _sendQueue = new ActionBlock<ArraySegment<byte>>(SendQueueHandler);
 
             // If no ConnectAck arrives within 10 s, ConnectTimerTick tears the link down.
-            _connectTimer = TimerFactory.Instance.Create(TimerType.Scaling);
+            _connectTimer = TimerFactory.Instance.Create(TimerType.System);
             _connectTimer.Interval = ConnectTimeout;
             _connectTimer.OnTick += ConnectTimerTick;
             _connectTimer.Active = true;
@@ -347,7 +337,7 @@ namespace Network
                 _connectTimer = null;
             }
 
-            _heartbeatTimer = TimerFactory.Instance.Create(TimerType.Scaling);
+            _heartbeatTimer = TimerFactory.Instance.Create(TimerType.System);
             _heartbeatTimer.Interval = HeartbeatInterval;
             _heartbeatTimer.OnTick += HeartbeatTimerTick;
             _heartbeatTimer.Active = true;

@@ -88,7 +88,7 @@ namespace Network
                     {
                         if (_kcp != null)
                         {
-                            KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.DisconnectRequest);
+                            KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.Disconnect);
                             _kcp.SafeFlush();
                         }
                     }
@@ -110,7 +110,7 @@ namespace Network
 
             public bool Send(ref ArraySegment<byte> buffer)
             {
-                return Connected && KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.DataSend, ref buffer);
+                return Connected && KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.Transfer, ref buffer);
             }
 
             public void Output(IMemoryOwner<byte> buffer, int avalidLength)
@@ -218,7 +218,7 @@ namespace Network
                     switch (_state)
                     {
                         case KcpNetState.Connecting:
-                            if (id == KcpNetCommandId.ConnectSyn)
+                            if (id == KcpNetCommandId.Connect)
                             {
                                 _state = KcpNetState.Connceted;
                                 DoConnect();
@@ -227,17 +227,17 @@ namespace Network
                         case KcpNetState.Connceted:
                             switch (id)
                             {
-                                case KcpNetCommandId.DataSend:
+                                case KcpNetCommandId.Transfer:
                                     if (body.Array != null)
                                     {
                                         needReturn = true;
                                         DoReceive(body);
                                     }
                                     break;
-                                case KcpNetCommandId.HeartbeatSend:
+                                case KcpNetCommandId.Heartbeat:
                                     Interlocked.Exchange(ref _heartbeatTime, 0);
                                     break;
-                                case KcpNetCommandId.DisconnectRequest:
+                                case KcpNetCommandId.Disconnect:
                                     _state = KcpNetState.Disconnected;
                                     Task.Run(() =>
                                     {
@@ -346,7 +346,7 @@ namespace Network
 
             private void HeartbeatTimerTick(ITimer sender)
             {
-                KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.HeartbeatSend);
+                KcpNetProtocol.SendCommand(_kcp, KcpNetCommandId.Heartbeat);
             }
         }
         

@@ -1,0 +1,144 @@
+using System;
+using System.Net;
+using System.Net.WebSockets;
+using System.Threading;
+using System.Threading.Tasks;
+using Common;
+using Network;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class NetworkTests
+    {
+        public NetworkTests() => TestHost.Boot();
+
+        /// <summary>
+        /// A server that decodes each package and answers with the text reversed.
+        /// </summary>
+        private static void ServeEcho(INetServer server)
+        {
+            server.OnAddConnection += (s, connection) => connection.OnReceive += (c, bytes) =>
+            {
+                if (NetPackage.FromBytes(ref bytes, true, out var package))
+                {
+                    using (package)
+                    {
+                        var text = package.GetMessage<EchoMsg>().Text.ToCharArray();
+                        Array.Reverse(text);
+                        NetPackage.ToBytes(new EchoMsg { Text = new string(text) }, package.UserId, true, c.Send);
+                    }
+                }
+            };
+        }
+
+        private static string RoundTrip(string url)
+        {
+            var manager = Singleton<NetClientServiceManager>.Instance;
+            string answer = null;
+            manager.RegisterHandler<EchoMsg>((service, package) => answer = package.GetMessage<EchoMsg>().Text);
+            try
+            {
+                manager.Connect(url);
+                Assert.True(TestHost.Pump(() => manager.Connected), "not connected to " + url);
+                Assert.True(manager.Send(new EchoMsg { Text = "hello" }));
+                Assert.True(TestHost.Pump(() => answer != null), "no answer from " + url);
+                manager.Disconnect();
+                Assert.True(TestHost.Pump(() => manager.Service == null));
+                return answer;
+            }
+            finally
+            {
+                manager.UnregisterHandler<EchoMsg>();
+            }
+        }
+
+        [Fact]
+        public void TcpClientGetsTheServersDecodedAnswer()
+        {
+            var server = new TcpNetServer();
+            ServeEcho(server);
+            server.Start("127.0.0.1", 0);
+            try
+            {
+                Assert.Equal("olleh", RoundTrip($"tcp://127.0.0.1:{server.LocalEndPoint.Port}"));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void KcpClientGetsTheServersDecodedAnswer()
+        {
+            var server = new KcpNetServer();
+            ServeEcho(server);
+            server.Start("127.0.0.1", 0);
+            try
+            {
+                Assert.Equal("olleh", RoundTrip($"kcp://127.0.0.1:{server.LocalEndPoint.Port}"));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public async Task WebSocketClientGetsItsPackageBack()
+        {
+            var port = FreeTcpPort();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            var serverTask = Task.Run(async () =>
+            {
+                var context = await listener.GetContextAsync();
+                var ws = (await context.AcceptWebSocketAsync(null)).WebSocket;
+                var buffer = new byte[65536];
+                var result = await ws.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
+                await ws.SendAsync(new ArraySegment<byte>(buffer, 0, result.Count), WebSocketMessageType.Binary, true, CancellationToken.None);
+            });
+
+            Assert.Equal("hello", RoundTrip($"ws://127.0.0.1:{port}/"));
+            await serverTask.WaitAsync(TimeSpan.FromSeconds(10));
+        }
+
+        [Fact]
+        public void PackageFailsToDecryptWithAnotherKey()
+        {
+            var key = NetPackage.Key;
+            var bytes = NetPackage.ToBytes(new EchoMsg { Text = "secret" }, 7, true, b => b.AsSpan().ToArray());
+            try
+            {
+                NetPackage.Key = System.Text.Encoding.ASCII.GetBytes("ANOTHER_32_BYTE_KEY_FOR_THE_TEST");
+                var segment = new ArraySegment<byte>(bytes);
+                Assert.False(NetPackage.FromBytes(ref segment, true, out _));
+            }
+            finally
+            {
+                NetPackage.Key = key;
+            }
+
+            var again = new ArraySegment<byte>(bytes);
+            Assert.True(NetPackage.FromBytes(ref again, true, out var package));
+            using (package)
+            {
+                Assert.Equal(7, package.UserId);
+                Assert.Equal(typeof(EchoMsg), package.MessageType);
+                Assert.Equal("secret", package.GetMessage<EchoMsg>().Text);
+            }
+        }
+
+        internal static int FreeTcpPort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
