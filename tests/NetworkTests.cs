@@ -142,3 +142,51 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class KcpNetProtocolTests : System.Net.Sockets.Kcp.IKcpCallback
+    {
+        private readonly System.Net.Sockets.Kcp.Kcp _sender;
+        private class Drop : System.Net.Sockets.Kcp.IKcpCallback
+        {
+            public void Output(System.Buffers.IMemoryOwner<byte> buffer, int avalidLength) => buffer.Dispose();
+        }
+
+        private readonly System.Net.Sockets.Kcp.Kcp _receiver = new System.Net.Sockets.Kcp.Kcp(1, new Drop());
+
+        public KcpNetProtocolTests()
+        {
+            _sender = new System.Net.Sockets.Kcp.Kcp(1, this);
+            _sender.NoDelay(1, 10, 2, 1);
+        }
+
+        public void Output(System.Buffers.IMemoryOwner<byte> buffer, int avalidLength)
+        {
+            using (buffer)
+                _receiver.Input(buffer.Memory.Span.Slice(0, avalidLength));
+        }
+
+        [Fact]
+        public void CommandFramesArriveWholeAndACorruptOneIsRefused()
+        {
+            var body = new ArraySegment<byte>(System.Text.Encoding.UTF8.GetBytes("payload"));
+            Assert.True(KcpNetProtocol.SendCommand(_sender, KcpNetCommandId.Transfer, ref body));
+            _sender.SafeFlush();
+            Assert.True(KcpNetProtocol.ReceiveCommand(_receiver, out var id, out var received));
+            Assert.Equal(KcpNetCommandId.Transfer, id);
+            Assert.Equal("payload", System.Text.Encoding.UTF8.GetString(received));
+
+            // id, body size 3, body, then a checksum that does not match
+            _sender.Send(new byte[] { KcpNetCommandId.Transfer, 3, 0, 0, 0, 1, 2, 3, 0, 0, 0, 0 });
+            _sender.SafeFlush();
+            Assert.False(KcpNetProtocol.ReceiveCommand(_receiver, out _, out _));
+
+            // a body size larger than the frame
+            _sender.Send(new byte[] { KcpNetCommandId.Heartbeat, 99, 0, 0, 0, 0, 0, 0, 0 });
+            _sender.SafeFlush();
+            Assert.False(KcpNetProtocol.ReceiveCommand(_receiver, out _, out _));
+        }
+    }
+}
