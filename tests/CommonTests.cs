@@ -39,7 +39,7 @@ namespace Tests
         {
             public string Load(string file) => file == "TestHeroDefines.json"
                 ? "{\"Knight\":{\"EntityType\":\"TestHero\",\"DisplayName\":\"Sir\",\"Power\":7},\"Ghost\":{\"EntityType\":\"Nobody\"}}"
-                : null;
+                : "{}";
         }
 
         [Fact]

@@ -9,6 +9,8 @@ namespace Models
     [AddINotifyPropertyChangedInterface]
     public class BoxLimit : IDbSyncObject
     {
+        // The weaver raises it from every property setter.
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Key numbers fix the MessagePack layout both sides read, so they must not be renumbered.

@@ -11,6 +11,8 @@ namespace Models
     [AddINotifyPropertyChangedInterface]
     public class Buff : IDbSyncObject
     {
+        // The weaver raises it from every property setter.
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         [Key(0)]
         [ClientSyncMember]

@@ -9,6 +9,8 @@ namespace Models
     [AddINotifyPropertyChangedInterface]
     public class ChapterElement : IDbSyncObject
     {
+        // The weaver raises it from every property setter.
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         [ClientSyncMember]
         [Key(0)]

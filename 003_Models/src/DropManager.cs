@@ -38,14 +38,14 @@ namespace Models
                 {
                     switch (scheme.Type)
                     {
-                        case DropType.Leader:
-                        case DropType.Exp:
+                        case DropType.Coin:
+                        case DropType.Diamond:
                             MakeIntScheme(scheme, results);
                             break;
-                        case DropType.Goods:
-                        case DropType.Achievement:
-                        case DropType.Mission:
-                        case DropType.TempMission:
+                        case DropType.Props:
+                        case DropType.PropsCard:
+                        case DropType.PropsCardFragment:
+                        case DropType.ChapterElement:
                             MakeStringScheme(scheme, results);
                             break;
                     }

@@ -19,7 +19,7 @@ namespace Models
         public int DbHashCode => UserId;
 
         [KeyAttribute(0)]
-        [ClientSyncMember(SyncMemberType.Default)]
+        [ClientSyncMember(SyncMemberType.Simple)]
         public long SyncId { set; get; }
 
         //玩家Id

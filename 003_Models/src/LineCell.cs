@@ -289,7 +289,7 @@ namespace Models
         public void Freeze(in int duration)
         {
             Freeze();
-            _unfreezeTimer = TimerFactory.Instance.Create(TimerType.None);
+            _unfreezeTimer = TimerFactory.Instance.Create(TimerType.Unity);
             _unfreezeTimer.Interval = duration;
             _unfreezeTimer.OnTick += OnUnfreeze;
             _unfreezeTimer.Active = true;

@@ -37,35 +37,35 @@ namespace Models
 		/// MessagePack keys fix the serialized layout; renumbering them breaks payloads that are
 		/// already synced.
 		/// </summary>
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(0)]
 		public long SyncId { get; set; }
 
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(1)]
 		public int UserId { get; set; }
 
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(2)]
 		public int RowCount { get; set; }
 
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(3)]
 		public int ColCount { get; set; }
 		
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(4)]
 		public long[,] GridLayout { get; set; }
 		
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(5)]
 		public Dictionary<long, LineCell> Cells { get; set; }
 		
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(6)]
 		public int DestroyableCellsMaxCount { get; set; }
 		
-		[ClientSyncMember(SyncMemberType.Basic)]
+		[ClientSyncMember(SyncMemberType.Simple)]
 		[Key(7)]
 		public int DestroyedCellsCount { get; set; }
 		
@@ -100,7 +100,7 @@ namespace Models
 
 		public void Init(ILineGridData template, IUniqueIdGenerator uniqueIdGenerator)
 		{
-			this.SyncId = uniqueIdGenerator.GetId();
+			this.SyncId = uniqueIdGenerator.GetId(0);
 			this.RowCount = template.RowCount;
 			this.ColCount = template.ColCount;
 			this.GridLayout = new long[template.RowCount, template.ColCount];
@@ -109,7 +109,7 @@ namespace Models
 			{
 				for (int col = 0; col < template.ColCount; ++col)
 				{
-					LineCell lineCellTemp = LineCell.Create(row, col, uniqueIdGenerator.GetId());
+					LineCell lineCellTemp = LineCell.Create(row, col, uniqueIdGenerator.GetId(row * template.ColCount + col));
 					template.GetCellData(row, col).CopyPropertiesTo(lineCellTemp);
 
 					this.GridLayout[row, col] = lineCellTemp.Id;

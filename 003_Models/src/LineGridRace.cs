@@ -10,6 +10,8 @@ namespace Models
 {
     [MessagePackObject]
     [DbSyncObject(Table = "linegridrace", Keys = "DefineName", Where = "DefineName = @DefineName")]
+    // Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+    [PropertyChanged.DoNotNotify]
     public class LineGridRace : IDbSyncObject, INotifyPropertyChanged
     {
         private string _defineName;

@@ -9,6 +9,8 @@ using Common;
 namespace Models
 {
     [MessagePackObject]
+    // Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+    [PropertyChanged.DoNotNotify]
     public class Mail : IDbSyncObject, INotifyPropertyChanged, IClientSyncObject
     {
         private long _syncId;

@@ -8,21 +8,21 @@ namespace Models
     [MessagePackObject(false)]
     public class MessageBoardItem
     {
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(0)]
+        [SqlParameter(SqlParameterType.Simple), Key(0)]
         public long Id { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(1)]
+        [SqlParameter(SqlParameterType.Simple), Key(1)]
         public int UserId { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(2)]
+        [SqlParameter(SqlParameterType.Simple), Key(2)]
         public string NickName { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(3)]
+        [SqlParameter(SqlParameterType.Simple), Key(3)]
         public string HeadIcon { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(4)]
+        [SqlParameter(SqlParameterType.Simple), Key(4)]
         public string HeadFrame { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(5)]
+        [SqlParameter(SqlParameterType.Simple), Key(5)]
         public Sex Sex { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(6)]
+        [SqlParameter(SqlParameterType.Simple), Key(6)]
         public string Content { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), JsonIgnore, IgnoreMember]
+        [SqlParameter(SqlParameterType.Simple), JsonIgnore, IgnoreMember]
         public DateTime Time
         {
             get
@@ -45,11 +45,11 @@ namespace Models
         private DateTime _time;
         [Key(7)]
         public long Timestamp { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(8)]
+        [SqlParameter(SqlParameterType.Simple), Key(8)]
         public int LikeCount { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(9)]
+        [SqlParameter(SqlParameterType.Simple), Key(9)]
         public bool HasLiked { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(10)]
+        [SqlParameter(SqlParameterType.Simple), Key(10)]
         public bool IsTop { get; set; }
 
         public MessageBoardItem()

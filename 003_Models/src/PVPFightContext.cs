@@ -11,6 +11,8 @@ namespace Models
     /// PVP 战斗，上下文（同步多人对战状态）
     /// </summary>
     [MessagePackObject()]
+    // Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+    [PropertyChanged.DoNotNotify]
     public class PVPFightContext : IPvpFightContext, IFightContext, IClientSyncObject, INotifyPropertyChanged
     {
         private long syncId;
@@ -40,7 +42,7 @@ namespace Models
         /// Each Key index fixes the value's position in the MessagePack array. Renumbering or
         /// reusing an index breaks decoding of data written with the old layout.
         /// </summary>
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(0)]
         public long SyncId
         {
@@ -55,7 +57,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(1)]
         public int UserId
         {
@@ -68,7 +70,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(2)]
         public int Union
         {
@@ -81,7 +83,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(3)]
         public int MaxComboCount
         {
@@ -94,7 +96,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(4)]
         public int ComboCount
         {
@@ -107,7 +109,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Dictionary, 0)]
+        [ClientSyncMember(SyncMemberType.LongKeyDictionary, 0)]
         [Key(5)]
         public LongKeySyncDictionary<PropsSkillStatus> PropsSkillsStatus
         {
@@ -123,7 +125,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(6)]
         public double SilenceDurationMs
         {
@@ -204,7 +206,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(12)]
         public bool CompletedBattle
         {
@@ -217,7 +219,7 @@ namespace Models
             }
         }
 
-        [ClientSyncMember(SyncMemberType.Normal, 0)]
+        [ClientSyncMember(SyncMemberType.Simple, 0)]
         [Key(13)]
         public bool BattleEnded
         {

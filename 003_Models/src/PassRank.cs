@@ -8,21 +8,21 @@ namespace Models
     {
         [Key(0)]
         public int Place { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(1)]
+        [SqlParameter(SqlParameterType.Simple), Key(1)]
         public int UserId { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(2)]
+        [SqlParameter(SqlParameterType.Simple), Key(2)]
         public string NickName { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(3)]
+        [SqlParameter(SqlParameterType.Simple), Key(3)]
         public string HeadIcon { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(4)]
+        [SqlParameter(SqlParameterType.Simple), Key(4)]
         public string HeadFrame { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(5)]
+        [SqlParameter(SqlParameterType.Simple), Key(5)]
         public Sex Sex { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(6)]
+        [SqlParameter(SqlParameterType.Simple), Key(6)]
         public string Fashion { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(7)]
+        [SqlParameter(SqlParameterType.Simple), Key(7)]
         public int ChapterIndex { get; set; }
-        [SqlParameter(SqlParameterType.PrimaryKey), Key(8)]
+        [SqlParameter(SqlParameterType.Simple), Key(8)]
         public int LevelIndex { get; set; }
 
         /// <summary>

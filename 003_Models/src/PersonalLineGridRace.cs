@@ -11,6 +11,8 @@ namespace Models
 	/// DefineName; Duration is synced only to the database.
 	/// </summary>
 	[MessagePackObject]
+	// Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+	[PropertyChanged.DoNotNotify]
 	public class PersonalLineGridRace : IDbSyncObject, INotifyPropertyChanged, IClientSyncObject
 	{
 		private long syncId;
@@ -32,7 +34,7 @@ namespace Models
 		/// MessagePack keys fix each member's place on the wire. Renumbering them breaks data
 		/// already serialized with the old keys.
 		/// </summary>
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(0)]
 		public long SyncId
 		{
@@ -50,9 +52,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(1)]
 		public int UserId
 		{
@@ -72,9 +74,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(2)]
 		public string DefineName
 		{
@@ -94,8 +96,8 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
 		[Key(3)]
 		public int Duration
 		{

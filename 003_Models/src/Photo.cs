@@ -12,6 +12,8 @@ namespace Models
 	/// database sync member.
 	/// </summary>
 	[MessagePackObject]
+	// Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+	[PropertyChanged.DoNotNotify]
 	public class Photo : IDbSyncObject, INotifyPropertyChanged, IClientSyncObject
 	{
 		private long syncId;
@@ -30,7 +32,7 @@ namespace Models
 		public int DbHashCode { get { return UserId; } }
 
 
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(0)]
 		public long SyncId
 		{
@@ -48,9 +50,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(1)]
 		public int UserId
 		{
@@ -70,9 +72,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(2)]
 		public long Id
 		{
@@ -90,9 +92,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(3)]
 		public string ImageName
 		{
@@ -115,8 +117,8 @@ namespace Models
 		/// </summary>
 		[JsonIgnore]
 		[IgnoreMember]
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
 		public DateTime Time
 		{
 			get
@@ -140,7 +142,7 @@ namespace Models
 		/// <summary>
 		/// Not an SQL parameter, because the database side stores Time instead.
 		/// </summary>
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(4)]
 		public long Timestamp
 		{
@@ -158,9 +160,9 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[DbSyncMember(SyncMemberType.Logical, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[DbSyncMember(SyncMemberType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(5)]
 		public int LikeCount
 		{
@@ -178,8 +180,8 @@ namespace Models
 			}
 		}
 
-		[SqlParameter(SqlParameterType.Default, 0)]
-		[ClientSyncMember(SyncMemberType.Logical, 0)]
+		[SqlParameter(SqlParameterType.Simple, 0)]
+		[ClientSyncMember(SyncMemberType.Simple, 0)]
 		[Key(6)]
 		public ImageState ImageState
 		{

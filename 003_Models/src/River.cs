@@ -89,7 +89,7 @@ namespace Models
 			// subscription.
 			if (_timer == null)
 			{
-				_timer = TimerFactory.Instance.Create(TimerType.Normal, "", false);
+				_timer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
 				_timer.OnTick += FlowTimerTick;
 				_timer.Interval = flowInterval;
 				_timer.Active = true;

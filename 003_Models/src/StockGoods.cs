@@ -13,6 +13,8 @@ namespace Models
     /// 商品库存
     /// </summary>
     [MessagePackObject]
+    // Its setters raise PropertyChanged themselves, so the weaver leaves it alone.
+    [PropertyChanged.DoNotNotify]
     public class StockGoods : IDbSyncObject, INotifyPropertyChanged, IClientSyncObject
     {
         public event PropertyChangedEventHandler PropertyChanged;
@@ -29,7 +31,7 @@ namespace Models
         /// <summary>
         /// 唯一ID
         /// </summary>
-        [ClientSyncMember(SyncMemberType.Normal, SyncMemberSendStrategy.UpdateAlways)]
+        [ClientSyncMember(SyncMemberType.Simple)]
         [Key(0)]
         public long SyncId { get => _sid; set => Set(ref _sid, value); }
 
@@ -38,9 +40,9 @@ namespace Models
         /// <summary>
         /// DbHashCode returns UserId, so a change raises notifications for both.
         /// </summary>
-        [ClientSyncMember(SyncMemberType.Normal, SyncMemberSendStrategy.UpdateAlways)]
-        [DbSyncMember(SyncMemberType.Normal, DbSyncMemberSendStrategy.UpdateAlways)]
-        [SqlParameter(SqlParameterType.Normal, SqlParameterSendStrategy.Always)]
+        [ClientSyncMember(SyncMemberType.Simple)]
+        [DbSyncMember(SyncMemberType.Simple)]
+        [SqlParameter(SqlParameterType.Simple)]
         [Key(1)]
         public int UserId { get => _userId; set => Set(ref _userId, value, new[] { nameof(DbHashCode), nameof(UserId) }); }
 
@@ -52,9 +54,9 @@ namespace Models
         /// <summary>
         /// 物品定义名称
         /// </summary>
-        [ClientSyncMember(SyncMemberType.Normal, SyncMemberSendStrategy.UpdateAlways)]
-        [DbSyncMember(SyncMemberType.Normal, DbSyncMemberSendStrategy.UpdateAlways)]
-        [SqlParameter(SqlParameterType.Normal, SqlParameterSendStrategy.Always)]
+        [ClientSyncMember(SyncMemberType.Simple)]
+        [DbSyncMember(SyncMemberType.Simple)]
+        [SqlParameter(SqlParameterType.Simple)]
         [Key(2)]
         public string DefineName { get => _defineName; set => Set(ref _defineName, value, new[] { nameof(Define), nameof(DefineName) }); }
 
@@ -67,9 +69,9 @@ namespace Models
         /// <summary>
         /// 道具数量
         /// </summary>
-        [ClientSyncMember(SyncMemberType.Normal, SyncMemberSendStrategy.UpdateAlways)]
-        [DbSyncMember(SyncMemberType.Normal, DbSyncMemberSendStrategy.UpdateAlways)]
-        [SqlParameter(SqlParameterType.Normal, SqlParameterSendStrategy.Always)]
+        [ClientSyncMember(SyncMemberType.Simple)]
+        [DbSyncMember(SyncMemberType.Simple)]
+        [SqlParameter(SqlParameterType.Simple)]
         [Key(3)]
         public int Quantity
         {
@@ -81,8 +83,8 @@ namespace Models
 
         [JsonIgnore]
         [IgnoreMember]
-        [DbSyncMember(SyncMemberType.Normal, DbSyncMemberSendStrategy.UpdateAlways)]
-        [SqlParameter(SqlParameterType.Normal, SqlParameterSendStrategy.Always)]
+        [DbSyncMember(SyncMemberType.Simple)]
+        [SqlParameter(SqlParameterType.Simple)]
         public DateTime SelloutTime
         {
             get => _selloutTime;
@@ -101,7 +103,7 @@ namespace Models
 
         private long _selloutTimestamp;
 
-        [ClientSyncMember(SyncMemberType.Normal, SyncMemberSendStrategy.UpdateAlways)]
+        [ClientSyncMember(SyncMemberType.Simple)]
         [Key(4)]
         public long SelloutTimestamp { get => _selloutTimestamp; set => Set(ref _selloutTimestamp, value); }
 

@@ -58,7 +58,7 @@ namespace Models
                 _points.Add(point);
                 _pointsHashSet.Add(point);
             }
-            _timer = TimerFactory.Instance.Create(TimerType.OnceADay);
+            _timer = TimerFactory.Instance.Create(TimerType.Unity);
             // Removed again in DoDestroy so that a pooled timer does not call back into a returned
             // Tide.
             _timer.OnTick += OnTick;

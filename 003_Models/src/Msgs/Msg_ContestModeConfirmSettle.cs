@@ -89,7 +89,7 @@ namespace Models.Msgs
         /// 战报记录
         /// </summary>
         [Key(3)]
-        public Records.LineGridRace RaceRecord { get; set; }
+        public Models.LineGridRace RaceRecord { get; set; }
 
         /// <summary>
         /// 玩家个人战斗信息

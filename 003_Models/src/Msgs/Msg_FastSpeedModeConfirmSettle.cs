@@ -80,7 +80,7 @@ namespace Models.Msgs
         /// 最佳记录
         /// </summary>
         [Key(13)]
-        public Records.PersonalLineGridRace PersonalRaceRecord { get; set; }
+        public Models.PersonalLineGridRace PersonalRaceRecord { get; set; }
         /// <summary>
         /// 玩家信息
         /// </summary>
@@ -113,7 +113,7 @@ namespace Models.Msgs
         /// 战报记录
         /// </summary>
         [Key(3)]
-        public Records.LineGridRace RaceRecord { get; set; }
+        public Models.LineGridRace RaceRecord { get; set; }
 
         /// <summary>
         /// 玩家个人战斗信息

@@ -81,7 +81,7 @@ namespace Models.Msgs
         /// 最佳记录
         /// </summary>
         [Key(13)]
-        public Records.PersonalLineGridRace PersonalRaceRecord { get; set; }
+        public Models.PersonalLineGridRace PersonalRaceRecord { get; set; }
         /// <summary>
         /// 玩家信息
         /// </summary>
@@ -114,7 +114,7 @@ namespace Models.Msgs
         /// 战报记录
         /// </summary>
         [Key(3)]
-        public Records.LineGridRace RaceRecord { get; set; }
+        public Models.LineGridRace RaceRecord { get; set; }
 
         /// <summary>
         /// 玩家个人战斗信息(战斗场景中座位顺序)

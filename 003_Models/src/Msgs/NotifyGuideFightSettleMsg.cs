@@ -29,7 +29,7 @@ namespace Models.Msgs
         /// 战报记录
         /// </summary>
         [Key(3)]
-        public Records.LineGridRace RaceRecord { get; set; }
+        public Models.LineGridRace RaceRecord { get; set; }
 
         /// <summary>
         /// 是否是被迫退出

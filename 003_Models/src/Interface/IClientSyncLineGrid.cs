@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Common;
+
+namespace Models.Interface
+{
+    /// <summary>
+    /// A board that is synced to the client by its SyncId, enumerating its cells as synced cells.
+    /// </summary>
+    public interface IClientSyncLineGrid : ILineGrid, IClientSyncObject, IEnumerable<IClientSyncLineCell>
+    {
+    }
+}
