@@ -48,7 +48,30 @@ namespace Tests
                 .WithCompression(MessagePackCompression.Lz4Block);
             TimerFactory.Instance = new SystemTimerFactory();
             Singleton<Logger>.Instance.Start();
-            Singleton<NetMessageManager>.Instance.Start(new[] { "Tests" });
+            Singleton<NetMessageManager>.Instance.Start(new[] { "Tests", "Models" });
+        }
+
+        /// <summary>
+        /// A path under the repository root, found above the test's output folder.
+        /// </summary>
+        public static string RepoPath(string relative)
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "005_SkillEffects")))
+                dir = dir.Parent;
+            return System.IO.Path.Combine(dir.FullName, relative);
+        }
+
+        /// <summary>
+        /// Reads the config tables that ship with the game.
+        /// </summary>
+        public class ShippedConfigLoader : IConfigLoader
+        {
+            public string Load(string file)
+            {
+                var path = RepoPath("005_SkillEffects/Assets/Resource/Config/" + file);
+                return System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : null;
+            }
         }
 
         /// <summary>

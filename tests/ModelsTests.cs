@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using System.Linq;
+using Common;
+using Models;
+using Models.Interface;
+using Network;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class ModelsTests
+    {
+        public ModelsTests()
+        {
+            TestHost.Boot();
+            Singleton<ConfigManager>.Instance.Start(new TestHost.ShippedConfigLoader());
+        }
+
+        [Fact]
+        public void EveryModelsMessageHasItsOwnId()
+        {
+            var messages = typeof(Player).Assembly.GetTypes()
+                .Where(t => t.IsDefined(typeof(NetMessageAttribute), true)).ToList();
+            Assert.True(messages.Count > 300);
+            foreach (var type in messages)
+            {
+                var id = Singleton<NetMessageManager>.Instance.GetIdByType(type);
+                Assert.Equal(type, Singleton<NetMessageManager>.Instance.GetTypeById(id));
+            }
+        }
+
+        [Fact]
+        public void PveChaptersLinkTheirLevelsInOrder()
+        {
+            var manager = Singleton<PVEChapterManager>.Instance;
+            manager.Start();
+            var first = manager.GetLevelByName("PVE1_1");
+            var second = manager.GetLevelByName("PVE1_2");
+            Assert.Same(manager.Chapters[0], second.Chapter);
+            Assert.Same(second, first.AbsoluteNext);
+            Assert.Equal(1, second.AbsoluteIndex);
+            Assert.Null(manager.GetLevelByName("missing"));
+        }
+
+        [Fact]
+        public void FamilyLevelIsTheLastThresholdReached()
+        {
+            var manager = Singleton<FamilyLevelManager>.Instance;
+            manager.Start();
+            Assert.Equal(1, manager.GetItem(0).Level);
+            Assert.Equal(1, manager.GetItem(499).Level);
+            Assert.Equal(2, manager.GetItem(500).Level);
+            Assert.Equal(3, manager.GetItem(100000).Level);
+        }
+
+        [Fact]
+        public void IllegalWordsAreFoundAndMasked()
+        {
+            var manager = Singleton<IllegalWordManager>.Instance;
+            manager.Start();
+            Assert.True(manager.Contains("a BadWord here"));
+            Assert.False(manager.Contains("a good word"));
+            Assert.Equal("a ******* here", manager.Replace("a badword here"));
+        }
+
+        /// <summary>
+        /// A board from rows of 'a'/'b' (live cells of that define), 'W' (a block) and '.' (empty).
+        /// </summary>
+        private class Board : ILineGridData
+        {
+            private readonly string[] _rows;
+            public Board(params string[] rows) => _rows = rows;
+            public int RowCount => _rows.Length;
+            public int ColCount => _rows[0].Length;
+
+            public ILineCellData GetCellData(int row, int col)
+            {
+                var cell = new LineCell();
+                var c = _rows[row][col];
+                cell.DefineName = c.ToString();
+                cell.MaxHP = cell.HP = 1;
+                cell.State = c == 'W' ? LineCellState.IsBlock : c == '.' ? LineCellState.Destroyed : LineCellState.Destroyable;
+                return cell;
+            }
+
+            public LineGrid Build()
+            {
+                var grid = LineGrid.Create();
+                grid.Init(this, UseSeedAsUniqueIdGenerator.Default);
+                foreach (ILineCell cell in (IEnumerable<ILineCell>)grid)
+                    cell.CellConnectMethod = LineCellConnectMethod.OnlyDefineName;
+                return grid;
+            }
+        }
+
+        private static bool Links(LineGrid grid, int row1, int col1, int row2, int col2)
+        {
+            return LinkChecker.Check(grid, new LinePoint(row1, col1), new LinePoint(row2, col2), new List<LinePoint>());
+        }
+
+        [Fact]
+        public void CellsOfOneDefineLinkAroundBlocksWithAtMostTwoTurns()
+        {
+            var grid = new Board(
+                "aba",
+                "WW.",
+                "a..",
+                "WWW").Build();
+
+            Assert.True(Links(grid, 0, 0, 0, 2));
+            Assert.False(Links(grid, 0, 0, 0, 1));
+            Assert.True(Links(grid, 0, 2, 2, 0));
+
+            var walled = new Board(
+                "aba",
+                "WWW",
+                "a..").Build();
+            Assert.False(Links(walled, 0, 0, 2, 0));
+        }
+
+        [Fact]
+        public void ConnectingTwoCellsThatBreakEmptiesThemAndCountsTheLoss()
+        {
+            var grid = new Board("a.a").Build();
+            var destroyed = new List<ILineCell>();
+            grid.OnCellDestroyed += (g, cell) => destroyed.Add(cell);
+            foreach (ILineCell cell in (IEnumerable<ILineCell>)grid)
+                cell.OnConnect += (self, other, player) => self.Injure();
+
+            Assert.True(grid.ConnectLineCells(7, grid.GetCell(0, 0), grid.GetCell(0, 2)));
+            Assert.Equal(2, destroyed.Count);
+            Assert.Equal(2, grid.DestroyedCellsCount);
+            Assert.True(grid.GetCell(0, 2).IsEmpty);
+        }
+    }
+}
