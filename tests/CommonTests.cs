@@ -45,6 +45,7 @@ namespace Tests
         [Fact]
         public void DefineManagerLoadsDefinesAndCreatesTheirEntities()
         {
+            Singleton<ConfigManager>.Instance.Stop();
             Singleton<ConfigManager>.Instance.Start(new Loader());
             var defines = Singleton<DefineManager>.Instance;
             defines.Start();

@@ -14,6 +14,7 @@ namespace Tests
         public ModelsTests()
         {
             TestHost.Boot();
+            Singleton<ConfigManager>.Instance.Stop();
             Singleton<ConfigManager>.Instance.Start(new TestHost.ShippedConfigLoader());
         }
 
@@ -62,6 +63,26 @@ namespace Tests
             Assert.True(manager.Contains("a BadWord here"));
             Assert.False(manager.Contains("a good word"));
             Assert.Equal("a ******* here", manager.Replace("a badword here"));
+        }
+
+        [Fact]
+        public void DropsAddCountedAmountsAndNamedItems()
+        {
+            Singleton<DefineManager>.Instance.Start();
+            try
+            {
+                var results = new List<DropResult>();
+                Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
+                Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
+                var coin = results.Single(r => r.Type == DropType.Coin);
+                Assert.InRange(coin.IntValue, 20, 40);
+                var element = results.Single(r => r.Type == DropType.ChapterElement);
+                Assert.Equal(("ChapterElement1_1", 2), (element.StrValue, element.StrValueCount));
+            }
+            finally
+            {
+                Singleton<DefineManager>.Instance.Stop();
+            }
         }
 
         /// <summary>

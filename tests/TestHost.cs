@@ -63,14 +63,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Reads the config tables that ship with the game.
+        /// Reads the config tables that ship with the game; a define file of the tests' own is empty.
         /// </summary>
         public class ShippedConfigLoader : IConfigLoader
         {
             public string Load(string file)
             {
                 var path = RepoPath("005_SkillEffects/Assets/Resource/Config/" + file);
-                return System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : null;
+                return System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : file.StartsWith("Test") ? "{}" : null;
             }
         }
 
