@@ -1,9 +1,12 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Common;
 using MessagePack;
-using MessagePack.Resolvers;
+using AppCore;
+using UnityEngine;
 using Network;
 using Xunit;
 
@@ -26,29 +29,30 @@ namespace Tests
     }
 
     /// <summary>
-    /// Sets up what the program's start sets up before it talks to a server: the MessagePack
-    /// options with Lz4Block, a timer factory and the message ids of this assembly.
+    /// The client's start and the frame loop, for the tests.
     /// </summary>
     public static class TestHost
     {
-        private class SystemTimerFactory : ITimerFactory
-        {
-            public Common.ITimer Create(TimerType type, string name = "", bool asyncTick = false) => new SystemTimer(name, asyncTick);
-        }
-
         private static bool _booted;
 
+        /// <summary>
+        /// Starts the client as the program does, with the Resources that ship with it, then
+        /// adds this assembly's messages.
+        /// </summary>
         public static void Boot()
         {
             if (_booted)
                 return;
             _booted = true;
-            MessagePackSerializer.DefaultOptions = MessagePackSerializerOptions.Standard
-                .WithResolver(StandardResolver.Instance)
-                .WithCompression(MessagePackCompression.Lz4Block);
-            TimerFactory.Instance = new SystemTimerFactory();
-            Singleton<Logger>.Instance.Start();
-            Singleton<NetMessageManager>.Instance.Start(new[] { "Tests", "Models" });
+            EngineHost.ResourcesPath = RepoPath("005_SkillEffects/Resources");
+            EngineHost.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            foreach (var method in typeof(App).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            {
+                if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
+                    method.Invoke(null, null);
+            }
+            Singleton<App>.Instance.Start();
+            Singleton<NetMessageManager>.Instance.Start(new[] { "Tests" });
         }
 
         /// <summary>
@@ -75,7 +79,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the posted callbacks, as the game does every frame, until done says so.
+        /// Runs frames, in which the game handles what was posted to it, until done says so.
         /// </summary>
         public static bool Pump(Func<bool> done, int timeoutMs = 10000)
         {
@@ -84,7 +88,7 @@ namespace Tests
             {
                 if (watch.ElapsedMilliseconds > timeoutMs)
                     return false;
-                Singleton<MessageLooper>.Instance.RunOnce();
+                EngineHost.RunFrame(1f / 60);
                 Thread.Sleep(5);
             }
             return true;

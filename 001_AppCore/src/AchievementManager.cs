@@ -47,9 +47,9 @@ namespace AppCore
             reqMsg.DefineName = defineName;
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         // 获取成就记录
@@ -63,7 +63,7 @@ namespace AppCore
             if (userId == PlayerManager.MyUserId)
             {
                 this.AchievementRecords = Singleton<PlayerManager>.Instance.MyPlayer.AchievementRecords;
-                int errorCode = ErrorCode.Ok;
+                int errorCode = ErrorCode.Success;
                 Singleton<MessageLooper>.Instance.Post(() => OnGetAchievementRecords?.Invoke(this, errorCode));
                 return errorCode;
             }
@@ -72,12 +72,12 @@ namespace AppCore
             reqMsg.UserId = userId;
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
             // Cleared only after a successful send, so stale records of the previous user are not
             // shown while the reply is pending; on send failure the old records stay.
             this.AchievementRecords = null;
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
         private void HandleTakeAchievementAwardRspMsg(INetClientService service, NetPackage package)
         {
@@ -93,7 +93,7 @@ namespace AppCore
             GetAchievementRecordsRspMsg rspMsg = package.GetMessage<GetAchievementRecordsRspMsg>();
             // Records are replaced only on success; on an error code the previous value (possibly
             // null) is kept, but the callback still fires.
-            if (rspMsg.ErrorCode == ErrorCode.Ok)
+            if (rspMsg.ErrorCode == ErrorCode.Success)
                 this.AchievementRecords = rspMsg.AchievementRecords;
             OnGetAchievementRecords?.Invoke(this, rspMsg.ErrorCode);
         }

@@ -69,9 +69,9 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         // 移除屏蔽
@@ -83,9 +83,9 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         private void HandleNotifyInitBlocksRspMsg(INetClientService service, NetPackage package)
@@ -105,7 +105,7 @@ namespace AppCore
         private void HandleAddBlockRspMsg(INetClientService service, NetPackage package)
         {
             AddBlockRspMsg rspMsg = package.GetMessage<AddBlockRspMsg>();
-            if (rspMsg.ErrorCode == ErrorCode.Ok)
+            if (rspMsg.ErrorCode == ErrorCode.Success)
             {
                 // Guards against a duplicate id already held, which would make Add throw.
                 if (!_blocks.ContainsKey(rspMsg.Block.BlockId))
@@ -125,7 +125,7 @@ namespace AppCore
             // only hear about known blocks.
             if (_blocks.TryGetValue(rspMsg.BlockId, out Block block))
             {
-                if (rspMsg.ErrorCode == ErrorCode.Ok)
+                if (rspMsg.ErrorCode == ErrorCode.Success)
                 {
                     _blocks.Remove(rspMsg.BlockId);
                 }

@@ -41,9 +41,9 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         // 开启
@@ -55,9 +55,9 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         private void HandleUnlockBoxRspMsg(INetClientService service, NetPackage package)

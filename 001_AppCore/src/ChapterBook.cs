@@ -37,9 +37,9 @@ namespace AppCore
             // and the result arrives in the response handler.
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref reqMsg))
             {
-                return ErrorCode.NoService;
+                return ErrorCode.NotConnected;
             }
-            return ErrorCode.Ok;
+            return ErrorCode.Success;
         }
 
         private void HandleTakeChapterCoverAwardReqMsg(INetClientService service, NetPackage package)

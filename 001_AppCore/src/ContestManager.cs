@@ -302,7 +302,7 @@ namespace AppCore
                 RegisteredContest = msg.Contest;
                 // The countdown is restarted only while the contest is still readying, using the
                 // remaining time the server sends rather than a full countdown.
-                if (RegisteredContest.State == ContestState.Readying)
+                if (RegisteredContest.State == ContestState.Ready)
                 {
                     ReadyCountDown.TotalSeconds = msg.RemainingReadyTime;
                     ReadyCountDown.Start();

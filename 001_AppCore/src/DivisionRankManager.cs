@@ -33,17 +33,17 @@ namespace AppCore
         /// </summary>
         public void Start()
         {
-            _typedRanks[DivisionRankType.Week] = new List<DivisionRank>();
-            _typedRanks[DivisionRankType.Day] = new List<DivisionRank>();
-            _typedRanks[DivisionRankType.Week2] = new List<DivisionRank>();
+            _typedRanks[DivisionRankType.ThisSeason] = new List<DivisionRank>();
+            _typedRanks[DivisionRankType.LastSeason] = new List<DivisionRank>();
+            _typedRanks[DivisionRankType.Top] = new List<DivisionRank>();
 
-            _typedMyRanks[DivisionRankType.Week] = new DivisionRank();
-            _typedMyRanks[DivisionRankType.Day] = new DivisionRank();
-            _typedMyRanks[DivisionRankType.Week2] = new DivisionRank();
+            _typedMyRanks[DivisionRankType.ThisSeason] = new DivisionRank();
+            _typedMyRanks[DivisionRankType.LastSeason] = new DivisionRank();
+            _typedMyRanks[DivisionRankType.Top] = new DivisionRank();
 
-            _typedChangeTags[DivisionRankType.Week] = 0;
-            _typedChangeTags[DivisionRankType.Day] = 0;
-            _typedChangeTags[DivisionRankType.Week2] = 0;
+            _typedChangeTags[DivisionRankType.ThisSeason] = 0;
+            _typedChangeTags[DivisionRankType.LastSeason] = 0;
+            _typedChangeTags[DivisionRankType.Top] = 0;
 
             NetClientServiceManager.Instance.RegisterHandler<GetDivisionRanksRspMsg>(HandleGetDivisionRanksRspMsg);
         }

@@ -254,7 +254,7 @@ namespace AppCore
         /// <param name="passiveSkills">被动技能列表</param>
         /// <returns>错误码</returns>
         /// 
-        /// ErrorCodes.Success               成功
+        /// ErrorCode.Success               成功
         /// ErrorCodes.ERR_OnlyOneFightAllow 只能同时开一场战斗
         /// ErrorCodes.ERR_MapNotFound       地图未找到
         /// ErrorCodes.ERR_MustInRoom        必须房间中
@@ -278,9 +278,9 @@ namespace AppCore
             // A send that succeeds returns Success at once, even if the server later rejects the
             // request. Callers must also watch OnStartFight for the server's error code.
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
-            // When the send fails, 9 is returned instead of ErrorCodes.Success. No response will
+            // When the send fails, 9 is returned instead of ErrorCode.Success. No response will
             // arrive for this request.
             return 9;
         }
@@ -291,7 +291,7 @@ namespace AppCore
         /// <param name="mapName">地图名称</param>
         /// <returns>错误码</returns>
         /// 
-        /// ErrorCodes.Success               成功        
+        /// ErrorCode.Success               成功        
         /// ErrorCodes.ERR_NotLogin          未登录
         /// ErrorCodes.ERR_SendError         发送错误
         /// ErrorCodes.ERR_NetworkError      网络错误
@@ -305,7 +305,7 @@ namespace AppCore
             };
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
             return 9;
@@ -322,7 +322,7 @@ namespace AppCore
             var request = new ReturnFightReqMsg();
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
             return 9;
@@ -342,7 +342,7 @@ namespace AppCore
             };
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
             return 9;
@@ -365,25 +365,24 @@ namespace AppCore
                         switch (map.GameMode)
                         {
                             case GameMode.Fun:
-                            // Fun, Competition, Room and Guide7v7 all share one controller. Their
+                            // Fun, Competition, Room and Contest all share one controller. Their
                             // settlements also share OnNotifyPVPFightSettleMsg.
                             case GameMode.Competition:
                             case GameMode.Room:
-                            case GameMode.Guide7v7:
+                            case GameMode.Contest:
                                 {
                                     Controller = new TraditionalPVPFightController(map);
                                 }
                                 break;
 
-                            case GameMode.Last_Stand:
+                            case GameMode.LastStand:
                                 {
                                     Controller = new LastStandFightController(map);
                                 }
                                 break;
 
-                            // GuideRoot gets its own controller, separate from the Guide7v7 mode
-                            // handled above.
-                            case GameMode.GuideRoot:
+                            // The guide fight gets its own controller.
+                            case GameMode.PvpGuide:
                                 {
                                     Controller = new GuidePVPFightController(map);
                                 }
@@ -475,7 +474,7 @@ namespace AppCore
 
             // A controller is built only on success. On failure any current controller stays as it
             // is, and only the error code is reported.
-            if (response.ErrorCode == ErrorCodes.Success)
+            if (response.ErrorCode == ErrorCode.Success)
             {
                 DoStartFight(response.MapName);
             }

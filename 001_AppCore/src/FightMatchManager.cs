@@ -8,7 +8,7 @@ namespace AppCore
     /// <summary>
     /// 战斗匹配管理器
     /// </summary>
-    public class FightMatchManager : Common.Singleton<FightMatchManager>
+    public class FightMatchManager : global::Common.Singleton<FightMatchManager>
     {
         #region 属性
 
@@ -142,7 +142,7 @@ namespace AppCore
         /// </summary>
         /// <returns>错误码</returns>
         /// 
-        /// ErrorCodes.Success                      成功
+        /// ErrorCode.Success                      成功
         /// ErrorCodes.ERR_UnknowErr                未知错误        
         /// ErrorCodes.ERR_MapNotFound              地图不存在
         /// ErrorCodes.ERR_RoomModeIsInvalid        房间模式不合法
@@ -177,7 +177,7 @@ namespace AppCore
             var request = new StartFightMatchReqMsg();
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
             // When the send fails, 9 is returned instead of Success, and no response follows.
             return 9;
@@ -189,7 +189,7 @@ namespace AppCore
         /// <param name="mapName">地图名称</param>
         /// <returns>错误码</returns>
         /// 
-        /// ErrorCodes.Success                          成功
+        /// ErrorCode.Success                          成功
         /// ErrorCodes.ERR_UnknowErr                    未知错误        
         /// ErrorCodes.ERR_MapNotFound                  地图不存在
         /// ErrorCodes.ERR_RoomModeIsInvalid            房间模式不合法
@@ -229,7 +229,7 @@ namespace AppCore
             };
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;
+                return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
             return 9;
@@ -240,7 +240,7 @@ namespace AppCore
         /// </summary>
         /// <returns>错误码</returns>
         /// 
-        /// ErrorCodes.Success                  成功
+        /// ErrorCode.Success                  成功
         /// ErrorCodes.ERR_UnknowErr            未知错误        
         /// ErrorCodes.ERR_PlayerNotMatching    玩家未匹配
         /// ErrorCodes.ERR_PlayerNotMatchReady  玩家未准备好匹配
@@ -254,7 +254,7 @@ namespace AppCore
             var request = new StopFightMatchReqMsg();
 
             if (NetClientServiceManager.Instance.Send(ref request))
-                return ErrorCodes.Success;            
+                return ErrorCode.Success;            
 
             // When the send fails, 9 is returned and no response follows.
             return 9;
@@ -269,7 +269,7 @@ namespace AppCore
 
             // Round is replaced only on success. After a failed start, any earlier Round stays as
             // it is.
-            if (response.ErrorCode == ErrorCodes.Success)
+            if (response.ErrorCode == ErrorCode.Success)
                 Round = response.Round;
 
             // Listeners run after Round is set, so on success they can read the new round.
@@ -283,7 +283,7 @@ namespace AppCore
         {
             var response = package.GetMessage<StartFightQuickMatchRspMsg>();
 
-            if (response.ErrorCode == ErrorCodes.Success)
+            if (response.ErrorCode == ErrorCode.Success)
                 Round = response.Round;
 
             // Same rule as the normal start: Round changes only on success, before listeners run.

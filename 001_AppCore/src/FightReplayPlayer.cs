@@ -84,12 +84,12 @@ namespace AppCore
             _playingFrameIndex = 0;
             elapsedMs = 0;
             _playing = false;
-            this.Status = ReplayPlayerStatus.None;
+            this.Status = ReplayPlayerStatus.Stoped;
             this.FightId = fightId;
             _records = records;
             // The count is taken once; records added to the list afterwards are never played.
             this._frameMaxCount = records.Count;
-            _timer = TimerFactory.Instance.Create(Common.TimerType.Async, "FightReplayPlayer", false);
+            _timer = TimerFactory.Instance.Create(global::Common.TimerType.System, "FightReplayPlayer", false);
             _timer.OnTick += DoTick;
             _timer.Interval = TickInterval;
         }
@@ -107,7 +107,7 @@ namespace AppCore
         {
             // Status only moves from Playing to Pausing; from None it stays None.
             if (Status == ReplayPlayerStatus.Playing)
-                Status = ReplayPlayerStatus.Pausing;
+                Status = ReplayPlayerStatus.Paused;
             _playing = false;
             _timer.Active = false;
         }
@@ -122,7 +122,7 @@ namespace AppCore
             // Pause halts the timer before the position is reset.
             Pause();
 
-            Status = ReplayPlayerStatus.None;
+            Status = ReplayPlayerStatus.Stoped;
             // Raises OnPlayMultipleChanged only if the speed was not already 1.
             PlayMultiple = 1;
             _playingFrameIndex = 0;

@@ -394,7 +394,7 @@ namespace AppCore
                 if (rsp.ErrorCode == 0)
                 {
                     // Only the state field changes; the entry stays under the same key.
-                    friend.State = FriendState.Accepted;
+                    friend.State = FriendState.Normal;
                 }
                 OnAcceptAddFriend?.Invoke(this, rsp.ErrorCode, friend);
             }
@@ -405,7 +405,7 @@ namespace AppCore
             var msg = package.GetMessage<NotifyAddFriendAcceptedByMsg>();
             if (_friends.TryGetValue(msg.FriendId, out var friend))
             {
-                friend.State = FriendState.Accepted;
+                friend.State = FriendState.Normal;
                 OnNotifyAddFriendAcceptedBy?.Invoke(this, friend);
             }
         }

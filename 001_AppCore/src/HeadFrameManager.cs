@@ -46,10 +46,10 @@ namespace AppCore
             // OnUse.
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>

@@ -52,10 +52,10 @@ namespace AppCore
             // for that call.
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
         /// <summary>
         /// 使用头像
@@ -71,10 +71,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
 

@@ -86,7 +86,7 @@ namespace AppCore
                 {
                     if (OnGetRace != null)
                     {
-                       OnGetRace(this, ErrorCodes.OK, race);
+                       OnGetRace(this, ErrorCode.Success, race);
                     }
                 });
             }
@@ -99,11 +99,11 @@ namespace AppCore
 
                 if (!Singleton<NetClientServiceManager>.Instance.Send(req))
                 {
-                    return ErrorCodes.HaveNotConnectedToServer;
+                    return ErrorCode.NotConnected;
                 }
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -119,10 +119,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace AppCore
             var race = rsp.Race;
             // Failed or empty replies are not cached, so the next GetRace for that name goes to
             // the server again.
-            if (rsp.ErrorCode == ErrorCodes.OK && race != null)
+            if (rsp.ErrorCode == ErrorCode.Success && race != null)
             {
                 _races[race.DefineName] = race;
             }
@@ -153,7 +153,7 @@ namespace AppCore
         {
             var rsp = package.GetMessage<GetLineGridRaceRanksRspMsg>();
 
-            if (rsp.ErrorCode == ErrorCodes.OK)
+            if (rsp.ErrorCode == ErrorCode.Success)
             {
                 _ranksChangeTag = rsp.ChangeTag;
                 // With OK and a null list the old Ranks are kept while the change tag still

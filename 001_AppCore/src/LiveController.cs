@@ -51,9 +51,9 @@ namespace AppCore
                     case RuntimePlatform.Android:
                         return ClientOperatingSystem.Android;
                     case RuntimePlatform.IPhonePlayer:
-                        return ClientOperatingSystem.IOS;
+                        return ClientOperatingSystem.iOS;
                 }
-                return ClientOperatingSystem.Unknown;
+                return ClientOperatingSystem.Undefined;
             }
         }
 
@@ -91,7 +91,7 @@ namespace AppCore
         {
             var json = Resources.Load<TextAsset>(Path.Combine("Live", "LiveConfig")).text;
             Config = JsonConvert.DeserializeObject<LiveConfig>(json);
-            _requestTimer = TimerFactory.Instance.Create(TimerType.Manual, "LiveController.RequestTimer");
+            _requestTimer = TimerFactory.Instance.Create(TimerType.System, "LiveController.RequestTimer");
             _requestTimer.Interval = RequestInterval;
             _requestTimer.OnTick += RequestTimerTick;
 
@@ -100,7 +100,7 @@ namespace AppCore
             _upgradePackageDownloader.OnDownloadFail += DownloadFail;
             _upgradePackageDownloader.OnDownloadProgress += DownloadProgress;
 
-            _quitTimer = TimerFactory.Instance.Create(TimerType.Manual, "LiveController.QuitTimer");
+            _quitTimer = TimerFactory.Instance.Create(TimerType.System, "LiveController.QuitTimer");
             _quitTimer.Interval = QuitInterval;
             _quitTimer.OnTick += QuitTimeTick;
         }
@@ -183,7 +183,7 @@ namespace AppCore
             switch (OperatingSystem)
             {
                 case ClientOperatingSystem.Android:
-                case ClientOperatingSystem.IOS:
+                case ClientOperatingSystem.iOS:
                     var clientRemoteVersion = ShortVersion.Parse(ClientConfig.Version);
                     var clientCurrentVersion = ShortVersion.Parse(Application.version);
                     return clientRemoteVersion > clientCurrentVersion;
@@ -218,7 +218,7 @@ namespace AppCore
                         _quitTimer.Active = true;
                     }
                     break;
-                case ClientOperatingSystem.IOS:
+                case ClientOperatingSystem.iOS:
                     Application.OpenURL(ClientConfig.PackageUrl);
                     _quitTimer.Active = true;
                     break;

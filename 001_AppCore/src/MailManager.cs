@@ -67,10 +67,10 @@ namespace AppCore
             // only through the matching notification.
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -86,10 +86,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -105,10 +105,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -125,10 +125,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(req))
             {
-                return ErrorCodes.HaveNotConnectedToServer;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
 

@@ -37,7 +37,7 @@ namespace AppCore
                     {
                         // With the fixed options the first matching map in the dictionary's
                         // enumeration order is returned, not a random one.
-                        case PropsModeOption.ConfigOfProps:
+                        case PropsModeOption.Have:
                             if (!map.IsPropsMode)
                             {
                                 // This break leaves only the switch, so the loop moves on to the
@@ -47,14 +47,14 @@ namespace AppCore
 
                             return map;
 
-                        case PropsModeOption.ConfigOfNoProps:
+                        case PropsModeOption.NotHave:
                             if (map.IsPropsMode)
                             {
                                 break;
                             }
                             return map;
 
-                        case PropsModeOption.ConfigOfRandom:
+                        case PropsModeOption.Rand:
                             candidates.Add(map);
                             break;
 

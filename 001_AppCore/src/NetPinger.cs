@@ -1,5 +1,6 @@
 using System;
 using Common;
+using Models;
 using Network;
 using Models.Msgs;
 using AppCore.Controllers;
@@ -33,7 +34,7 @@ namespace AppCore
 
         public void Start()
         {
-            _pingTimer = TimerFactory.Instance.Create(TimerType.MonoTimerWithStartDelay
+            _pingTimer = TimerFactory.Instance.Create(TimerType.Unity
                         , "NetPinger.PingTimer", false);
 
             _pingTimer.Interval = PingInterval;
@@ -80,7 +81,7 @@ namespace AppCore
 
         private void AuthLogin(AuthController sender, int errorCode)
         {
-            if (errorCode == ErrorCodes.OK)
+            if (errorCode == ErrorCode.Success)
             {
                 // Sends one ping at once so Time is filled without waiting a full interval.
                 _pingTimer.Active = true;

@@ -41,14 +41,14 @@ namespace AppCore
         /// </summary>
         public void Start()
         {
-            _typedRanks[PassRankType.NormalPoint] = new List<PassRank>();
-            _typedRanks[PassRankType.PerfectPoint] = new List<PassRank>();
+            _typedRanks[PassRankType.ThisWeek] = new List<PassRank>();
+            _typedRanks[PassRankType.LastWeek] = new List<PassRank>();
 
-            _typedMyRanks[PassRankType.NormalPoint] = new PassRank();
-            _typedMyRanks[PassRankType.PerfectPoint] = new PassRank();
+            _typedMyRanks[PassRankType.ThisWeek] = new PassRank();
+            _typedMyRanks[PassRankType.LastWeek] = new PassRank();
 
-            _typedChangeTags[PassRankType.NormalPoint] = 0;
-            _typedChangeTags[PassRankType.PerfectPoint] = 0;
+            _typedChangeTags[PassRankType.ThisWeek] = 0;
+            _typedChangeTags[PassRankType.LastWeek] = 0;
 
             Singleton<NetClientServiceManager>.Instance.RegisterHandler<GetPassRanksRspMsg>(HandleGetPassRanksRspMsg);
         }
@@ -68,10 +68,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<GetPassRanksReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         private void HandleGetPassRanksRspMsg(INetClientService service, NetPackage package)
@@ -79,7 +79,7 @@ namespace AppCore
             GetPassRanksRspMsg msg = package.GetMessage<GetPassRanksRspMsg>();
 
             // 数据已发生变化
-            if (msg.ErrorCode == ErrorCodes.OK && _typedChangeTags[msg.Type] != msg.ChangeTag)
+            if (msg.ErrorCode == ErrorCode.Success && _typedChangeTags[msg.Type] != msg.ChangeTag)
             {
                 // A tag equal to the cached one means nothing changed, so the cached lists stay as
                 // they are.

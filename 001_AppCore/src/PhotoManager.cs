@@ -76,7 +76,7 @@ namespace AppCore
                 // that player's data too.
                 Photos = Singleton<PlayerManager>.Instance.MyPlayer.Photos;
 
-                int errorCode = ErrorCodes.OK;
+                int errorCode = ErrorCode.Success;
                 // Posted rather than invoked so callers see the same deferred callback as with a
                 // server reply.
                 Singleton<MessageLooper>.Instance.Post(() => OnGetPhotos?.Invoke(this, errorCode)); 
@@ -88,13 +88,13 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<GetPhotosReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
             // Cleared only after a successful send, so a failed send keeps the old photos; until
             // the reply arrives Photos is null.
             Photos = null;
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int AddPhoto(string imageName, ImageState imageState)
@@ -105,10 +105,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<AddPhotoReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int RemovePhoto(long photoId)
@@ -118,10 +118,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<RemovePhotoReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int LikePhoto(int targetId, long photoId)
@@ -132,17 +132,17 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<LikePhotoReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         private void HandleGetPhotosRspMsg(INetClientService service, NetPackage package)
         {
             GetPhotosRspMsg msg = package.GetMessage<GetPhotosRspMsg>();
 
-            if (msg.ErrorCode == ErrorCodes.OK)
+            if (msg.ErrorCode == ErrorCode.Success)
             {
                 // On error Photos stays null from the request, and listeners get the error code.
                 Photos = msg.Photos;
@@ -169,7 +169,7 @@ namespace AppCore
 
             // A like on another user's photos is not counted locally, since those photos are not
             // cached.
-            if (msg.ErrorCode == ErrorCodes.OK && msg.TargetId == UserId)
+            if (msg.ErrorCode == ErrorCode.Success && msg.TargetId == UserId)
             {
                 if (Photos != null && Photos.TryGetValue(msg.PhotoId, out var photo))
                 {

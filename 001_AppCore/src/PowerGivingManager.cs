@@ -45,10 +45,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<GivePowerToFriendReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int AcceptPowerFromFriend(int friendId)
@@ -58,10 +58,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<AcceptPowerFromFriendReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         private void HandleGivePowerToFriendRspMsg(INetClientService service, NetPackage package)

@@ -86,10 +86,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<UpLevelPropsCardReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace AppCore
             // Without a signed-in player there is nothing to check against.
             if (player == null)
             {
-                return ErrorCodes.NotLogin;
+                return ErrorCode.NotLogin;
             }
 
             bool goldNotEnough = false;
@@ -118,10 +118,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<DrawPropsCardReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int Wear(string defineName, int suitIndex, int slotIndex)
@@ -133,10 +133,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<WearPropsCardReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int Unwear(string defineName, int suitIndex)
@@ -147,10 +147,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<UnwearPropsCardReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         public int SetCurrentSuitIndex(int suitIndex)
@@ -160,10 +160,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<SetCurrentPropsCardSuitIndexReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         private void HandleUpLevelPropsCardRspMsg(INetClientService service, NetPackage package)

@@ -38,10 +38,10 @@ namespace AppCore
 
             if (!Singleton<NetClientServiceManager>.Instance.Send<UsePropsReqMsg>(ref msg))
             {
-                return ErrorCodes.NetworkError;
+                return ErrorCode.NotConnected;
             }
 
-            return ErrorCodes.OK;
+            return ErrorCode.Success;
         }
 
         private void HandleUsePropsRspMsg(INetClientService service, NetPackage package)

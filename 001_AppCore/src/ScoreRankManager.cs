@@ -24,15 +24,15 @@ namespace AppCore
         /// </summary>
         public void Start()
         {
-            _typedRanks[ScoreRankType.Week] = new List<ScoreRank>();
-            _typedRanks[ScoreRankType.Month] = new List<ScoreRank>();
-            _typedRanks[ScoreRankType.History] = new List<ScoreRank>();
-            _typedMyRanks[ScoreRankType.Week] = new ScoreRank();
-            _typedMyRanks[ScoreRankType.Month] = new ScoreRank();
-            _typedMyRanks[ScoreRankType.History] = new ScoreRank();
-            _typedChangeTags[ScoreRankType.Week] = 0L;
-            _typedChangeTags[ScoreRankType.Month] = 0L;
-            _typedChangeTags[ScoreRankType.History] = 0L;
+            _typedRanks[ScoreRankType.ThisWeek] = new List<ScoreRank>();
+            _typedRanks[ScoreRankType.LastWeek] = new List<ScoreRank>();
+            _typedRanks[ScoreRankType.Top] = new List<ScoreRank>();
+            _typedMyRanks[ScoreRankType.ThisWeek] = new ScoreRank();
+            _typedMyRanks[ScoreRankType.LastWeek] = new ScoreRank();
+            _typedMyRanks[ScoreRankType.Top] = new ScoreRank();
+            _typedChangeTags[ScoreRankType.ThisWeek] = 0L;
+            _typedChangeTags[ScoreRankType.LastWeek] = 0L;
+            _typedChangeTags[ScoreRankType.Top] = 0L;
             NetClientServiceManager.Instance.RegisterHandler<GetScoreRanksRspMsg>(HandleGetScoreRanksRspMsg);
         }
         public void Stop()
@@ -53,8 +53,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         private void HandleGetScoreRanksRspMsg(INetClientService service, NetPackage package)
@@ -62,7 +62,7 @@ namespace AppCore
             var msg = package.GetMessage<GetScoreRanksRspMsg>();
             // Cached data is replaced only on success with a new tag. A matching tag leaves the
             // local list and own rank untouched.
-            if (msg.ErrorCode == ErrorCode.Ok && _typedChangeTags[msg.Type] != msg.ChangeTag)
+            if (msg.ErrorCode == ErrorCode.Success && _typedChangeTags[msg.Type] != msg.ChangeTag)
             {
                 _typedChangeTags[msg.Type] = msg.ChangeTag;
                 // The tag still advances when Ranks is null, so the old list is kept under the new

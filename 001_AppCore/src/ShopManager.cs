@@ -45,8 +45,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         private void HandleBuyGoodsRspMsg(INetClientService service, NetPackage package)

@@ -54,8 +54,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -74,8 +74,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         /// <summary>

@@ -23,12 +23,12 @@ namespace AppCore
         /// </summary>
         public void Start()
         {
-            _typedRanks[StarRankType.Reputation] = new List<StarRank>();
-            _typedRanks[StarRankType.Win] = new List<StarRank>();
-            _typedMyRanks[StarRankType.Reputation] = new StarRank();
-            _typedMyRanks[StarRankType.Win] = new StarRank();
-            _typedChangeTags[StarRankType.Reputation] = 0L;
-            _typedChangeTags[StarRankType.Win] = 0L;
+            _typedRanks[StarRankType.ThisWeek] = new List<StarRank>();
+            _typedRanks[StarRankType.LastWeek] = new List<StarRank>();
+            _typedMyRanks[StarRankType.ThisWeek] = new StarRank();
+            _typedMyRanks[StarRankType.LastWeek] = new StarRank();
+            _typedChangeTags[StarRankType.ThisWeek] = 0L;
+            _typedChangeTags[StarRankType.LastWeek] = 0L;
             NetClientServiceManager.Instance.RegisterHandler<GetStarRanksRspMsg>(HandleGetStarRanksRspMsg);
         }
         public void Stop()
@@ -48,8 +48,8 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         private void HandleGetStarRanksRspMsg(INetClientService service, NetPackage package)
@@ -57,7 +57,7 @@ namespace AppCore
             var msg = package.GetMessage<GetStarRanksRspMsg>();
             // Cached data is replaced only on success with a different tag. A matching tag keeps
             // the current data.
-            if(msg.ErrorCode == ErrorCode.Ok && _typedChangeTags[msg.Type] != msg.ChangeTag)
+            if(msg.ErrorCode == ErrorCode.Success && _typedChangeTags[msg.Type] != msg.ChangeTag)
             {
                 _typedChangeTags[msg.Type] = msg.ChangeTag;
                 // A null Ranks keeps the old list even though the tag has advanced.

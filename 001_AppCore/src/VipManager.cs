@@ -36,8 +36,8 @@ namespace AppCore
             var msg = new TakeVipDailyAwardReqMsg();
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         /// <summary>
@@ -49,8 +49,8 @@ namespace AppCore
             var msg = new TakeVipWeeklyAwardReqMsg();
 
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return ErrorCode.NetError;
-            return ErrorCode.Ok;
+                return ErrorCode.NotConnected;
+            return ErrorCode.Success;
         }
 
         private void HandleTakeVipDailyAwardRspMsg(INetClientService service, NetPackage package)

@@ -1127,7 +1127,7 @@ namespace Models
 			}
 		}
 
-		IEnumerator<IClientSyncLineCell> IEnumerable<IClientSyncLineCell>.GetEnumerator()
+		public IEnumerator<IClientSyncLineCell> GetEnumerator()
 		{
 			foreach (LineCell lineCell in this.Cells.Values)
 			{

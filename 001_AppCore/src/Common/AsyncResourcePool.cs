@@ -19,6 +19,11 @@ namespace AppCore.Common
 
         private static readonly Dictionary<string, Context> _contexts = new Dictionary<string, Context>();
 
+        public static void LoadResource<T>(string path, Action<T> completed) where T : UnityEngine.Object
+        {
+            LoadResource(path, typeof(T), resource => completed?.Invoke(resource as T));
+        }
+
         public static void LoadResource(string path, Type type, Action<UnityEngine.Object> completed)
         {
             UnityEngine.Object resource = null;

@@ -13,7 +13,7 @@ namespace AppCore.Common
         {
             switch (type)
             {
-                case LogType.Normal:
+                case LogType.Info:
                     Debug.Log(log);
                     break;
                 case LogType.Warning:

@@ -6,7 +6,7 @@ namespace AppCore.Common
 {
 	public static class RandomExtensions
 	{
-		public static Vector3 Next(this Random random, Vector3 center, float minRange, float maxRange)
+		public static Vector3 Next(this System.Random random, Vector3 center, float minRange, float maxRange)
 		{
             Vector3 random3Dposition = Vector3.zero;
 

@@ -45,6 +45,11 @@ namespace AppCore.Common
             return ctx.Object;
         }
 
+        public static T LoadResource<T>(string path) where T : UnityEngine.Object
+        {
+            return LoadResource(path, typeof(T)) as T;
+        }
+
         private static void AssetBundleUnload(string assetBundleName)
         {
             _contexts.RemoveAll((path, ctx) => ctx.AssetBundleName == assetBundleName, (path, ctx) =>

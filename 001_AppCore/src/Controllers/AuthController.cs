@@ -68,14 +68,14 @@ namespace AppCore.Controllers {
 
             LoadAccount();
 
-            _antiAddictionWarningTimer = TimerFactory.Instance.Create(TimerType.SystemTimer, string.Empty, false);
+            _antiAddictionWarningTimer = TimerFactory.Instance.Create(TimerType.System, string.Empty, false);
             _antiAddictionWarningTimer.Interval = AntiAddictionWarningTimerInterval;
             _antiAddictionWarningTimer.OnTick += AntiAddictionWarningTimerTick;
             for(var i = 0; i < _antiAddictionWarningStates.Length; i++) {
                 _antiAddictionWarningStates[i] = false;
             }
 
-            _updateTokenTimer = TimerFactory.Instance.Create(TimerType.SystemTimer, string.Empty, false);
+            _updateTokenTimer = TimerFactory.Instance.Create(TimerType.System, string.Empty, false);
             _updateTokenTimer.Interval = UpdateTokenTimerInterval;
             _updateTokenTimer.OnTick += UpdateTokenTimerTick;
 
@@ -268,7 +268,7 @@ namespace AppCore.Controllers {
         }
 
         private void LoadAccount() {
-            AccountType = (AccountType)PlayerPrefs.GetInt(KeyAccountType, (int)AccountType.Account);
+            AccountType = (AccountType)PlayerPrefs.GetInt(KeyAccountType, (int)AccountType.Default);
             Account = PlayerPrefs.GetString(KeyAccount, string.Empty);
             Password = PlayerPrefs.GetString(KeyPassword, string.Empty);
         }
@@ -322,7 +322,7 @@ namespace AppCore.Controllers {
             OnRegist?.Invoke(this, rsp.ErrorCode);
 
             if(rsp.ErrorCode == 0) {
-                var errorCode = Login(AccountType.Account, Account, Password, false, string.Empty);
+                var errorCode = Login(AccountType.Default, Account, Password, false, string.Empty);
                 if(errorCode != 0) {
                     OnLogin?.Invoke(this, errorCode);
                 }

@@ -238,28 +238,28 @@ public abstract class BaseFightController : IFightController {
   public int ReportReady() {
     var msg = new ReportReadyMsg();
     if( !NetClientServiceManager.Instance.Send( ref msg)) {
-      return EErrorCode.NetNotConnected;
+      return ErrorCode.NotConnected;
     }
 
-    return EErrorCode.Success;
+    return ErrorCode.Success;
   }
 
   public int ReportStandby() {
     var msg = new ReportStandbyMsg();
     if( !NetClientServiceManager.Instance.Send( ref msg)) {
-      return EErrorCode.NetNotConnected;
+      return ErrorCode.NotConnected;
     }
 
-    return EErrorCode.Success;
+    return ErrorCode.Success;
   }
 
   public int Quit() {
     var msg = new QuitFightReqMsg();
     if( !NetClientServiceManager.Instance.Send( ref msg)) {
-      return EErrorCode.NetNotConnected;
+      return ErrorCode.NotConnected;
     }
 
-    return EErrorCode.Success;
+    return ErrorCode.Success;
   }
 
   public int ConnectLineCell( ILineCell startCell,  ILineCell endCell) {
@@ -268,12 +268,12 @@ public abstract class BaseFightController : IFightController {
       EndCellId   = endCell.Id
     };
     if( !NetClientServiceManager.Instance.Send( ref msg)) {
-      return EErrorCode.NetNotConnected;
+      return ErrorCode.NotConnected;
     }
 
     // Once the request is sent, the result is always Success. A local prediction failing does not
     // change it, and the server's verdict arrives later through ConnectLineCellRspMsg.
-    var ret = EErrorCode.Success;
+    var ret = ErrorCode.Success;
     // The move is shown locally at once only when both the client config and the start cell's
     // define allow it. Otherwise the view waits for the server's notify.
     if( LiveController.Instance.ClientConfig.EnabledAdvancePresent &&
@@ -291,7 +291,7 @@ public abstract class BaseFightController : IFightController {
           if( this.MyLineGridFrontBuff.ConnectLineCells( PlayerManager.MyUserId, startCell, endCell)) {
             // These events fire before the server answers. HandleNotifyConnectLineCellMsg then
             // skips the matching notify so the move is not shown twice.
-            this.OnConnectLineCell?.Invoke( this, EErrorCode.Success);
+            this.OnConnectLineCell?.Invoke( this, ErrorCode.Success);
             this.OnNotifyConnectLineCell?.Invoke( this, this.MyContext.Union, this.MyContext.UserId, path, startCell, endCell);
           }
         }
@@ -488,7 +488,7 @@ public abstract class BaseFightController : IFightController {
 
     // A rejected connect undoes the prediction by copying the authoritative state of both cells
     // back over their front-buffer copies.
-    if (message.ErrorCode != EErrorCode.Success) {
+    if (message.ErrorCode != ErrorCode.Success) {
       if (this.MyLineGridFrontBuff != null) {
         var startCell      = this.MyLineGrid.GetCell(message.StartCellId);
         var endCell        = this.MyLineGrid.GetCell(message.EndCellId);

@@ -2,7 +2,6 @@ using Common;
 using Models;
 using Models.Msgs;
 using Network;
-using Network.Exceptions;
 using System;
 
 namespace AppCore.Controllers

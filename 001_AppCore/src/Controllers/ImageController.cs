@@ -132,7 +132,7 @@ namespace AppCore.Controllers
             // local cache. The small image is stored under the same name with "-small" appended.
             var request = new UploadRequest()
             {
-                Name = Hash.Md5(image, CaseOption.lowercase),
+                Name = Hash.Md5(image, CaseOption.Lower),
                 Image = Convert.ToBase64String(image),
                 SmallImage = smallImage == null ? null : Convert.ToBase64String(smallImage),
                 NeedReview = needReview

@@ -66,7 +66,7 @@ namespace AppCore.Controllers
             var request = new PVEUseBombReqMsg { TargetCellId = targetCellId };
             if(!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCode.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
             return (int)ErrorCode.Success;
         }
@@ -77,11 +77,11 @@ namespace AppCore.Controllers
         {
             // Once the fight is over the remaining time is forced to zero whatever the server
             // reports.
-            RemainingTime = (StateId == (int)FightState.Over) ? 0 : msg.RemainingTime;
+            RemainingTime = (StateId == PVEFightStateId.BattleendState) ? 0 : msg.RemainingTime;
 
             // Leaving the playing state reports the destroyable cell count again, so listeners get
             // the final value.
-            if (oldStateId == (int)FightState.Palying)
+            if (oldStateId == PVEFightStateId.ChuZhiState)
             {
                 OnDestroyableCellCountChanged(MyLineGrid, MyLineGrid.DestroyableCellsCount);
             }

@@ -15,7 +15,7 @@ namespace AppCore.Controllers
     /// callback. Start must run before any request so the reply handlers and RecommendPlayerInfos
     /// exist; Stop unregisters the same message types.
     /// </summary>
-    public class PlayerController : Common.Singleton<PlayerController>
+    public class PlayerController : global::Common.Singleton<PlayerController>
     {
         #region Fields
         /// <summary>
@@ -196,34 +196,34 @@ namespace AppCore.Controllers
             var request = new EnterGameReqMsg { ServerName = serverName };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
             // Stored before the reply so SaveServerName in the reply handler persists this name;
             // it is left in memory even if the server later rejects the entry.
             ServerName = serverName;
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int LeaveGame()
         {
             var request = new LeaveGameReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int CreatePlayer(string nickName)
         {
             var request = new CreatePlayerReqMsg { NickName = nickName };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         /// <summary>
         /// With the illegal word check enabled, a name containing a banned word is rejected locally
@@ -233,34 +233,34 @@ namespace AppCore.Controllers
         {
             if (LiveController.Instance.ClientConfig.EnabledCheckingIllegalWord && IllegalWordManager.Instance.Contains(nickName))
             {
-                return (int)ErrorCodes.NickNameExists;
+                return (int)ErrorCode.NickNameExists;
             }
 
             var request = new ModifyNickNameReqMsg { NickName = nickName };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int ModifySex(Sex sex)
         {
             var request = new ModifySexReqMsg { Sex = sex };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int ModifyAge(int age)
         {
             var request = new ModifyAgeReqMsg { Age = age };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         /// <summary>
         /// Uses the same illegal word check and returns the same NickNameExists code as
@@ -270,15 +270,15 @@ namespace AppCore.Controllers
         {
             if (LiveController.Instance.ClientConfig.EnabledCheckingIllegalWord && IllegalWordManager.Instance.Contains(signature))
             {
-                return (int)ErrorCodes.NickNameExists;
+                return (int)ErrorCode.NickNameExists;
             }
 
             var request = new ModifySignatureReqMsg { Signature = signature };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         /// <summary>
         /// For the local user's own positive id the reply is built from cached player and family
@@ -302,37 +302,37 @@ namespace AppCore.Controllers
                         playerInfo.CopyFrom(FamilyManager.Instance.MyFamily);
                     }
 
-                    OnGetPlayerInfo?.Invoke(this, (int)ErrorCodes.Success, playerInfo);
+                    OnGetPlayerInfo?.Invoke(this, (int)ErrorCode.Success, playerInfo);
                 });
 
-                return (int)ErrorCodes.Success;
+                return (int)ErrorCode.Success;
             }
 
             var request = new GetPlayerInfoReqMsg { UserId = userId };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int Complain(int targetId, ComplainReason reason, string remark)
         {
             var request = new ComplainReqMsg { TargetId = targetId, Reason = reason, Remark = remark };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int GetRecommendPlayers()
         {
             var request = new GetRecommendPlayerInfosReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         /// <summary>
         /// The settings string is sent as given; it is not parsed or checked here.
@@ -342,10 +342,10 @@ namespace AppCore.Controllers
             var request = new ModifySettingsReqMsg { Settings = settings };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
 
         public int ModifyEnabledGeoLocation(bool enabledGeoLocation)
@@ -356,28 +356,28 @@ namespace AppCore.Controllers
             };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
 
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int Like(int targetId)
         {
             var request = new LikeReqMsg { TargetId = targetId };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         public int FinishGuide()
         {
             var request = new FinishGuideReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
 
         public int TakeDefaultRole()
@@ -385,9 +385,9 @@ namespace AppCore.Controllers
             var request = new TakeDefaultRoleReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         /// <summary>
         /// Fire and forget: no reply handler is registered, so only the send result is reported.
@@ -397,9 +397,9 @@ namespace AppCore.Controllers
             var request = new ReportOperationMsg { Reason = reason, Remark = remark };
             if(!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
 
         public int RemoveHint(HintType type)
@@ -407,9 +407,9 @@ namespace AppCore.Controllers
             var request = new RemoveHintReqMsg { Type = type };
             if (!NetClientServiceManager.Instance.Send(ref request))
             {
-                return (int)ErrorCodes.ConnectionUnavailable;
+                return (int)ErrorCode.NotConnected;
             }
-            return (int)ErrorCodes.Success;
+            return (int)ErrorCode.Success;
         }
         #endregion
 
@@ -436,7 +436,7 @@ namespace AppCore.Controllers
         private void HandleEnterGameRspMsg(INetClientService service, NetPackage package)
         {
             var msg = package.GetMessage<EnterGameRspMsg>();
-            if (msg.ErrorCode == (int)ErrorCodes.Success)
+            if (msg.ErrorCode == (int)ErrorCode.Success)
             {
                 PlayerManager.Instance.MyPlayer = msg.Player;
                 FamilyManager.Instance.MyFamily = msg.Family;
@@ -452,7 +452,7 @@ namespace AppCore.Controllers
         private void HandleLeaveGameRspMsg(INetClientService service, NetPackage package)
         {
             var msg = package.GetMessage<LeaveGameRspMsg>();
-            if (msg.ErrorCode == (int)ErrorCodes.Success)
+            if (msg.ErrorCode == (int)ErrorCode.Success)
             {
                 ServerName = string.Empty;
             }
@@ -462,7 +462,7 @@ namespace AppCore.Controllers
         private void HandleCreatePlayerRspMsg(INetClientService service, NetPackage package)
         {
             var msg = package.GetMessage<CreatePlayerRspMsg>();
-            if (msg.ErrorCode == (int)ErrorCodes.Success)
+            if (msg.ErrorCode == (int)ErrorCode.Success)
             {
                 PlayerManager.Instance.MyPlayer = msg.Player;
             }
@@ -518,7 +518,7 @@ namespace AppCore.Controllers
         private void HandleGetRecommendPlayerInfosRspMsg(INetClientService service, NetPackage package)
         {
             var msg = package.GetMessage<GetRecommendPlayerInfosRspMsg>();
-            if (msg.ErrorCode == (int)ErrorCodes.Success)
+            if (msg.ErrorCode == (int)ErrorCode.Success)
             {
                 RecommendPlayerInfos.Clear();
                 RecommendPlayerInfos.AddRange(msg.PlayerInfos);

@@ -1,6 +1,5 @@
 using Common;
 using Models;
-using Models.Config;
 using Models.Msgs;
 using Models.Interface;
 using Network;

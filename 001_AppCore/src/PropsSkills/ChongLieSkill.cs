@@ -22,7 +22,7 @@ namespace AppCore.PropsSkills
             // was sent, not that the server accepted it.
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return (int)ErrorCode.GenericOperationFailure;
+                return (int)ErrorCode.NotConnected;
             }
             return (int)ErrorCode.Success;
         }

@@ -22,7 +22,7 @@ namespace AppCore.PropsSkills
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return (int)ErrorCode.GenericOperationFailure;
+                return (int)ErrorCode.NotConnected;
             }
             return (int)ErrorCode.Success;
         }

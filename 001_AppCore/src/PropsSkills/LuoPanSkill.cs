@@ -28,7 +28,7 @@ public class LuoPanSkill : BasePropsSkill, IDurativeSkill, ISkillFire, ISkillOnF
     {
         base.DoInit();
 
-        this._timer = TimerFactory.Instance.Create(TimerType.Once);
+        this._timer = TimerFactory.Instance.Create(TimerType.Unity);
         this._timer.Interval = this.Define.Duration;
         this._timer.OnTick += this.TimerOnTick;
     }

@@ -79,7 +79,7 @@ namespace AppCore.Utility
                     {
                         switch (attr.Type)
                         {
-                            case SyncMemberType.Object:
+                            case SyncMemberType.SyncObject:
                                 // A null member, or one that is not an IClientSyncObject, turns
                                 // into null through "as". The recursive call then ignores it.
                                 AddSyncObject(property.GetValue(syncObject) as IClientSyncObject);
@@ -151,7 +151,7 @@ namespace AppCore.Utility
                     {
                         switch (attr.Type)
                         {
-                            case SyncMemberType.Object:
+                            case SyncMemberType.SyncObject:
                                 RemoveSyncObject(property.GetValue(syncObject) as IClientSyncObject);
                                 break;
                             case SyncMemberType.IntKeyDictionary:

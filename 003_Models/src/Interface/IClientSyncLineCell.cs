@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using Common;
 
 namespace Models.Interface
@@ -7,5 +8,9 @@ namespace Models.Interface
     /// </summary>
     public interface IClientSyncLineCell : ILineCell, IClientSyncObject
     {
+        /// <summary>
+        /// One event for both bases, which each declare it.
+        /// </summary>
+        new event PropertyChangedEventHandler PropertyChanged;
     }
 }

@@ -8,5 +8,9 @@ namespace Models.Interface
     /// </summary>
     public interface IClientSyncLineGrid : ILineGrid, IClientSyncObject, IEnumerable<IClientSyncLineCell>
     {
+        /// <summary>
+        /// The enumeration a foreach over the board takes.
+        /// </summary>
+        new IEnumerator<IClientSyncLineCell> GetEnumerator();
     }
 }
