@@ -5,7 +5,11 @@ using System.Reflection;
 using System.Threading;
 using Common;
 using MessagePack;
+using System.IO;
 using AppCore;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Server;
 using UnityEngine;
 using Network;
 using Xunit;
@@ -36,16 +40,33 @@ namespace Tests
         private static bool _booted;
 
         /// <summary>
-        /// Starts the client as the program does, with the Resources that ship with it, then
-        /// adds this assembly's messages.
+        /// The server stand-in, running in this process on free ports.
+        /// </summary>
+        public static GameServerHost Server { get; private set; }
+
+        /// <summary>
+        /// Starts the server stand-in, then the client as the program does, with the Resources that
+        /// ship with it (the live config pointed at the server), adds this assembly's messages and
+        /// fetches the live config.
         /// </summary>
         public static void Boot()
         {
             if (_booted)
                 return;
             _booted = true;
-            EngineHost.ResourcesPath = RepoPath("005_SkillEffects/Resources");
-            EngineHost.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            var settings = JsonConvert.DeserializeObject<ServerSettings>(File.ReadAllText(RepoPath("stubs/Server/settings.json")));
+            settings.HttpPort = settings.GamePort = 0;
+            Server = new GameServerHost(settings);
+            Server.Start();
+
+            var resources = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            CopyFolder(RepoPath("005_SkillEffects/Resources"), Path.Combine(resources, "Resources"));
+            var liveConfig = JObject.Parse(File.ReadAllText(Path.Combine(resources, "Resources/Live/LiveConfig.json")));
+            liveConfig["ServerUrl"] = Server.LiveConfigUrl + "?platform={0}&os={1}&version={2}&device={3}";
+            File.WriteAllText(Path.Combine(resources, "Resources/Live/LiveConfig.json"), liveConfig.ToString());
+            EngineHost.ResourcesPath = Path.Combine(resources, "Resources");
+            EngineHost.PersistentDataPath = Path.Combine(resources, "PersistentData");
+
             foreach (var method in typeof(App).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
             {
                 if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
@@ -53,6 +74,68 @@ namespace Tests
             }
             Singleton<App>.Instance.Start();
             Singleton<NetMessageManager>.Instance.Start(new[] { "Tests" });
+            Singleton<LiveController>.Instance.Request();
+            Assert.True(Pump(() => Singleton<LiveController>.Instance.ClientConfig != null));
+        }
+
+        private static bool _deferredStarted;
+
+        /// <summary>
+        /// The second phase of the start, reading the config tables that ship with the game.
+        /// </summary>
+        public static void DeferredStart()
+        {
+            Boot();
+            if (_deferredStarted)
+                return;
+            _deferredStarted = true;
+            AppCore.Common.ResourceLoader.Instance = new ShippedAssets();
+            Singleton<App>.Instance.DeferredStart();
+        }
+
+        /// <summary>
+        /// Connects the client to the game endpoint the live config names, as a fresh connection.
+        /// </summary>
+        public static void ConnectToGame()
+        {
+            var manager = Singleton<NetClientServiceManager>.Instance;
+            if (manager.Service != null)
+            {
+                manager.Disconnect();
+                Assert.True(Pump(() => manager.Service == null));
+            }
+            manager.Connect(Singleton<AgentManager>.Instance.CurrentUrl);
+            Assert.True(Pump(() => manager.Connected));
+        }
+
+        private static void CopyFolder(string from, string to)
+        {
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target, true);
+            }
+        }
+
+        /// <summary>
+        /// Serves the game's assets from the folder the bundles are made of (text assets only).
+        /// </summary>
+        private class ShippedAssets : AppCore.Common.IResourceLoader
+        {
+            public event Action<string> OnAssetBundleUnload;
+
+            public T Load<T>(string assetPath, out string assetBundleName) where T : UnityEngine.Object
+            {
+                return Load(assetPath, typeof(T), out assetBundleName) as T;
+            }
+
+            public UnityEngine.Object Load(string assetPath, Type typeInfo, out string assetBundleName)
+            {
+                assetBundleName = "config";
+                var path = RepoPath("005_SkillEffects/Assets/Resource/" + assetPath + ".json");
+                return typeInfo == typeof(TextAsset) && File.Exists(path) ? new TextAsset(File.ReadAllText(path)) : null;
+            }
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace AppCore
                 }
             }
 
-            // Candidates are collected only for ConfigOfRandom, so other options that find no
+            // Candidates are collected only for Rand, so other options that find no
             // match return null here.
             if (candidates.Count > 0)
             {
