@@ -1,4 +1,3 @@
-using GUIFramework;
 using UnityEngine;
 using UnityEngine.UI;
 using AppCore;

@@ -1,7 +1,6 @@
 using AppCore;
 using AppCore.Common;
 using AppCore.Controllers;
-using AppCore.Network.Common;
 using Common;
 using DG.Tweening;
 using Models;

@@ -3,7 +3,6 @@ using System.Linq;
 using AppCore;
 using AppCore.Common;
 using AppCore.Controllers;
-using AppCore.Network.Common;
 using Common;
 using DG.Tweening;
 using Models;

@@ -56,7 +56,7 @@ public class ChatController : Singleton<ChatController>
 
     /// <summary>
     /// Unfocuses the previous channel. For an unknown type FocusChannel becomes null, and
-    /// ChatType.None does so without a warning.
+    /// ChatType.Unkown does so without a warning.
     /// </summary>
     public IChatChannel SwitchChannel(ChatType chatType)
     {
@@ -110,7 +110,7 @@ public class ChatController : Singleton<ChatController>
         {
             return channel;
         }
-        else if (chatType != ChatType.None)
+        else if (chatType != ChatType.Unkown)
         {
             UnityEngine.Debug.LogWarningFormat("{0} Not Exist Channel Receiver", chatType);
         }

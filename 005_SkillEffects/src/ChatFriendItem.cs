@@ -1,6 +1,5 @@
 using Common;
 using Models;
-using NetworkClient;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

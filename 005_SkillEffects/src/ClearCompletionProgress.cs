@@ -238,7 +238,7 @@ public class ClearCompletionProgress : MonoBehaviour
 		{
 			// The timer is created on the first trailing update and reused after that. Its
 			// interval is how long the team must keep trailing before the tip appears.
-			_hintTimer = TimerFactory.Instance.Create(TimerType.GameTimer, "ClearCompletionProgress.HintTimer");
+			_hintTimer = TimerFactory.Instance.Create(TimerType.Unity, "ClearCompletionProgress.HintTimer");
 			_hintTimer.OnTick += OnHintTimerTick;
 			_hintTimer.Interval = _hintUsePropsInterval;
 		}

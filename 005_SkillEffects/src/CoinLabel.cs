@@ -1,5 +1,4 @@
 using Common;
-using GUIFramework;
 using UnityEngine;
 using UnityEngine.UI;
 

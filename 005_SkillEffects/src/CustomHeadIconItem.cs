@@ -49,7 +49,7 @@ public class CustomHeadIconItem : MonoBehaviour
 			Singleton<ImageController>.Instance.OnGetImageFail += OnGetImageFail;
 			Singleton<ImageController>.Instance.GetImage(_fileName);
 
-			var player = Singleton<PlayerManager>.GetInstance().MyPlayer;
+			var player = Singleton<PlayerManager>.Instance.MyPlayer;
 			_headIconObserver.Events.AddListener(CustomConfig_OnHeadIconChanged);
 			_headIconObserver.StartObserve(player);
 			// The item is chosen when the player's head icon equals the photo head icon name built

@@ -32,7 +32,7 @@ public class FightingCountdown : MonoBehaviour
         // The timer is created once and reused; Stop only pauses it.
         if (timer == null)
         {
-            timer = TimerFactory.Instance.Create(TimerType.SysTimer, "", false);
+            timer = TimerFactory.Instance.Create(TimerType.System, "", false);
             timer.OnTick = OnTick;
             timer.Interval = 100;
         }

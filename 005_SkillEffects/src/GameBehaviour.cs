@@ -1,5 +1,4 @@
 using DG.Tweening;
-using JALVEDOR.Game.Event;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>

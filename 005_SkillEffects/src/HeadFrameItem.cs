@@ -31,7 +31,7 @@ public class HeadFrameItem : MonoBehaviour
 	{
 		_defineName = defineName;
 
-		var player = Singleton<PlayerManager>.GetInstance().MyPlayer;
+		var player = Singleton<PlayerManager>.Instance.MyPlayer;
 		_headIconObserver.Events.AddListener(CustomConfig_OnHeadIconChanged);
 		_headIconObserver.StartObserve(player);
 

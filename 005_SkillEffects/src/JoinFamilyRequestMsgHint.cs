@@ -1,7 +1,6 @@
 using AppCore;
 using Common;
 using Models;
-using Models.Enums;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

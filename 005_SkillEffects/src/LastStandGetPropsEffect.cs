@@ -14,7 +14,7 @@ public class LastStandGetPropsEffect : MonoBehaviour
     
     public void Init()
     {
-        _timer = TimerFactory.Instance.Create(TimerType.TimerOnce, "", false);
+        _timer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
         _timer.OnTick += OnTick;
         _timer.Interval = 1;
         

@@ -4,7 +4,6 @@ using System.Linq;
 using AppCore;
 using AppCore.Common;
 using AppCore.Controllers;
-using AppCore.LineGrids;
 using AppCore.Utility;
 using Common;
 using Models;

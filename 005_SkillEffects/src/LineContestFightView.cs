@@ -1,11 +1,9 @@
 using AppCore;
 using AppCore.Controllers;
 using Common;
-using Common.Utility;
 using DG.Tweening;
 using Models;
 using Models.Msgs;
-using SocketProto;
 using UnityEngine;
 using UnityEngine.UI;
 

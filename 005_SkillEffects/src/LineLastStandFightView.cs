@@ -179,7 +179,7 @@ public class LineLastStandFightView : BaseLineFightView
         // -1 never matches a rounded remaining-seconds value, so the first timer tick always
         // writes the countdown text.
         this._remainSeconds = -1;
-        this._countDownTimer = TimerFactory.Instance.Create(TimerType.CSTimer);
+        this._countDownTimer = TimerFactory.Instance.Create(TimerType.System);
         // Ticks every 100 ms. The text only changes when the rounded second changes, so most ticks
         // write nothing.
         this._countDownTimer.Interval = 100;

@@ -1,12 +1,9 @@
 using Common;
-using EvtaVel.LinkLocal;
-using MelvoVik.PropertySerializer;
 using Models;
 using System.Collections.Generic;
 using System.Linq;
 using AppCore;
 using AppCore.Controllers;
-using AppCore.Misc;
 using AppCore.PropsSkills;
 using AppCore.Utility;
 using Models.Msgs;
@@ -362,11 +359,11 @@ public class LinePVEFightV2View : BaseLineFightView
                 {// 开启进房预呈现功能.
                     // With advance presentation on, the board is built from the front buffer grid
                     // instead of the grid looked up for this context.
-                    myCheckerboard.Init(context, ctrller.MyLineGridFrontBuff, true, gameType:GameType.GameTypePve);
+                    myCheckerboard.Init(context, ctrller.MyLineGridFrontBuff, true, gameType:GameType.PVE);
                 }
                 else
                 {
-                    myCheckerboard.Init(context, linegird, true, gameType:GameType.GameTypePve);
+                    myCheckerboard.Init(context, linegird, true, gameType:GameType.PVE);
                 }
                 myCheckerboard.OnClickCellItemEvent += OnClickCellItem;
                 // 保存棋盘

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using AppCore;
 using Common;
-using Polyglot;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -322,16 +321,16 @@ public class LiveStartup : MonoBehaviour
     /// Static and never unsubscribed, so it keeps reporting exceptions and errors after this screen
     /// is gone.
     /// </summary>
-    static void LogMessageReceived(string condition, string stackTrace, LogType type)
+    static void LogMessageReceived(string condition, string stackTrace, UnityEngine.LogType type)
     {
         try
         {
             switch (type)
             {
-                case LogType.Exception:
+                case UnityEngine.LogType.Exception:
                     Singleton<LiveController>.Instance.ReportOperation((int)OperationType.ClientException, condition, stackTrace, "", "");
                     break;
-                case LogType.Error:
+                case UnityEngine.LogType.Error:
                     Singleton<LiveController>.Instance.ReportOperation((int)OperationType.ClientError, condition, stackTrace, "", "");
                     break;
             }

@@ -67,7 +67,7 @@ public class Login
         // destroys.
         if (errorCode == 9)
         {
-            ITimer timer = TimerFactory.Instance.Create(TimerType.Runtime, "LoginTimer", false);
+            ITimer timer = TimerFactory.Instance.Create(TimerType.System, "LoginTimer", false);
             timer.Interval = 3000L;
             timer.OnTick = (Action<ITimer>)Delegate.Combine(timer.OnTick, new Action<ITimer>(LoginRetry));
             timer.Active = true;

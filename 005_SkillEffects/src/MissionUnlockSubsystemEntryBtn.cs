@@ -44,7 +44,7 @@ public class MissionUnlockSubsystemEntryBtn : MonoBehaviour
         }
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.UnityCoroutine);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             m_Timer.OnTick += OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

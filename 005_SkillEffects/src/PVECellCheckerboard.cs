@@ -7,7 +7,6 @@ using MessagePack;
 
 using Common;
 using AppCore;
-using AppCore.Components;
 using AppCore.Controllers;
 using Newtonsoft.Json;
 

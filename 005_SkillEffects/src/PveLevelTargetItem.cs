@@ -26,7 +26,7 @@ public class PveLevelTargetItem : MonoBehaviour
         // 如果是钢板格子, CardDefineName不能用来读取图标
         if (_levelTargetCompletion.CellDefineName == "1")
         {
-            var miscDefine = ConfigManager.Instance.Get<Misc>("Misc.json");
+            var miscDefine = ConfigManager.Instance.Get<Models.Misc>("Misc.json");
             _cellIcon.sprite = SpriteAtlasHelper.GetSprite(miscDefine.PVESpriteAtlas, lineCardDefine.Icon);
             if(_cellIcon.sprite == null)
                 Debug.LogError("CardDefine sprice Not Found !!!!!!!!!!" + lineCardDefine.Icon);

@@ -52,17 +52,17 @@ public class ReportAddMissionProgressController : Singleton<ReportAddMissionProg
                 {
                     switch (missionDefine.AddProgressType)
                     {
-                        case AddProgressType.OpenViewAndParams:
+                        case AddProgressType.OpenView:
                             OpenSomeViewMission openSomeViewOperator = new OpenSomeViewMission();
                             openSomeViewOperator.Init(missionRecord);
                             _missions.Add(openSomeViewOperator);
                             break;
-                        case AddProgressType.WorldChat:
+                        case AddProgressType.SendWorldChatMsg:
                             SendWorldChatMsgMission sendWorldChatMsgOperator = new SendWorldChatMsgMission();
                             sendWorldChatMsgOperator.Init(missionRecord);
                             _missions.Add(sendWorldChatMsgOperator);
                             break;
-                        case AddProgressType.AccountBind:
+                        case AddProgressType.BindAccount:
                             BindAccountMission bindAccountOperator = new BindAccountMission();
                             bindAccountOperator.Init(missionRecord);
                             _missions.Add(bindAccountOperator);

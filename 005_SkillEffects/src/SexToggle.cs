@@ -28,8 +28,8 @@ public class SexToggle : MonoBehaviour
 
     public void Refresh(Sex S)
     {
-        // The toggle is on only for Sex.男性. Any other value turns it off.
-        m_Toggle.isOn = S == Sex.男性;
+        // The toggle is on only for Sex.Male. Any other value turns it off.
+        m_Toggle.isOn = S == Sex.Male;
     }
 
     void Awake()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using JALVEDOR.SDK;
 
 public class ShareButton : MonoBehaviour
 {

@@ -25,7 +25,7 @@ public class SliderPower : MonoBehaviour
     private int _MaxRestorePower;
     private void Awake()
     {
-        _MaxRestorePower = ConfigManager.Instance.Get<Misc>("Misc.json").MaxRestorePower;
+        _MaxRestorePower = ConfigManager.Instance.Get<Models.Misc>("Misc.json").MaxRestorePower;
         _Power.Events.AddListener((int Value) =>
         {
             Refresh();

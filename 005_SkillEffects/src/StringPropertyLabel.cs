@@ -1,6 +1,5 @@
 using AppCore;
 using Common;
-using Tool;
 using UnityEngine;
 using UnityEngine.UI;
 using static Tool.CanvasHelper;

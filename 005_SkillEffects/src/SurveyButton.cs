@@ -45,7 +45,7 @@ public class SurveyButton : MonoBehaviour
         }
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.Frame);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             m_Timer.OnTick += OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

@@ -18,7 +18,7 @@ public class SurveyHint : MonoBehaviour
         // Guard so only one timer and one exit handler are ever created per component.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.UnityUpdate, "", false);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = _TimerInterval;
             m_Timer.Immediately = true;

@@ -27,7 +27,7 @@ public class SystemHeadIconItem : MonoBehaviour
 	{
 		_defineName = defineName;
 
-		var player = Singleton<PlayerManager>.GetInstance().MyPlayer;
+		var player = Singleton<PlayerManager>.Instance.MyPlayer;
 		_headIconObserver.Events.AddListener(CustomConfig_OnHeadIconChanged);
 		_headIconObserver.StartObserve(player);
 		this.IsChosen = _defineName == player.HeadIcon;

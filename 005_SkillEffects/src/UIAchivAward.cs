@@ -29,7 +29,7 @@ public class UIAchivAward : MonoBehaviour
         m_imgIcon.sprite = m_SA.GetSprite(AD.Icon);
         m_labCount.text = AD.Amount.ToString();
         // The effect shows only while the award can be claimed.
-        Misc.SetActive(m_Effect.gameObject, Record.State == AchievementState.asCanTakeAward);
+        Misc.SetActive(m_Effect.gameObject, Record.State == AchievementState.Finished);
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class UIAchivAward : MonoBehaviour
     {
         string awardID = m_Record.Define.Awards[m_Index];
 
-        if (m_Record.State == AchievementState.asCanTakeAward)
+        if (m_Record.State == AchievementState.Finished)
         {
             int error = AchievementManager.Instance.TakeAward(m_Record.Define.Name);
             HintUtility.ShowHintAtErrorCode(error);

@@ -79,7 +79,7 @@ public class UIAchivChildView : UIBaseView
         
         foreach (var item in rules)
         {
-            if (item.Value.Define.Type == AchievementType.AT_CHILD &&
+            if (item.Value.Define.Type == AchievementType.Child &&
                 item.Value.Define.ParentAchievement == Parent.Name)
             {
                 list.Add(item.Value);

@@ -67,7 +67,7 @@ public class UIAchivItem : MonoBehaviour
         var rules = Common.Singleton<AppCore.PlayerManager>.Instance.MyPlayer.AchievementRecords;    
         foreach (var item in rules)
         {
-            if (item.Value.State == AchievementState.asCanTakeAward
+            if (item.Value.State == AchievementState.Finished
                 && item.Value.Define.ParentAchievement == m_AD.Name)
             {               
                 m_imgHint.enabled = true;              

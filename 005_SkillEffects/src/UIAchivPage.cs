@@ -28,7 +28,7 @@ public class UIAchivPage : MonoBehaviour
         int total = 0;
         foreach (var item in rules)
         {
-            if (item.Value.Define.Type == AchievementType.AT_CHILD)
+            if (item.Value.Define.Type == AchievementType.Child)
             {
                 total ++;
                 if(item.Value.IsObtained)
@@ -79,7 +79,7 @@ public class UIAchivPage : MonoBehaviour
         var list = ListPool<AchievementRecord>.Instance.Rent();
         foreach (var item in rules)
         {
-            if (item.Value.Define.Type == AchievementType.AT_MAIN)
+            if (item.Value.Define.Type == AchievementType.Parent)
             {
                 switch (AFT)
                 {

@@ -30,7 +30,7 @@ public class UIActiveItem : MonoBehaviour
         // Only one timer is made per item and reused across refreshes; Clear destroys it.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.Interval, "", false);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

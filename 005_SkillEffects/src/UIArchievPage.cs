@@ -54,7 +54,7 @@ public class UIArchievPage : MonoBehaviour
         var list = ListPool<AchievementRecord>.Instance.Rent();
         foreach (var item in rules)
         {           
-            if (item.Value.Define.Type == AchievementType.AT_MAIN)
+            if (item.Value.Define.Type == AchievementType.Parent)
             {
                 switch (AFT)
                 {

@@ -65,7 +65,7 @@ public class UIAuthenticateRealNameView : UIBaseView
             }
             else
             {
-                HintUtility.ShowHint(string.Format("{0}: {1}", Models.EC.ToString(errorCode), message));
+                HintUtility.ShowHint(string.Format("{0}: {1}", Models.ErrorCode.ToString(errorCode), message));
             }
         }
         else

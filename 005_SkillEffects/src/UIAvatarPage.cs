@@ -50,7 +50,7 @@ public class UIAvatarPage : MonoBehaviour
 
     private void OnModifyRoleFashion(DisguiseManager arg1, int Error, DisguiseDefine arg3, DisguiseDefine arg4)
     {
-        if (Error == (int)ErrorCode.Common_Ok)
+        if (Error == (int)ErrorCode.Success)
         {
             this.Refresh();
         }
@@ -58,7 +58,7 @@ public class UIAvatarPage : MonoBehaviour
 
     private void OnBuyGoods(ShopManager arg1, int Error, GoodsDefine Define)
     {
-        if (Error == (int)ErrorCode.Common_Ok)
+        if (Error == (int)ErrorCode.Success)
         {
             this.Refresh();
         }

@@ -54,7 +54,7 @@ public class UIBagItem : MonoBehaviour
             // locally.
             int code = Common.Singleton<AppCore.PropsManager>.Instance.Use(m_PR.Id, 1);
             HintUtility.ShowHintAtErrorCode(code);
-            if (code == (int)ErrorCode.Common_Ok)
+            if (code == (int)ErrorCode.Success)
             {
                 Waiting.Show();
             }

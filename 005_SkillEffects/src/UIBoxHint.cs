@@ -16,7 +16,7 @@ public class UIBoxHint : MonoBehaviour
         // The null check keeps this to one timer and one OnBeforeExit subscription.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.MonoTimer);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using Common.Utility;
 using Models;
 using AppCore;
 using System;
@@ -98,7 +97,7 @@ public class UIBoxItem : MonoBehaviour
                         break;
                     // UnlockCompleted and Invalid leave buttons and labels as the previous Refresh
                     // set them.
-                    case BoxState.UnlockCompleted:
+                    case BoxState.Unlocked:
                         break;
                     case BoxState.Invalid:
                         break;
@@ -131,7 +130,7 @@ public class UIBoxItem : MonoBehaviour
                         m_labTitle.text = Language.Unlocked;
                         m_labState.text = Language.OpenNow;
                         break;
-                    case BoxState.UnlockCompleted:
+                    case BoxState.Unlocked:
                         break;
                     case BoxState.Invalid:
                         break;
@@ -173,7 +172,7 @@ public class UIBoxItem : MonoBehaviour
                 {//确认提示
                     int Error = BoxManager.Instance.Open(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error);
-                    if (Error == AppCore.BaseErrorCode.Succeed)
+                    if (Error == AppCore.ErrorCode.Success)
                     {
                         // Waiting stays up until UIBoxView.OnOpen hides it.
                         Waiting.Show();
@@ -196,7 +195,7 @@ public class UIBoxItem : MonoBehaviour
                 case BoxState.Locked:
                     int Error = BoxManager.Instance.Unlock(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error);
-                    if (Error == AppCore.BaseErrorCode.Succeed)
+                    if (Error == AppCore.ErrorCode.Success)
                     {
                         // UIBoxView.OnUnlock hides this wait and reports the start of the unlock.
                         Waiting.Show();
@@ -205,7 +204,7 @@ public class UIBoxItem : MonoBehaviour
                 case BoxState.Unlocked:
                     int Error2 = BoxManager.Instance.Open(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error2);
-                    if (Error2 == AppCore.BaseErrorCode.Succeed)
+                    if (Error2 == AppCore.ErrorCode.Success)
                     {
                         Waiting.Show();
                     }

@@ -49,7 +49,7 @@ public class UIBoxView : UIBaseView
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Code);
         RefreshData();
-        if (Code == BaseErrorCode.Succeed)
+        if (Code == ErrorCode.Success)
         {
             HintUtility.ShowHint(Language.StartUnlock);
             _clickReportGuideStep.OnClickReport();
@@ -61,11 +61,11 @@ public class UIBoxView : UIBaseView
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Code);
         RefreshData();
-        if (Code == BaseErrorCode.Succeed)
+        if (Code == ErrorCode.Success)
         {
             // A Gold award shows the fragment list from arg5. Other awards use the standard award
             // view.
-            if (BAD.Type == BoxAwardType.Gold)
+            if (BAD.Type == BoxAwardType.Coin)
             {//宝箱获得的是碎片
                 (UIViewManager.ShowView(UIFragmentAwardView.VIEW_NAME) as UIFragmentAwardView).RefreshView(arg5);
             }

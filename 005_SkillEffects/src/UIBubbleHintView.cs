@@ -49,7 +49,7 @@ public class UIBubbleHintView : UIBaseView
     {
         if (m_Timer == null)
         {
-            m_Timer = Common.TimerFactory.Instance.Create(Common.TimerType.DelayTimer, "", false);
+            m_Timer = Common.TimerFactory.Instance.Create(Common.TimerType.Unity, "", false);
             m_Timer.OnTick = OnTick;
         }
 

@@ -1,5 +1,4 @@
 using AppCore;
-using AppCore.Network;
 using Common;
 using Models;
 using UnityEngine;
@@ -45,7 +44,7 @@ public class UIBuyPowerView : UIBaseView
     {
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Code);
-        if (Code == ErrorCode.SUCCESS)
+        if (Code == ErrorCode.Success)
         {
             // Success closes the view. Failure leaves it open after the error hint.
             HintUtility.ShowHint(Language.BuyPowerSucess);
@@ -65,7 +64,7 @@ public class UIBuyPowerView : UIBaseView
         // when the request was accepted.
         var Code = ShopManager.Instance.BuyGoods(m_GoodsDefineName);
         HintUtility.ShowHintAtErrorCode(Code);
-        if (Code == ErrorCode.SUCCESS)
+        if (Code == ErrorCode.Success)
         {
             Waiting.Show();
         }

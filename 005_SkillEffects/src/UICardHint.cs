@@ -18,7 +18,7 @@ public class UICardHint : MonoBehaviour
         // Guards against creating a second timer.
         if(m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.RealTime, "", false);
+            m_Timer = TimerFactory.Instance.Create(TimerType.System, "", false);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

@@ -330,7 +330,7 @@ public class UICardInfoView : UIBaseView
 
             HintUtility.ShowHintAtErrorCode(Error);
             // The result arrives later through OnUpLevel, which hides the waiting indicator.
-            if (Error == (int)ErrorCodes.OK)
+            if (Error == (int)ErrorCode.Success)
             {
                 Waiting.Show();
             }

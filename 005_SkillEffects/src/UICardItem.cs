@@ -86,7 +86,7 @@ public class UICardItem : MonoBehaviour
     /// </summary>
     public static bool CanUp(PropsCard Card)
     {
-        var haveMoney = PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, Card.LevelItem.UpCurrencyType, Card.LevelItem.UpPrice) == (int)ErrorCodes.OK;
+        var haveMoney = PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, Card.LevelItem.UpCurrencyType, Card.LevelItem.UpPrice) == (int)ErrorCode.Success;
         var unlock = PlayerManager.Instance.MyPlayer.IsUnlockedPropsCard(Card.DefineName);
 
         // Uses the raw level, so a level-0 card with fragments and money counts as upgradable,

@@ -97,7 +97,7 @@ public class UICardPanel : MonoBehaviour
 
     private void OnSetCurrentSuitIndex(PropsCardManager arg1, int Error)
     {
-        if (Error == (int)ErrorCodes.OK)
+        if (Error == (int)ErrorCode.Success)
         {
             RefreshView();
         }

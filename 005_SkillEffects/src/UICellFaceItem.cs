@@ -85,7 +85,7 @@ public class UICellFaceItem : MonoBehaviour
         }
         var code = Common.Singleton<DisguiseManager>.Instance.Use(m_D.DefineName);
         HintUtility.ShowHintAtErrorCode(code);
-        if (code == (int)ErrorCode.Common_Ok)
+        if (code == (int)ErrorCode.Success)
             Waiting.Show();
     }
 

@@ -117,7 +117,7 @@ public class UICellFacePage : MonoBehaviour
         }
         foreach (var D in Common.Singleton<PlayerManager>.Instance.MyPlayer.Disguises)
         {
-            if (D.Value.Define.Type == DisguiseType.Cell)
+            if (D.Value.Define.Type == DisguiseType.LineCellFace)
             {
                 UICellFaceItem temp = AppCore.Common.GameObjectPool.Allocate(UICellFaceItem.RES_NAME, null, true).GetComponent<UICellFaceItem>();
                 temp.gameObject.SetActive(true);

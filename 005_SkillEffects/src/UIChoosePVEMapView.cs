@@ -166,7 +166,7 @@ public class UIChoosePVEMapView : UIBaseView, ILittleChapterItemOnClickHandler {
 
 	    // Scrolling waits 100 ms on a one-shot timer, giving layout time to settle before
 	    // positions are read.
-	    var timer = TimerFactory.Instance.Create(TimerType.ONE_SHOT);
+	    var timer = TimerFactory.Instance.Create(TimerType.Unity);
 	    System.Action<ITimer> onTick = null;
 	    onTick = t =>
 	    {

@@ -129,7 +129,7 @@ public class UICollectImagePanel : MonoBehaviour
                 // MaxProgress of 0 would give NaN or infinity.
                 process = (float)scheme.Progress / scheme.MaxProgress;
                 m_labProcess.text = string.Format("{0}/{1}", scheme.Progress.ToString(), scheme.MaxProgress.ToString());
-                Misc.SetActive(m_Effect, scheme.State == Models.ChapterCoverState.Take);
+                Misc.SetActive(m_Effect, scheme.State == Models.ChapterCoverState.Taken);
             }
             else
             {
@@ -172,7 +172,7 @@ public class UICollectImagePanel : MonoBehaviour
         Models.ChapterCover scheme;
         if (Me.ChapterCovers.TryGetValue(cover, out scheme))
         {
-            if (scheme.State == Models.ChapterCoverState.Take)
+            if (scheme.State == Models.ChapterCoverState.Taken)
             {
                 int ErrorCode = Common.Singleton<AppCore.ChapterBook>.Instance.TakeCoverAward(cover);
                 HintUtility.ShowHintAtErrorCode(ErrorCode);

@@ -16,7 +16,7 @@ public class UIContestListView : UIBaseView
         base.DoOpenStart();
 
         Common.Singleton<ContestManager>.Instance.OnGetRegisteringContests += OnGetRegisteringContests;
-        var ErrorCode = Common.Singleton<ContestManager>.Instance.GetRegisteringContests(Models.ContestType.Single);
+        var ErrorCode = Common.Singleton<ContestManager>.Instance.GetRegisteringContests(Models.ContestType.Challenge);
         HintUtility.ShowHintAtErrorCode(ErrorCode);
         // Waiting is shown only if the request was sent; the reply handler hides it.
         if (ErrorCode == 0)

@@ -65,7 +65,7 @@ public class UIContestRegistView : UIBaseView
         // DoCloseStart destroys and nulls the timer, so each open creates a fresh one.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.REAL_TIME);
+            m_Timer = TimerFactory.Instance.Create(TimerType.System);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;
@@ -203,7 +203,7 @@ public class UIContestRegistView : UIBaseView
         var Contest = GetContest();
         // GetContest must return a contest for this name, because it is dereferenced with no
         // check.
-        Misc.SetActive(m_pnlCountDown, Contest.State == ContestState.READY);
+        Misc.SetActive(m_pnlCountDown, Contest.State == ContestState.Ready);
         m_labName.text = Contest.Define.DisplayName;
         // Award slots beyond the scheme count are hidden. For example, 5 slots and 3 schemes show
         // slots 0 to 2 and hide 3 and 4.

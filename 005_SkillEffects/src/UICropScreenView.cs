@@ -107,7 +107,7 @@ public class UICropScreenView : UIBaseView
         // Removed again in DoCloseStart, so the save callback fires only while this view is open.
         ImageSaver.Instance.OnSave += OnSave;
 
-        string ShareUrl = Common.Singleton<ShareManager>.Instance.MakeShareUrl(ShareType.Common);
+        string ShareUrl = Common.Singleton<ShareManager>.Instance.MakeShareUrl(ShareType.Normal);
         RefreshQRCode(ShareUrl);
     }
 

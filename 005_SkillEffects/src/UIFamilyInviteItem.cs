@@ -30,7 +30,7 @@ public class UIFamilyInviteItem : MonoBehaviour
         // clickable.
         var result = Singleton<FamilyManager>.Instance.AcceptJoinInvite(m_FJI.FamilyId);
         HintUtility.ShowHintAtErrorCode(result);
-        if (result == (int)FamuliyEventError.OK)
+        if (result == (int)ErrorCode.Success)
         {
             Waiting.Show();
         }
@@ -40,7 +40,7 @@ public class UIFamilyInviteItem : MonoBehaviour
     {
         var result = Singleton<FamilyManager>.Instance.RejectJoinInvite(m_FJI.FamilyId);
         HintUtility.ShowHintAtErrorCode(result);
-        if (result == (int)FamuliyEventError.OK)
+        if (result == (int)ErrorCode.Success)
         {
             Waiting.Show();
         }

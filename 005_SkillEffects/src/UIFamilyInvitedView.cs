@@ -35,7 +35,7 @@ public class UIFamilyInvitedView : UIBaseView
         // hide it again.
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Error);
-        if (Error == (int)FamuliyEventError.OK)
+        if (Error == (int)ErrorCode.Success)
         {
             Refresh();
             Close();
@@ -46,7 +46,7 @@ public class UIFamilyInvitedView : UIBaseView
     {
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Error);
-        if (Error == (int)FamuliyEventError.OK)
+        if (Error == (int)ErrorCode.Success)
         {
             Refresh();
         }

@@ -34,7 +34,7 @@ public class UIFamilyListItem : MonoBehaviour
     {
         int result = Singleton<FamilyManager>.Instance.JoinFamily(m_FSR.FamilyId);
         HintUtility.ShowHintAtErrorCode(result);
-        if (result == (int)FamuliyEventError.OK)
+        if (result == (int)ErrorCode.Success)
         {
             Waiting.Show();
         }

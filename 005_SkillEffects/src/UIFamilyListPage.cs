@@ -22,7 +22,7 @@ public class UIFamilyListPage : MonoBehaviour
         {
             int result = Singleton<FamilyManager>.Instance.SearchFamilies(m_labSearch.text);
             HintUtility.ShowHintAtErrorCode(result);
-            if (result == (int)FamuliyEventError.OK)
+            if (result == (int)ErrorCode.Success)
             {
                 Waiting.Show();
             }
@@ -44,7 +44,7 @@ public class UIFamilyListPage : MonoBehaviour
         // one.
         int result = Singleton<FamilyManager>.Instance.BatchJoinFamiliesBySearchResults();
         HintUtility.ShowHintAtErrorCode(result);
-        if (result == (int)FamuliyEventError.OK)
+        if (result == (int)ErrorCode.Success)
         {
             Waiting.Show();
         }
@@ -59,7 +59,7 @@ public class UIFamilyListPage : MonoBehaviour
         }
         int result = Singleton<FamilyManager>.Instance.SearchFamilies("");
         HintUtility.ShowHintAtErrorCode(result);
-        if (result == (int)FamuliyEventError.OK)
+        if (result == (int)ErrorCode.Success)
         {
             Waiting.Show();
         }
@@ -84,7 +84,7 @@ public class UIFamilyListPage : MonoBehaviour
     {
         HintUtility.ShowHintAtErrorCode(Error);
         Waiting.Hide();
-        if (Error == (int)FamuliyEventError.OK)
+        if (Error == (int)ErrorCode.Success)
         {
             HintUtility.ShowHint(Language.JoinFamilySuccess);
         }
@@ -94,7 +94,7 @@ public class UIFamilyListPage : MonoBehaviour
     {
         HintUtility.ShowHintAtErrorCode(Error);
         Waiting.Hide();
-        if (Error == (int)FamuliyEventError.OK)
+        if (Error == (int)ErrorCode.Success)
         {
             HintUtility.ShowHint(Language.JoinFamilySuccess);
         }
@@ -145,7 +145,7 @@ public class UIFamilyListPage : MonoBehaviour
                 Debug.Log(text);
                 int result = Singleton<FamilyManager>.Instance.CreateFamily(text);
                 HintUtility.ShowHintAtErrorCode(result);
-                if (result == (int)FamuliyEventError.OK)
+                if (result == (int)ErrorCode.Success)
                 {
                     Waiting.Show();
                 }

@@ -129,7 +129,7 @@ public class UIFamilyManagementView : UIBaseView
             {
                 int result = Singleton<FamilyManager>.Instance.LeaveFamily();
                 HintUtility.ShowHintAtErrorCode(result);
-                if (result == (int)FamuliyEventError.OK)
+                if (result == (int)ErrorCode.Success)
                 {
                     Waiting.Show();
                 }

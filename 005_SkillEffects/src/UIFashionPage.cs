@@ -7,14 +7,11 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 using Common;
-using Common.Utility;
 
 using AppCore;
 using AppCore.Common;
 
 using Models;
-using Logic;
-using RoomEntities;
 using static AppCore.LiveRoomManager;
 using UnityEngine.EventSystems;
 /// <summary>
@@ -61,7 +58,7 @@ public class UIFashionPage : MonoBehaviour
 
         HintUtility.ShowHintAtErrorCode(Error);
 
-        if (Error == BaseErrorCode.Succeed)
+        if (Error == ErrorCode.Success)
         {
             Refresh(m_RoleDefine);
         }
@@ -74,7 +71,7 @@ public class UIFashionPage : MonoBehaviour
 
     private void OnBuyGoods(ShopManager arg1, int Error, GoodsDefine Define)
     {
-        if(Error == BaseErrorCode.Succeed)
+        if(Error == ErrorCode.Success)
         {
             if (UIShopView.IsRole(Define) || UIShopView.IsFashion(Define))
             {
@@ -182,7 +179,7 @@ public class UIFashionPage : MonoBehaviour
         {
             int Error = Common.Singleton<DisguiseManager>.Instance.ModifyRoleFashion(FashionItem.m_RoleDefine.Name, FashionItem.m_FasionDefine.Name);
             HintUtility.ShowHintAtErrorCode(Error);
-            if (Error == BaseErrorCode.Succeed)
+            if (Error == ErrorCode.Success)
             {//成功了等同步 
                 // Waiting stays up until OnModifyRoleFashion hides it.
                 Waiting.Show();

@@ -5,13 +5,10 @@ using UnityEngine.SceneManagement;
 using DG.Tweening;
 
 using Common;
-using Common.Utility;
 
 using AppCore;
 
 using Models;
-using Logic;
-using RoomEntities;
 using static AppCore.LiveRoomManager;
 using UnityEngine.EventSystems;
 /// <summary>

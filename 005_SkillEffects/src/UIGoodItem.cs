@@ -51,7 +51,7 @@ public class UIGoodItem : MonoBehaviour
         m_labName.text = m_Define.DisplayName;
         m_labPrice.text = CurrencyIcon.GetPrice(m_Define.CurrencyType, m_Define.Price);
 
-        if (PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, m_Define.CurrencyType, m_Define.Price) == ErrorCode.SUCCESS)
+        if (PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, m_Define.CurrencyType, m_Define.Price) == ErrorCode.Success)
         {
             m_labPrice.color = m_NormalPriceColor;
         }
@@ -82,7 +82,7 @@ public class UIGoodItem : MonoBehaviour
         m_tog.group = transform.parent.GetComponent<ToggleGroup>();
         m_tog.isOn = false;
 
-        if (PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, m_Define.CurrencyType, m_Define.Price) == ErrorCode.SUCCESS)
+        if (PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, m_Define.CurrencyType, m_Define.Price) == ErrorCode.Success)
         {
             m_labPrice.color = m_NormalPriceColor;
         }

@@ -34,7 +34,7 @@ public class UIGoodPreviewBase : MonoBehaviour
                     if (ok)
                     {
                         int errorCode = 0;
-                        if (Define.CurrencyType == CurrencyType.RMB)
+                        if (Define.CurrencyType == CurrencyType.Money)
                         {
                             errorCode = PlatformManager.Instance.CurrentPlatform.AddPayOrder(Define.Name);
                         }
@@ -53,7 +53,7 @@ public class UIGoodPreviewBase : MonoBehaviour
             return;
         }
         int id = 0;
-        if (Define.CurrencyType == CurrencyType.RMB)
+        if (Define.CurrencyType == CurrencyType.Money)
         {
             id = PlatformManager.Instance.CurrentPlatform.AddPayOrder(Define.Name);
         }
@@ -84,7 +84,7 @@ public class UIGoodPreviewBase : MonoBehaviour
     /// <summary>
     public static void Buy(GoodsDefine Define, bool bConfirmDialog = false)
     {
-        if (Define.CurrencyType == CurrencyType.RMB)
+        if (Define.CurrencyType == CurrencyType.Money)
         {
             
             // Limits apply only to RMB goods, only with anti-addiction on, and only for players

@@ -10,8 +10,6 @@ using Models.Msgs;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections.Generic;
-using AudioSourceResources;
-using APIData;
 
 /// <summary>
 /// 引导对局界面

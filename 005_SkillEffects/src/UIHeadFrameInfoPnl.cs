@@ -32,7 +32,7 @@ public class UIHeadFrameInfoPnl : MonoBehaviour
             _name.text = define.DisplayName;
             _description.text = define.Description;
             var myPlayer = Singleton<PlayerManager>.Instance.MyPlayer;
-            var misc = Singleton<ConfigManager>.Instance.Get<Misc>("Misc.json");
+            var misc = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json");
             HeadFrame headFrame;
             if (myPlayer.HeadFrames.TryGetValue(defineName, out headFrame))
             {

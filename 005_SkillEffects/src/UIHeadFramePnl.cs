@@ -23,7 +23,7 @@ public class UIHeadFramePnl : MonoBehaviour
 
 		var spriteAtlas = SpriteAtlasHelper.GetSpriteAtlas("SpriteAtlas/PlayerHeadIcon");
 
-		Singleton<DefineManager>.GetInstance()
+		Singleton<DefineManager>.Instance
 			.ForeachDefines<HeadFrameDefine>((define) =>{
 				CreateHeadFrameItem(define.Name, spriteAtlas, define.Icon);
 				return true;

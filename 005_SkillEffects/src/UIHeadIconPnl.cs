@@ -33,7 +33,7 @@ public class UIHeadIconPnl : MonoBehaviour
 
 		var spriteAtlas = SpriteAtlasHelper.GetSpriteAtlas("SpriteAtlas/PlayerHeadIcon");
 
-		Singleton<DefineManager>.GetInstance()
+		Singleton<DefineManager>.Instance
 			.ForeachDefines<HeadIconDefine>((define)=>{
 				CreateSysHeadIconItem(define.Name, spriteAtlas, define.Icon);
 				return true;
@@ -64,7 +64,7 @@ public class UIHeadIconPnl : MonoBehaviour
 
 			// The rented list is not returned to the pool here.
 			var photos = ListPool<Photo>.Instance.Rent();
-			foreach(var (id, photo) in Singleton<PhotoManager>.GetInstance().Photos)
+			foreach(var (id, photo) in Singleton<PhotoManager>.Instance.Photos)
 			{
 				if(photo.ImageState == ImageState.Pass)
 				{

@@ -127,21 +127,21 @@ public class UIHonourPage : MonoBehaviour
             {
                 // Any state other than NotAchieved counts as earned. The counter ignores the tab,
                 // e.g. 3 earned of 10 medals shows "3/10" on both tabs.
-                if (item.Value.State != AchievementState.NotAchieved)
+                if (item.Value.State != AchievementState.Unfinished)
                 {
                     nHaveMedalCount++;
                 }
                 nDisplayCount++;
                 if (Done == true)
                 {
-                    if (item.Value.State != AchievementState.NotAchieved)
+                    if (item.Value.State != AchievementState.Unfinished)
                     {
                         Items.Add(item.Value);
                     }
                 }
                 else
                 {
-                    if (item.Value.State == AchievementState.NotAchieved)
+                    if (item.Value.State == AchievementState.Unfinished)
                     {
                         Items.Add(item.Value);
                     }

@@ -189,7 +189,7 @@ public class UILobbyView : UIBaseView
 
 	public void OnClickQQ()
 	{
-		Application.OpenURL(Singleton<LiveController>.GetInstance().ClientConfig.JoinQQGroupUrl);
+		Application.OpenURL(Singleton<LiveController>.Instance.ClientConfig.JoinQQGroupUrl);
 	}
 
 	/// <summary>
@@ -202,12 +202,12 @@ public class UILobbyView : UIBaseView
 
 		_headIcon.SetIsSelf(true);
 		_headIcon.OnClickEvent += OnPlayerHeadIconClickEvent;
-		Misc.SetActive(_btnQQ.gameObject, !string.IsNullOrEmpty(Singleton<LiveController>.GetInstance().ClientConfig.JoinQQGroupUrl));
+		Misc.SetActive(_btnQQ.gameObject, !string.IsNullOrEmpty(Singleton<LiveController>.Instance.ClientConfig.JoinQQGroupUrl));
 
 
 		m_BufferPanel.Init();
 
-		var player = Singleton<PlayerManager>.GetInstance().MyPlayer;
+		var player = Singleton<PlayerManager>.Instance.MyPlayer;
 		var vipLevelCfg = Singleton<VipLevelManager>.Instance.GetItem(player.VipGrowth);
 		_imgVip.gameObject.SetActive(player.IsValidVip);
 

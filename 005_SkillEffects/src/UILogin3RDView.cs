@@ -68,7 +68,7 @@ public class UILogin3RDView : UIBaseView
 
     public void OnClickFaceBook()
     {
-        LoginOrBind(AccountType.FaceBook);
+        LoginOrBind(AccountType.Facebook);
     }
 
     public void OnClickQQ()

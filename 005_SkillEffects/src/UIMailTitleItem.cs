@@ -56,7 +56,7 @@ public class UIMailTitleItem : MonoBehaviour
 
     private void UpdateState(MailState state)
     {
-        bool isNew = state == MailState.New;
+        bool isNew = state == MailState.Unread;
         Debug.Log(state.ToString());
         _togRead.isOn = !isNew;
         _unreadMark.enabled = isNew;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using AppCore;
 using AppCore.Common;
 using Common;
-using Logic;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;

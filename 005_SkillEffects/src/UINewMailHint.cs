@@ -13,7 +13,7 @@ public class UINewMailHint : MonoBehaviour
         mailBtnHint.enabled = false;
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.ONCE, "", false);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;
@@ -38,7 +38,7 @@ public class UINewMailHint : MonoBehaviour
         if (player == null)
             return;
         
-        var unreadCount = player.GetMailCountByState(MailState.New);
+        var unreadCount = player.GetMailCountByState(MailState.Unread);
 
         mailBtnHint.enabled = unreadCount > 0;
     }

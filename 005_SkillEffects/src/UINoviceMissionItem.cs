@@ -2,7 +2,6 @@ using System;
 using AppCore;
 using AppCore.Common;
 using Common;
-using Logic;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;
@@ -45,7 +44,7 @@ public class UINoviceMissionItem : MonoBehaviour
     {
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.NormalTimer);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             m_Timer.Interval = m_TimerInterval;
             m_Timer.OnTick += OnTick;
             m_Timer.Active = true;

@@ -19,7 +19,7 @@ public class UIOfflineMessageHint : MonoBehaviour
         // The guard keeps the timer and subscriptions from being created twice.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.Timer);
+            m_Timer = TimerFactory.Instance.Create(TimerType.System);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

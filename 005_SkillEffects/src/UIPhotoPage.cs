@@ -104,7 +104,7 @@ public class UIPhotoPage : MonoBehaviour
 
     public void OnClickComplain()
     {
-        int Code = Singleton<PlayerController>.Instance.Complain(m_UserId, ComplainReason.UnfriendlyImage, m_CurPhotoItem.m_Photo.ImageName);
+        int Code = Singleton<PlayerController>.Instance.Complain(m_UserId, ComplainReason.Image, m_CurPhotoItem.m_Photo.ImageName);
         HintUtility.ShowHintAtErrorCode(Code);
 
         if(Code == 0)

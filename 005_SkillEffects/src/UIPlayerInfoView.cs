@@ -315,16 +315,16 @@ public class UIPlayerInfoView : UIBaseView
 
         switch (Info.OperatingSystem)
         {
-            case ClientOperatingSystem.none:
+            case ClientOperatingSystem.Undefined:
                 m_labPlatform.text = Language.None;
                 break;
-            case ClientOperatingSystem.PC:
+            case ClientOperatingSystem.Windows:
                 m_labPlatform.text = Language.PC;
                 break;
             case ClientOperatingSystem.Android:
                 m_labPlatform.text = Language.Android;
                 break;
-            case ClientOperatingSystem.IOS:
+            case ClientOperatingSystem.iOS:
                 m_labPlatform.text = Language.IOS;
                 break;
             case ClientOperatingSystem.H5:
@@ -347,7 +347,7 @@ public class UIPlayerInfoView : UIBaseView
 
         m_labDivsion.text = DivisionManager.Instance.GetItem(Info.DivisionExp).Name;
         m_labScoreLevel.text = ScoreManager.Instance.GetItem(Info.Score).Name;
-        m_togMale.isOn = (Info.Sex == Sex.male);
+        m_togMale.isOn = (Info.Sex == Sex.Male);
         m_labAge.text = Info.Age.ToString();
         m_labLocation.text = Info.City;
 

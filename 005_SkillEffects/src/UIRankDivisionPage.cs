@@ -125,7 +125,7 @@ public class UIRankDivisionPage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryDiv(DivisionRankType.Cur);
+        OnClickQueryDiv(DivisionRankType.ThisSeason);
     }
 
     void OnClickQueryDiv(DivisionRankType T)
@@ -150,7 +150,7 @@ public class UIRankDivisionPage : MonoBehaviour
     void OnEnable()
     {
         this.m_togGroup.GetComponentsInChildren<Toggle>()[0].isOn = true;
-        this.OnClickQueryDiv( DivisionRankType.Cur );
+        this.OnClickQueryDiv( DivisionRankType.ThisSeason );
     }
 
 

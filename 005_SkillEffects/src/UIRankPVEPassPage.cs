@@ -108,7 +108,7 @@ public class UIRankPVEPassPage : MonoBehaviour
         {
             return;
         }
-        OnClickQuery(PassRankType.Last);
+        OnClickQuery(PassRankType.LastWeek);
     }
 
     public void OnCurChange(bool Value)
@@ -117,7 +117,7 @@ public class UIRankPVEPassPage : MonoBehaviour
         {
             return;
         }
-        OnClickQuery(PassRankType.Cur);
+        OnClickQuery(PassRankType.ThisWeek);
     }
     public void OnClickHint()
     {
@@ -130,7 +130,7 @@ public class UIRankPVEPassPage : MonoBehaviour
     void OnEnable()
     {
         this.m_togGroup.GetComponentsInChildren<Toggle>()[0].isOn = true;
-        this.OnClickQuery(PassRankType.Cur);
+        this.OnClickQuery(PassRankType.ThisWeek);
     }
 
     /// <summary>

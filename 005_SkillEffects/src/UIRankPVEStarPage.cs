@@ -107,7 +107,7 @@ public class UIRankPVEStarPage : MonoBehaviour
         {
             return;
         }
-        OnClickQuery(StarRankType.Last);
+        OnClickQuery(StarRankType.LastWeek);
     }
 
     public void OnCurChange(bool Value)
@@ -116,7 +116,7 @@ public class UIRankPVEStarPage : MonoBehaviour
         {
             return;
         }
-        OnClickQuery(StarRankType.Cur);
+        OnClickQuery(StarRankType.ThisWeek);
     }
     public void OnClickHint()
     {
@@ -129,7 +129,7 @@ public class UIRankPVEStarPage : MonoBehaviour
     void OnEnable()
     {
         this.m_togGroup.GetComponentsInChildren<Toggle>()[0].isOn = true;
-        this.OnClickQuery(StarRankType.Cur);
+        this.OnClickQuery(StarRankType.ThisWeek);
     }
 
     /// <summary>

@@ -97,7 +97,7 @@ public class UIRankScorePage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryScore(ScoreRankType.Cur);
+        OnClickQueryScore(ScoreRankType.ThisWeek);
     }
 
     public void OnScorePreWeekChange(bool Value)
@@ -106,7 +106,7 @@ public class UIRankScorePage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryScore(ScoreRankType.PreWeek);
+        OnClickQueryScore(ScoreRankType.LastWeek);
     }
 
     public void OnScoreTopChange(bool Value)
@@ -140,7 +140,7 @@ public class UIRankScorePage : MonoBehaviour
     void OnEnable()
     {
         this.m_togGroup.GetComponentsInChildren<Toggle>()[0].isOn = true;
-        this.OnClickQueryScore(ScoreRankType.Cur);
+        this.OnClickQueryScore(ScoreRankType.ThisWeek);
     }
 
     /// <summary>

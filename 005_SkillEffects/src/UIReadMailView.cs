@@ -109,8 +109,8 @@ public class UIReadMailView : UIBaseView
         }
         _takeBtn.gameObject.SetActive(hasAward);
         if(hasAward)
-            _takeBtn.interactable = _mail.State != MailState.Taken;
-        if(mail.State == MailState.New)
+            _takeBtn.interactable = _mail.State != MailState.HasTaken;
+        if(mail.State == MailState.Unread)
         {
             var code = MailManager.Instance.ReadMail(mail.MailId);
             if (code == ErrorCode.Success)

@@ -109,7 +109,7 @@ public class UISelectMapGridView : UIBaseView
             // The spinner is shown only when the request was accepted.
             var error = LineGridRaceManager.Instance.GetRace(define.Name);
             HintUtility.ShowHintAtErrorCode(error);
-            if (error == ErrorCode.SUCCESS)
+            if (error == ErrorCode.Success)
             {
                 Waiting.Show();
             }
@@ -173,7 +173,7 @@ public class UISelectMapGridView : UIBaseView
         Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(Code);
 
-        if (Code == ErrorCode.SUCCESS)
+        if (Code == ErrorCode.Success)
         {
             // Close only after the server confirms the selection, not when the request is sent.
             Close();
@@ -191,7 +191,7 @@ public class UISelectMapGridView : UIBaseView
 
         var error = RoomManager.Instance.SelectLineGridFile(filename);
         HintUtility.ShowHintAtErrorCode(error);
-        if (error == ErrorCode.SUCCESS)
+        if (error == ErrorCode.Success)
         {
             Waiting.Show();
         }

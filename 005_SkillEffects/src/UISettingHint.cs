@@ -17,7 +17,7 @@ public class UISettingHint : MonoBehaviour
         // Guard so the timer is created and hooked only once.
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.FrameTimer);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             m_Timer.OnTick += OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

@@ -1,6 +1,5 @@
 using AppCore;
 using AppCore.Controllers;
-using AppCore.Network;
 using Network;
 using UnityEngine;
 using UnityEngine.UI;

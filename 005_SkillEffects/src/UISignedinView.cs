@@ -1,6 +1,5 @@
 using AppCore;
 using Common;
-using Common.AppSvr;
 using Models;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -62,7 +61,7 @@ public class UISignedinView : UIBaseView
         {
             int errorCode = SignedinManager.Instance.TakeAward();
             HintUtility.ShowHintAtErrorCode(errorCode);
-            if (errorCode == (int)AppSvrErrorCode.Success)
+            if (errorCode == (int)ErrorCode.Success)
             {
                 Waiting.Show();
             }
@@ -81,7 +80,7 @@ public class UISignedinView : UIBaseView
     {
         HintUtility.ShowHintAtErrorCode(Code);
         Waiting.Hide();
-        if (Code == (int)AppSvrErrorCode.Success)
+        if (Code == (int)ErrorCode.Success)
         {
             UIAwardView.ShowAwardView(Award.Awards, Language.GetAward);
             this.RefreshBox();
@@ -94,7 +93,7 @@ public class UISignedinView : UIBaseView
     {
         HintUtility.ShowHintAtErrorCode(Code);
         Waiting.Hide();
-        if (Code == (int)AppSvrErrorCode.Success)
+        if (Code == (int)ErrorCode.Success)
         {
             UIAwardView.ShowAwardView(Award.Award, Language.GetAward);
             this.RefreshItems(m_CurPageIndex);

@@ -1,4 +1,3 @@
-using Aladdin.Message;
 using AppCore;
 using Common;
 using DG.Tweening;
@@ -6,7 +5,6 @@ using Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UI.DrawingCards;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -226,17 +224,17 @@ public class UISlotCardView : UIBaseView
 
     public void OnClickZhuDian()
     {
-        Draw(PropsPackageType.Type1);
+        Draw(PropsPackageType.Chase);
     }
 
     public void OnClickLingTong()
     {
-        Draw(PropsPackageType.Type2);
+        Draw(PropsPackageType.Smart);
     }
 
     public void OnClickXingChi()
     {
-        Draw(PropsPackageType.Type3);
+        Draw(PropsPackageType.Speed);
     }
 
     /// <summary>

@@ -17,7 +17,7 @@ public class UISlotFreeHint : MonoBehaviour
     {
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.CoreTimer);
+            m_Timer = TimerFactory.Instance.Create(TimerType.System);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

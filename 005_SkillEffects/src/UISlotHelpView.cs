@@ -1,5 +1,3 @@
-using Aladdin.Message;
-using UI.DrawingCards;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,10 +4,8 @@ using AppCore.Common;
 using AppCore.Controllers;
 using AppCore.PropsSkills;
 using AppCore.Utility;
-using AudioSourceResources;
 using BaseTypes;
 using Common;
-using LogicFrames.Cell;
 using Models;
 using Models.Interface;
 using UnityEngine;
@@ -45,7 +43,7 @@ public class UISpectateView : BaseLineFightView
     {
         base.DoOpenStart();
         _remainSeconds = 0;
-        _countDownTimer = TimerFactory.Instance.Create(TimerType.Normal, "", false);
+        _countDownTimer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
         // Ticks every 100 ms, yet the text only changes when the rounded second differs.
         _countDownTimer.Interval = 100;
         _countDownTimer.OnTick += OnCountdownTimerTick;

@@ -73,7 +73,7 @@ public class UIStoryLineView : UIBaseView
         // Subscribed on each open and removed in DoCloseComplete.
         _writerEffect.OnFishEvent += OnWriterFishEvent;
 
-        _delayTimer = TimerFactory.Instance.Create(TimerType.TimeDelay);
+        _delayTimer = TimerFactory.Instance.Create(TimerType.Unity);
         // For example, 0.5 s becomes 500 ms. The tick sets _operable.
         _delayTimer.Interval = (long)(_operableDelay * 1000);
         _delayTimer.OnTick += OnDelayTimerTick;

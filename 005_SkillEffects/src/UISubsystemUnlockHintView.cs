@@ -2,7 +2,6 @@ using System.Collections;
 using AppCore;
 using AppCore.Common;
 using Common;
-using Logic;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;

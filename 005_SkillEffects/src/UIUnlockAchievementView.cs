@@ -22,7 +22,7 @@ public class UIUnlockAchievementView : UIBaseView
         base.DoOpenStart();
         HintUtility.ShowHint(Language.UnlockRankModeHint);
 
-        var timer = TimerFactory.Instance.Create(TimerType.TimeDelay, "");
+        var timer = TimerFactory.Instance.Create(TimerType.Unity, "");
         timer.OnTick += OnTick;
         timer.Interval = closeDelay;
         timer.Active = true;

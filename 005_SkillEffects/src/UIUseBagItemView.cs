@@ -40,7 +40,7 @@ public class UIUseBagItemView : UIBaseView
         // count can be changed.
         int Error = PropsManager.Instance.Use(m_PR.Id, m_Count.GetValue());
         HintUtility.ShowHintAtErrorCode(Error);
-        if (Error == BaseErrorCode.Succeed)
+        if (Error == ErrorCode.Success)
         {
             Waiting.Show();
             Close();

@@ -12,7 +12,7 @@ public class UIVIPFirstPayHint : MonoBehaviour
     {
         if (m_Timer == null)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.TimeDelay);
+            m_Timer = TimerFactory.Instance.Create(TimerType.Unity);
             // Assigning the handler replaces any other tick handler rather than adding one.
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;

@@ -16,7 +16,7 @@ public class UIVIPHint : MonoBehaviour
         // subscription.
         if (null == m_Timer)
         {
-            m_Timer = TimerFactory.Instance.Create(TimerType.PausableRealTimer, "", false);
+            m_Timer = TimerFactory.Instance.Create(TimerType.System, "", false);
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using AppCore;
-using AppCore.Mails;
 using AppCore.Common;
 
 public class UIVIPRenewView : UIBaseView
@@ -106,7 +105,7 @@ public class UIVIPRenewView : UIBaseView
     public void RefreshItems()
     {
         // The VipMonthlyDownGrowth value from Misc.json fills the renew hint's placeholder.
-        var diamondVipPriceActivyEndTime = Singleton<ConfigManager>.Instance.Get<Misc>("Misc.json").VipMonthlyDownGrowth;
+        var diamondVipPriceActivyEndTime = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").VipMonthlyDownGrowth;
         m_labHint.text = string.Format(Language.VIPRenewHint, diamondVipPriceActivyEndTime.ToString()); ;
 
         while (0 < m_ItemRoot.transform.childCount)

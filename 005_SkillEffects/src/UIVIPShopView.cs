@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using AppCore;
-using AppCore.Mails;
 using AppCore.Common;
 
 public class UIVIPShopView : UIBaseView

@@ -247,7 +247,7 @@ public class UIViewManager : GameBehaviour
             bool needKeepUIView = false;
             for (int i = 0; i < uiFormNames.Length; i++)
             {
-                if (tempUIViewwPair.Key == uiFormNames[i] || (tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer != UIRelatingLayer.Non && tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer == Layer))
+                if (tempUIViewwPair.Key == uiFormNames[i] || (tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer != UIRelatingLayer.None && tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer == Layer))
                 {
                     needKeepUIView = true;
                     break;
@@ -455,7 +455,7 @@ public class UIViewManager : GameBehaviour
         {
             if (tempUIViewwPair.Key != curViewName)
             {
-                if (tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer != UIRelatingLayer.Non && tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer == Layer)
+                if (tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer != UIRelatingLayer.None && tempUIViewwPair.Value.TypeUI.UIForm_RelatingLayer == Layer)
                 {
                     if (tempUIViewwPair.Value.TypeUI.UIForms_ShowMode != UIFormShowMode.HideRelatingLayer)
                     {

@@ -68,7 +68,7 @@ namespace AppCore
             // Zero forces the first timer tick to redraw the countdown text.
             _remainSeconds = 0;
 
-            _countDownTimer = TimerFactory.Instance.Create(TimerType.Free);
+            _countDownTimer = TimerFactory.Instance.Create(TimerType.Unity);
             _countDownTimer.Interval = 100;// 0.1秒
             _countDownTimer.OnTick += OnCountdownTimerTick;
             this.grayMask.gameObject.SetActive(false);

@@ -30,7 +30,7 @@ namespace AppCore
                     }
                     break;
                 case DropType.Props:
-                case DropType.Fragment:
+                case DropType.PropsCardFragment:
                 case DropType.Avatar:
                 case DropType.Gift:
                     {

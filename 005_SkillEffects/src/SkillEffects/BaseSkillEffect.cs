@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using AppCore;
 using AppCore.Common;
 using AppCore.PropsSkills;
-using Common.Utils;
 using DG.Tweening;
 using Models;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using AppCore;
 using AppCore.Common;
 using AppCore.PropsSkills;
-using Common.Utils;
 using Models;
 using System.Collections.Generic;
 using UnityEngine;

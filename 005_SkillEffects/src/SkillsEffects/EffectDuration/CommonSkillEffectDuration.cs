@@ -33,7 +33,7 @@ namespace SkillsEffects.EffectDuration
             PropsSkillType = propsSkillType;
             Icon = icon;
             _duration = 0;
-            _countdownTimer = TimerFactory.Instance.Create(TimerType.CountDown, "", false);
+            _countdownTimer = TimerFactory.Instance.Create(TimerType.Unity, "", false);
             _countdownTimer.OnTick += OnTick;
             _countdownTimer.Interval = TICK;
         }

@@ -115,7 +115,7 @@ namespace UI.View
             if (isOn) {
                 // Replaying after a finished run starts from empty boards, while resuming from
                 // pause keeps the current state.
-                if (player.Status == ReplayPlayerStatus.Stop) {
+                if (player.Status == ReplayPlayerStatus.Stoped) {
                     CleanBoard();
                 }
                 player.Play();
@@ -169,7 +169,7 @@ namespace UI.View
         private void OnTick(ReplayRecord record)
         {
             switch (record.RecordType) {
-                case ReplayRecordType.FightInfo: //战斗信息（当前只有玩家进入游戏信息）
+                case ReplayRecordType.PlayerEnterGame: //战斗信息（当前只有玩家进入游戏信息）
                     // A FightInfo record rebuilds everything from scratch; old grids are destroyed
                     // before the dictionary is cleared.
                     CellCheckerboards.Clear();
@@ -190,7 +190,7 @@ namespace UI.View
                         }
                     }
                     break;
-                case ReplayRecordType.GridCellDestroyed: //棋盘执法被破坏的战报
+                case ReplayRecordType.CellDestroyed: //棋盘执法被破坏的战报
                     {
                         var recordInfo = record.GridCellDestroyedInfo;
                         foreach (var item in LineGrids) {
@@ -203,13 +203,13 @@ namespace UI.View
                                     break;
                                 }
                                 lineCell.HP = 0;
-                                lineCell.State = Models.Interface.LineCellState.Die;
+                                lineCell.State = Models.Interface.LineCellState.Destroyed;
                                 return;
                             }
                         }
                     }
                     break;
-                case ReplayRecordType.GridCellReBorn: //棋盘重生战报
+                case ReplayRecordType.CellReborn: //棋盘重生战报
                     {
                         var recordInfo = record.GridCellReBornInfo;
                         foreach (var item in LineGrids) {
@@ -249,7 +249,7 @@ namespace UI.View
                         }
                     }
                     break;
-                case ReplayRecordType.FireSkillInfo:  //技能释放战报
+                case ReplayRecordType.FireSkill:  //技能释放战报
                     {
                         var recordInfo = record.FireSkillRecord;
                         var atkContexts = FightContexts.TryGetValue(recordInfo.Attacker, out var attacker);
@@ -303,7 +303,7 @@ namespace UI.View
                         }
                     }
                     break;
-                case ReplayRecordType.PosChanged: //位置交换战报
+                case ReplayRecordType.GridCellPosChanged: //位置交换战报
                     {
                         var recordInfo = record.GridCellPosChangedInfo;
                         if (LineGrids.TryGetValue(recordInfo.Union, out var lineGrid)) {
@@ -317,7 +317,7 @@ namespace UI.View
                         }
                     }
                     break;
-                case ReplayRecordType.Complete: //战斗结束
+                case ReplayRecordType.BattleOver: //战斗结束
                     {
                         HintUtility.ShowHint(Language.BattleReplayCompelete);
                         playStatusBtn.SetIsOnWithoutNotify(false);
