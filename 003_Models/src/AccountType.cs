@@ -10,6 +10,10 @@ namespace Models
         Apple,
         Facebook,
         QQ,
-        WeiXin
+        WeiXin,
+        /// <summary>
+        /// A guest account of the platform's own system (a third-party guest).
+        /// </summary>
+        Sys
     }
 }

@@ -23,7 +23,7 @@ public class BaseDropItem : MonoBehaviour
     {
         switch (dropScheme.Type)
         {
-            case Models.DropType.Point:
+            case Models.DropType.Coin:
                 _icon.sprite = SpriteAtlasHelper.GetSprite("SpriteAtlas/Common", "Point");
                 break;
             case Models.DropType.Diamond:

@@ -26,7 +26,7 @@ public class CurrencyIcon : MonoBehaviour
         // Types not listed here return an empty string.
         switch (CT)
         {
-            case CurrencyType.Point:
+            case CurrencyType.PassCoin:
                 sText = Language.PointCurrency;
                 break;
             case CurrencyType.Diamond:

@@ -57,7 +57,7 @@ public class GuideManager : Singleton<GuideManager>
                 continue;
             if (PlayerManager.Instance.MyPlayer.MissionRecords.TryGetValue(guide.MissionName, out var missionRecord))
             {
-                if (missionRecord.State == MissionState.Completed || missionRecord.State == MissionState.Rewarded)
+                if (missionRecord.State == MissionState.Finished || missionRecord.State == MissionState.Taken)
                 {
                     // Short-circuit means once haveChange is true later Add calls are skipped, so
                     // only the first qualifying guide per loop is recorded.
@@ -208,7 +208,7 @@ public class GuideManager : Singleton<GuideManager>
             {
                 // While the gating mission is still active or notified, the step is not yet
                 // registered.
-                if (missionRecord.State == MissionState.Active || missionRecord.State == MissionState.Notified)
+                if (missionRecord.State == MissionState.Unlocked || missionRecord.State == MissionState.Unlocked)
                 {
                     return;
                 }
@@ -283,7 +283,7 @@ public class GuideManager : Singleton<GuideManager>
                 }
                 else if (PlayerManager.Instance.MyPlayer.MissionRecords.TryGetValue(guideConfig.MissionName, out var missionRecord))
                 {
-                    if (missionRecord.State == MissionState.Notified)
+                    if (missionRecord.State == MissionState.Unlocked)
                         ShowGuide(guideName);
                 }
             }
@@ -432,13 +432,13 @@ public class GuideManager : Singleton<GuideManager>
 
         // Only normal, main line and daily missions complete guides, and only on reaching the
         // completed state.
-        if (missionType == MissionType.Normal || missionType == MissionType.MainLine || missionType == MissionType.Daily)
+        if (missionType == MissionType.MainGuide || missionType == MissionType.Chapter || missionType == MissionType.Daily)
         {
-            if (missionRecord.State == MissionState.Completed)
+            if (missionRecord.State == MissionState.Finished)
             {
                 if (((Define)missionRecord.Define).Name == "Guide_FinalMainMission")
                 {
-                    PlatformManager.Instance.CurrentPlatform.ReportOperation(AppCore.PlatformReportOperationReason.FinalMainStory);
+                    PlatformManager.Instance.CurrentPlatform.ReportOperation(AppCore.PlatformReportOperationReason.FinishGuide);
                 }
 
                 foreach (var (guideName, guide) in _guideConfig)
@@ -498,7 +498,7 @@ public class GuideManager : Singleton<GuideManager>
         var player = PlayerManager.Instance.MyPlayer;
         if (player is not null && player.MissionRecords.TryGetValue("Guide_FinalMainMission", out var missionRecord))
         {
-            if (missionRecord.State == MissionState.Completed || missionRecord.State == MissionState.Rewarded)
+            if (missionRecord.State == MissionState.Finished || missionRecord.State == MissionState.Taken)
             {
                 return true;
             }

@@ -60,7 +60,7 @@ public class GuideMissionsController : Singleton<GuideMissionsController>
         ClearMissions();
         foreach (var (key, missionRecord) in myPlayer.MissionRecords)
         {
-            if (missionRecord.Define.Type == MissionType.Guide || missionRecord.Define.Type == MissionType.GuideB)
+            if (missionRecord.Define.Type == MissionType.MainGuide || missionRecord.Define.Type == MissionType.SideGuide)
             {
                 missionRecord.PropertyChanged += OnMissionChanged;
                 missionRecords.Add(missionRecord);
@@ -110,7 +110,7 @@ public class GuideMissionsController : Singleton<GuideMissionsController>
             case nameof(MissionRecord.State):
                 switch (missionRecord.State)
                 {
-                    case MissionState.Completed:
+                    case MissionState.Finished:
                         HintUtility.ShowHint(string.Format(Language.MissionCompleted, missionRecord.Define.DisplayName));
                         break;
                 }

@@ -213,7 +213,7 @@ public class LiveStartup : MonoBehaviour
             SystemInfo.Instance.IsMobileDataEnabled().ToString(),
             "",
             "");
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.FinishInit);
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.FinishLoading);
     }
 
     public void OnClickClose()
@@ -250,7 +250,7 @@ public class LiveStartup : MonoBehaviour
                     SystemInfo.Instance.IsMobileDataEnabled().ToString(),
                     SystemInfo.Instance.GetDeviceInfo(),
                     "");
-                Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.StartUp);
+                Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.LogoUI);
             }
             finally
             {

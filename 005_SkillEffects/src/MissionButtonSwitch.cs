@@ -73,7 +73,7 @@ public class MissionButtonSwitch : MonoBehaviour
         }
         if (PlayerManager.Instance.MyPlayer.MissionRecords.TryGetValue(m_MissioName, out var missionRecord))
         {
-            if (missionRecord.State == MissionState.Completed || missionRecord.State == MissionState.Rewarded)
+            if (missionRecord.State == MissionState.Finished || missionRecord.State == MissionState.Taken)
             {
                 m_Button.gameObject.SetActive(true);
             }

@@ -102,13 +102,13 @@ public class MissionUnlockSubsystemEntryBtn : MonoBehaviour
             switch (missionRecord.State)
             {
                 // 任务的开关没开
-                case MissionState.Close:
+                case MissionState.Locked:
                     _functionBtn.gameObject.SetActive(false);
                     break;
                 // While executing, the function button stays visible but not clickable, and the
                 // never-clicked hint is disabled and hidden so it does not point at a locked
                 // button.
-                case MissionState.Excuting:
+                case MissionState.Unlocked:
                     _btnImg.SetGray();
                     _functionBtn.interactable = false;
                     _functionBtn.gameObject.SetActive(true);

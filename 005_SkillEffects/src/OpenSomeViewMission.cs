@@ -27,7 +27,7 @@ public class OpenSomeViewMission : IReportAddProgressMission
     {
         // Views opened while the mission is not executing are ignored, so progress is never
         // reported after it finishes.
-        if (_record.State == MissionState.Excuting)
+        if (_record.State == MissionState.Unlocked)
         {
             MissionDefine missionDefine = _record.Define;
 

@@ -22,7 +22,7 @@ public class RecvAddFriendReqCountWatcher : MonoBehaviour
     public int RecvAddFriendReqCount
     {
         get
-        { return Singleton<FriendManager>.Instance.GetFriendCountByState(FriendState.RECVED_ADD_REQUEST); }
+        { return Singleton<FriendManager>.Instance.GetFriendCountByState(FriendState.ExpectAdd); }
     }
 
     private void Start()

@@ -44,11 +44,11 @@ public class ReportAddMissionProgressController : Singleton<ReportAddMissionProg
         {
             MissionDefine missionDefine = missionRecord.Define;
             // Completed missions get no operator; Rewarded or other states still get one.
-            if (missionRecord.State != MissionState.Completed)
+            if (missionRecord.State != MissionState.Finished)
             {
                 // Only Guide, GuideB and Daily missions report progress from the client; other
                 // types and progress kinds are skipped.
-                if (missionDefine.Type == MissionType.Guide || missionDefine.Type == MissionType.GuideB || missionDefine.Type == MissionType.Daily)
+                if (missionDefine.Type == MissionType.MainGuide || missionDefine.Type == MissionType.SideGuide || missionDefine.Type == MissionType.Daily)
                 {
                     switch (missionDefine.AddProgressType)
                     {

@@ -88,7 +88,9 @@ public class
 
                 instance = go.AddComponent<ResourceLoader>();
                 instance.loadedBundles = new Dictionary<string, AssetBundle>();
-                instance.assetsMap = new Dictionary<string, ResLoadInfo>();
+                // Asset names in bundles are lower-case while callers pass paths in any case
+                // ("Views/Friend/UIFriendItem"), so keys compare without case.
+                instance.assetsMap = new Dictionary<string, ResLoadInfo>(StringComparer.OrdinalIgnoreCase);
                 instance.bundleVerInfoDic = new Dictionary<string, BundleVerInfo>();
                 instance.BuildTarget = Resources.Load<TextAsset>(Platform_Path).text;
 
@@ -200,7 +202,7 @@ public class
         OnFilesProgressChanged?.Invoke(0,1);
         
         Singleton<LiveController>.Instance.ReportOperation((int)LiveOperationCode.LogReportSpeedStartMainfil, SystemInfo.Instance.GetNetworkOperatorName(), SystemInfo.Instance.IsMobileDataEnabled().ToString(), "", "");
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.FileStart);
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.StartLoading);
         var asyncOp = webReq.SendWebRequest();
 
         while (!asyncOp.isDone)
@@ -338,9 +340,10 @@ public class
     {
         foreach (var asset in allAsset)
         {
-            // Only assets under Assets/Resource/ are addressable; "assets/resource/ui/icon.png"
-            // becomes key "ui/icon".
-            if (asset.StartsWith(Resources_Path))
+            // Only assets under Assets/Resource/ are addressable. Bundles give lower-case names,
+            // so the folder is matched without case: "assets/resource/ui/icon.png" becomes key
+            // "ui/icon", which Load also finds as "UI/Icon".
+            if (asset.StartsWith(Resources_Path, StringComparison.OrdinalIgnoreCase))
             {
                 int lastIndexOfDot = asset.LastIndexOf('.');
                 string pathWithoutExtension = asset.Substring(Resources_Path_Length, lastIndexOfDot - Resources_Path_Length);

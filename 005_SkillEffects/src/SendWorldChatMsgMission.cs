@@ -40,7 +40,7 @@ public class SendWorldChatMsgMission : IReportAddProgressMission
         /// </summary>
         public void OnRecvMessage(ChatMessage message)
         {
-            if (_record.State == MissionState.InProgress && message.Sender.UserId == _myUserId)
+            if (_record.State == MissionState.Unlocked && message.Sender.UserId == _myUserId)
             {
                 int errorCode = Singleton<MissionManager>.Instance.ReportAddProgress(((Define)_record.Define).Name);
                 if (errorCode != 0)

@@ -44,7 +44,7 @@ public class SkipGuideFight : ISkipGuide
         }
 
         // The operation is reported whether or not the skip succeeded.
-        var r = PlayerController.Instance.ReportOperation(OperationLogReason.SkipGuideFight, "");
+        var r = PlayerController.Instance.ReportOperation(OperationLogReason.ClickSkipGuideFight, "");
         HintUtility.ShowHintAtErrorCode(r);
     }
 }

@@ -1,3 +1,4 @@
+using AppCore;
 using System.Collections.Generic;
 using AppCore.Utility;
 using Common;
@@ -81,7 +82,7 @@ public class SubSystemUnlockController : Singleton<SubSystemUnlockController>
         ClearMissions();
         foreach (var (_, missionRecord) in myPlayer.MissionRecords)
         {
-            if (missionRecord.Define.Type == MissionType.SubsystemUnlock)
+            if (missionRecord.Define.Type == MissionType.UnlockFunctionSystem)
             {
                 missionRecord.PropertyChanged += OnMissionChanged;
                 m_missionRecords.Add(missionRecord);
@@ -165,7 +166,7 @@ public class SubSystemUnlockController : Singleton<SubSystemUnlockController>
             {
                 if (missionRecord.Define.GoToViewAndParams == viewName)
                 {
-                    if (missionRecord.State == MissionState.Done || missionRecord.State == MissionState.Taken)
+                    if (missionRecord.State == MissionState.Finished || missionRecord.State == MissionState.Taken)
                     {
                         // HashSet-style Add returns false when the name is already recorded, so
                         // settings are saved only on the first open.

@@ -93,7 +93,7 @@ public class SurveyButton : MonoBehaviour
         // when finished or waiting for delivery.
         if (player.MissionRecords.TryGetValue(m_missionName, out record))
         {
-            if (record.State == MissionState.Finished || record.State == MissionState.WaitingForDelivered)
+            if (record.State == MissionState.Finished || record.State == MissionState.Finished)
             {
                 m_Button.gameObject.SetActive(true);
                 return;

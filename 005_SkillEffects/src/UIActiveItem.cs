@@ -63,7 +63,7 @@ public class UIActiveItem : MonoBehaviour
         {
             if (item.Define.Activity == m_Define.Name)
             {
-                if (item.State == MissionState.msCompleted)
+                if (item.State == MissionState.Finished)
                 {
                     // UITableView 如果item有动画会导致 size 不对
                     m_imgHint.gameObject.SetActive(true);              

@@ -191,7 +191,7 @@ public class UIActiveView : UIBaseView
 
         foreach (var Record in Singleton<PlayerManager>.Instance.MyPlayer.MissionRecords.Values)
         {
-            if (Record.Define.Activity == Item.m_Define.Name && Record.State != MissionState.None)
+            if (Record.Define.Activity == Item.m_Define.Name && Record.State != MissionState.Locked)
             {
                 Missions.Add(Record);
             }
@@ -232,11 +232,11 @@ public class UIActiveView : UIBaseView
                 var item = m_MissionRoot.transform.GetChild(index).GetComponent<UIMissionItem>();
                 if (item.m_Record == Record)
                 {
-                    if (item.m_Record.State == MissionState.Award)
+                    if (item.m_Record.State == MissionState.Taken)
                     {
                         item.transform.SetAsLastSibling();
                     }
-                    if (item.m_Record.State == MissionState.Normal)
+                    if (item.m_Record.State == MissionState.Unlocked)
                     {
                         item.transform.SetAsFirstSibling();
                     }

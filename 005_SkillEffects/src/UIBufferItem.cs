@@ -1,3 +1,4 @@
+using AppCore;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.U2D;

@@ -1,3 +1,4 @@
+using AppCore;
 using UnityEngine;
 
 public class UIChooseContestModeView : UIBaseView

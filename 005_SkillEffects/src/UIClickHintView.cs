@@ -18,6 +18,6 @@ public class UIClickHintView : UIBaseView
     public void SetTarget(RectTransform targetTransform)
     {
         // 挖空
-        _guideHighlightMask.SetTarget(targetTransform);
+        _guideHighlightMask.SetTarget(targetTransform, targetTransform, false);
     }
 }

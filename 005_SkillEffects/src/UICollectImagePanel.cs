@@ -1,3 +1,4 @@
+using AppCore;
 using DG.Tweening;
 using System;
 using UnityEngine;

@@ -42,7 +42,7 @@ public class UIGoodPageNormal : MonoBehaviour
         {
             if(ok)
             {
-                int errorCode = ShopManager.Instance.RefreshStockGoodses(StockGoodsType.EveryOneSell);
+                int errorCode = ShopManager.Instance.RefreshStockGoodses(StockGoodsType.Pass);
                 HintUtility.ShowHintAtErrorCode(errorCode);
                 if (errorCode == 0)
                     Waiting.Show();
@@ -65,7 +65,7 @@ public class UIGoodPageNormal : MonoBehaviour
         // The PVE tab lists the player's limited stock; every other tab lists defines by category.
         if( Category=="togPVE" )
         {
-            int everySellRefreshCost = ConfigManager.Instance.Get<Models.Misc>("Misc.json").RefreshStockGoodsesCosts[StockGoodsType.EveryOneSell];
+            int everySellRefreshCost = ConfigManager.Instance.Get<Models.Misc>("Misc.json").RefreshStockGoodsesCosts[StockGoodsType.Pass];
             Misc.SetActive(m_BtnRefresh.transform.parent, true);
             // Free refreshes are shown first and the diamond cost only once none remain.
             if (PlayerManager.Instance.MyPlayer.PassStockGoodsesFreeRefreshTimes > 0)

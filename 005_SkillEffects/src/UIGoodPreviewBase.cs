@@ -1,3 +1,4 @@
+using Common;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -28,9 +28,9 @@ public class UIGuideFightView : BasePvpFightView
         fightManager.OnNotifyGuideFightSettle += OnNotifyGuideFightSettle;
         var guideManager = Singleton<GuideManager>.Instance;
         guideManager.OnGuideComplete += OnGuideComplete;
-        var code = Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.EnterGuideFight);
+        var code = Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.StartGuide);
         HintUtility.ShowHintAtErrorCode(code);
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.GuideBegin);
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.StartGuide);
     }
 
     protected override void DoCloseStart()

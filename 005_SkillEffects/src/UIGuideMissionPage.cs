@@ -15,11 +15,11 @@ public class UIGuideMissionPage : MonoBehaviour
     /// </summary>
     private int SortMethod(MissionRecord x, MissionRecord y)
     {
-        if (x.State == MissionState.Done && y.State != MissionState.Done)
+        if (x.State == MissionState.Finished && y.State != MissionState.Finished)
         {
             return -1;
         }
-        if (x.State != MissionState.Done && y.State == MissionState.Done)
+        if (x.State != MissionState.Finished && y.State == MissionState.Finished)
         {
             return 1;
         }
@@ -48,8 +48,8 @@ public class UIGuideMissionPage : MonoBehaviour
             {
                 // Takes open main missions only. Taken ones and the final mission are left out,
                 // because the final mission shows in its own bar on the view.
-                if (missionRecord.Define.Type == MissionType.LobbyMainMission && 
-                    missionRecord.State != MissionState.NotActive && missionRecord.State != MissionState.Taken &&
+                if (missionRecord.Define.Type == MissionType.MainGuide && 
+                    missionRecord.State != MissionState.Locked && missionRecord.State != MissionState.Taken &&
                     missionRecord.DefineName != "Guide_FinalMainMission")
                 {
                     mainMissionRecords.Add(missionRecord);
@@ -59,8 +59,8 @@ public class UIGuideMissionPage : MonoBehaviour
 
             foreach (var missionRecord in Singleton<PlayerManager>.Instance.MyPlayer.MissionRecords.Values)
             {
-                if (missionRecord.Define.Type == MissionType.DailyMission && 
-                    missionRecord.State != MissionState.NotActive && missionRecord.State != MissionState.Taken)
+                if (missionRecord.Define.Type == MissionType.Daily && 
+                    missionRecord.State != MissionState.Locked && missionRecord.State != MissionState.Taken)
                 {
                     viceMissionRecords.Add(missionRecord);
                 }

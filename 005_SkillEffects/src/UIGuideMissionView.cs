@@ -80,11 +80,11 @@ public class UIGuideMissionView : UIBaseView
 
         switch (((MissionRecord)item).Define.Type)
         {
-            case MissionType.LobbyMainMission:
-            case MissionType.DailyMission:
+            case MissionType.MainGuide:
+            case MissionType.Daily:
             // WeeklyVip changes also rebuild the page, though the page itself lists only main and
             // daily missions.
-            case MissionType.WeeklyVip:
+            case MissionType.Weekly:
                 uIGuideMissionPage.Refresh();
                 break;
         }
@@ -109,7 +109,7 @@ public class UIGuideMissionView : UIBaseView
         {
             // Claims the reward only when Done and shows a waiting overlay until the award
             // callback. In any other state it only previews the rewards.
-            if (_finalMissionRecord.State == MissionState.Done)
+            if (_finalMissionRecord.State == MissionState.Finished)
             {
                 int errorCode = Singleton<MissionManager>.Instance.TakeMissionAward("Guide_FinalMainMission");
                 if (errorCode == 0)
@@ -143,11 +143,11 @@ public class UIGuideMissionView : UIBaseView
     {
         switch (missionRecord.State)
         {
-            case MissionState.NotActive:
-            case MissionState.InProgress:
+            case MissionState.Locked:
+            case MissionState.Unlocked:
                 _finalAwardTakeBtnEffect.SetActive(false);
                 break;
-            case MissionState.Done:
+            case MissionState.Finished:
                 _finalAwardTakeBtnEffect.SetActive(true);
                 break;
             // Once the final reward is taken, the guide has nothing left to show, so the view

@@ -66,7 +66,7 @@ public class UIHeadIconPnl : MonoBehaviour
 			var photos = ListPool<Photo>.Instance.Rent();
 			foreach(var (id, photo) in Singleton<PhotoManager>.Instance.Photos)
 			{
-				if(photo.ImageState == ImageState.Pass)
+				if(photo.ImageState == ImageState.Reviewed)
 				{
 					photos.Add(photo);
 				}

@@ -216,7 +216,7 @@ public class UILobbyView : UIBaseView
 		// and its award has not been taken.
 		if (player.MissionRecords.TryGetValue("Guide_FinalMainMission", out var missionRecord)) // 找到任务
 		{
-			if (missionRecord.State != MissionState.Awarded)
+			if (missionRecord.State != MissionState.Taken)
 			{
 				UIViewManager.ShowView("UIGuideMissionView"); // 展示引导任务
 			}

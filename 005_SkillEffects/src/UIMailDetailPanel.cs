@@ -1,3 +1,4 @@
+using AppCore;
 using Common;
 using Models;
 using System;
@@ -132,11 +133,11 @@ public class UIMailDetailPanel : MonoBehaviour
         _takeBtn.gameObject.SetActive(hasAward);
         if (hasAward)
         {
-            _takeBtn.interactable = mail.State != MailState.Get;
+            _takeBtn.interactable = mail.State != MailState.HasTaken;
         }
 
         Debug.Log("SetMail");
-        if (mail.State == MailState.None)
+        if (mail.State == MailState.Unread)
         {
             var errorCode = AppCore.MailManager.Instance.ReadMail(mail.MailId);
 

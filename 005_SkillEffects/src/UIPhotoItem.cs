@@ -84,8 +84,8 @@ public class UIPhotoItem : MonoBehaviour
             m_tog.interactable = true;
             // Both Checking and CheckingBlock show as under review; only Block shows the blocked
             // mark.
-            Misc.SetActive(m_imgChecking.gameObject, m_Photo.ImageState == ImageState.Checking || m_Photo.ImageState == ImageState.CheckingBlock);
-            Misc.SetActive(m_imgBlcok.gameObject, m_Photo.ImageState == ImageState.Block);
+            Misc.SetActive(m_imgChecking.gameObject, m_Photo.ImageState == ImageState.Unreview || m_Photo.ImageState == ImageState.Complained);
+            Misc.SetActive(m_imgBlcok.gameObject, m_Photo.ImageState == ImageState.ReviewFail);
 
             // The small image name is requested, and replies for any other name are ignored by the
             // handlers.

@@ -306,7 +306,7 @@ public class UIPhotoPage : MonoBehaviour
         m_CurPhotoItem = Item;
         // Illegal photos are never downloaded; the block image covers the view and only the owner
         // panel is shown so it can still be deleted.
-        if (m_CurPhotoItem.m_Photo.ImageState == ImageState.Illegal)
+        if (m_CurPhotoItem.m_Photo.ImageState == ImageState.ReviewFail)
         {
             Misc.SetActive(m_imgBlock.gameObject, true);
             Misc.SetActive(m_imgRawImage.gameObject, false);

@@ -1,3 +1,4 @@
+using AppCore.Common;
 using AppCore;
 using Common;
 using Models;

@@ -15,7 +15,7 @@ public class UISetOldHandGuideView : UIBaseView
         
         // Error codes are shown to the player as hints. Zero is treated as success elsewhere in
         // this view.
-        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.OpenSetOldHandView, ""));
+        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.ShowViewNeedGuideView, ""));
     }
 
     public void OnClickFresh()
@@ -23,7 +23,7 @@ public class UISetOldHandGuideView : UIBaseView
         // The choice is saved before the fight starts, so a failed start still records the player
         // as fresh.
         SetChoice(false);
-        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.SetFresh, ""));
+        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.ChooseNeedGuide, ""));
         var errorCode = FightManager.Instance.StartGuideFight("Map_Guide_Props");
         HintUtility.ShowHintAtErrorCode(errorCode);
         if (errorCode == 0)
@@ -38,7 +38,7 @@ public class UISetOldHandGuideView : UIBaseView
     public void OnClickOldHand()
     {
         SetChoice(true);
-        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.SetOldHand, ""));
+        HintUtility.ShowHintAtErrorCode(PlayerController.Instance.ReportOperation(OperationLogReason.ChooseNoNeedGuide, ""));
         Close();
         UIViewManager.ShowView("UITakeDefaultRoleView", null, null, false);
         UIEffectSceneView.Hide();

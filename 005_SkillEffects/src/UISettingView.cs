@@ -1,3 +1,4 @@
+using Models;
 using AppCore;
 using AppCore.Controllers;
 using Network;
@@ -50,7 +51,7 @@ public class UISettingView : UIBaseView
         string preText;
         // Phone accounts show as guest sign-in when logged in through a third party or as a guest.
         // Otherwise the mobile number label and account name are shown.
-        if (platform.AccountType == AccountType.Phone)
+        if (platform.AccountType == AccountType.Default)
         {
             if (platform.IsThirdLogin)
             {

@@ -48,8 +48,8 @@ public class UITakeDefaultRoleView : UIBaseView
         // Runs after the toggles and name field are filled, so the guide sees the player's current
         // values.
         Singleton<GuideManager>.Instance.ShowGuide("Default_Disguise1", null);
-        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.Enter_DefaultDisguise, ""));
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.Enter_DefaultDisguise);
+        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.OpenTakeDefaultRoleUI, ""));
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.CreateRoleUI);
     }
 
     /// <summary>
@@ -135,8 +135,8 @@ public class UITakeDefaultRoleView : UIBaseView
             HintUtility.ShowHintAtErrorCode(num);
         }
         // Both reports are sent on every click, even when ModifyNickName failed locally.
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.Enter_TakeDefaultDisguise);
-        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.Leave_DefaultDisguise, ""));
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.ClickCreateRole);
+        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.ClickCreateRole, ""));
     }
 
     private void OnModifySex(PlayerController arg1, int code)
@@ -175,8 +175,8 @@ public class UITakeDefaultRoleView : UIBaseView
     private void OnTakeDefaultRole(PlayerController arg1, int code)
     {
         Waiting.Hide(null);
-        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.TakeDefaultDisguise_Success);
-        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.TakeDefaultDisguise_Success, ""));
+        Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.EnterGame);
+        HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.CreatePlayer, ""));
         if (code == 0)
         {
             // The view closes before the lobby opens.

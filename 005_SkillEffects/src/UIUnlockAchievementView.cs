@@ -1,3 +1,4 @@
+using AppCore;
 using UnityEngine;
 using Common;
 

@@ -640,14 +640,14 @@ public class UIViewManager : GameBehaviour
         UIBaseView v;
         if (_dicCurrentShowUIView.TryGetValue(uiFormName, out v))
         {
-            v.Close(onStartTween: () =>
+            v.Close(onStart: () =>
             {
                 Freeze();
                 if (onStartTween != null)
                 {
                     onStartTween();
                 }
-            }, onCompleteTween: () =>
+            }, onComplete: () =>
               {
                   if (onCompleteTween != null)
                   {

@@ -89,6 +89,9 @@ namespace UnityEngine
 
         public static bool runInBackground { get; set; }
 
+        /// <summary>Set by the host through EngineHost.SetApplicationFocus.</summary>
+        public static bool isFocused { get; internal set; } = true;
+
         /// <summary>Only recorded (EngineHost.OpenedUrls): nothing is opened.</summary>
         public static void OpenURL(string url) => EngineHost.RecordOpenUrl(url);
 

@@ -51,6 +51,16 @@ namespace UnityEngine
         public Component[] GetComponentsInParent(Type t, bool includeInactive = false) => m_GameObject.GetComponentsInParent(t, includeInactive);
         public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentsInParent<T>(includeInactive);
 
+        /// <summary>Called on a built-in component's copy once Instantiate has copied its state (EngineState).</summary>
+        internal virtual void AfterEngineCopy()
+        {
+        }
+
+        /// <summary>Called once the component is on its GameObject, before Awake (engine components hook in here).</summary>
+        internal virtual void OnAttached()
+        {
+        }
+
         /// <summary>Removes the component now (MonoBehaviour overrides it to run OnDisable/OnDestroy).</summary>
         internal override void DestroyNow()
         {

@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutine types (Coroutine, YieldInstruction, WaitForSeconds, WaitForSecondsRealtime, CustomYieldInstruction, AsyncOperation), run by EngineHost.RunFrame.
+// Stand-in for Unity's coroutine types (Coroutine, YieldInstruction, WaitForSeconds, WaitForSecondsRealtime, WaitUntil, WaitWhile, CustomYieldInstruction, AsyncOperation), run by EngineHost.RunFrame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +32,32 @@ namespace UnityEngine
         public virtual void Reset()
         {
         }
+    }
+
+    /// <summary>Waits until the predicate is true (checked once a frame).</summary>
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_Predicate;
+
+        public WaitUntil(Func<bool> predicate)
+        {
+            m_Predicate = predicate;
+        }
+
+        public override bool keepWaiting => !m_Predicate();
+    }
+
+    /// <summary>Waits while the predicate is true (checked once a frame).</summary>
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_Predicate;
+
+        public WaitWhile(Func<bool> predicate)
+        {
+            m_Predicate = predicate;
+        }
+
+        public override bool keepWaiting => m_Predicate();
     }
 
     /// <summary>Waits in unscaled time (Time.realtimeSinceStartup, advanced by the frame pump).</summary>

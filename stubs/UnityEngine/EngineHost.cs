@@ -14,6 +14,9 @@
 //   EngineHost.OpenedUrls                 the URLs given to Application.OpenURL
 //   EngineHost.LogToConsole               Debug.Log* write to the console (default true)
 //   EngineHost.CreatePlaceholderObjects   null serialized UnityEngine.Object fields get blank placeholders (default true)
+//   EngineHost.SetApplicationFocus(bool)  Application.isFocused, and OnApplicationFocus(bool) to the live behaviours
+//   EngineHost.SetApplicationPause(bool)  OnApplicationPause(bool) to the live behaviours
+//   Input (PressKey, SetMousePosition, SetTouches...) and Screen.SetResolution hold the input and screen size.
 // The methods that RuntimeInitializeOnLoadMethodAttribute marks are run by the host, not here.
 using System;
 using System.Collections.Generic;
@@ -106,6 +109,27 @@ namespace UnityEngine
             if (QuitRequested)
             {
                 Shutdown();
+            }
+        }
+
+        /// <summary>Sets Application.isFocused and sends OnApplicationFocus(focused) to the awake behaviours of active objects, as the player does.</summary>
+        public static void SetApplicationFocus(bool focused)
+        {
+            Application.isFocused = focused;
+            SendToLive("OnApplicationFocus", focused);
+        }
+
+        /// <summary>Sends OnApplicationPause(paused) to the awake behaviours of active objects.</summary>
+        public static void SetApplicationPause(bool paused) => SendToLive("OnApplicationPause", paused);
+
+        private static void SendToLive(string message, bool value)
+        {
+            foreach (var mb in s_Behaviours.ToArray())
+            {
+                if (!mb.m_Destroyed && mb.m_Awoken && mb.isActiveAndEnabled)
+                {
+                    Lifecycle.Send(mb, message, value);
+                }
             }
         }
 

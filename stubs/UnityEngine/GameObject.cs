@@ -112,8 +112,49 @@ namespace UnityEngine
                 // Every GameObject already carries its (Rect)Transform.
                 return m_Transform;
             }
+            if (componentType.IsDefined(typeof(DisallowMultipleComponent), true) && GetComponent(componentType) != null)
+            {
+                Debug.LogWarning($"The component {componentType.Name} can't be added because {name} already contains the same component.");
+                return null;
+            }
+            AddRequiredComponents(componentType);
             return AddComponentInternal(componentType, true);
         }
+
+        /// <summary>Like Unity, AddComponent first adds the components that [RequireComponent] names and the object lacks.</summary>
+        private void AddRequiredComponents(Type componentType)
+        {
+            if (s_AddingRequired == null)
+            {
+                s_AddingRequired = new HashSet<Type>();
+            }
+            if (!s_AddingRequired.Add(componentType))
+            {
+                return;
+            }
+            try
+            {
+                foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+                {
+                    foreach (var required in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                    {
+                        if (required != null && required != componentType && !s_AddingRequired.Contains(required)
+                            && GetComponent(required) == null && typeof(Component).IsAssignableFrom(required) && !required.IsAbstract)
+                        {
+                            AddComponent(required);
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                s_AddingRequired.Remove(componentType);
+            }
+        }
+
+        /// <summary>The component types whose required components are being added (guards against cycles).</summary>
+        [ThreadStatic]
+        private static HashSet<Type> s_AddingRequired;
 
         /// <summary>
         /// Creates the component; with fillFields, null serialized fields get defaults as Unity's deserialization would
@@ -133,6 +174,7 @@ namespace UnityEngine
             }
             component.m_GameObject = this;
             m_Components.Add(component);
+            component.OnAttached();
             if (component is MonoBehaviour behaviour)
             {
                 EngineHost.RegisterBehaviour(behaviour);

@@ -199,7 +199,7 @@ namespace UnityEngine
         };
 
         /// <summary>(file path, asked type) to an asset, or null when the file is not of that kind.</summary>
-        internal static Func<string, Type, Object> LoadOther;
+        internal static Func<string, Type, Object> LoadOther = AssetLoading.LoadFile; // AssetBundle.cs: .prefab templates and blank placeholders
 
         internal static Object Load(string file, Type type)
         {

@@ -134,6 +134,12 @@ namespace UnityEngine
             FillObject(component, component, 0);
         }
 
+        /// <summary>Fills null strings, arrays, lists and [Serializable] values of an object that has no GameObject (no placeholders).</summary>
+        internal static void FillValues(object target)
+        {
+            FillObject(target, null, 0);
+        }
+
         private static void FillObject(object target, Component owner, int depth)
         {
             foreach (var field in SerializationRules.SerializedFields(target.GetType()))
@@ -270,7 +276,14 @@ namespace UnityEngine
             {
                 if (pair.Key is Component sourceComponent && !(pair.Key is Transform))
                 {
-                    CopyFields(sourceComponent, pair.Value, map);
+                    if (sourceComponent is MonoBehaviour)
+                    {
+                        CopyFields(sourceComponent, pair.Value, map);
+                    }
+                    else
+                    {
+                        EngineState.Copy(sourceComponent, (Component)pair.Value, map);
+                    }
                 }
             }
             foreach (var pair in map)
@@ -376,6 +389,84 @@ namespace UnityEngine
                 field.SetValue(result, CopyValue(field.GetValue(value), map, depth + 1));
             }
             return result;
+        }
+    }
+
+    /// <summary>
+    /// Instantiate of a built-in engine component (AudioSource, Camera, Canvas, renderers, Animation...: the
+    /// components that are not MonoBehaviours) copies its whole state, as Unity does: every instance field its own
+    /// classes declare. References to objects inside the copied hierarchy point at their copies; lists, arrays,
+    /// dictionaries and sets are new collections; other class values are shallow copies.
+    /// </summary>
+    internal static class EngineState
+    {
+        private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        private static readonly MethodInfo s_MemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        internal static void Copy(Component source, Component target, Dictionary<Object, Object> map)
+        {
+            for (var t = source.GetType(); t != null && t != typeof(Component) && t != typeof(Behaviour); t = t.BaseType)
+            {
+                foreach (var field in t.GetFields(Flags))
+                {
+                    if (typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    {
+                        continue;
+                    }
+                    field.SetValue(target, CopyValue(field.GetValue(source), map, 0));
+                }
+            }
+            target.AfterEngineCopy();
+        }
+
+        private static object CopyValue(object value, Dictionary<Object, Object> map, int depth)
+        {
+            switch (value)
+            {
+                case null:
+                    return null;
+                case Object obj:
+                    return map.TryGetValue(obj, out var mapped) ? mapped : obj;
+                case string _:
+                    return value;
+                case Delegate _:
+                    return null;
+                case UnityEventBase _:
+                    return SerializationRules.CreateInstance(value.GetType());
+            }
+            var type = value.GetType();
+            if (type.IsValueType || depth > 8)
+            {
+                return value;
+            }
+            if (value is Array array)
+            {
+                var copy = Array.CreateInstance(type.GetElementType(), array.Length);
+                for (int i = 0; i < array.Length; i++)
+                {
+                    copy.SetValue(CopyValue(array.GetValue(i), map, depth + 1), i);
+                }
+                return copy;
+            }
+            if (type.IsGenericType)
+            {
+                var definition = type.GetGenericTypeDefinition();
+                if (definition == typeof(List<>))
+                {
+                    var list = (IList)Activator.CreateInstance(type);
+                    foreach (var item in (IList)value)
+                    {
+                        list.Add(CopyValue(item, map, depth + 1));
+                    }
+                    return list;
+                }
+                if (definition == typeof(Dictionary<,>) || definition == typeof(HashSet<>))
+                {
+                    return Activator.CreateInstance(type, value);
+                }
+            }
+            return s_MemberwiseClone.Invoke(value, null);
         }
     }
 }

@@ -22,8 +22,8 @@ namespace AppCore
             {
                 // Currency drops take their amount from IntValue, while item-like drops take it
                 // from StrValueCount and their icon name from StrValue.
-                case DropType.XingBi:
-                case DropType.QianQiu:
+                case DropType.Coin:
+                case DropType.Diamond:
                     {
                         this._amount.GetComponent<UIDropCoinText>().Play(0, dropResult.IntValue, this._AniDuration);
                         this.SetIcon(new BaseDropItem.DropIconParam { Type = dropResult.Type });
@@ -31,8 +31,8 @@ namespace AppCore
                     break;
                 case DropType.Props:
                 case DropType.PropsCardFragment:
-                case DropType.Avatar:
-                case DropType.Gift:
+                case DropType.PropsCard:
+                case DropType.ChapterElement:
                     {
                         this._amount.GetComponent<UIDropCoinText>().Play(0, dropResult.StrValueCount, this._AniDuration);
                         this.SetIcon(new BaseDropItem.DropIconParam { Type = dropResult.Type, ItemName = dropResult.StrValue });

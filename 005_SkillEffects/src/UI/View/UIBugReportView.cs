@@ -54,8 +54,8 @@ namespace UI.View
         protected override void DoInit()
         {
             base.DoInit();
-            network.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.Network); });
-            match.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.Match); });
+            network.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.NetworkReconnect); });
+            match.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.FightMatch); });
             map.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.Map); });
             settle.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.Settle); });
             other.onValueChanged.AddListener((isOn) => { SetReason(isOn, ComplainReason.Other); });
