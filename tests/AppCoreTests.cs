@@ -27,14 +27,6 @@ namespace Tests
             public DateTime ConvertToDateTime(long unixTimestamp) => DateTimeOffset.FromUnixTimeSeconds(unixTimestamp).UtcDateTime;
         }
 
-        private static Player EnterGame(Player player)
-        {
-            TestHost.ConnectToGame();
-            TestHost.Server.NotifyAll(new EnterGameRspMsg { Player = player });
-            Assert.True(TestHost.Pump(() => Singleton<PlayerManager>.Instance.MyPlayer?.UserId == player.UserId));
-            return Singleton<PlayerManager>.Instance.MyPlayer;
-        }
-
         [Fact]
         public void StartedResolversCarryPlayersFriendsAndNestedModels()
         {
@@ -52,25 +44,26 @@ namespace Tests
         [Fact]
         public void SyncNoticesChangeTheEnteredPlayer()
         {
-            TestHost.DeferredStart();
-            var player = EnterGame(new Player { SyncId = 501, UserId = 501, Coin = 10 });
+            var player = TestHost.EnterGameAsGuest();
             var changed = new List<string>();
-            player.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+            PropertyChangedEventHandler onChanged = (sender, e) => changed.Add(e.PropertyName);
+            player.PropertyChanged += onChanged;
 
-            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = 501, PropertyName = nameof(Player.Coin), Index = -1, Value = 250 });
-            var mail = new Mail { SyncId = 502, UserId = 501, MailId = 5, Title = "Gift" };
-            TestHost.Server.NotifyAll(new ClientSyncIntKeyDictionaryAddMsg { SyncId = 501, PropertyName = nameof(Player.Mails), Key = 5, ObjectBytes = ClientSyncObjectSerializer.Serialize(mail) });
-            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = 502, PropertyName = nameof(Mail.Title), Index = -1, Value = "Opened" });
+            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Coin), Index = -1, Value = 250 });
+            var mail = new Mail { SyncId = 90502, UserId = player.UserId, MailId = 5, Title = "Gift" };
+            TestHost.Server.NotifyAll(new ClientSyncIntKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Mails), Key = 5, ObjectBytes = ClientSyncObjectSerializer.Serialize(mail) });
+            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = 90502, PropertyName = nameof(Mail.Title), Index = -1, Value = "Opened" });
 
             Assert.True(TestHost.Pump(() => player.Mails.TryGetValue(5, out var m) && m.Title == "Opened"));
             Assert.Equal(250, player.Coin);
             Assert.Contains(nameof(Player.Coin), changed);
+            player.PropertyChanged -= onChanged;
         }
 
         [Fact]
         public void AntiAddictionWarnsAheadThenInCurfewAndAtExpiry()
         {
-            TestHost.DeferredStart();
+            TestHost.Boot();
             var clock = new FixedClock { Time = new DateTime(2026, 12, 14, 10, 0, 0) };
             var realClock = ServerTimestamp.Instance;
             var auth = Singleton<AuthController>.Instance;
@@ -107,7 +100,7 @@ namespace Tests
         [Fact]
         public void MapSelectorPicksByModeSchemeAndProps()
         {
-            TestHost.DeferredStart();
+            TestHost.Boot();
             var selector = Singleton<MapSelector>.Instance;
             Assert.Equal("Fun1", selector.Select(GameMode.Fun, "Match", PropsModeOption.Have).Name);
             Assert.Null(selector.Select(GameMode.Fun, "Match", PropsModeOption.NotHave));
@@ -119,8 +112,10 @@ namespace Tests
         [Fact]
         public void LocalChecksAnswerBeforeAnythingIsSent()
         {
-            TestHost.DeferredStart();
-            var player = EnterGame(new Player { SyncId = 601, UserId = 601, Coin = 99, Diamond = 20, ChaseFreeDrawTimes = 0 });
+            var player = TestHost.EnterGameAsGuest();
+            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Coin), Index = -1, Value = 99 });
+            TestHost.Server.NotifyAll(new ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Diamond), Index = -1, Value = 20 });
+            Assert.True(TestHost.Pump(() => player.Coin == 99 && player.Diamond == 20));
 
             Assert.Equal(ErrorCode.Success, PlayerCurrencyHelper.CheckCurrencyEnough(player, CurrencyType.Diamond, 20));
             Assert.NotEqual(ErrorCode.Success, PlayerCurrencyHelper.CheckCurrencyEnough(player, CurrencyType.Coin, 100));

@@ -1,21 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Common;
+using Models;
 using Xunit;
 
 namespace Tests
 {
-    [Define("TestHeroDefines.json")]
-    public class TestHeroDefine : Define
-    {
-        public int Power { get; set; }
-    }
-
-    [Entity]
-    public class TestHero : Entity<TestHero, TestHeroDefine>
-    {
-    }
-
     public class Item : INotifyPropertyChanged
     {
         private int _count;
@@ -35,40 +25,19 @@ namespace Tests
     [Collection(ClientCollection.Name)]
     public class CommonTests
     {
-        private class Loader : IConfigLoader
-        {
-            public string Load(string file) => file == "TestHeroDefines.json"
-                ? "{\"Knight\":{\"EntityType\":\"TestHero\",\"DisplayName\":\"Sir\",\"Power\":7},\"Ghost\":{\"EntityType\":\"Nobody\"}}"
-                : "{}";
-        }
-
         [Fact]
-        public void DefineManagerLoadsDefinesAndCreatesTheirEntities()
+        public void DefineManagerHoldsTheShippedDefinesByName()
         {
-            Singleton<ConfigManager>.Instance.Stop();
-            Singleton<ConfigManager>.Instance.Start(new Loader());
+            TestHost.Boot();
             var defines = Singleton<DefineManager>.Instance;
-            defines.Start();
-            try
-            {
-                var knight = defines.GetDefine<TestHeroDefine>("Knight");
-                Assert.Equal(("Knight", "Sir", 7), (knight.Name, knight.DisplayName, knight.Power));
+            var skill = defines.GetDefine<PropsSkillDefine>("ZhaDanSkillLv1");
+            Assert.Equal(("ZhaDanSkillLv1", "ZhaDanSkill"), (skill.Name, skill.EntityType));
+            Assert.Null(defines.GetDefine<MissionDefine>("ZhaDanSkillLv1"));
+            Assert.Null(defines.GetDefine("Unknown"));
 
-                var hero = defines.CreateEntity<TestHero, TestHeroDefine, long>("Knight", 42L);
-                Assert.Same(knight, hero.Define);
-                Assert.Equal(42L, hero.Id);
-
-                var names = new List<string>();
-                defines.ForeachDefines<TestHeroDefine>(d => { names.Add(d.Name); return true; });
-                Assert.Equal(new[] { "Knight", "Ghost" }, names);
-
-                Assert.Null(defines.GetDefine("Unknown"));
-            }
-            finally
-            {
-                defines.Stop();
-                Singleton<ConfigManager>.Instance.Stop();
-            }
+            var names = new List<string>();
+            defines.ForeachDefines<PropsSkillDefine>(d => { names.Add(d.Name); return names.Count < 2; });
+            Assert.Equal(new[] { "ZhaDanSkillLv1", "ZhaDanSkillLv2" }, names);
         }
 
         [Fact]

@@ -11,12 +11,7 @@ namespace Tests
     [Collection(ClientCollection.Name)]
     public class ModelsTests
     {
-        public ModelsTests()
-        {
-            TestHost.Boot();
-            Singleton<ConfigManager>.Instance.Stop();
-            Singleton<ConfigManager>.Instance.Start(new TestHost.ShippedConfigLoader());
-        }
+        public ModelsTests() => TestHost.Boot();
 
         [Fact]
         public void EveryModelsMessageHasItsOwnId()
@@ -35,7 +30,6 @@ namespace Tests
         public void PveChaptersLinkTheirLevelsInOrder()
         {
             var manager = Singleton<PVEChapterManager>.Instance;
-            manager.Start();
             var first = manager.GetLevelByName("PVE1_1");
             var second = manager.GetLevelByName("PVE1_2");
             Assert.Same(manager.Chapters[0], second.Chapter);
@@ -48,7 +42,6 @@ namespace Tests
         public void FamilyLevelIsTheLastThresholdReached()
         {
             var manager = Singleton<FamilyLevelManager>.Instance;
-            manager.Start();
             Assert.Equal(1, manager.GetItem(0).Level);
             Assert.Equal(1, manager.GetItem(499).Level);
             Assert.Equal(2, manager.GetItem(500).Level);
@@ -59,7 +52,6 @@ namespace Tests
         public void IllegalWordsAreFoundAndMasked()
         {
             var manager = Singleton<IllegalWordManager>.Instance;
-            manager.Start();
             Assert.True(manager.Contains("a BadWord here"));
             Assert.False(manager.Contains("a good word"));
             Assert.Equal("a ******* here", manager.Replace("a badword here"));
@@ -68,21 +60,13 @@ namespace Tests
         [Fact]
         public void DropsAddCountedAmountsAndNamedItems()
         {
-            Singleton<DefineManager>.Instance.Start();
-            try
-            {
-                var results = new List<DropResult>();
-                Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
-                Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
-                var coin = results.Single(r => r.Type == DropType.Coin);
-                Assert.InRange(coin.IntValue, 20, 40);
-                var element = results.Single(r => r.Type == DropType.ChapterElement);
-                Assert.Equal(("ChapterElement1_1", 2), (element.StrValue, element.StrValueCount));
-            }
-            finally
-            {
-                Singleton<DefineManager>.Instance.Stop();
-            }
+            var results = new List<DropResult>();
+            Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
+            Singleton<DropManager>.Instance.Make("PVE1_1Drop", results);
+            var coin = results.Single(r => r.Type == DropType.Coin);
+            Assert.InRange(coin.IntValue, 20, 40);
+            var element = results.Single(r => r.Type == DropType.ChapterElement);
+            Assert.Equal(("ChapterElement1_1", 2), (element.StrValue, element.StrValueCount));
         }
 
         /// <summary>

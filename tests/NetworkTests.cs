@@ -33,25 +33,25 @@ namespace Tests
             };
         }
 
+        /// <summary>
+        /// Sends through the client service the URL's scheme picks, as NetClientServiceManager.Connect
+        /// does, on a service of the test's own (the game keeps the manager's connection).
+        /// </summary>
         private static string RoundTrip(string url)
         {
-            var manager = Singleton<NetClientServiceManager>.Instance;
+            var service = NetClientServiceFactory.Create(new Uri(url).Scheme);
             string answer = null;
-            manager.RegisterHandler<EchoMsg>((service, package) => answer = package.GetMessage<EchoMsg>().Text);
-            try
-            {
-                manager.Connect(url);
-                Assert.True(TestHost.Pump(() => manager.Connected), "not connected to " + url);
-                Assert.True(manager.Send(new EchoMsg { Text = "hello" }));
-                Assert.True(TestHost.Pump(() => answer != null), "no answer from " + url);
-                manager.Disconnect();
-                Assert.True(TestHost.Pump(() => manager.Service == null));
-                return answer;
-            }
-            finally
-            {
-                manager.UnregisterHandler<EchoMsg>();
-            }
+            var connected = false;
+            service.OnConnected += s => connected = true;
+            service.OnDisconnected += s => connected = false;
+            service.OnHandlePackage += (s, package) => answer = package.GetMessage<EchoMsg>().Text;
+            service.Connect(url);
+            Assert.True(TestHost.Pump(() => connected), "not connected to " + url);
+            Assert.True(service.Send(new EchoMsg { Text = "hello" }));
+            Assert.True(TestHost.Pump(() => answer != null), "no answer from " + url);
+            service.Disconnect();
+            Assert.True(TestHost.Pump(() => !connected));
+            return answer;
         }
 
         [Fact]

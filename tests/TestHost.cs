@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +34,8 @@ namespace Tests
     }
 
     /// <summary>
-    /// The client's start and the frame loop, for the tests.
+    /// The server stand-in and the client, started once for all tests the way the program starts,
+    /// and the frame loop.
     /// </summary>
     public static class TestHost
     {
@@ -45,9 +47,15 @@ namespace Tests
         public static GameServerHost Server { get; private set; }
 
         /// <summary>
-        /// Starts the server stand-in, then the client as the program does, with the Resources that
-        /// ship with it (the live config pointed at the server), adds this assembly's messages and
-        /// fetches the live config.
+        /// The texts LiveStartup showed in its info hint while the game started.
+        /// </summary>
+        public static List<string> StartupHints { get; } = new List<string>();
+
+        /// <summary>
+        /// Starts the server stand-in, then the client through the Player host's steps, with the
+        /// Resources that ship with it (the live config pointed at the server); the first resource
+        /// request fails once, as a download error the start must get over. Frames run until the
+        /// Lobby's login view is up and the client is connected.
         /// </summary>
         public static void Boot()
         {
@@ -58,54 +66,52 @@ namespace Tests
             settings.HttpPort = settings.GamePort = 0;
             Server = new GameServerHost(settings);
             Server.Start();
+            Server.FailResourceRequests = 1;
 
-            var resources = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-            CopyFolder(RepoPath("005_SkillEffects/Resources"), Path.Combine(resources, "Resources"));
-            var liveConfig = JObject.Parse(File.ReadAllText(Path.Combine(resources, "Resources/Live/LiveConfig.json")));
+            var folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+            CopyFolder(RepoPath("005_SkillEffects/Resources"), Path.Combine(folder, "Resources"));
+            var liveConfig = JObject.Parse(File.ReadAllText(Path.Combine(folder, "Resources/Live/LiveConfig.json")));
             liveConfig["ServerUrl"] = Server.LiveConfigUrl + "?platform={0}&os={1}&version={2}&device={3}";
-            File.WriteAllText(Path.Combine(resources, "Resources/Live/LiveConfig.json"), liveConfig.ToString());
-            EngineHost.ResourcesPath = Path.Combine(resources, "Resources");
-            EngineHost.PersistentDataPath = Path.Combine(resources, "PersistentData");
+            File.WriteAllText(Path.Combine(folder, "Resources/Live/LiveConfig.json"), liveConfig.ToString());
 
-            foreach (var method in typeof(App).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+            Host.PlayerHost.Boot(Path.Combine(folder, "Resources"), Path.Combine(folder, "PersistentData"));
+            var startup = UnityEngine.Object.FindObjectOfType<LiveStartup>();
+            var infoHint = (UnityEngine.UI.Text)typeof(LiveStartup).GetField("_infoHint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(startup);
+            Assert.True(Pump(() =>
             {
-                if (method.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute)))
-                    method.Invoke(null, null);
-            }
-            Singleton<App>.Instance.Start();
+                if (startup != null && infoHint != null && !string.IsNullOrEmpty(infoHint.text) && !StartupHints.Contains(infoHint.text))
+                    StartupHints.Add(infoHint.text);
+                return UnityEngine.Object.FindObjectOfType<UIViewManager>() != null && UIViewManager.ViewIsShow(UILoginView.VIEW_NAME) && Singleton<NetClientServiceManager>.Instance.Connected;
+            }, 30000));
             Singleton<NetMessageManager>.Instance.Start(new[] { "Tests" });
-            Singleton<LiveController>.Instance.Request();
-            Assert.True(Pump(() => Singleton<LiveController>.Instance.ClientConfig != null));
-        }
-
-        private static bool _deferredStarted;
-
-        /// <summary>
-        /// The second phase of the start, reading the config tables that ship with the game.
-        /// </summary>
-        public static void DeferredStart()
-        {
-            Boot();
-            if (_deferredStarted)
-                return;
-            _deferredStarted = true;
-            AppCore.Common.ResourceLoader.Instance = new ShippedAssets();
-            Singleton<App>.Instance.DeferredStart();
         }
 
         /// <summary>
-        /// Connects the client to the game endpoint the live config names, as a fresh connection.
+        /// Waits until the client is connected to the game endpoint the live config names.
         /// </summary>
         public static void ConnectToGame()
         {
-            var manager = Singleton<NetClientServiceManager>.Instance;
-            if (manager.Service != null)
+            Boot();
+            Assert.True(Pump(() => Singleton<NetClientServiceManager>.Instance.Connected));
+        }
+
+        /// <summary>
+        /// Registers and logs in as a guest from the login panel, takes the default role with a
+        /// random name and waits for the lobby, once; the player the server made.
+        /// </summary>
+        public static Models.Player EnterGameAsGuest()
+        {
+            Boot();
+            if (!UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME))
             {
-                manager.Disconnect();
-                Assert.True(Pump(() => manager.Service == null));
+                Login.LoginByGuest();
+                Assert.True(Pump(() => UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME)));
+                var takeRole = UnityEngine.Object.FindObjectOfType<UITakeDefaultRoleView>();
+                takeRole.OnClickRandomNickname();
+                takeRole.OnClickTakeRole();
+                Assert.True(Pump(() => UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
             }
-            manager.Connect(Singleton<AgentManager>.Instance.CurrentUrl);
-            Assert.True(Pump(() => manager.Connected));
+            return Singleton<PlayerManager>.Instance.MyPlayer;
         }
 
         private static void CopyFolder(string from, string to)
@@ -119,26 +125,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Serves the game's assets from the folder the bundles are made of (text assets only).
-        /// </summary>
-        private class ShippedAssets : AppCore.Common.IResourceLoader
-        {
-            public event Action<string> OnAssetBundleUnload;
-
-            public T Load<T>(string assetPath, out string assetBundleName) where T : UnityEngine.Object
-            {
-                return Load(assetPath, typeof(T), out assetBundleName) as T;
-            }
-
-            public UnityEngine.Object Load(string assetPath, Type typeInfo, out string assetBundleName)
-            {
-                assetBundleName = "config";
-                var path = RepoPath("005_SkillEffects/Assets/Resource/" + assetPath + ".json");
-                return typeInfo == typeof(TextAsset) && File.Exists(path) ? new TextAsset(File.ReadAllText(path)) : null;
-            }
-        }
-
-        /// <summary>
         /// A path under the repository root, found above the test's output folder.
         /// </summary>
         public static string RepoPath(string relative)
@@ -147,18 +133,6 @@ namespace Tests
             while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "005_SkillEffects")))
                 dir = dir.Parent;
             return System.IO.Path.Combine(dir.FullName, relative);
-        }
-
-        /// <summary>
-        /// Reads the config tables that ship with the game; a define file of the tests' own is empty.
-        /// </summary>
-        public class ShippedConfigLoader : IConfigLoader
-        {
-            public string Load(string file)
-            {
-                var path = RepoPath("005_SkillEffects/Assets/Resource/Config/" + file);
-                return System.IO.File.Exists(path) ? System.IO.File.ReadAllText(path) : file.StartsWith("Test") ? "{}" : null;
-            }
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ public class UIAvatarPage : MonoBehaviour
         // Rented list must go back to the pool at the end; it is only read inside this method.
         var List1 = Common.ListPool<DisguiseDefine>.Instance.Rent();
         Common.Singleton<Common.DefineManager>.Instance.ForeachDefines<DisguiseDefine>((DisguiseDefine define) => {
-            if(define.Type == DisguiseType.FaceSuit)
+            if(define.Type == DisguiseType.Role)
             {
                 List1.Add(define);
             }

@@ -94,7 +94,7 @@ public class UIChooseFightModeView : UIBaseView
             return;
         }
 
-        Map map = MapSelector.Instance.Select(GameMode.MATCH, "LastStand", PropsModeOption.NORMAL);
+        Map map = MapSelector.Instance.Select(GameMode.Competition, "LastStand", PropsModeOption.Have);
         int errorCode = FightMatchManager.Instance.StartQuickMatch(map.Name);
         HintUtility.ShowHintAtErrorCode(errorCode);
         if (errorCode == (int)Models.ErrorCode.Success)
@@ -105,12 +105,12 @@ public class UIChooseFightModeView : UIBaseView
 
     public void OnClickFun()
     {
-        CreateRoom("Solo", "Match", GameMode.SOLO, PropsModeOption.NORMAL);
+        CreateRoom("Solo", "Match", GameMode.Fun, PropsModeOption.Have);
     }
 
     public void OnClickRoom()
     {
-        CreateRoom("Solo", "Solo", GameMode.CUSTOM_SOLO, PropsModeOption.NORMAL);
+        CreateRoom("Solo", "Solo", GameMode.Room, PropsModeOption.Have);
     }
 
     private void CreateRoom(
@@ -124,7 +124,7 @@ public class UIChooseFightModeView : UIBaseView
         RoomOption option = new RoomOption();
         option.PropsModeOption = Option;
         int errorCode = 0;
-        if (Mode == GameMode.CUSTOM_SOLO)
+        if (Mode == GameMode.Room)
         {
             errorCode = RoomManager.Instance.AddRoom(map.RoomScheme, map.Name, option); 
         }
@@ -142,7 +142,7 @@ public class UIChooseFightModeView : UIBaseView
 
     public void OnClickQuick()
     {
-        Map map = MapSelector.Instance.Select(GameMode.SOLO, "Solo", PropsModeOption.NORMAL);
+        Map map = MapSelector.Instance.Select(GameMode.Fun, "Solo", PropsModeOption.Have);
         int errorCode = FightMatchManager.Instance.StartQuickMatch(map.Name);
         HintUtility.ShowHintAtErrorCode(errorCode);
         if (errorCode == (int)Models.ErrorCode.Success)

@@ -12,7 +12,6 @@ using AppCore;
 using AppCore.Common;
 
 using Models;
-using static AppCore.LiveRoomManager;
 using UnityEngine.EventSystems;
 /// <summary>
 /// Lists the fashions of one role as toggles under m_ItemRoot. It rebuilds that list whenever the

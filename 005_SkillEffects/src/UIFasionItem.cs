@@ -9,7 +9,6 @@ using Common;
 using AppCore;
 
 using Models;
-using static AppCore.LiveRoomManager;
 using UnityEngine.EventSystems;
 /// <summary>
 /// One fashion slot showing the icon, name, ownership, time label and buy button for a fashion of

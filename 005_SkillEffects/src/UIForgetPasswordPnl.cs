@@ -1,3 +1,4 @@
+using Models;
 using AppCore;
 using AppCore.Controllers;
 using UnityEngine;

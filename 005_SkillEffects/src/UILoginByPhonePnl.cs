@@ -1,3 +1,5 @@
+using Models;
+using AppCore.Controllers;
 using AppCore;
 using UnityEngine;
 using UnityEngine.UI;

@@ -224,9 +224,9 @@ public class UIPhotoPage : MonoBehaviour
 
         for (int i = 0; i < PhotoList.Count; i++)
         {
-            // Other players only see photos whose ImageState is Exist; the owner also sees the
-            // rest, including Illegal ones.
-            if(IsSelf || PhotoList[i].ImageState == ImageState.Exist)
+            // Other players only see photos whose ImageState is Reviewed; the owner also sees the
+            // rest, including ones under review or failed.
+            if(IsSelf || PhotoList[i].ImageState == ImageState.Reviewed)
             {
                 UIPhotoItem PhotoItem = GameObjectPool.Allocate(UIPhotoItem.RES_NAME).GetComponent<UIPhotoItem>();
                 PhotoItem.gameObject.SetActive(true);

@@ -8,6 +8,7 @@ using Common;
 using AppCore.Controllers;
 using BaseTypes;
 using System;
+using UI.View;
 
 
 /// <summary>
@@ -126,7 +127,7 @@ public class UIPlayerInfoView : UIBaseView
         if (FriendManager.Instance.Friends.ContainsKey(m_UserId))
         {
             Friend f = FriendManager.Instance.Friends[m_UserId];
-            if (f.State == FriendState.Friend)
+            if (f.State == FriendState.Normal)
             {
                 // Only an accepted friend gets the confirm dialog; pending invites in either
                 // direction do nothing here.
@@ -169,7 +170,7 @@ public class UIPlayerInfoView : UIBaseView
             switch(FriendManager.Instance.Friends[m_UserId].State)
             {
                 //接受添加
-                case FriendState.BeInvited:
+                case FriendState.ExpectAdd:
                     {
                         Debug.Log("OnClickAddFriend1");
                         int code = FriendManager.Instance.AcceptAddFriend(m_UserId);
@@ -182,7 +183,7 @@ public class UIPlayerInfoView : UIBaseView
                     }
 
                 //点击删除好友
-                case FriendState.Friend:
+                case FriendState.Normal:
                     {
                         Debug.Log("OnClickAddFriend3");
                         OnClickRemoveFriend();
@@ -190,7 +191,7 @@ public class UIPlayerInfoView : UIBaseView
                     }
 
                 //已添加条件未全满足
-                case FriendState.Invited:
+                case FriendState.RequestAdd:
                     {
                         Debug.Log("OnClickAddFriend2");
                         HintUtility.ShowHint(Language.AddFriendReqSent);
@@ -379,17 +380,17 @@ public class UIPlayerInfoView : UIBaseView
         {
             //是好友，显示好友信息
             Friend f = FriendManager.Instance.Friends[Info.UserId];
-            if (f.State == FriendState.Invited)
+            if (f.State == FriendState.RequestAdd)
             {
                 m_togFriend.isOn = false;
                 m_labFriend.text = Language.AddFriend;
             }
-            if (f.State == FriendState.BeInvited)
+            if (f.State == FriendState.ExpectAdd)
             {
                 m_togFriend.isOn = false;
                 m_labFriend.text = Language.AcceptFriend;
             }
-            else if (f.State == FriendState.Friend)
+            else if (f.State == FriendState.Normal)
             {
                 //可以聊天
                 m_togFriend.isOn = true;

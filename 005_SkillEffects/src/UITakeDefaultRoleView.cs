@@ -47,7 +47,7 @@ public class UITakeDefaultRoleView : UIBaseView
         this._nickNameInput.text = Singleton<PlayerManager>.Instance.MyPlayer.NickName;
         // Runs after the toggles and name field are filled, so the guide sees the player's current
         // values.
-        Singleton<GuideManager>.Instance.ShowGuide("Default_Disguise1", null);
+        Singleton<GuideManager>.Instance.ShowGuide("Default_Disguise1");
         HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.OpenTakeDefaultRoleUI, ""));
         Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.CreateRoleUI);
     }
@@ -100,7 +100,7 @@ public class UITakeDefaultRoleView : UIBaseView
             // Zero means the request was sent; the spinner stays until OnModifySex hides it.
             if (num == 0)
             {
-                Waiting.Show(null, true);
+                Waiting.Show();
             }
             HintUtility.ShowHintAtErrorCode(num);
         }
@@ -113,7 +113,7 @@ public class UITakeDefaultRoleView : UIBaseView
             int num = Singleton<PlayerController>.Instance.ModifySex(Sex.Male);
             if (num == 0)
             {
-                Waiting.Show(null, true);
+                Waiting.Show();
             }
             HintUtility.ShowHintAtErrorCode(num);
         }
@@ -128,7 +128,7 @@ public class UITakeDefaultRoleView : UIBaseView
         int num = Singleton<PlayerController>.Instance.ModifyNickName(this._nickNameInput.text);
         if (num == 0)
         {
-            Waiting.Show(null, true);
+            Waiting.Show();
         }
         else
         {
@@ -142,14 +142,14 @@ public class UITakeDefaultRoleView : UIBaseView
     private void OnModifySex(PlayerController arg1, int code)
     {
         HintUtility.ShowHintAtErrorCode(code);
-        Waiting.Hide(null);
+        Waiting.Hide();
     }
     /// <summary>
     /// Zero is success; any other code ends the flow here and the player must click again.
     /// </summary>
     private void OnModifyNickName(PlayerController arg1, int rspCode)
     {
-        Waiting.Hide(null);
+        Waiting.Hide();
         HintUtility.ShowHintAtErrorCode(rspCode);
         
         if(rspCode == 0)
@@ -158,7 +158,7 @@ public class UITakeDefaultRoleView : UIBaseView
             if (num == 0)
             {
                 // Returns at once so the spinner stays up until OnTakeDefaultRole replies.
-                Waiting.Show(null, true);
+                Waiting.Show();
                 return;
             }
             HintUtility.ShowHintAtErrorCode(num);
@@ -174,7 +174,7 @@ public class UITakeDefaultRoleView : UIBaseView
     /// </summary>
     private void OnTakeDefaultRole(PlayerController arg1, int code)
     {
-        Waiting.Hide(null);
+        Waiting.Hide();
         Singleton<PlatformManager>.Instance.CurrentPlatform.ReportOperation(PlatformReportOperationReason.EnterGame);
         HintUtility.ShowHintAtErrorCode(Singleton<PlayerController>.Instance.ReportOperation(OperationLogReason.CreatePlayer, ""));
         if (code == 0)

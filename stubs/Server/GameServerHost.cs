@@ -19,6 +19,11 @@ namespace Server
         public INetConnection Connection { get; }
         public int UserId { get; set; }
 
+        /// <summary>
+        /// When the account logged in on this connection (UTC); counts toward a minor's play time.
+        /// </summary>
+        public DateTime LoginTime { get; set; }
+
         public Session(INetConnection connection)
         {
             Connection = connection;
@@ -58,6 +63,7 @@ namespace Server
 
         public void Start()
         {
+            RebuildResources();
             HttpPort = _settings.HttpPort != 0 ? _settings.HttpPort : FreePort();
             _http.Prefixes.Add(BaseUrl);
             _http.Start();
@@ -72,7 +78,10 @@ namespace Server
                 connection.OnDisconnected += c =>
                 {
                     lock (_lock)
+                    {
                         _sessions.Remove(session);
+                        SessionClosed(session);
+                    }
                 };
             };
             _game.Start("127.0.0.1", _settings.GamePort);
@@ -152,6 +161,8 @@ namespace Server
         private void ServeHttp(HttpListenerContext context)
         {
             var path = context.Request.Url.AbsolutePath;
+            if (ServeResource(context, path))
+                return;
             byte[] body = null;
             if (path == "/live/config")
             {
@@ -174,7 +185,7 @@ namespace Server
         {
             var config = _settings.ClientConfig;
             config.AgentUrls = new[] { $"tcp://127.0.0.1:{GamePort}" };
-            config.ResourceUrl = BaseUrl + "res";
+            config.ResourceUrl = ResourceUrl;
             config.ImageUrl = BaseUrl + "images/";
             config.UploadImageUrl = BaseUrl + "upload";
             config.ReportOperationUrl = BaseUrl + "report";

@@ -3,8 +3,13 @@ namespace Server
 {
     public partial class GameServerHost
     {
+        /// <summary>
+        /// Each feature's handlers live in their own file (AccountHandlers.cs, PlayerHandlers.cs, ...).
+        /// </summary>
         private void RegisterHandlers()
         {
+            RegisterAccountHandlers();
+            RegisterPlayerHandlers();
         }
     }
 }

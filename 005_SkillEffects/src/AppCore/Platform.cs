@@ -148,9 +148,9 @@ namespace AppCore
 
         private void NativeSetReportOperationUrl(string reportOperationUrl)
         {
-            // The Java object exists only on a device, so the native setters do nothing in the
-            // editor.
-            if (!Application.isEditor)
+            // The Java object exists only on an Android device, so the native setters do nothing
+            // in the editor or on another platform.
+            if (Application.platform == RuntimePlatform.Android)
             {
                 AndroidNative.Instance.JavaObject.Call("setReportOperationUrl", reportOperationUrl);
             }
@@ -158,7 +158,7 @@ namespace AppCore
 
         private void NativeSetPlatformId(int platformId)
         {
-            if (!Application.isEditor)
+            if (Application.platform == RuntimePlatform.Android)
             {
                 AndroidNative.Instance.JavaObject.Call("setPlatformId", platformId);
             }
@@ -166,7 +166,7 @@ namespace AppCore
 
         private void NativeSetAppUniqueId(string appUniqueId)
         {
-            if (!Application.isEditor)
+            if (Application.platform == RuntimePlatform.Android)
             {
                 AndroidNative.Instance.JavaObject.Call("setAppUniqueId", appUniqueId);
             }

@@ -1,0 +1,135 @@
+using System.Reflection;
+using AppCore;
+using AppCore.Controllers;
+using Common;
+using Models;
+using Network;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class StartTests
+    {
+        public StartTests() => TestHost.Boot();
+
+        private static T Field<T>(object view, string name) where T : class
+        {
+            return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
+        }
+
+        /// <summary>
+        /// A second first-scene object, started against the server's changed live config.
+        /// </summary>
+        private static LiveStartup StartAgain()
+        {
+            var startup = new GameObject("LiveStartup").AddComponent<LiveStartup>();
+            Assert.True(TestHost.Pump(() => Singleton<LiveController>.Instance.ClientConfig.IsRunning == TestHost.Server.ClientConfig.IsRunning));
+            return startup;
+        }
+
+        [Fact]
+        public void StartUpDownloadsTheResourcesAfterAnErrorAndOpensTheLobbyLogin()
+        {
+            Assert.Contains("500", Assert.Single(TestHost.StartupHints));
+            Assert.True(TestHost.Server.BundleDownloads > 0);
+            Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
+            Assert.NotNull(Singleton<DefineManager>.Instance.GetDefine<PropsSkillDefine>("ZhaDanSkillLv1"));
+            Assert.True(UIViewManager.ViewIsShow(UILoginView.VIEW_NAME));
+        }
+
+        [Fact]
+        public void MaintenanceShowsTheNoticeAndGoesNoFurther()
+        {
+            TestHost.Server.ClientConfig.IsRunning = false;
+            var downloads = TestHost.Server.ManifestDownloads;
+            try
+            {
+                var startup = StartAgain();
+                var hint = Field<Text>(startup, "_infoHint");
+                Assert.True(TestHost.Pump(() => hint.text == TestHost.Server.ClientConfig.MaintainNotice));
+                Assert.Equal(downloads, TestHost.Server.ManifestDownloads);
+                Object.Destroy(startup.gameObject);
+            }
+            finally
+            {
+                TestHost.Server.ClientConfig.IsRunning = true;
+                Singleton<LiveController>.Instance.Request();
+                TestHost.Pump(() => Singleton<LiveController>.Instance.ClientConfig.IsRunning);
+            }
+        }
+
+        [Fact]
+        public void ANewerVersionOnAPhoneShowsTheUpgradeDialog()
+        {
+            var version = TestHost.Server.ClientConfig.Version;
+            TestHost.Server.ClientConfig.Version = "9.9.9";
+            EngineHost.Platform = RuntimePlatform.IPhonePlayer;
+            try
+            {
+                var startup = StartAgain();
+                var lastVersion = Field<Text>(startup, "_upgradeLastVersion");
+                Assert.True(TestHost.Pump(() => lastVersion.text.Contains("9.9.9")));
+                Assert.True(Field<GameObject>(startup, "_upgradeDialog").activeSelf);
+                Object.Destroy(startup.gameObject);
+            }
+            finally
+            {
+                EngineHost.Platform = RuntimePlatform.LinuxPlayer;
+                TestHost.Server.ClientConfig.Version = version;
+            }
+        }
+
+        [Fact]
+        public void AGuestRegistersTakesTheDefaultRoleAndEntersTheLobby()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            Assert.False(string.IsNullOrEmpty(player.NickName));
+            Assert.True(Singleton<AuthController>.Instance.IsLogined);
+            Assert.True(UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME));
+        }
+
+        [Fact]
+        public void AWrongPasswordIsAnsweredWithItsHint()
+        {
+            TestHost.EnterGameAsGuest();
+            var auth = Singleton<AuthController>.Instance;
+            int? error = null;
+            System.Action<AuthController, int> onLogin = (sender, code) => error = code;
+            auth.OnLogin += onLogin;
+            try
+            {
+                Assert.Equal(0, auth.Login(AccountType.Default, auth.Account, "wrong", false, string.Empty));
+                Assert.True(TestHost.Pump(() => error != null));
+                Assert.NotEqual(0, error.Value);
+                Assert.Equal(ErrorCode.ToString(error.Value), HintUtility.LastHint);
+            }
+            finally
+            {
+                auth.OnLogin -= onLogin;
+            }
+        }
+
+        [Fact]
+        public void AfterLoginThePingMeasuresTheLatency()
+        {
+            TestHost.EnterGameAsGuest();
+            var pings = 0;
+            System.Action<NetPinger> onTime = pinger => pings++;
+            Singleton<NetPinger>.Instance.OnTimeChanged += onTime;
+            try
+            {
+                Assert.True(TestHost.Pump(() => pings > 0));
+                Assert.InRange(Singleton<NetPinger>.Instance.Time, 0, 5000);
+                Assert.False(string.IsNullOrEmpty(Singleton<AuthController>.Instance.Token));
+            }
+            finally
+            {
+                Singleton<NetPinger>.Instance.OnTimeChanged -= onTime;
+            }
+        }
+    }
+}
