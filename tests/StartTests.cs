@@ -92,6 +92,74 @@ namespace Tests
             Assert.True(UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME));
         }
 
+        private static void Type(object view, string field, string text)
+        {
+            Field<InputField>(view, field).text = text;
+        }
+
+        [Fact]
+        public void APhoneAccountRegistersWithItsSmsCodeVerifiesItsRealNameAndEnters()
+        {
+            var guest = TestHost.EnterGameAsGuest();
+            var auth = Singleton<AuthController>.Instance;
+            auth.Logout(false, true);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UILoginView.VIEW_NAME) && !auth.IsLogined && Singleton<NetClientServiceManager>.Instance.Connected));
+
+            TestHost.Server.ClientConfig.EnabledAuthenticateRealName = true;
+            try
+            {
+                Singleton<LiveController>.Instance.Request();
+                Assert.True(TestHost.Pump(() => Singleton<LiveController>.Instance.ClientConfig.EnabledAuthenticateRealName));
+                var regist = new GameObject("RegistPhoneAccount").AddComponent<UIRegistPhoneAccountPnl>();
+                Type(regist, "_phone", "13800000001");
+                Type(regist, "_password", "secret");
+                Type(regist, "_confirmPwd", "secret");
+                regist.OnClickGetAuthcode();
+                Assert.True(TestHost.Pump(() => TestHost.Server.LastSmsCode("13800000001") != null));
+                Type(regist, "_authcode", TestHost.Server.LastSmsCode("13800000001"));
+                regist.OnClickRegist();
+
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIAuthenticateRealNameView.VIEW_NAME)));
+                var realName = Object.FindObjectOfType<UIAuthenticateRealNameView>();
+                Type(realName, "_nameInputField", "张三");
+                Type(realName, "_idCardInputField", Server.IdCard.Make(new System.DateTime(1990, 1, 1)));
+                realName.OnClickComfirm();
+
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME)));
+                var takeRole = Object.FindObjectOfType<UITakeDefaultRoleView>();
+                takeRole.OnClickRandomNickname();
+                takeRole.OnClickTakeRole();
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
+                Assert.NotEqual(guest.UserId, Singleton<PlayerManager>.Instance.MyPlayer.UserId);
+                Assert.True(auth.IsRealName && auth.IsAdult);
+                Assert.EndsWith("13800000001", auth.Account);
+                Object.Destroy(regist.gameObject);
+            }
+            finally
+            {
+                TestHost.Server.ClientConfig.EnabledAuthenticateRealName = false;
+                Singleton<LiveController>.Instance.Request();
+                TestHost.Pump(() => !Singleton<LiveController>.Instance.ClientConfig.EnabledAuthenticateRealName);
+            }
+        }
+
+        [Fact]
+        public void ADroppedConnectionLogsInAgainWithTheLastAccount()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var auth = Singleton<AuthController>.Instance;
+            var token = auth.Token;
+            Singleton<NetClientServiceManager>.Instance.Disconnect();
+            Assert.True(TestHost.Pump(() => !auth.IsLogined));
+            Assert.Equal(Language.NetworkDisconnected, HintUtility.LastHint);
+            Assert.True(TestHost.Pump(() => auth.IsLogined && auth.Token != token && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
+            Assert.Equal(player.UserId, Singleton<PlayerManager>.Instance.MyPlayer.UserId);
+
+            token = auth.Token;
+            Assert.Equal(0, auth.UpdateToken());
+            Assert.True(TestHost.Pump(() => auth.Token != token));
+        }
+
         [Fact]
         public void AWrongPasswordIsAnsweredWithItsHint()
         {
