@@ -125,14 +125,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// A path under the repository root, found above the test's output folder.
+        /// A path under the repository root (recorded at build time).
         /// </summary>
         public static string RepoPath(string relative)
         {
-            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
-            while (!System.IO.Directory.Exists(System.IO.Path.Combine(dir.FullName, "005_SkillEffects")))
-                dir = dir.Parent;
-            return System.IO.Path.Combine(dir.FullName, relative);
+            var root = typeof(TestHost).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "RepoRoot").Value;
+            return Path.GetFullPath(Path.Combine(root, relative));
         }
 
         /// <summary>
