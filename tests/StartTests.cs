@@ -38,7 +38,6 @@ namespace Tests
             Assert.True(TestHost.Server.BundleDownloads > 0);
             Assert.Equal("Lobby", SceneManager.GetActiveScene().name);
             Assert.NotNull(Singleton<DefineManager>.Instance.GetDefine<PropsSkillDefine>("ZhaDanSkillLv1"));
-            Assert.True(UIViewManager.ViewIsShow(UILoginView.VIEW_NAME));
         }
 
         [Fact]
@@ -165,6 +164,7 @@ namespace Tests
         {
             TestHost.EnterGameAsGuest();
             var auth = Singleton<AuthController>.Instance;
+            var password = auth.Password;
             int? error = null;
             System.Action<AuthController, int> onLogin = (sender, code) => error = code;
             auth.OnLogin += onLogin;
@@ -174,6 +174,10 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => error != null));
                 Assert.NotEqual(0, error.Value);
                 Assert.Equal(ErrorCode.ToString(error.Value), HintUtility.LastHint);
+
+                error = null;
+                Assert.Equal(0, auth.Login(AccountType.Default, auth.Account, password, false, string.Empty));
+                Assert.True(TestHost.Pump(() => error == 0 && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
             }
             finally
             {

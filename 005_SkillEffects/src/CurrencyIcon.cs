@@ -49,13 +49,14 @@ public class CurrencyIcon : MonoBehaviour
 
     void Start()
     {
-        // m_Sprites must follow CurrencyType's integer order. A value past the array's end throws.
-        m_imgIcon.sprite = m_Sprites[(int)m_CT];
+        // m_Sprites must follow CurrencyType's integer order; a type with no sprite keeps the image's.
+        SetType(m_CT);
     }
 
     public void SetType(CurrencyType CT)
     {
         m_CT = CT;
-        m_imgIcon.sprite = m_Sprites[(int)m_CT];
+        if ((int)m_CT < m_Sprites.Length)
+            m_imgIcon.sprite = m_Sprites[(int)m_CT];
     }
 }

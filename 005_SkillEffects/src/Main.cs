@@ -17,7 +17,7 @@ using UnityEngine.UI;
 /// asks for it, then EnterGame; a player without a role takes the default role, the others go to
 /// UILobbyView.
 /// </summary>
-public static class Main
+public static partial class Main
 {
     /// <summary>
     /// Which VIP renewals InVIPRenewDay looks at.
@@ -96,6 +96,8 @@ public static class Main
         Singleton<PlayerSettings>.Instance.Init();
         Singleton<FightController>.Instance.Init();
         Singleton<GuideMissionsController>.Instance.Init();
+        Singleton<ChatController>.Instance.Init();
+        StartRooms();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;

@@ -69,7 +69,7 @@ public class UIBagView : UIBaseView
         Common.Singleton<PlayerManager>.Instance.MyPlayer.PropsRecords.OnItemChanged += OnItemChange;
         m_CardPanel.Init();
 
-        Toggle[] VTModelToggles = m_togRoot.GetComponentsInChildren<Toggle>();
+        Toggle[] VTModelToggles = m_togRoot.GetComponentsInChildren<Toggle>(true);
         for (int i = 0; i < VTModelToggles.Length; ++i)
         {
             VTModelToggles[i].isOn = false;

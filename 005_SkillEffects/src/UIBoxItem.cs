@@ -4,7 +4,6 @@ using Common;
 using Models;
 using AppCore;
 using System;
-using static GuideDefine;
 using static AppCore.HintUtility;
 using UnityEngine.U2D;
 
@@ -95,12 +94,6 @@ public class UIBoxItem : MonoBehaviour
                         m_labTitle.text = Language.Unlocked;
                         m_labState.text = Language.OpenNow;
                         break;
-                    // UnlockCompleted and Invalid leave buttons and labels as the previous Refresh
-                    // set them.
-                    case BoxState.Unlocked:
-                        break;
-                    case BoxState.Invalid:
-                        break;
                     default:
                         break;
                 }
@@ -129,10 +122,6 @@ public class UIBoxItem : MonoBehaviour
                         m_btnState.interactable = true;
                         m_labTitle.text = Language.Unlocked;
                         m_labState.text = Language.OpenNow;
-                        break;
-                    case BoxState.Unlocked:
-                        break;
-                    case BoxState.Invalid:
                         break;
                     default:
                         break;
@@ -172,7 +161,7 @@ public class UIBoxItem : MonoBehaviour
                 {//确认提示
                     int Error = BoxManager.Instance.Open(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error);
-                    if (Error == AppCore.ErrorCode.Success)
+                    if (Error == ErrorCode.Success)
                     {
                         // Waiting stays up until UIBoxView.OnOpen hides it.
                         Waiting.Show();
@@ -195,7 +184,7 @@ public class UIBoxItem : MonoBehaviour
                 case BoxState.Locked:
                     int Error = BoxManager.Instance.Unlock(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error);
-                    if (Error == AppCore.ErrorCode.Success)
+                    if (Error == ErrorCode.Success)
                     {
                         // UIBoxView.OnUnlock hides this wait and reports the start of the unlock.
                         Waiting.Show();
@@ -204,7 +193,7 @@ public class UIBoxItem : MonoBehaviour
                 case BoxState.Unlocked:
                     int Error2 = BoxManager.Instance.Open(m_Box.Id);
                     HintUtility.ShowHintAtErrorCode(Error2);
-                    if (Error2 == AppCore.ErrorCode.Success)
+                    if (Error2 == ErrorCode.Success)
                     {
                         Waiting.Show();
                     }

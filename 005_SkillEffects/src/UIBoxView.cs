@@ -63,9 +63,9 @@ public class UIBoxView : UIBaseView
         RefreshData();
         if (Code == ErrorCode.Success)
         {
-            // A Gold award shows the fragment list from arg5. Other awards use the standard award
+            // A fragment award shows the fragment list from arg5. Other awards use the standard award
             // view.
-            if (BAD.Type == BoxAwardType.Coin)
+            if (BAD.Type == BoxAwardType.Fragment)
             {//宝箱获得的是碎片
                 (UIViewManager.ShowView(UIFragmentAwardView.VIEW_NAME) as UIFragmentAwardView).RefreshView(arg5);
             }

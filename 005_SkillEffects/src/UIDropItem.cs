@@ -27,7 +27,7 @@ public class UIDropItem : BaseDropItem
         if (dropScheme.LimitAmount>0)
         {
             // The owned count is either 0 or 1, shown against the limit, e.g. "1/3".
-            var count = AppCore.PlayerManager.Instance.MyPlayer.ChapterElements.Contains(itemName) ? 1 : 0;
+            var count = AppCore.PlayerManager.Instance.MyPlayer.ChapterElements.ContainsKey(itemName) ? 1 : 0;
             _dropCount.text = string.Format("{0}/{1}",count,dropScheme.LimitAmount);
             _dropCount.enabled = true;
         }

@@ -1,3 +1,4 @@
+using AppCore;
 using Common;
 using Models;
 using UnityEngine;

@@ -157,7 +157,7 @@ public class UIFriendView : UIBaseView
         }
 
         // Set before the tab is chosen, so RefreshItems below uses the matching state.
-        _showFriendState = FriendState.Established;
+        _showFriendState = FriendState.Normal;
         // Unread private messages open the friends tab. Otherwise pending requests take priority
         // when any exist, and the friends tab is the fallback.
         if (PrivateChatChannel.Instance.UnreadMsgCount > 0)
@@ -182,7 +182,7 @@ public class UIFriendView : UIBaseView
         // On open, the no-data hint is shown only for an empty friends tab, never for the requests
         // tab.
         Misc.SetActive(m_NoDataHint.gameObject, false);
-        if (_showFriendState == FriendState.Established)
+        if (_showFriendState == FriendState.Normal)
         {
             Misc.SetActive(m_NoDataHint.gameObject, !show);
         }
@@ -502,7 +502,7 @@ public class UIFriendView : UIBaseView
         // other state ignore clicks.
         switch (_showFriendState)
         {
-            case FriendState.Established:
+            case FriendState.Normal:
             case FriendState.ExpectAdd:
                 (UIViewManager.ShowView("UIPlayerInfoView", null, null, false) as UIPlayerInfoView).Refresh(friendItem.Friend.FriendId);
                 break;
@@ -516,7 +516,7 @@ public class UIFriendView : UIBaseView
     public void OnClickRefreshFriendList(bool refresh)
     {
         if (!refresh) return;
-        _showFriendState = FriendState.Established;
+        _showFriendState = FriendState.Normal;
 
         var show = RefreshItems(_showFriendState);
 
@@ -577,5 +577,5 @@ public class UIFriendView : UIBaseView
     /// Decides which list RefreshItems shows and how OnClickItem handles clicks. It changes only in
     /// Display and in the two tab callbacks.
     /// </summary>
-    private FriendState _showFriendState = FriendState.Established;
+    private FriendState _showFriendState = FriendState.Normal;
 }

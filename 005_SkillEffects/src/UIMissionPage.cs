@@ -73,8 +73,8 @@ public class UIMissionPage : MonoBehaviour
             // In progression missions, taken ones are skipped, and an unfinished one is skipped
             // when it follows an untaken one of the same EntityType, so each chain shows one open
             // step.
-            if ((d.Define.Type == MissionType.On_the_way && d.State == MissionState.Taken)
-                || (d.Define.Type == MissionType.On_the_way && i > 0 && d.State != MissionState.Finished && (d.State == MissionState.Taken || (d.Define.EntityType == records[i - 1].Define.EntityType && records[i - 1].State != MissionState.Taken)))
+            if ((d.Define.Type == MissionType.Chapter && d.State == MissionState.Taken)
+                || (d.Define.Type == MissionType.Chapter && i > 0 && d.State != MissionState.Finished && (d.State == MissionState.Taken || (d.Define.EntityType == records[i - 1].Define.EntityType && records[i - 1].State != MissionState.Taken)))
             )
             {
                 continue;

@@ -77,7 +77,7 @@ public class UIMissionView : UIBaseView
 
     public void OnClickTakeAllPVE()
     {
-        BatchTakeMissionAward(MissionType.On_the_way);
+        BatchTakeMissionAward(MissionType.Chapter);
     }
     public void OnClickTakeAllDayPoint()
     {

@@ -56,19 +56,19 @@ public class UIRoomMember : MonoBehaviour {
             return;
         }
         // Normal state means an empty slot: no name or avatar, and only an invite button.
-        if (m_Member.State == RoomMemberState.Normal) {
+        if (m_Member.State == RoomMemberState.Empty) {
             m_labNickName.text = "";
         } else {
             m_labNickName.text = m_Member.Info.NickName;
             Misc.SetActive(m_Avatar.gameObject, true);
             m_Avatar.Refresh(Member.Info.Fashion);
         }
-        Misc.SetActive(m_labNickName.gameObject, m_Member.State != RoomMemberState.Normal);
+        Misc.SetActive(m_labNickName.gameObject, m_Member.State != RoomMemberState.Empty);
         Misc.SetActive(m_imgReady.gameObject, m_Member.State == RoomMemberState.Ready);
         // In Custom mode only ownership matters. In other modes the owner can act only on seats of
         // their own side.
-        if (m_Mode == GameMode.Custom) {
-            if (m_Member.State == RoomMemberState.Normal) {
+        if (m_Mode == GameMode.Room) {
+            if (m_Member.State == RoomMemberState.Empty) {
                 Misc.SetActive(m_btnInvite.gameObject, m_bIamOwner);
                 Misc.SetActive(m_btnKick.gameObject, false);
             }
@@ -83,7 +83,7 @@ public class UIRoomMember : MonoBehaviour {
                 }
             }
         }
-        else if (m_Member.State == RoomMemberState.Normal) {
+        else if (m_Member.State == RoomMemberState.Empty) {
             Misc.SetActive(m_btnInvite.gameObject, m_bIamOwner && m_MyUnion == m_SitUnion);
             Misc.SetActive(m_btnKick.gameObject, false);
         }

@@ -13,7 +13,7 @@ public class UIRoomPage : MonoBehaviour {
     public string m_Schem;
 
     public void Refresh(GameMode Mode, int MyUnion, bool bIamOwner) {
-        if (Mode == GameMode.Custom) {
+        if (Mode == GameMode.Room) {
             // m_Members must hold at least TeamCount * memberCountPerTeam entries, or the indexing
             // throws.
             int memberCountPerTeam = Singleton<RoomSchemeManager>.Instance.GetSchemeByName(Singleton<RoomManager>.Instance.Room.Map.RoomScheme).MemberCountPerTeam;

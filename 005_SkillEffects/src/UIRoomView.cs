@@ -164,15 +164,15 @@ public class UIRoomView : UIBaseView
     {
         switch (mode)
         {
-            case GameMode.gmPVP:
+            case GameMode.Fun:
                 return Language.GameModeFun;
-            case GameMode.gmMatchPVP:
+            case GameMode.Competition:
                 return Language.GameModeCompetition;
-            case GameMode.gmPVE:
+            case GameMode.Room:
                 return Language.GameModeRoom;
-            case GameMode.gmMatchPVE:
+            case GameMode.Contest:
                 return Language.GameModeContest;
-            case GameMode.gmLastStand:
+            case GameMode.LastStand:
                 return Language.GameModeLastStand;
         }
 
@@ -197,7 +197,7 @@ public class UIRoomView : UIBaseView
         // can only toggle their ready state.
         if (m_bImOwner)
         {
-            if (m_Mode == GameMode.gmPVE)
+            if (m_Mode == GameMode.Room)
             {
                 var code = RoomManager.Instance.StartFight();
 
@@ -233,7 +233,7 @@ public class UIRoomView : UIBaseView
                 case RoomMemberState.Ready:
                     Code = RoomManager.Instance.MakeNotReady();
                     break;
-                case RoomMemberState.None:
+                case RoomMemberState.Empty:
                     break;
             }
 
@@ -328,7 +328,7 @@ public class UIRoomView : UIBaseView
     public void RefreshMap()
     {
         // In gmMatchPVP the map panel is shown only to valid VIP players.
-        Misc.SetActive(m_pnlMap.gameObject, m_Mode != GameMode.gmMatchPVP ||
+        Misc.SetActive(m_pnlMap.gameObject, m_Mode != GameMode.Competition ||
                           PlayerManager.Instance.MyPlayer.IsValidVip);
         // Only the owner can pick a map, and only when an unlocked range has been received. The
         // lock icon shows while that range is null.
@@ -382,7 +382,7 @@ public class UIRoomView : UIBaseView
 
         // The last scheme toggle is shown only when PropsModeOption is None. With any other prop
         // option, that scheme cannot be picked.
-        bool Visible = m_Room.Option.PropsModeOption == PropsModeOption.None;
+        bool Visible = m_Room.Option.PropsModeOption == PropsModeOption.Have;
         Misc.SetActive(m_SchemToggles[m_SchemToggles.Length - 1].gameObject, Visible);
 
         for (int i = 0; i < m_ToolsOptionToggles.Length; i++)
@@ -425,7 +425,7 @@ public class UIRoomView : UIBaseView
         RoomMemberState state = m_Room.GetMemberByUserId(PlayerManager.MyUserId).State;
         switch (state)
         {
-            case RoomMemberState.None:
+            case RoomMemberState.Empty:
                 m_labStart.text = "";
                 break;
             case RoomMemberState.NotReady:
@@ -438,7 +438,7 @@ public class UIRoomView : UIBaseView
 
         // In PVE the owner gets a Start label and the others keep their Ready/Cancel label. In
         // other modes the owner's label becomes StartMatch.
-        if (m_Mode == GameMode.gmPVE)
+        if (m_Mode == GameMode.Room)
         {
             if (m_bImOwner == true)
             {
@@ -465,7 +465,7 @@ public class UIRoomView : UIBaseView
         var roomOption = new RoomOption();
         roomOption.PropsModeOption = Option;
         int code = 0;
-        if (Mode == GameMode.gmPVE)
+        if (Mode == GameMode.Room)
         {
             code = RoomManager.Instance.RebuildRoom(map.RoomScheme, map.Name, roomOption);
         }
@@ -617,7 +617,7 @@ public class UIRoomView : UIBaseView
             return;
         }
 
-        RebuildRoom(m_Room.Map.RoomScheme, m_Mode, PropsModeOption.None);
+        RebuildRoom(m_Room.Map.RoomScheme, m_Mode, PropsModeOption.Have);
     }
 
     public void OnClickNoneProps(bool Value)
@@ -629,7 +629,7 @@ public class UIRoomView : UIBaseView
 
         // Turning props off always rebuilds with the first scheme toggle's scheme, whatever scheme
         // was selected before.
-        RebuildRoom(m_SchemToggles[0].name, m_Mode, PropsModeOption.Forbid);
+        RebuildRoom(m_SchemToggles[0].name, m_Mode, PropsModeOption.NotHave);
     }
 
     public void OnClickRandomProps(bool Value)
@@ -639,7 +639,7 @@ public class UIRoomView : UIBaseView
             return;
         }
 
-        RebuildRoom(m_Room.Map.RoomScheme, m_Mode, PropsModeOption.Random);
+        RebuildRoom(m_Room.Map.RoomScheme, m_Mode, PropsModeOption.Rand);
     }
 
     #endregion

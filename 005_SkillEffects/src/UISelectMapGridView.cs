@@ -96,7 +96,7 @@ public class UISelectMapGridView : UIBaseView
             m_imgPreview.sprite = m_SA.GetSprite(define.PreviewImage);
 
             var player = PlayerManager.Instance.MyPlayer;
-            if (player.PersonalLineGridRaces.Contains(define.Name))
+            if (player.PersonalLineGridRaces.ContainsKey(define.Name))
             {
                 this.m_labFast.text = TimeSpanExtensions.ToStringWithUnit(TimeSpan.FromMilliseconds(player.PersonalLineGridRaces[define.Name].Duration), true, true);
             }

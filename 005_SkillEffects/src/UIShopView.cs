@@ -154,10 +154,11 @@ public class UIShopView : UIBaseView
         }
     }
     /// <summary>
-    /// Waiting is not hidden here; errors leave the page unchanged.
+    /// Hides the wait of the purchase; errors leave the page unchanged.
     /// </summary>
     void OnBuyGoods(ShopManager shopManager, int errorCode, GoodsDefine define)
     {
+        Waiting.Hide();
         if (errorCode == 0)
         {
             bool bNeedPreview = false;

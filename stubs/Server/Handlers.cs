@@ -10,6 +10,13 @@ namespace Server
         {
             RegisterAccountHandlers();
             RegisterPlayerHandlers();
+            RegisterProgressHandlers();
+            RegisterChatHandlers();
+            RegisterProfileHandlers();
+            RegisterShopHandlers();
+            RegisterFamilyHandlers();
+            RegisterFriendHandlers();
+            RegisterRoomHandlers();
         }
     }
 }

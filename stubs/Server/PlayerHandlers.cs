@@ -33,7 +33,7 @@ namespace Server
 
         /// <summary>
         /// The account's player, made on the first entry with no nickname and no role (Fashion empty), which is
-        /// what sends a new player through the take-default-role view. No family.
+        /// what sends a new player through the take-default-role view. With his family, if he has one.
         /// </summary>
         private void HandleEnterGame(Session session, EnterGameReqMsg req)
         {
@@ -45,7 +45,9 @@ namespace Server
             }
             var player = _state.FindPlayer(account.UserId) ?? NewPlayer(account);
             player.LoginTimestamp = UnixTimestamp.Now;
-            session.Send(new EnterGameRspMsg { ErrorCode = 0, Player = player, Family = null });
+            session.Send(new EnterGameRspMsg { ErrorCode = 0, Player = player, Family = FamilyOf(player) });
+            NotifyFamilyVipExpired(player);
+            SendSocialLists(session);
         }
 
         private Player NewPlayer(Account account)
@@ -84,6 +86,7 @@ namespace Server
             }
             if (!string.IsNullOrEmpty(player.LineCellFace))
                 player.Disguises.Add(player.LineCellFace, NewDisguise(player, player.LineCellFace, DisguiseType.LineCellFace, string.Empty));
+            AddStartingCards(player);
             _state.Players.Add(account.UserId, player);
             return player;
         }

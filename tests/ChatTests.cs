@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using Common;
+using Models;
+using Models.Msgs;
+using Network;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class ChatTests
+    {
+        /// <summary>
+        /// A second player on its own connection: registered as a guest, logged in and entered; it keeps the chat
+        /// messages the server sends it.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
+            public readonly List<ChatMessage> Received = new List<ChatMessage>();
+            public int UserId;
+
+            public OtherPlayer(string name)
+            {
+                var entered = false;
+                _service.OnHandlePackage += (s, package) =>
+                {
+                    if (package.MessageType == typeof(ReceiveChatMessageMsg))
+                        Received.Add(package.GetMessage<ReceiveChatMessageMsg>().Message);
+                    else if (package.MessageType == typeof(RegistRspMsg))
+                        s.Send(new LoginReqMsg { AccountType = AccountType.Default, Account = name, Password = name });
+                    else if (package.MessageType == typeof(LoginRspMsg))
+                        s.Send(new EnterGameReqMsg());
+                    else if (package.MessageType == typeof(EnterGameRspMsg))
+                        entered = true;
+                };
+                var connected = false;
+                _service.OnConnected += s => connected = true;
+                _service.Connect(Singleton<LiveController>.Instance.ClientConfig.AgentUrls[0]);
+                Assert.True(TestHost.Pump(() => connected));
+                _service.Send(new RegistReqMsg { Account = name, Password = name, Device = name });
+                Assert.True(TestHost.Pump(() => entered));
+                UserId = TestHost.Server.WithState(state => state.AccountsByName[name].UserId);
+            }
+
+            public void Send<T>(T message) where T : struct => _service.Send(message);
+
+            public void Dispose() => _service.Disconnect();
+        }
+
+        private static T Field<T>(object view, string name) where T : class
+        {
+            return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
+        }
+
+        private static UIChatView OpenChat(UIChatView.ChatViewType type, long targetId)
+        {
+            var view = (UIChatView)UIViewManager.ShowView(UIChatView.VIEW_NAME);
+            view.SetType(type, targetId);
+            return view;
+        }
+
+        private static void Send(UIChatView view, string text)
+        {
+            Field<InputField>(view, "_input").text = text;
+            view.OnClickSend();
+        }
+
+        [Fact]
+        public void WorldChatFromTheChatViewReachesEveryoneWithIllegalWordsMasked()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-world");
+            var view = OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+
+            Send(view, " ");
+            Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
+
+            Send(view, "hi badword");
+            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
+            Assert.Equal(("hi *******", ChatType.World, me.UserId), (other.Received[0].Content, other.Received[0].ChatType, other.Received[0].Sender.UserId));
+            Assert.Equal("hi *******", WorldChatChannel.Instance.Messages.Last().Content);
+            Assert.Equal(string.Empty, Field<InputField>(view, "_input").text);
+            Assert.True(Field<ScrollRect>(view, "_messageList").content.childCount > 0);
+        }
+
+        [Fact]
+        public void PrivateChatCountsUnreadUntilTheSessionIsShownAndAnswersAnOfflineReceiver()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-private");
+            OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            other.Send(new SendChatToPlayerMsg { ReceiverId = me.UserId, Content = "hello" });
+            var session = PrivateChatChannel.Instance.GetSession(other.UserId);
+            Assert.True(TestHost.Pump(() => session.UnreadMsgCount == 1));
+            Assert.True(PrivateChatChannel.Instance.UnreadMsgCount >= 1);
+
+            var view = OpenChat(UIChatView.ChatViewType.cvtFriend, other.UserId);
+            Assert.Equal(0, session.UnreadMsgCount);
+            Assert.Equal(1, Field<ScrollRect>(view, "_messageList").content.childCount);
+            Send(view, "hi back");
+            Assert.True(TestHost.Pump(() => other.Received.Count == 1));
+            Assert.Equal(("hi back", ChatType.Player), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.Equal("hi back", session.LatestMessage.Content);
+
+            view.SetType(UIChatView.ChatViewType.cvtFriend, 999999);
+            Send(view, "anyone?");
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(901)));
+        }
+    }
+}

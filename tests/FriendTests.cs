@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using AppCore.Common;
+using Common;
+using Models;
+using Models.Msgs;
+using Network;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class FriendTests
+    {
+        private readonly Player _me = TestHost.EnterGameAsGuest();
+
+        /// <summary>
+        /// The other side of a friend request: a second connection, logged in as a player the server made.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
+            private readonly List<object> _received = new List<object>();
+            public readonly string NickName = "F" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            public readonly int UserId;
+
+            public OtherPlayer()
+            {
+                UserId = TestHost.Server.AddPlayer(NickName);
+                var account = TestHost.Server.WithState(s => s.FindAccount(UserId).Name);
+                var getMessage = typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage));
+                _service.OnHandlePackage += (s, package) => _received.Add(getMessage.MakeGenericMethod(package.MessageType).Invoke(package, null));
+                var connected = false;
+                _service.OnConnected += s => connected = true;
+                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
+                Assert.True(TestHost.Pump(() => connected));
+                Send(new LoginReqMsg { AccountType = AccountType.Default, Account = account, Password = string.Empty });
+                Assert.Equal(0, Got<LoginRspMsg>().ErrorCode);
+            }
+
+            public void Send<T>(T message) where T : struct => Assert.True(_service.Send(message));
+
+            /// <summary>
+            /// Waits for the first message of that type that matches.
+            /// </summary>
+            public T Got<T>(Func<T, bool> match = null) where T : struct
+            {
+                T found = default;
+                Assert.True(TestHost.Pump(() =>
+                {
+                    var hit = _received.OfType<T>().Where(m => match == null || match(m)).Take(1).ToList();
+                    if (hit.Count > 0)
+                        found = hit[0];
+                    return hit.Count > 0;
+                }), "no " + typeof(T).Name);
+                return found;
+            }
+
+            public void Dispose() => _service.Disconnect();
+        }
+
+        private static T Field<T>(object view, string name) where T : class
+        {
+            return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
+        }
+
+        private static List<T> Rows<T>(ScrollRect list) where T : Component
+        {
+            return Enumerable.Range(0, list.content.childCount).Select(i => list.content.GetChild(i).GetComponent<T>()).ToList();
+        }
+
+        private static Friend FriendOf(int userId) => Singleton<FriendManager>.Instance.Friends.TryGetValue(userId, out var friend) ? friend : null;
+
+        private static UIFriendView ShowFriendView()
+        {
+            UIViewManager.HidView(UIFriendView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIFriendView.VIEW_NAME)));
+            return (UIFriendView)UIViewManager.ShowView(UIFriendView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Friends through the other side's request, accepted from its row in the requests tab.
+        /// </summary>
+        private static UIFriendView BecomeFriends(OtherPlayer other)
+        {
+            other.Send(new AddFriendReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId)?.State == FriendState.ExpectAdd));
+            var view = ShowFriendView();
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickAccept();
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId).State == FriendState.Normal));
+            other.Got<NotifyAddFriendAcceptedByMsg>(m => m.FriendId == _meId);
+            view.OnClickRefreshFriendList(true);
+            return view;
+        }
+
+        private static int _meId => Singleton<PlayerManager>.Instance.MyPlayer.UserId;
+
+        [Fact]
+        public void SearchAddAndTheOtherSidesAnswersReachTheFriendView()
+        {
+            using var other = new OtherPlayer();
+            var view = ShowFriendView();
+            var condition = Field<InputField>(view, "_searchCondition");
+            view.OnClickSearch();
+            Assert.Equal(Language.InputFormatError, HintUtility.LastHint);
+
+            condition.text = other.NickName;
+            view.OnClickSearch();
+            Assert.True(TestHost.Pump(() => Rows<UIFriendSearchResultItem>(Field<ScrollRect>(view, "_results")).Any(r => r.PlayerInfo.UserId == other.UserId)));
+            Rows<UIFriendSearchResultItem>(Field<ScrollRect>(view, "_results")).Single().OnClickAdd();
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId)?.State == FriendState.RequestAdd));
+            Assert.Equal(FriendState.ExpectAdd, other.Got<NotifyFriendAddedByMsg>().Friend.State);
+
+            other.Send(new AcceptAddFriendReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId).State == FriendState.Normal));
+            Assert.Contains(Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")), r => r.Friend.FriendId == other.UserId);
+
+            other.Send(new RemoveFriendReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId) == null));
+            Assert.DoesNotContain(Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")), r => r.Friend.FriendId == other.UserId);
+        }
+
+        [Fact]
+        public void AReceivedRequestLightsTheBadgeAndIsRejectedFromItsRow()
+        {
+            using var other = new OtherPlayer();
+            var watcher = new GameObject("FriendButton").AddComponent<RecvAddFriendReqCountWatcher>();
+            var badge = Field<Image>(watcher, "friendBtnHint").gameObject;
+            Assert.True(TestHost.Pump(() => !badge.activeSelf));
+            other.Send(new AddFriendReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => badge.activeSelf));
+
+            var view = ShowFriendView();
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickReject();
+            Assert.True(other.Got<NotifyAddFriendRejectedByMsg>().FriendId == _meId);
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId) == null && !badge.activeSelf));
+            UnityEngine.Object.Destroy(watcher.gameObject);
+        }
+
+        [Fact]
+        public void RecommendedPlayersAreAddedInOneBatch()
+        {
+            using var other = new OtherPlayer();
+            var view = ShowFriendView();
+            view.OnClickChangeBatch();
+            Assert.True(TestHost.Pump(() => Singleton<AppCore.Controllers.PlayerController>.Instance.RecommendPlayerInfos.Any(p => p.UserId == other.UserId)));
+            view.OnClickBatchAdd();
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId)?.State == FriendState.RequestAdd));
+            other.Got<NotifyFriendAddedByMsg>(m => m.Friend.FriendId == _meId);
+        }
+
+        [Fact]
+        public void StaminaIsGivenOnceAndCollectedFromTheFriendsRow()
+        {
+            using var other = new OtherPlayer();
+            var view = BecomeFriends(other);
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickGivePower();
+            Assert.True(TestHost.Pump(() => _me.FriendPowerRecords.TryGetValue(other.UserId, out var r) && r.GivenPower == 1));
+            other.Got<ClientSyncIntKeyDictionaryAddMsg>(m => m.Key == _meId);
+
+            var code = -1;
+            Action<PowerGivingManager, int, int, int> answered = (m, error, id, power) => code = error;
+            Singleton<PowerGivingManager>.Instance.OnGivePowerToFriend += answered;
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickGivePower();
+            Assert.True(TestHost.Pump(() => code >= 0));
+            Singleton<PowerGivingManager>.Instance.OnGivePowerToFriend -= answered;
+            Assert.NotEqual(0, code);
+
+            other.Send(new GivePowerToFriendReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => _me.FriendPowerRecords[other.UserId].AcceptablePower == 1));
+            var power = _me.Power;
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickAcceptPower();
+            Assert.True(TestHost.Pump(() => _me.Power == power + 1 && _me.FriendPowerRecords[other.UserId].AcceptablePower == 0));
+        }
+
+        [Fact]
+        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriends()
+        {
+            using var other = new OtherPlayer();
+            var view = ShowFriendView();
+            Singleton<BlockManager>.Instance.AddBlock(other.UserId);
+            Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            other.Send(new AddFriendReqMsg { FriendId = _meId });
+            Assert.NotEqual(0, other.Got<AddFriendRspMsg>().ErrorCode);
+
+            view.OnClickRefreshBlackList(true);
+            var row = Rows<UIBlockItem>(Field<ScrollRect>(view, "_listBlockView")).Single(r => r.Block.BlockId == other.UserId);
+            Assert.Equal(other.NickName, row.Block.Info.NickName);
+            row.OnClickRemove();
+            Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+        }
+    }
+}

@@ -1,0 +1,246 @@
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using Common;
+using Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Mail, missions, sign-in, items, cards and boxes, run from their screens.
+    /// </summary>
+    [Collection(ClientCollection.Name)]
+    public class ProgressTests
+    {
+        private static T Field<T>(object view, string name) where T : class
+        {
+            return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view) as T;
+        }
+
+        private static T Prefab<T>(string path) where T : Component
+        {
+            return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
+        }
+
+        private static T[] Children<T>(Component parent, int count) where T : Component
+        {
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                var go = new GameObject(typeof(T).Name + i);
+                go.transform.SetParent(parent.transform);
+                return go.AddComponent<T>();
+            }).ToArray();
+        }
+
+        /// <summary>
+        /// The coins the server counts (a test may have changed the client's copy alone).
+        /// </summary>
+        private static int ServerCoin(Player player) => TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Coin);
+
+        private static bool _prefabsReady;
+
+        /// <summary>
+        /// What the views' prefabs hold beyond their root components: the mail detail's award item path; the
+        /// sign-in view's seven day cells and two accumulated-award boxes (each with its two icons); the bag's two tabs;
+        /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
+        /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
+        /// the box view's four box slots.
+        /// </summary>
+        private static void ReadyPrefabs()
+        {
+            if (_prefabsReady)
+                return;
+            _prefabsReady = true;
+            typeof(UIMailDetailPanel).GetField("_awardItemPath", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(Prefab<UIMailView>("Views/Mail/UIMailView").m_DetailPanel, "Views/Common/PFBAwardItem");
+            var signedin = Prefab<UISignedinView>("Views/Signedin/UISignedinView");
+            signedin.m_Items = Children<UISignedinItem>(signedin, 7);
+            signedin.m_Boxes = Children<UISignedinBox>(signedin, 2);
+            foreach (var box in signedin.m_Boxes)
+            {
+                box.gameObject.AddComponent<UISilderHandle>();
+                (box.m_Sprites, box.m_sprsBing) = (new Sprite[2], new Sprite[2]);
+            }
+            Children<Toggle>(Prefab<UIBagView>("Views/Bag/UIBagView").m_togRoot.transform, 2);
+            var cardItem = Prefab<UICardItem>("Views/Card/PFBCardItem");
+            cardItem.m_sprFillBars = new Sprite[2];
+            cardItem.m_labName.gameObject.AddComponent<UICardName>();
+            var slot = Prefab<UISlotCardView>("Views/Card/UISlotCardView");
+            (slot.m_Costs, slot.m_PropCounts) = (Children<UISlotCost>(slot, 4), Children<PropCountLabel>(slot, 3));
+            (slot.m_imgSmallIcons, slot.m_slotBtnCards, slot.m_Effects) = (Children<Image>(slot, 3), Children<Image>(slot, 3).Select(i => i.gameObject).ToArray(), Children<Image>(slot, 3).Select(i => i.gameObject).ToArray());
+            var info = Prefab<UICardInfoView>("Views/Card/UICardInfoView");
+            info.m_labName.gameObject.AddComponent<UICardName>();
+            info.m_spUseBtnSprites = new Sprite[2];
+            info.m_btnUse.gameObject.AddComponent<Image>();
+            Prefab<UICardWearView>("Views/Card/UICardWearView").m_CarryBag.m_CardCarryModel = UICardCarryBag.ECardCarryModel.ccmWear;
+            var boxes = Prefab<UIBoxView>("Views/Box/UIBoxView");
+            boxes.m_BoxItems = Children<UIBoxItem>(boxes, 4);
+        }
+
+        [Fact]
+        public void MailIsReadItsAttachmentTakenOnceAndMailsDeleted()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var giftId = TestHost.Server.AddMail(player.UserId, "Gift", "For you", "Coin100Award");
+            var noteId = TestHost.Server.AddMail(player.UserId, "Note", "Hello");
+            Assert.True(TestHost.Pump(() => player.Mails.ContainsKey(giftId) && player.Mails.ContainsKey(noteId)));
+            var coin = ServerCoin(player);
+
+            var view = (UIMailView)UIViewManager.ShowView(UIMailView.VIEW_NAME);
+            var list = Field<ScrollRect>(view, "_mailTitleList");
+            var gift = list.content.GetComponentsInChildren<UIMailTitleItem>().Single(item => item.Mail.MailId == giftId);
+            gift.OnCheckChange(true);
+            Assert.True(TestHost.Pump(() => player.Mails[giftId].State == MailState.Read));
+            view.m_DetailPanel.OnClickTakeAttachments();
+            Assert.True(TestHost.Pump(() => player.Mails[giftId].State == MailState.HasTaken && player.Coin == coin + 100 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+
+            view.m_DetailPanel.OnClickTakeAttachments();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1102)));
+            Assert.Equal(coin + 100, player.Coin);
+
+            foreach (var item in list.content.GetComponentsInChildren<UIMailTitleItem>().Where(item => item.Mail.MailId == giftId || item.Mail.MailId == noteId))
+                item.OnClickDelete(true);
+            Assert.True(view.m_btnDelete.interactable);
+            view.OnClickDelete();
+            Assert.True(TestHost.Pump(() => !player.Mails.ContainsKey(giftId) && !player.Mails.ContainsKey(noteId)));
+            Assert.DoesNotContain(list.content.GetComponentsInChildren<UIMailTitleItem>(), item => item.Mail.MailId == giftId);
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIMailView.VIEW_NAME);
+        }
+            [Fact]
+        public void FinishedDailyMissionsAreTakenTogetherThenTheirPointAward()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            TestHost.Server.AddMissionProgress(player.UserId, "DailyLogin", 1);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("DailyLogin", out var r) && r.State == MissionState.Finished));
+            var (coin, points) = (ServerCoin(player), player.DailyMissionPoint);
+
+            var view = (UIMissionView)UIViewManager.ShowView(UIMissionView.VIEW_NAME);
+            view.OnClickTakeAllDayPoint();
+            Assert.True(TestHost.Pump(() => player.MissionRecords["DailyLogin"].State == MissionState.Taken && player.Coin == coin + 100 && player.DailyMissionPoint == points + 10
+                && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            view.OnClickTakeAllDayPoint();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
+
+            var chest = new GameObject("Chest").AddComponent<UIMissionAward>();
+            chest.Refresh(MissionManager.Instance.DailyMissionPointAwards[0], 0, MissionType.Daily, MissionManager.Instance.TotalDailyMissionPoint);
+            Assert.True(chest.CanTake());
+            chest.OnClickTake();
+            Assert.True(TestHost.Pump(() => player.Coin == coin + 200 && !chest.CanTake()));
+            Object.Destroy(chest.gameObject);
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIMissionView.VIEW_NAME);
+        }
+            [Fact]
+        public void OpeningSignInTakesTodaysAwardAndAnUnreachedBoxOnlyShowsItsAwards()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var today = SignedinManager.Instance.Today;
+            var days = player.SignedinDays;
+            var view = (UISignedinView)UIViewManager.ShowView(UISignedinView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => player.GetSignedinAwardState(today) && player.SignedinDays == days + 1 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+
+            view.m_Boxes[0].OnClick();
+            Assert.True(UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME));
+            Assert.False(TestHost.Pump(() => player.GetAccSignedinAwardState(0), 500));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UISignedinView.VIEW_NAME);
+        }
+            [Fact]
+        public void ABagItemIsUsedUpToTheCountHeld()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.AddProps(player.UserId, "FireworkProps", 2);
+            Assert.True(TestHost.Pump(() => player.GetPropsRecord("FireworkProps")?.Count == 2));
+            var record = player.GetPropsRecord("FireworkProps");
+
+            var bag = (UIBagView)UIViewManager.ShowView(UIBagView.VIEW_NAME);
+            bag.m_ItemRoot.GetComponentsInChildren<UIBagItem>().Single(item => item.m_labName.text == record.Define.DisplayName).OnClickIcon();
+            var use = (UIUseBagItemView)UIViewManager.GetInstance().GetView(UIUseBagItemView.VIEW_NAME);
+            use.m_Count.m_Input.text = "1";
+            use.OnClickUse();
+            Assert.True(TestHost.Pump(() => record.Count == 1));
+
+            bag.m_ItemRoot.GetComponentsInChildren<UIBagItem>().Single(item => item.m_labName.text == record.Define.DisplayName).OnClickIcon();
+            use = (UIUseBagItemView)UIViewManager.GetInstance().GetView(UIUseBagItemView.VIEW_NAME);
+            use.m_Count.m_Input.text = "9";
+            use.OnClickUse();
+            Assert.True(TestHost.Pump(() => record.Count == 0));
+            UIViewManager.HidView(UIBagView.VIEW_NAME);
+        }
+            [Fact]
+        public void CardFragmentsAreDrawnForDiamondsComposedWornTakenOffAndTheSuitChosen()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var diamonds = TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Diamond);
+            TestHost.Server.GrantCurrency(player.UserId, 100, 80 - diamonds);
+            Assert.True(TestHost.Pump(() => player.Diamond == 80));
+            var card = player.PropsCards["ZhaDanCard"];
+            var slot = (UISlotCardView)UIViewManager.ShowView(UISlotCardView.VIEW_NAME);
+            for (var draw = 1; draw <= 4; draw++)
+            {
+                slot.OnClickLingTong();
+                UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+                Assert.True(TestHost.Pump(() => card.FragmentCount == 3 * draw && player.Diamond == 80 - 20 * draw && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
+            }
+            slot.OnClickLingTong();
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.Equal(ErrorCode.ToString(6), HintUtility.LastHint);
+            Assert.False(TestHost.Pump(() => card.FragmentCount != 12, 300));
+            UIViewManager.HidView(UISlotCardView.VIEW_NAME);
+
+            var info = (UICardInfoView)UIViewManager.ShowView(UICardInfoView.VIEW_NAME);
+            info.Refresh(card);
+            info.OnClickUp();
+            Assert.True(TestHost.Pump(() => card.Level == 1 && card.FragmentCount == 2 && card.IsOwned));
+            info.Refresh(card);
+            info.OnClickUse();
+            var wear = (UICardWearView)UIViewManager.GetInstance().GetView(UICardWearView.VIEW_NAME);
+            wear.m_CarryBag.m_ItemRoot.GetComponentsInChildren<UICardCarryItem>().First().OnClick();
+            Assert.True(TestHost.Pump(() => player.PropsCardSuits[0].Slot0 == "ZhaDanCard"));
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => player.PropsCardSuits[0].Slot0 == string.Empty));
+
+            wear.m_CarryBag.OnToggleChange2(true);
+            Assert.True(TestHost.Pump(() => player.CurrentPropsCardSuitIndex == 1));
+            UIViewManager.HidView(UICardWearView.VIEW_NAME);
+            UIViewManager.HidView(UICardInfoView.VIEW_NAME);
+        }
+            [Fact]
+        public void ABoxIsUnlockedThenOpenedAtOnceForItsDiamondsButNotWithout()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.GrantCurrency(player.UserId, 0, -TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Diamond));
+            var id = TestHost.Server.AddBox(player.UserId, "WoodBox");
+            Assert.True(TestHost.Pump(() => player.Boxes.ContainsKey(id) && player.Diamond == 0));
+
+            var view = (UIBoxView)UIViewManager.ShowView(UIBoxView.VIEW_NAME);
+            var item = view.m_BoxItems[0];
+            item.OnClick();
+            Assert.True(TestHost.Pump(() => player.Boxes[id].State == BoxState.Unlocking && HintUtility.LastHint == Language.StartUnlock));
+            item.OnClickOpenNow();
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6)));
+            Assert.True(player.Boxes.ContainsKey(id));
+
+            TestHost.Server.GrantCurrency(player.UserId, 0, 6);
+            Assert.True(TestHost.Pump(() => player.Diamond == 6));
+            item.OnClickOpenNow();
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => !player.Boxes.ContainsKey(id) && player.Diamond == 0
+                && (UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME) || UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME))));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIFragmentAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIBoxView.VIEW_NAME);
+        }
+    }
+}

@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using Common;
+using Models;
+using Models.Msgs;
+using Network;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Rooms and matching, run from the fight-mode and room screens.
+    /// </summary>
+    [Collection(ClientCollection.Name)]
+    public class RoomTests : IDisposable
+    {
+        /// <summary>
+        /// A failed test leaves no room or match behind for the next one.
+        /// </summary>
+        public void Dispose()
+        {
+            if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
+                TestHost.Pump(() => RoomManager.Instance.Room == null);
+            if (FightMatchManager.Instance.Round != null && FightMatchManager.Instance.StopMatch() == 0)
+                TestHost.Pump(() => FightMatchManager.Instance.Round == null);
+        }
+
+        /// <summary>
+        /// A second player on its own connection (registered, logged in, entered), keeping the types of the
+        /// messages the server sends it and the invitation it got.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
+            public readonly List<Type> Received = new List<Type>();
+            public RoomInviteInfo Invite;
+            public int UserId;
+
+            public OtherPlayer(string name)
+            {
+                var entered = false;
+                _service.OnHandlePackage += (s, package) =>
+                {
+                    Received.Add(package.MessageType);
+                    if (package.MessageType == typeof(NotifyInvitedByRoomMsg))
+                        Invite = package.GetMessage<NotifyInvitedByRoomMsg>().Info;
+                    else if (package.MessageType == typeof(RegistRspMsg))
+                        s.Send(new LoginReqMsg { AccountType = AccountType.Default, Account = name, Password = name });
+                    else if (package.MessageType == typeof(LoginRspMsg))
+                        s.Send(new EnterGameReqMsg());
+                    else if (package.MessageType == typeof(EnterGameRspMsg))
+                        entered = true;
+                };
+                var connected = false;
+                _service.OnConnected += s => connected = true;
+                _service.Connect(Singleton<LiveController>.Instance.ClientConfig.AgentUrls[0]);
+                Assert.True(TestHost.Pump(() => connected));
+                _service.Send(new RegistReqMsg { Account = name, Password = name, Device = name });
+                Assert.True(TestHost.Pump(() => entered));
+                UserId = TestHost.Server.WithState(state => state.AccountsByName[name].UserId);
+            }
+
+            public void Send<T>(T message) where T : struct => _service.Send(message);
+
+            public void Dispose() => _service.Disconnect();
+        }
+
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        /// <summary>
+        /// Gives the room view's prefab what its children are in the game (the text prefab names only the root's
+        /// components): a toggle named after each scheme, a toggle for each props option, a page of seats for each
+        /// scheme.
+        /// </summary>
+        private static void WireRoomView()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIRoomView").GetComponent<UIRoomView>();
+            if (template.m_Pages.Length == 0)
+            {
+                var schemes = new[] { ("Solo", 4), ("1V1", 2), ("2V2", 4), ("3V3", 6) };
+                template.m_SchemToggles = schemes.Select(s => Child<Toggle>(template, s.Item1)).ToArray();
+                template.m_ToolsOptionToggles = Enumerable.Range(0, 3).Select(i => Child<Toggle>(template, "Props" + i)).ToArray();
+                template.m_Pages = schemes.Select(s =>
+                {
+                    var page = Child<UIRoomPage>(template, s.Item1);
+                    page.m_Schem = s.Item1;
+                    page.m_Members = Enumerable.Range(0, s.Item2).Select(i => Child<UIRoomMember>(page, "Seat" + i)).ToArray();
+                    return page;
+                }).ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Makes a room from the fight-mode view and waits for the room view.
+        /// </summary>
+        private static UIRoomView MakeRoom(Action<UIChooseFightModeView> click)
+        {
+            WireRoomView();
+            var choose = ShowChooseFightMode();
+            click(choose);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME) && RoomManager.Instance.Room != null));
+            choose.Close();
+            return UnityEngine.Object.FindObjectOfType<UIRoomView>();
+        }
+
+        /// <summary>
+        /// The fight-mode view, its prefab's best-score observer given the property it watches.
+        /// </summary>
+        private static UIChooseFightModeView ShowChooseFightMode()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIChooseFightModeView").GetComponent<UIChooseFightModeView>();
+            var observer = typeof(UIChooseFightModeView).GetField("maxScoreObserver", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(template);
+            typeof(IntObserver).BaseType.GetField("_propertyName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(observer, nameof(Player.MaxScore));
+            return (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
+        }
+
+        private static void LeaveRoom(UIRoomView view)
+        {
+            view.OnClickClose();
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null && !UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
+        }
+
+        [Fact]
+        public void AFriendRoomIsJoinedReadiedStartedKickedAndLeft()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var view = MakeRoom(choose => choose.OnClickRoom());
+            var rooms = RoomManager.Instance;
+            Assert.Equal(("Solo", "RoomSolo", me.UserId), (rooms.Room.SchemeName, rooms.Room.MapName, rooms.Room.Owner.UserId));
+            Assert.Equal(Language.Start, view.m_labStart.text);
+            int? started = null;
+            Action<RoomManager, int> onStart = (sender, code) => started = code;
+            rooms.OnStartFight += onStart;
+            try
+            {
+                view.OnClickStart();
+                Assert.True(TestHost.Pump(() => started != null));
+                Assert.Equal(ErrorCode.ToString(1307), HintUtility.LastHint);
+
+                using var other = new OtherPlayer("room-guest");
+                other.Send(new JoinRoomReqMsg { RoomId = rooms.Room.Id, Union = -1, Index = -1 });
+                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId)?.State == RoomMemberState.NotReady));
+                var seat = view.m_Pages[0].m_Members.Single(m => m.m_Member?.UserId == other.UserId);
+                Assert.True(seat.m_btnKick.gameObject.activeSelf);
+                other.Send(new MakeRoomMemberReadyReqMsg());
+                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId).State == RoomMemberState.Ready));
+
+                started = null;
+                view.OnClickStart();
+                Assert.True(TestHost.Pump(() => started == 0));
+
+                seat.OnClickKick();
+                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId) == null && other.Received.Contains(typeof(NotifyLeaveRoomMsg))));
+                Assert.Equal(1, rooms.Room.JoinedMemberCount);
+            }
+            finally
+            {
+                rooms.OnStartFight -= onStart;
+                LeaveRoom(view);
+            }
+        }
+
+        [Fact]
+        public void MatchingStartsStopsSucceedsAndFailsWithItsNotices()
+        {
+            TestHost.EnterGameAsGuest();
+            var match = FightMatchManager.Instance;
+            var notices = new List<string>();
+            Action<FightMatchManager> onStop = m => notices.Add("stop"), onChanged = m => notices.Add("changed"), onSuccess = m => notices.Add("success"), onFail = m => notices.Add("fail");
+            match.OnNotifyStopMatch += onStop;
+            match.OnNotifyRoundChanged += onChanged;
+            match.OnNotifyMatchSuccess += onSuccess;
+            match.OnNotifyMatchFail += onFail;
+            try
+            {
+                match.StopMatch();
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1310)));
+
+                var choose = ShowChooseFightMode();
+                choose.OnClickQuick();
+                Assert.True(TestHost.Pump(() => match.Round != null));
+                Assert.Equal("FunSolo", match.Round.MapName);
+                match.StopMatch();
+                Assert.True(TestHost.Pump(() => match.Round == null && notices.Contains("stop")));
+
+                choose.OnClickQuick();
+                Assert.True(TestHost.Pump(() => match.Round != null));
+                using (var other = new OtherPlayer("match-guest"))
+                {
+                    other.Send(new StartFightQuickMatchReqMsg { MapName = "FunSolo" });
+                    Assert.True(TestHost.Pump(() => notices.Contains("changed") && notices.Contains("success") && other.Received.Contains(typeof(NotifyFightMatchSuccessMsg))));
+                }
+                Assert.Null(match.Round);
+                choose.Close();
+
+                // A fun room matches as a whole; its owner leaving ends the match in a fail.
+                var view = MakeRoom(c => c.OnClickFun());
+                Assert.Equal(("Match", Language.StartMatch), (RoomManager.Instance.Room.SchemeName, view.m_labStart.text));
+                view.OnClickStart();
+                Assert.True(TestHost.Pump(() => match.Round != null));
+                LeaveRoom(view);
+                Assert.True(TestHost.Pump(() => match.Round == null && notices.Contains("fail")));
+                Assert.Equal(Language.MatchFail, HintUtility.LastHint);
+            }
+            finally
+            {
+                match.OnNotifyStopMatch -= onStop;
+                match.OnNotifyRoundChanged -= onChanged;
+                match.OnNotifyMatchSuccess -= onSuccess;
+                match.OnNotifyMatchFail -= onFail;
+            }
+        }
+
+        [Fact]
+        public void InvitationsAreDeclinedOrTakenSeatsMovedTheRoomRebuiltABoardPickedAndTheRoomRestored()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var rooms = RoomManager.Instance;
+            WireRoomView();
+            using (var other = new OtherPlayer("room-host"))
+            {
+                other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+                other.Send(new InviteRoomReqMsg { InvitedUserId = me.UserId, Union = -1, Index = -1 });
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
+                UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickCancel();
+                Assert.True(TestHost.Pump(() => other.Received.Contains(typeof(NotifyRejectedInviteByRoomMsg))));
+
+                other.Send(new InviteRoomReqMsg { InvitedUserId = me.UserId, Union = 3, Index = 0 });
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
+                UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME) && rooms.Room != null));
+                var guestView = UnityEngine.Object.FindObjectOfType<UIRoomView>();
+                Assert.Equal((3, other.UserId, Language.Ready), (rooms.Room.GetMemberByUserId(me.UserId).Team.Union, rooms.Room.Owner.UserId, guestView.m_labStart.text));
+                guestView.OnClickStart();
+                Assert.True(TestHost.Pump(() => guestView.m_labStart.text == Language.Cancel));
+                rooms.MoveTo(4, 0);
+                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(me.UserId).Team.Union == 4));
+                LeaveRoom(guestView);
+            }
+
+            var view = MakeRoom(choose => choose.OnClickRoom());
+            view.OnClick1V1Toggle(true);
+            Assert.True(TestHost.Pump(() => rooms.Room.SchemeName == "1V1" && view.m_Pages[1].gameObject.activeSelf));
+            int? selected = null;
+            Action<RoomManager, int> onSelected = (sender, code) => selected = code;
+            rooms.OnSelectLineGridFile += onSelected;
+            rooms.SelectLineGridFile("Grid2");
+            Assert.True(TestHost.Pump(() => selected == 1312));
+            rooms.OnSelectLineGridFile -= onSelected;
+            view.OnClickGrid();
+            var grids = UnityEngine.Object.FindObjectOfType<UISelectMapGridView>();
+            grids.m_ddMaps.value = 1;
+            grids.OnClickOK();
+            Assert.True(TestHost.Pump(() => rooms.Room.LineGridFile == "Grid1" && !UIViewManager.ViewIsShow(UISelectMapGridView.VIEW_NAME)));
+
+            var before = rooms.Room;
+            // Entering the game again, as a reconnect does, restores the room the server kept.
+            var players = Singleton<AppCore.Controllers.PlayerController>.Instance;
+            Assert.Equal(0, players.EnterGame(players.ServerName));
+            Assert.True(TestHost.Pump(() => rooms.Room != before && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
+            Assert.Equal(("1V1", "Grid1"), (rooms.Room.SchemeName, rooms.Room.LineGridFile));
+            LeaveRoom(UnityEngine.Object.FindObjectOfType<UIRoomView>());
+        }
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using AppCore.Controllers;
+using Common;
+using Models;
+using Models.Msgs;
+using Server;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    [Collection(ClientCollection.Name)]
+    public class ShopTests
+    {
+        private static T Show<T>(string viewName) where T : UIBaseView
+        {
+            return (T)UIViewManager.ShowView(viewName);
+        }
+
+        /// <summary>
+        /// The server grants what brings the player to these amounts, and the client is synced.
+        /// </summary>
+        private static void Have(Player me, int coin, int diamond)
+        {
+            var (c, d) = TestHost.Server.WithState(s => (s.FindPlayer(me.UserId).Coin, s.FindPlayer(me.UserId).Diamond));
+            TestHost.Server.GrantCurrency(me.UserId, coin - c, diamond - d);
+            Assert.True(TestHost.Pump(() => me.Coin == coin && me.Diamond == diamond));
+        }
+
+        /// <summary>
+        /// Clicks the page's item of that goods, which opens the goods info view, and gives that view. (The
+        /// refresh button's placeholder sits right under the page, so hiding its parent hides the page.)
+        /// </summary>
+        private static UIGoodsInfoView Open(UIShopView shop, string goods)
+        {
+            shop.m_PageNormal.m_GoodsRoot.GetComponentsInChildren<UIGoodItem>(true).Single(i => i.m_Define.Name == goods).OnClick();
+            Assert.True(UIViewManager.ViewIsShow(UIGoodsInfoView.VIEW_NAME));
+            return UnityEngine.Object.FindObjectOfType<UIGoodsInfoView>();
+        }
+
+        [Fact]
+        public void BuyingWithCoinsGivesTheGoodsAndTooFewCoinsAreRefusedLocally()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Have(me, 150, 0);
+            var shop = Show<UIShopView>(UIShopView.VIEW_NAME);
+            shop.OnRecommendChange(true);
+            var info = Open(shop, "ZhaDanPropsGoods");
+            var props = me.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
+
+            info.m_GP.OnClickBuy();
+            Assert.True(TestHost.Pump(() => me.Coin == 50 && me.GetPropsRecord("ZhaDanProps")?.Count == props + 1 && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+
+            info.m_GP.OnClickBuy();
+            Assert.Equal(ErrorCode.ToString(19), HintUtility.LastHint);
+            Assert.False(UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME));
+            Assert.Equal(50, TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Coin));
+            info.Close();
+            shop.Close();
+        }
+
+        [Fact]
+        public void RefreshingTheStockForDiamondsListsTheStockGoodsAndABuyTakesOne()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Have(me, 100, 10);
+            var shop = Show<UIShopView>(UIShopView.VIEW_NAME);
+            shop.OnPVEChange(true);
+            shop.m_PageNormal.OnClickRefresh();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => me.Diamond == 0 && shop.m_PageNormal.m_GoodsRoot.transform.childCount == 1));
+            Assert.Equal(2, me.PassStockGoodses["ZhaDanStockGoods"].Quantity);
+
+            var info = Open(shop, "ZhaDanStockGoods");
+            info.m_GP.OnClickBuy();
+            Assert.True(TestHost.Pump(() => me.PassStockGoodses["ZhaDanStockGoods"].Quantity == 1 && me.Coin == 50));
+            info.Close();
+            shop.Close();
+        }
+
+        [Fact]
+        public void AMoneyPurchaseStaysUnpaidUntilThePaymentIsConfirmedThenDelivers()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Have(me, 0, 0);
+            var charge = me.MonthlyAccCharge;
+            int? confirmed = null;
+            GoodsDefine delivered = null;
+            Action<PayController, int> onConfirm = (sender, code) => confirmed = code;
+            Action<ShopManager, int, GoodsDefine> onDelivered = (sender, code, define) => delivered = code == 0 ? define : null;
+            PayController.Instance.OnConfirmPayOrder += onConfirm;
+            ShopManager.Instance.OnNotifyBuyMoneyGoods += onDelivered;
+            try
+            {
+                var shop = Show<UIShopView>(UIShopView.VIEW_NAME);
+                shop.OnDiamondChange(true);
+                var info = Open(shop, "Diamond60");
+                info.m_GP.OnClickBuy();
+                Assert.True(TestHost.Pump(() => confirmed != null));
+                Assert.Equal(ShopErrorCode.OrderNotPaid, confirmed);
+                var order = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Values.Last(o => o.UserId == me.UserId));
+                Assert.False(TestHost.Server.WithState(s => order.Paid));
+                Assert.False(TestHost.Pump(() => me.Diamond != 0, 300));
+
+                Assert.True(TestHost.Server.ConfirmPayment(order.OrderId));
+                Assert.True(TestHost.Pump(() => delivered?.Name == "Diamond60" && me.Diamond == 60 && me.MonthlyAccCharge == charge + 6));
+                confirmed = null;
+                Assert.Equal(0, PayController.Instance.ConfirmPayOrder(order.OrderId));
+                Assert.True(TestHost.Pump(() => confirmed == 0));
+                Assert.False(TestHost.Server.ConfirmPayment(order.OrderId));
+                info.Close();
+                shop.Close();
+            }
+            finally
+            {
+                PayController.Instance.OnConfirmPayOrder -= onConfirm;
+                ShopManager.Instance.OnNotifyBuyMoneyGoods -= onDelivered;
+            }
+        }
+
+        [Fact]
+        public void AMinorsMoneyPurchaseOverTheLimitIsRefusedBeforeAnyOrder()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var auth = Singleton<AuthController>.Instance;
+            // Real-named as a 15-year-old while anti-addiction is still off (so no play-time warning is armed).
+            TestHost.Server.NotifyAll(new AuthenticateRealNameRspMsg { IsRealName = true, Age = 15, AntiAddictionRemainingTime = 3600 });
+            Assert.True(TestHost.Pump(() => auth.Age == 15));
+            TestHost.Server.ClientConfig.EnabledAntiAddiction = true;
+            try
+            {
+                Singleton<LiveController>.Instance.Request();
+                Assert.True(TestHost.Pump(() => Singleton<LiveController>.Instance.ClientConfig.EnabledAntiAddiction));
+                var orders = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count);
+
+                UIGoodPreviewBase.Buy("Diamond680");
+                Assert.True(UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME));
+                var dialog = UnityEngine.Object.FindObjectOfType<ConfirmDialogView>();
+                var msg = (Text)typeof(ConfirmDialogView).GetField("msg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                Assert.Equal(string.Format(Language.AntiAddictionChargeAgeBetween8And16, 50, Math.Max(200 - me.MonthlyAccCharge, 0)), msg.text);
+                dialog.OnClickComfirm();
+                Assert.False(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count) != orders, 300));
+            }
+            finally
+            {
+                TestHost.Server.ClientConfig.EnabledAntiAddiction = false;
+                Singleton<LiveController>.Instance.Request();
+                TestHost.Pump(() => !Singleton<LiveController>.Instance.ClientConfig.EnabledAntiAddiction);
+            }
+        }
+    }
+}
