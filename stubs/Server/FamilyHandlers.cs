@@ -1,6 +1,5 @@
 // Stand-in for the game's servers: the family handlers (create, search, join, leave, requests, kick, identity, rename, invitations) with their sync changes, system messages and log.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Common;
 using MessagePack;
