@@ -159,17 +159,18 @@ namespace Tests
         {
             using var other = new OtherPlayer();
             var view = BecomeFriends(other);
-            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickGivePower();
-            Assert.True(TestHost.Pump(() => _me.FriendPowerRecords.TryGetValue(other.UserId, out var r) && r.GivenPower == 1));
-            other.Got<ClientSyncIntKeyDictionaryAddMsg>(m => m.Key == _meId);
-
-            var code = -1;
-            Action<PowerGivingManager, int, int, int> answered = (m, error, id, power) => code = error;
+            var codes = new List<int>();
+            Action<PowerGivingManager, int, int, int> answered = (m, error, id, power) => codes.Add(error);
             Singleton<PowerGivingManager>.Instance.OnGivePowerToFriend += answered;
             Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickGivePower();
-            Assert.True(TestHost.Pump(() => code >= 0));
+            Assert.True(TestHost.Pump(() => codes.Count == 1 && _me.FriendPowerRecords.TryGetValue(other.UserId, out var r) && r.GivenPower == 1));
+            other.Got<ClientSyncIntKeyDictionaryAddMsg>(m => m.Key == _meId);
+
+            Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickGivePower();
+            Assert.True(TestHost.Pump(() => codes.Count == 2));
             Singleton<PowerGivingManager>.Instance.OnGivePowerToFriend -= answered;
-            Assert.NotEqual(0, code);
+            Assert.Equal(0, codes[0]);
+            Assert.NotEqual(0, codes[1]);
 
             other.Send(new GivePowerToFriendReqMsg { FriendId = _meId });
             Assert.True(TestHost.Pump(() => _me.FriendPowerRecords[other.UserId].AcceptablePower == 1));
