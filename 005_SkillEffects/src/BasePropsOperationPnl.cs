@@ -5,6 +5,7 @@ using AppCore.Controllers;
 using AppCore.PropsSkills;
 using AppCore.Utility;
 using Common;
+using Models;
 using UnityEngine;
 
 /// <summary>

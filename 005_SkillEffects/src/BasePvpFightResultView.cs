@@ -9,6 +9,7 @@ using Models;
 using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 
 /// <summary>
 /// Pvn,Pvp结算界面公共类
@@ -82,7 +83,7 @@ public abstract class BasePvpFightResultView : BaseFightResultView
     {
         if (Singleton<RoomManager>.Instance.Room == null)
         {
-            var map = Singleton<MapSelector>.Instance.Select(GameMode.Solo, "Solo", default);
+            var map = Singleton<MapSelector>.Instance.Select(GameMode.Fun, "Solo", default);
             var code = Singleton<FightMatchManager>.Instance.StartQuickMatch(map.Name);
             // Called for every code, success included, so ShowHintAtErrorCode is relied on to
             // decide what a success code shows.

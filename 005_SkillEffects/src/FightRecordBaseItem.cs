@@ -3,6 +3,7 @@ using AppCore.Controllers;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 
 public abstract class FightRecordBaseItem : MonoBehaviour
 {
@@ -35,7 +36,7 @@ public abstract class FightRecordBaseItem : MonoBehaviour
         // A player's own row has no like, friend or report action, so all three buttons are
         // disabled for it.
         if (!IsSelf)
-            _likeBtnButton.Refresh(UserId);
+            _likeBtnButton.Refresh(UserId, 0);
 
         if (UserId == myUserId)
         {

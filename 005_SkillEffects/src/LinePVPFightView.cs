@@ -1,4 +1,5 @@
 using AppCore;
+using Common;
 using AppCore.Controllers;
 using Models;
 using Models.Interface;
@@ -152,7 +153,7 @@ public class LinePVPFightView : BasePvpFightView
         {
             // 道具模式，还在战斗，不显示提示信息
         }
-        else if (fightController.StateId == FightState.SuddenDeath)
+        else if (fightController.StateId == PVPFightStateId.SeriousBattlingState)
         {
             if (fightController.Contexts.TryGetValue(msg.TargetUserId, out var iFightContext))
             {

@@ -96,8 +96,11 @@ public static partial class Main
         Singleton<PlayerSettings>.Instance.Init();
         Singleton<FightController>.Instance.Init();
         Singleton<GuideMissionsController>.Instance.Init();
+        Singleton<SubSystemUnlockController>.Instance.Init();
+        Singleton<ReportAddMissionProgressController>.Instance.Init();
         Singleton<ChatController>.Instance.Init();
         StartRooms();
+        StartFights();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;

@@ -78,16 +78,15 @@ public class MyCellCheckerboard : CellCheckerboard
         this.CellCtrller.Operable = false;
         switch (newStateId)
         {
-            case FightState.WaitingBattle:
+            case PVPFightStateId.ReadyBattleState:
                 this.CellCtrller.Operable = false;
                 break;
-            case FightState.StartBattle:
-            case FightState.SuddenDeath:
-            case FightState.SeriousBattling:
-            case FightState.WaitDianDiao:
+            case PVPFightStateId.RelaxedBattlingState:
+            case PVPFightStateId.SeriousBattlingState:
+            case PVPFightStateId.LastStandSpawnState:
                 this.CellCtrller.Operable = true;
                 break;
-            case FightState.QuitFight:
+            case PVPFightStateId.BattleendState:
                 // On quit, the board's running coroutines are stopped.
                 this.StopAllCoroutines();
                 break;

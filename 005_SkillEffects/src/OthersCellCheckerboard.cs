@@ -48,7 +48,7 @@ public class OthersCellCheckerboard : CellCheckerboard, IPointerClickHandler
     /// The cast requires a PVPFightContext. Labels are enabled before the base Init and disabled
     /// again in UnInit.
     /// </summary>
-    public void Init(GameMode gameMode, IFightContext iContext, ILineGrid lineGrid, bool isSelf, bool isSpectate, GameType gameType)
+    public void Init(GameMode gameMode, IFightContext iContext, ILineGrid lineGrid, bool isSelf = false, bool isSpectate = true, GameType gameType = GameType.PVP)
     {
         PVPFightContext fightContext = (PVPFightContext)iContext;
         this.label1.SetActive(true);
@@ -58,7 +58,7 @@ public class OthersCellCheckerboard : CellCheckerboard, IPointerClickHandler
         this.nickname.text = fightContext.Nickname;
         this.rank.gameObject.SetActive(true);
         // Survival ranks by DivisionExp; all other modes rank by Score.
-        if (gameMode == GameMode.Survival)
+        if (gameMode == GameMode.LastStand)
         {
             this.rank.text = Singleton<DivisionManager>.Instance.GetItem(fightContext.DivisionExp).Name;
         }

@@ -54,7 +54,7 @@ public class SubSystemUnlockController : Singleton<SubSystemUnlockController>
 
     private void ShowView(MissionRecord missionRecord)
     {
-        (UIViewManager.ShowView("UISubsystemUnlockProgressView") as UISubsystemUnlockProgressView)?.SetMission(missionRecord);
+        (UIViewManager.ShowView("UISubsystemUnlockProgressView") as UISubsystemUnlockProgressView)?.SetMission(missionRecord, true);
     }
 
     /// <summary>

@@ -113,7 +113,7 @@ public class UIContestRegistView : UIBaseView
         // Poll the registering contests only while not registered.
         if (ContestManager.Instance.RegisteredContest == null)
         {
-            ContestManager.Instance.GetRegisteringContests();
+            ContestManager.Instance.GetRegisteringContests(ContestType.Challenge);
         }
     }
 

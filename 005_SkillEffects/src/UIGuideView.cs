@@ -46,6 +46,12 @@ public class UIGuideView : UIBaseView
             _speakerImg.sprite = SpriteAtlasHelper.GetSprite("SpriteAtlas/Guide", stepConfig.Speaker);
         }
 
+        if (stepItem.SpeakerPos != null)
+        {
+            _speakerImg.transform.position = stepItem.SpeakerPos.position;
+        }
+        m_Mask.color = new Color(0, 0, 0, stepConfig.MaskingAlpha);
+
         var isClick = stepConfig.Type == GuideStepItemType.ClickButton;
         _clickEffect.SetActive(isClick);
         if (isClick && stepItem.ClickRect != null)

@@ -107,7 +107,7 @@ public class UIRankDivisionPage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryDiv(DivisionRankType.Top10);
+        OnClickQueryDiv(DivisionRankType.LastSeason);
     }
 
     public void OnDivTopChange(bool Value)
@@ -116,7 +116,7 @@ public class UIRankDivisionPage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryDiv(DivisionRankType.Top10Time);
+        OnClickQueryDiv(DivisionRankType.Top);
     }
 
     public void OnDivCurChange(bool Value)

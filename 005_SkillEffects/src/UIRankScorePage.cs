@@ -115,7 +115,7 @@ public class UIRankScorePage : MonoBehaviour
         {
             return;
         }
-        OnClickQueryScore(ScoreRankType.Top20);
+        OnClickQueryScore(ScoreRankType.Top);
     }
 
     public void OnClickQueryScore(ScoreRankType T)

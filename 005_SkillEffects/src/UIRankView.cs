@@ -33,7 +33,7 @@ public class UIRankView : UIBaseView {
         m_SpeedPage.Init();
         m_togDefaultType.isOn = true;
         m_togDefaultRank.isOn = true;
-        m_ScorePage.OnClickQueryScore(ScoreRankType.Elo);
+        m_ScorePage.OnClickQueryScore(ScoreRankType.ThisWeek);
 
         base.DoOpenComplete();
     }

@@ -17,6 +17,8 @@ namespace Server
             RegisterFamilyHandlers();
             RegisterFriendHandlers();
             RegisterRoomHandlers();
+            RegisterFightHandlers();
+            RegisterRankHandlers();
         }
     }
 }

@@ -83,6 +83,8 @@ namespace Server
                     code = SchemeOf(room.SchemeName)?.Value<bool>("CanFight") != true ? RoomErrorCode.SchemeRefused
                         : !room.IsReady || room.JoinedMemberCount < 2 ? RoomErrorCode.NotReady : 0;
                 session.Send(new StartRoomFightRspMsg { ErrorCode = code });
+                if (code == 0)
+                    StartFight(room.MapName, MembersOf(room).ToList());
             });
             RegisterMatchHandlers();
         }

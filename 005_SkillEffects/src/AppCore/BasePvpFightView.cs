@@ -5,7 +5,8 @@ namespace AppCore
     using AppCore.Utility;
     using UnityEngine.UI;
     using global::Common;
-    using global::Common.Extensions;
+    using AppCore.PropsSkills;
+    using Language = global::Language;
     using DG.Tweening;
     using Models;
     using System;
@@ -195,7 +196,7 @@ namespace AppCore
             _remainSeconds = 0;
 
             this.endCountdownText.enabled = false;
-            if (newStateId != FightState.Waiting)
+            if (newStateId != PVPFightStateId.WaitClientReportStandbyState)
             {
                 // The waiting indicator stays up only while in the Waiting state.
                 Waiting.Hide();
@@ -204,12 +205,12 @@ namespace AppCore
             fightReadyCountdown.Stop();
             switch (newStateId)
             {
-                case FightState.ReadyFight:
+                case PVPFightStateId.ReadyBattleState:
                     {
                         fightReadyCountdown.StartCount(controller.RemainingTime);
                         break;
                     }
-                case FightState.Fighting:
+                case PVPFightStateId.RelaxedBattlingState:
                     {
                         this.endCountdownText.enabled = true;
                         this.endCountdownText.text = string.Empty;
@@ -220,14 +221,14 @@ namespace AppCore
 
                         // FightStart runs only when coming from ReadyFight, so re-entering
                         // Fighting does not start the match twice.
-                        if (oldStateId == FightState.ReadyFight)
+                        if (oldStateId == PVPFightStateId.ReadyBattleState)
                         {
                             FightStart(controller);
                         }
 
                         break;
                     }
-                case FightState.SeriousBattling:
+                case PVPFightStateId.SeriousBattlingState:
                     {
                         this.endCountdownText.enabled = true;
                         this.endCountdownText.text = string.Empty;
@@ -238,7 +239,7 @@ namespace AppCore
                         // SeriousBattling change. The duration is turned from ms to whole seconds
                         // by integer division, e.g. 30500 shows 30.
                         if (!controller.Map.IsPropsMode
-                            && oldStateId == FightState.Fighting)
+                            && oldStateId == PVPFightStateId.RelaxedBattlingState)
                         {
                             if (!(controller.FirstCompletedBattlePlayer is PVPFightContext firstCompleteBattlePlayer))
                             {
@@ -254,7 +255,7 @@ namespace AppCore
 
                         break;
                     }
-                case FightState.Settlement:
+                case PVPFightStateId.BattleSettleState:
                     _countDownTimer.Active = false;
                     UISound.GetInstance().PlayOneShot(this.endSound);
                     break;
@@ -389,7 +390,7 @@ namespace AppCore
                 // While in Fighting, the serious-battle phase is added on, so the display counts
                 // down to the end of the whole match, not just this state.
                 var remainingTime = fightController.RemainingTime;
-                if (fightController.StateId == FightState.Fighting)
+                if (fightController.StateId == PVPFightStateId.RelaxedBattlingState)
                 {
                     remainingTime += fightController.SeriousBattleStateDuration;
                 }

@@ -11,7 +11,7 @@ namespace SkillEffects
         /// <summary>
         /// Passes the skill straight to the base constructor.
         /// </summary>
-        public ZhangAiSkill(BasePropsSkill skill) : base(skill)
+        public ZhangAiSkill(BasePropsSkill skill) : base(skill, PropsSkillType.ZhangAiSkill)
         {
         }
     }

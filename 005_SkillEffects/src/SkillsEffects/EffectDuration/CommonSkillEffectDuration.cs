@@ -2,6 +2,7 @@ using Common;
 using Models;
 using Newtonsoft.Json.Linq;
 using SkillEffects;
+using PropsSkillType = SkillEffects.PropsSkillType;
 using UnityEngine;
 
 namespace SkillsEffects.EffectDuration

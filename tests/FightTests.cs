@@ -1,0 +1,26 @@
+using AppCore;
+using AppCore.Controllers;
+using Models.Msgs;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The traditional PVP fight, run from its start notice.
+    /// </summary>
+    [Collection(ClientCollection.Name)]
+    public class FightTests
+    {
+        [Fact]
+        public void AStartNoticeBuildsTheMapsControllerAndOpensTheFightViewWhichReportsReady()
+        {
+            TestHost.EnterGameAsGuest();
+            TestHost.Server.NotifyAll(new NotifyStartFightMsg { MapName = "Room1V1" });
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+            Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
+            // A fight the server does not hold is quit at once: the notice closes the view.
+            Assert.Equal(0, FightManager.Instance.Controller.Quit());
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null));
+        }
+    }
+}

@@ -1,0 +1,104 @@
+using System.Reflection;
+using AppCore;
+using Common;
+using Models;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Subsystem unlocks, the missions whose progress the client reports, and the tutorial.
+    /// </summary>
+    [Collection(ClientCollection.Name)]
+    public class GuideTests
+    {
+        /// <summary>
+        /// A screen whose unlocking mission is not finished is refused with a hint; once the mission advances
+        /// (a check being armed) the unlock progress view shows it, and the screen opens.
+        /// </summary>
+        [Fact]
+        public void LockedSubsystemOpensOnceItsMissionIsFinished()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            TestHost.Server.AddMissionProgress(player.UserId, "UnlockIntimacy", 0);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("UnlockIntimacy")));
+
+            Assert.Null(UIViewManager.ShowView(UIIntimacyView.VIEW_NAME));
+            Assert.Equal(Language.SubsystemIsUnlock, HintUtility.LastHint);
+
+            Singleton<SubSystemUnlockController>.Instance.Check();
+            TestHost.Server.AddMissionProgress(player.UserId, "UnlockIntimacy", 1);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UISubsystemUnlockProgressView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => player.MissionRecords["UnlockIntimacy"].State == MissionState.Finished));
+            Assert.NotNull(UIViewManager.ShowView(UIIntimacyView.VIEW_NAME));
+            UIViewManager.HidView(UIIntimacyView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Opening the screen of an open-view mission reports its progress, which finishes it.
+        /// </summary>
+        [Fact]
+        public void OpeningTheMissionViewReportsProgress()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            Assert.Equal(MissionState.Unlocked, player.MissionRecords["SideGuideSetting"].State);
+            UIViewManager.ShowView(UISettingView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => player.MissionRecords["SideGuideSetting"].State == MissionState.Finished));
+            UIViewManager.HidView(UISettingView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// A screen's step components report the guide's steps: the first shows the guide view, a click on its mask
+        /// goes to the click step, and clicking the highlighted button finishes the guide, which is saved.
+        /// </summary>
+        [Fact]
+        public void GuideRunsItsStepsAndIsSaved()
+        {
+            TestHost.EnterGameAsGuest();
+            PlayerSettings.Instance.Settings.IsOldHand = false;
+            var steps = new UIGuideStep[2];
+            for (int i = 0; i < steps.Length; i++)
+            {
+                var go = new GameObject("GuideStep" + i);
+                go.SetActive(false);
+                steps[i] = go.AddComponent<UIGuideStep>();
+                typeof(UIGuideStep).GetField("_guideName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(steps[i], "Lobby_Function");
+                typeof(UIGuideStep).GetField("_step", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(steps[i], i);
+                go.SetActive(true);
+            }
+            Assert.Equal("Lobby_Function", GuideManager.Instance.CurrentGuideName);
+            var view = Object.FindObjectOfType<UIGuideView>();
+            Assert.True(UIViewManager.ViewIsShow(UIGuideView.VIEW_NAME));
+            var text = (UnityEngine.UI.Text)typeof(UIGuideView).GetField("_guideText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            Assert.Equal("欢迎来到大厅", text.text);
+
+            var mask = (UnityEngine.UI.GuideHighlightMask)typeof(UIGuideView).GetField("m_Mask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            mask.OnPointerClick(null);
+            Assert.Equal("点这里开始", text.text);
+            steps[0].OnClick();
+            Assert.Equal("点这里开始", text.text);
+
+            steps[1].OnClick();
+            Assert.True(GuideManager.Instance.GuideIsComplete("Lobby_Function"));
+            Assert.Contains("Lobby_Function", PlayerSettings.Instance.Settings.GuideComplete);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIGuideView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// The old hand's choice is saved and skips to taking the default role, not to the guide fight.
+        /// </summary>
+        [Fact]
+        public void OldHandChoiceIsSaved()
+        {
+            TestHost.EnterGameAsGuest();
+            var view = (UISetOldHandGuideView)UIViewManager.ShowView(UISetOldHandGuideView.VIEW_NAME);
+            view.OnClickOldHand();
+            Assert.True(PlayerSettings.Instance.Settings.HasSetOldHandOrFresh && PlayerSettings.Instance.Settings.IsOldHand);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME) && !UIViewManager.ViewIsShow(UISetOldHandGuideView.VIEW_NAME)));
+            UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
+            PlayerSettings.Instance.Settings.IsOldHand = false;
+            PlayerSettings.Instance.Save();
+        }
+    }
+}

@@ -1,0 +1,275 @@
+using System.Linq;
+using System.Reflection;
+using AppCore;
+using Common;
+using Models;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Leaderboards, growth and line-grid races, run from their screens.
+    /// </summary>
+    [Collection(ClientCollection.Name)]
+    public class RankTests
+    {
+        private static T Prefab<T>(string path) where T : Component
+        {
+            return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
+        }
+
+        private static T[] Children<T>(Component parent, int count) where T : Component
+        {
+            return Enumerable.Range(0, count).Select(i =>
+            {
+                var go = new GameObject(typeof(T).Name + i);
+                go.transform.SetParent(parent.transform);
+                return go.AddComponent<T>();
+            }).ToArray();
+        }
+
+        private static bool _prefabsReady;
+
+        /// <summary>
+        /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
+        /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
+        /// registration's poll interval.
+        /// </summary>
+        private static void ReadyPrefabs()
+        {
+            if (_prefabsReady)
+                return;
+            _prefabsReady = true;
+            var rank = Prefab<UIRankView>("Views/Rank/UIRankView");
+            Children<Toggle>(rank.m_ScorePage.m_togGroup, 3);
+            Children<Toggle>(rank.m_DivPage.m_togGroup, 3);
+            Children<Toggle>(rank.m_PassPage.m_togGroup, 2);
+            Children<Toggle>(rank.m_StarPage.m_togGroup, 2);
+            rank.m_ScorePage.m_MyRankScoreItem = Children<UIRankScoreItem>(rank.m_ScorePage, 1)[0];
+            rank.m_DivPage.m_MyRankDivisionItem = Children<UIRankDivisionItem>(rank.m_DivPage, 1)[0];
+            rank.m_PassPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_PassPage, 1)[0];
+            rank.m_StarPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_StarPage, 1)[0];
+            var grow = Prefab<UIGrowView>("Views/Grow/UIGrowView");
+            grow.m_ScoreItem = Children<UIGrowScoreItem>(grow, 3);
+            foreach (var item in grow.m_ScoreItem)
+                item.m_sprites = new Sprite[3];
+            grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
+            grow.m_Point = Children<UIGrowPoint>(grow, 2);
+            Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
+        }
+
+        [Fact]
+        public void RankViewShowsEachLeaderboardByTypeWithMyOwnRank()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var view = (UIRankView)UIViewManager.ShowView(UIRankView.VIEW_NAME);
+            var scores = Singleton<ScoreRankManager>.Instance;
+            Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.ThisWeek].UserId == player.UserId));
+            Assert.Contains(scores.TypedRanks[ScoreRankType.ThisWeek], r => r.UserId == player.UserId && r.Score == player.Score);
+            Assert.True(scores.TypedMyRanks[ScoreRankType.ThisWeek].Place > 0);
+            Assert.Equal(scores.TypedRanks[ScoreRankType.ThisWeek].Count, view.m_ScorePage.m_ScoreList.transform.childCount);
+
+            view.m_ScorePage.OnScorePreWeekChange(true);
+            Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.LastWeek].UserId == player.UserId));
+            Assert.Empty(scores.TypedRanks[ScoreRankType.LastWeek]);
+            Assert.Equal(0, view.m_ScorePage.m_ScoreList.transform.childCount);
+
+            var divisions = Singleton<DivisionRankManager>.Instance;
+            view.m_DivPage.OnDivTopChange(true);
+            Assert.True(TestHost.Pump(() => divisions.TypedMyRanks[DivisionRankType.Top].UserId == player.UserId));
+            Assert.Contains(divisions.TypedRanks[DivisionRankType.Top], r => r.UserId == player.UserId);
+            Assert.Equal(divisions.TypedRanks[DivisionRankType.Top].Count, view.m_DivPage.m_DivList.transform.childCount);
+
+            view.m_PassPage.OnCurChange(true);
+            view.m_StarPage.OnCurChange(true);
+            Assert.True(TestHost.Pump(() => Singleton<PassRankManager>.Instance.TypedMyRanks[PassRankType.ThisWeek].UserId == player.UserId
+                && Singleton<StarRankManager>.Instance.TypedMyRanks[StarRankType.ThisWeek].UserId == player.UserId));
+            Assert.Contains(Singleton<StarRankManager>.Instance.TypedRanks[StarRankType.ThisWeek], r => r.UserId == player.UserId && r.Star == player.TotalPVEStar);
+            UIViewManager.HidView(UIRankView.VIEW_NAME);
+        }
+
+        [Fact]
+        public void RanksAreRefilledOnlyWhenTheChangeTagDiffers()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var scores = Singleton<ScoreRankManager>.Instance;
+            var replies = 0;
+            System.Action<ScoreRankManager, int, ScoreRankType> count = (m, code, type) => replies++;
+            scores.OnGetRanks += count;
+            try
+            {
+                Assert.Equal(0, scores.GetRanks(ScoreRankType.Top));
+                Assert.True(TestHost.Pump(() => replies == 1));
+                var ranks = scores.TypedRanks[ScoreRankType.Top];
+                Assert.NotEmpty(ranks);
+
+                // The same list answers the same tag, so the cached (here emptied) list is not refilled.
+                ranks.Clear();
+                scores.GetRanks(ScoreRankType.Top);
+                Assert.True(TestHost.Pump(() => replies == 2));
+                Assert.Empty(ranks);
+
+                TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Score += 1000);
+                scores.GetRanks(ScoreRankType.Top);
+                Assert.True(TestHost.Pump(() => replies == 3));
+                Assert.Contains(ranks, r => r.UserId == player.UserId && r.Score == player.Score + 1000);
+            }
+            finally
+            {
+                TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Score -= 1000);
+                scores.OnGetRanks -= count;
+            }
+        }
+
+        [Fact]
+        public void GrowViewLightsTheTiersUpToMyScoreLevelAndDivision()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var view = (UIGrowView)UIViewManager.ShowView(UIGrowView.VIEW_NAME);
+            var level = Singleton<ScoreManager>.Instance.GetItem(player.Score).ScoreLevel;
+            for (var i = 0; i < view.m_ScoreItem.Length; i++)
+            {
+                Assert.Equal(i <= level, view.m_ScoreItem[i].m_togOK.isOn);
+                Assert.Equal(Singleton<ScoreManager>.Instance.ScoreTable[i].Name, view.m_ScoreItem[i].m_labTitle.text);
+            }
+            var division = Singleton<DivisionManager>.Instance.GetItem(player.DivisionExp).Division;
+            for (var i = 0; i < view.m_DivisionItem.Length; i++)
+                Assert.Equal(i > division, view.m_DivisionItem[i].m_imgMask.gameObject.activeSelf);
+            Assert.Equal(0 < level, view.m_Point[0].m_Toggle.isOn);
+            UIViewManager.HidView(UIGrowView.VIEW_NAME);
+        }
+
+        [Fact]
+        public void LineGridRaceIsCachedByDefineTillClearedAndRanked()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var races = Singleton<LineGridRaceManager>.Instance;
+            races.ClearCache();
+            LineGridRace got = null;
+            var code = -1;
+            races.OnGetRace = (m, c, race) => (code, got) = (c, race);
+            try
+            {
+                TestHost.Server.SetLineGridRace("Grid1", player.UserId, 42000);
+                Assert.Equal(0, races.GetRace("Grid1"));
+                Assert.True(TestHost.Pump(() => got != null));
+                Assert.Equal((0, player.UserId, 42000), (code, got.UserId, got.Duration));
+                Assert.Same(got, races.GetRaceLocal("Grid1"));
+
+                // A faster record on the server is not seen while the race is cached.
+                TestHost.Server.SetLineGridRace("Grid1", player.UserId, 30000);
+                got = null;
+                races.GetRace("Grid1");
+                Assert.True(TestHost.Pump(() => got != null));
+                Assert.Equal(42000, got.Duration);
+                races.ClearCache();
+                Assert.Null(races.GetRaceLocal("Grid1"));
+                got = null;
+                races.GetRace("Grid1");
+                Assert.True(TestHost.Pump(() => got != null));
+                Assert.Equal(30000, got.Duration);
+
+                // A define that does not exist answers an error and nothing is cached.
+                code = -1;
+                races.GetRace("NoSuchGrid");
+                Assert.True(TestHost.Pump(() => code > 0));
+                Assert.Null(races.GetRaceLocal("NoSuchGrid"));
+
+                var ranked = 0;
+                races.OnGetRanks = (m, c) => ranked++;
+                races.GetRanks();
+                Assert.True(TestHost.Pump(() => ranked == 1));
+                Assert.Contains(races.Ranks, r => r.DefineName == "Grid1" && r.UserId == player.UserId && r.Duration == 30000);
+            }
+            finally
+            {
+                races.OnGetRace = null;
+                races.OnGetRanks = null;
+            }
+        }
+
+        private static int ContestCoins(Player player) => PlayerCurrencyHelperImpl.GetCurrency(player, CurrencyType.ContestCoin);
+
+        [Fact]
+        public void ContestIsListedRegisteredLeftReadiedWarnedAndStarted()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var contests = Singleton<ContestManager>.Instance;
+            var left = -1;
+            contests.OnUnregisterContest = (m, code) => left = code;
+            contests.UnregisterContest();
+            Assert.True(TestHost.Pump(() => left == 1302));
+            contests.OnUnregisterContest = null;
+            // A registration is restored only where there is one (the client restores into an empty registration).
+            var restored = -1;
+            contests.OnResotreContest = (m, code) => restored = code;
+            Assert.Equal(0, contests.ResotreRegisteredContest());
+            Assert.True(TestHost.Pump(() => restored == 1302));
+            contests.OnResotreContest = null;
+            Assert.Null(contests.RegisteredContest);
+
+            var list = (UIContestListView)UIViewManager.ShowView(UIContestListView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => list.m_ItemRoot.transform.childCount == 1));
+            var item = list.m_ItemRoot.GetComponentInChildren<UIContestItem>();
+            Assert.Equal("Contest1", item.m_Contest.DefineName);
+            Assert.Same(item.m_Contest, contests.GetCurrentContest("Contest1"));
+
+            TestHost.Server.AddContestPresent(player.UserId, 2);
+            var coins = ContestCoins(player);
+            item.OnClickGo();
+            var regist = Object.FindObjectOfType<UIContestRegistView>();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.ContestPresent, 2) && ContestCoins(player) == coins + 2));
+            Assert.Equal(Language.ContestRegist, regist.m_labBtn.text);
+
+            regist.OnClickRegist();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
+            Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != null && regist.m_labBtn.text == Language.Cancel));
+            Assert.Equal((coins + 1, 1, "Contest1"), (ContestCoins(player), contests.RegisteredContest.PlayerCount, contests.LastRegisteredContestDefineName));
+
+            regist.OnClickRegist();
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest == null && regist.m_labBtn.text == Language.ContestRegist && ContestCoins(player) == coins + 2));
+            regist.OnClickRegist();
+            Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != null));
+
+            TestHost.Server.ReadyContest("Contest1", 30);
+            Assert.True(TestHost.Pump(() => regist.m_pnlCountDown.activeSelf && contests.RegisteredContest.State == ContestState.Ready && contests.ReadyCountDown.Seconds > 0));
+
+            var warnings = 0;
+            System.Action<ContestManager> warned = m => warnings++;
+            contests.OnNotifyPassiveWarning += warned;
+            contests.OnNotifyAbnormalWarning += warned;
+            try
+            {
+                TestHost.Server.WarnContestPlayer(player.UserId, false);
+                TestHost.Server.WarnContestPlayer(player.UserId, true);
+                Assert.True(TestHost.Pump(() => warnings == 2));
+            }
+            finally
+            {
+                contests.OnNotifyPassiveWarning -= warned;
+                contests.OnNotifyAbnormalWarning -= warned;
+            }
+
+            TestHost.Server.StartContest("Contest1");
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && contests.RegisteredContest.State == ContestState.Started));
+            UIViewManager.HidView(UIContestListView.VIEW_NAME);
+        }
+
+        [Fact]
+        public void ChooseContestModeViewTellsTheModeIsComing()
+        {
+            TestHost.EnterGameAsGuest();
+            var view = (UIChooseContestModeView)UIViewManager.ShowView(UIChooseContestModeView.VIEW_NAME);
+            view.OnClickInTheDeveloping();
+            Assert.Equal(Language.InTheDeveloping, HintUtility.LastHint);
+            UIViewManager.HidView(UIChooseContestModeView.VIEW_NAME);
+        }
+    }
+}
