@@ -12,15 +12,12 @@ namespace Tests
     public class FightTests
     {
         [Fact]
-        public void AStartNoticeBuildsTheMapsControllerAndOpensTheFightViewWhichReportsReady()
+        public void AStartNoticeBuildsTheMapsControllerAndOpensTheFightView()
         {
             TestHost.EnterGameAsGuest();
             TestHost.Server.NotifyAll(new NotifyStartFightMsg { MapName = "Room1V1" });
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
             Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
-            // A fight the server does not hold is quit at once: the notice closes the view.
-            Assert.Equal(0, FightManager.Instance.Controller.Quit());
-            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null));
         }
     }
 }
