@@ -31,7 +31,14 @@ namespace Server
 
         public void Send<T>(T message) where T : struct
         {
-            NetPackage.ToBytes(message, UserId, true, Connection.Send);
+            try
+            {
+                NetPackage.ToBytes(message, UserId, true, Connection.Send);
+            }
+            catch (Exception) when (!Connection.Connected)
+            {
+                // The connection closed on its own thread while this was being sent.
+            }
         }
     }
 
