@@ -67,9 +67,7 @@ namespace Server
         {
             if (name.Length == 0 || name.Length > MaxFamilyNameLength)
                 return ServerErrorCode.InvalidArgument;
-            if (_settings.ClientConfig.EnabledCheckingIllegalWord && Config.Get("IllegalKeywords.json") is JArray words
-                && words.Any(w => w.Type == JTokenType.String && ((string)w).Length > 0
-                                  && name.IndexOf((string)w, StringComparison.OrdinalIgnoreCase) >= 0))
+            if (HasIllegalWord(name))
                 return ServerErrorCode.NickNameRefused;
             if (_families.Families.Values.Any(f => f.FamilyId != familyId && string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)))
                 return ServerErrorCode.NickNameRefused;

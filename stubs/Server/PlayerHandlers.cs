@@ -173,13 +173,21 @@ namespace Server
         {
             if (nickName.Length == 0 || nickName.Length > _settings.MaxNickNameLength)
                 return ServerErrorCode.InvalidArgument;
-            if (_settings.ClientConfig.EnabledCheckingIllegalWord && Config.Get("IllegalKeywords.json") is JArray words
-                && words.Any(w => w.Type == JTokenType.String && ((string)w).Length > 0
-                                  && nickName.IndexOf((string)w, StringComparison.OrdinalIgnoreCase) >= 0))
+            if (HasIllegalWord(nickName))
                 return ServerErrorCode.NickNameRefused;
             if (_state.Players.Values.Any(p => p.UserId != userId && string.Equals(p.NickName, nickName, StringComparison.OrdinalIgnoreCase)))
                 return ServerErrorCode.NickNameRefused;
             return 0;
+        }
+
+        /// <summary>
+        /// True when the text holds a word of Config/IllegalKeywords.json while EnabledCheckingIllegalWord is on.
+        /// </summary>
+        private bool HasIllegalWord(string text)
+        {
+            return _settings.ClientConfig.EnabledCheckingIllegalWord && Config.Get("IllegalKeywords.json") is JArray words
+                && words.Any(w => w.Type == JTokenType.String && ((string)w).Length > 0
+                                  && text.IndexOf((string)w, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         private void HandleModifySex(Session session, ModifySexReqMsg req)
