@@ -31,8 +31,10 @@ namespace Tests
             {
                 var name = "fam" + Environment.ProcessId % 10000 + "x" + ++_names;
                 _service.OnHandlePackage += (s, p) => Received.Add(typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage)).MakeGenericMethod(p.MessageType).Invoke(p, null));
+                var connected = false;
+                _service.OnConnected += s => connected = true;
                 _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
-                Assert.True(TestHost.Pump(() => _service.Connected));
+                Assert.True(TestHost.Pump(() => connected));
                 Assert.Equal(0, Ask<RegistRspMsg>(new RegistReqMsg { Account = name, Password = "pw", Device = "d" }).ErrorCode);
                 Assert.Equal(0, Ask<LoginRspMsg>(new LoginReqMsg { Account = name, Password = "pw", Device = "d" }).ErrorCode);
                 UserId = Ask<CreatePlayerRspMsg>(new CreatePlayerReqMsg { NickName = name }).Player.UserId;
