@@ -8,68 +8,26 @@ using UnityEngine;
 /// CustomConfig.MusicVolume. The scene may hold one; otherwise GetInstance creates one that
 /// survives scene loads, so the music goes on across views.
 /// </summary>
-public class GameMusic : MonoBehaviour
+public class GameMusic : SceneAudio<GameMusic>
 {
-    private AudioSource _audioSource;
-
-    private static GameMusic _instance;
-
     /// <summary>
     /// Path of the music playing, or null when stopped.
     /// </summary>
     private string _playingPath;
 
-    public static GameMusic GetInstance()
-    {
-        if (_instance == null)
-        {
-            _instance = FindObjectOfType<GameMusic>();
-            if (_instance == null)
-            {
-                GameObject go = new GameObject(nameof(GameMusic));
-                DontDestroyOnLoad(go);
-                _instance = go.AddComponent<GameMusic>();
-            }
-        }
-        return _instance;
-    }
+    protected override bool Loop => true;
 
-    private AudioSource Source
-    {
-        get
-        {
-            if (_audioSource == null)
-            {
-                _audioSource = GetComponent<AudioSource>();
-                if (_audioSource == null)
-                {
-                    _audioSource = gameObject.AddComponent<AudioSource>();
-                }
-                _audioSource.playOnAwake = false;
-                _audioSource.loop = true;
-                _audioSource.volume = CustomConfig.MusicVolume;
-            }
-            return _audioSource;
-        }
-    }
+    protected override float Volume => CustomConfig.MusicVolume;
 
     private void Awake()
     {
-        CustomConfig.OnMusicVolumeChange += OnMusicVolumeChange;
+        CustomConfig.OnMusicVolumeChange += OnVolumeChange;
     }
 
     private void OnDestroy()
     {
-        CustomConfig.OnMusicVolumeChange -= OnMusicVolumeChange;
-        if (_instance == this)
-        {
-            _instance = null;
-        }
-    }
-
-    private void OnMusicVolumeChange(float volume)
-    {
-        Source.volume = volume;
+        CustomConfig.OnMusicVolumeChange -= OnVolumeChange;
+        ForgetInstance();
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using UnityEngine;
 /// The scene may hold one (with its button clips set); otherwise GetInstance creates one that
 /// survives scene loads.
 /// </summary>
-public class UISound : MonoBehaviour
+public class UISound : SceneAudio<UISound>
 {
     [SerializeField]
     private AudioClip _buttonClick;
@@ -15,61 +15,19 @@ public class UISound : MonoBehaviour
     [SerializeField]
     private AudioClip _buttonMouseEnter;
 
-    private AudioSource _audioSource;
+    protected override bool Loop => false;
 
-    private static UISound _instance;
-
-    public static UISound GetInstance()
-    {
-        if (_instance == null)
-        {
-            _instance = FindObjectOfType<UISound>();
-            if (_instance == null)
-            {
-                GameObject go = new GameObject(nameof(UISound));
-                DontDestroyOnLoad(go);
-                _instance = go.AddComponent<UISound>();
-            }
-        }
-        return _instance;
-    }
-
-    private AudioSource Source
-    {
-        get
-        {
-            if (_audioSource == null)
-            {
-                _audioSource = GetComponent<AudioSource>();
-                if (_audioSource == null)
-                {
-                    _audioSource = gameObject.AddComponent<AudioSource>();
-                }
-                _audioSource.playOnAwake = false;
-                _audioSource.loop = false;
-                _audioSource.volume = CustomConfig.SoundVolume;
-            }
-            return _audioSource;
-        }
-    }
+    protected override float Volume => CustomConfig.SoundVolume;
 
     private void Awake()
     {
-        CustomConfig.OnSoundVolumeChange += OnSoundVolumeChange;
+        CustomConfig.OnSoundVolumeChange += OnVolumeChange;
     }
 
     private void OnDestroy()
     {
-        CustomConfig.OnSoundVolumeChange -= OnSoundVolumeChange;
-        if (_instance == this)
-        {
-            _instance = null;
-        }
-    }
-
-    private void OnSoundVolumeChange(float volume)
-    {
-        Source.volume = volume;
+        CustomConfig.OnSoundVolumeChange -= OnVolumeChange;
+        ForgetInstance();
     }
 
     public void ButtonClick()
