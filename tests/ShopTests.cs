@@ -152,5 +152,82 @@ namespace Tests
                 TestHost.Pump(() => !Singleton<LiveController>.Instance.ClientConfig.EnabledAntiAddiction);
             }
         }
+
+        private static bool _vipPrefabsReady;
+
+        /// <summary>
+        /// What the VIP shop's prefab holds beyond its root component: its two page toggles.
+        /// </summary>
+        private static void ReadyVipPrefabs()
+        {
+            if (_vipPrefabsReady)
+                return;
+            _vipPrefabsReady = true;
+            var shop = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPShopView").GetComponent<UIVIPShopView>();
+            foreach (var page in new[] { UIVIPShopView.PAGE_VIP, UIVIPShopView.PAGE_FAMILY_VIP })
+                new UnityEngine.GameObject(page).AddComponent<Toggle>().transform.SetParent(shop.m_TypeToggleRoot.transform);
+        }
+
+        /// <summary>
+        /// The money order of the VIP shop's chosen goods, left unpaid, then confirmed by the test.
+        /// </summary>
+        private static void BuyFromVipShop(Player me, string goods)
+        {
+            var shop = UnityEngine.Object.FindObjectOfType<UIVIPShopView>();
+            Assert.Equal(goods, shop.m_ItemRoot.GetComponentsInChildren<UIVIPShopItem>().Single(i => i.m_Toggle.isOn).m_Define.Name);
+            var orders = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count);
+            shop.OnClickBuy();
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count) == orders + 1));
+            var order = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Values.Last(o => o.UserId == me.UserId));
+            Assert.Equal(goods, order.DefineName);
+            Assert.False(TestHost.Pump(() => me.IsValidVip || Singleton<FamilyManager>.Instance.MyFamily?.IsValidVip == true, 300));
+            Assert.True(TestHost.Server.ConfirmPayment(order.OrderId));
+            shop.Close();
+        }
+
+        [Fact]
+        public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsDailyAndWeeklyGiftsAreTaken()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            ReadyVipPrefabs();
+            Have(me, 0, 0);
+            Assert.False(me.IsValidVip);
+            var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
+            try
+            {
+                view.OnClickTakeDayAward();
+                Assert.Equal(Language.CanNotBuyVIPHint, HintUtility.LastHint);
+
+                view.OnClickBuy();
+                BuyFromVipShop(me, "PlayerVip30");
+                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable));
+
+                view.OnClickTakeDayAward();
+                Assert.True(TestHost.Pump(() => me.Diamond == 10 && !me.HasVipDailyAward && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+                Assert.False(view.m_btnDayAward.interactable);
+                view.OnClickTakeDayAward();
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
+                Assert.Equal(10, me.Diamond);
+
+                var bombs = me.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
+                view.OnClickTakeWeekAward();
+                Assert.True(TestHost.Pump(() => me.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && !me.HasVipWeeklyAward));
+            }
+            finally
+            {
+                UIViewManager.HidView(UIAwardView.VIEW_NAME);
+                view.Close();
+                EndVip(me);
+            }
+        }
+
+        /// <summary>
+        /// The VIP runs out (on the server and in the client's copy), as other tests expect of the shared player.
+        /// </summary>
+        private static void EndVip(Player me)
+        {
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).VipExpiredTimestamp = 0);
+            me.VipExpiredTimestamp = 0;
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the shop and payment handlers (buy goods, refresh the stock goods, pay orders) and the test hooks that grant currency and confirm a payment.
+// Stand-in for the game's servers: the shop and payment handlers (buy goods, refresh the stock goods, pay orders, VIP delivered) and the test hooks that grant currency and confirm a payment.
 using System;
 using System.Linq;
 using Common;
@@ -196,7 +196,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Gives what the goods name (ItemName, Amount times): coins, diamonds, power or props.
+        /// Gives what the goods name (ItemName, Amount times): coins, diamonds, power, the player's or the family's VIP (Amount days) or props.
         /// </summary>
         private void Deliver(Player player, JObject goods)
         {
@@ -216,6 +216,12 @@ namespace Server
                     player.Power += amount;
                     SyncPlayer(player, nameof(Player.Power), player.Power);
                     return;
+                case "PlayerVip":
+                    OpenPlayerVip(player, amount);
+                    return;
+                case "FamilyVip":
+                    OpenFamilyVip(player, amount);
+                    return;
             }
             if (Config.Get("PropsDefines.json")?[item] == null)
                 return;
@@ -229,6 +235,20 @@ namespace Server
             record = new PropsRecord { SyncId = _state.NewSyncId(), UserId = player.UserId, Id = _state.NewSyncId(), DefineName = item, Count = amount };
             player.PropsRecords.Add(record.Id, record);
             SendTo(player.UserId, new ClientSyncLongKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.PropsRecords), Key = record.Id, ObjectBytes = MessagePackSerializer.Serialize(record) });
+        }
+
+        /// <summary>
+        /// The player's VIP for days more (the VIP goods): valid from now or its current end, with the day's and
+        /// the week's gifts to take.
+        /// </summary>
+        private void OpenPlayerVip(Player player, int days)
+        {
+            player.VipExpiredTimestamp = Math.Max(UnixTimestamp.Now, player.VipExpiredTimestamp) + days * 86400L;
+            player.IsOnceOpenPlayerVip = player.HasVipDailyAward = player.HasVipWeeklyAward = true;
+            SyncPlayer(player, nameof(Player.VipExpiredTimestamp), player.VipExpiredTimestamp);
+            SyncPlayer(player, nameof(Player.IsOnceOpenPlayerVip), true);
+            SyncPlayer(player, nameof(Player.HasVipDailyAward), true);
+            SyncPlayer(player, nameof(Player.HasVipWeeklyAward), true);
         }
 
         private void SyncPlayer(Player player, string propertyName, object value)
