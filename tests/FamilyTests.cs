@@ -295,5 +295,38 @@ namespace Tests
                 owner2.Dispose();
             }
         }
+
+        [Fact]
+        public void TheOwnerBuysFamilyVipFromTheFamilyPageWhichOpensOnlyOnceConfirmedWithItsSystemMessageAndLog()
+        {
+            var family = OwnFamily();
+            var me = TestHost.EnterGameAsGuest();
+            ShopTests.ReadyVipPrefabs();
+            (int Id, string Name, int Days)? opened = null;
+            Action<FamilyManager, int, string, int> onOpened = (m, id, name, days) => opened = (id, name, days);
+            Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip += onOpened;
+            var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
+            try
+            {
+                Assert.Equal(Language.BuyNowVIP, view.m_FamilyPage.m_labBtnVip.text);
+                view.m_FamilyPage.OnClickBuyVip();
+                var vip = UnityEngine.Object.FindObjectOfType<UIVIPView>();
+                vip.OnClickBuyFamilyVIP();
+                ShopTests.BuyFromVipShop(me, "FamilyVip30");
+                Assert.True(TestHost.Pump(() => family.IsValidVip && opened != null && family.FamilyLogs.Count == 2));
+                Assert.Equal((me.UserId, me.NickName, 30), opened);
+                Assert.Contains(family.FamilyLogs.Values, l => l.Content == me.NickName + " opened the family VIP for 30 days");
+                vip.Close();
+
+                view.Close();
+                view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
+                Assert.Equal(Language.BuyAgainVIP, view.m_FamilyPage.m_labBtnVip.text);
+            }
+            finally
+            {
+                Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip -= onOpened;
+                view.Close();
+            }
+        }
     }
 }

@@ -158,7 +158,7 @@ namespace Tests
         /// <summary>
         /// What the VIP shop's prefab holds beyond its root component: its two page toggles.
         /// </summary>
-        private static void ReadyVipPrefabs()
+        internal static void ReadyVipPrefabs()
         {
             if (_vipPrefabsReady)
                 return;
@@ -171,7 +171,7 @@ namespace Tests
         /// <summary>
         /// The money order of the VIP shop's chosen goods, left unpaid, then confirmed by the test.
         /// </summary>
-        private static void BuyFromVipShop(Player me, string goods)
+        internal static void BuyFromVipShop(Player me, string goods)
         {
             var shop = UnityEngine.Object.FindObjectOfType<UIVIPShopView>();
             Assert.Equal(goods, shop.m_ItemRoot.GetComponentsInChildren<UIVIPShopItem>().Single(i => i.m_Toggle.isOn).m_Define.Name);
