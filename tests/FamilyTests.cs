@@ -21,7 +21,7 @@ namespace Tests
         /// <summary>
         /// Another player on his own connection, registered and named through the server's account handlers.
         /// </summary>
-        private class OtherPlayer : IDisposable
+        internal class OtherPlayer : IDisposable
         {
             private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
             public readonly List<object> Received = new List<object>();

@@ -47,7 +47,8 @@ namespace Tests
         /// sign-in view's seven day cells and two accumulated-award boxes (each with its two icons); the bag's two tabs;
         /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
         /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
-        /// the box view's four box slots.
+        /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
+        /// honour page's two tabs.
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -78,6 +79,13 @@ namespace Tests
             Prefab<UICardWearView>("Views/Card/UICardWearView").m_CarryBag.m_CardCarryModel = UICardCarryBag.ECardCarryModel.ccmWear;
             var boxes = Prefab<UIBoxView>("Views/Box/UIBoxView");
             boxes.m_BoxItems = Children<UIBoxItem>(boxes, 4);
+            var achievement = Prefab<UIAchivChildItem>("Views/Achiev/PFBAchiveChildItem");
+            var done = new GameObject("pnlDone");
+            done.transform.SetParent(new GameObject("pnlDoneGroup").transform);
+            done.transform.parent.SetParent(achievement.transform);
+            achievement.m_labDoneTime.transform.SetParent(done.transform);
+            achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
+            Children<Toggle>(Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView").m_HonourPage.m_togRoot.transform, 2);
         }
 
         [Fact]
@@ -241,6 +249,46 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIFragmentAwardView.VIEW_NAME);
             UIViewManager.HidView(UIBoxView.VIEW_NAME);
+        }
+
+            [Fact]
+        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementAndAnotherPlayersMedalsAreShown()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var records = player.AchievementRecords;
+            TestHost.Server.FinishAchievement(player.UserId, "AchievementPVE1_2");
+            Assert.True(TestHost.Pump(() => records["AchievementPVE1_2"].State == AchievementState.Finished));
+            var coin = ServerCoin(player);
+            var bombs = player.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
+
+            var main = new GameObject("AchivItem").AddComponent<UIAchivItem>();
+            main.Refresh(records["AchievementPVE"].Define);
+            main.OnClick();
+            var view = (UIAchivChildView)UIViewManager.GetInstance().GetView(UIAchivChildView.VIEW_NAME);
+            UIAchivChildItem Child(string name) => view.m_ChildRoot.GetComponentsInChildren<UIAchivChildItem>().Single(i => i.m_labName.text == records[name].Define.DisplayName);
+            Child("AchievementPVE1_2").m_Awards[1].OnClick();
+            Assert.True(TestHost.Pump(() => records["AchievementPVE1_2"].State == AchievementState.Taken && player.Coin == coin + 100
+                && player.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            Child("AchievementPVE1_2").m_Awards[0].OnClick();
+            Assert.True(UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME));
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100, 300));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIAchivChildView.VIEW_NAME);
+            Object.Destroy(main.gameObject);
+
+            using (var other = new FamilyTests.OtherPlayer())
+            {
+                TestHost.Server.FinishAchievement(other.UserId, "AchievementGrid1Top3");
+                var space = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
+                space.QueryInfo(other.UserId);
+                space.OnClickHonour(true);
+                Assert.True(TestHost.Pump(() => AchievementManager.Instance.UserId == other.UserId && space.m_HonourPage.m_ItemRoot.transform.childCount == 1));
+                Assert.Equal("1/4", space.m_HonourPage.m_labCount.text);
+                Assert.False(space.m_HonourPage.m_togRoot.activeSelf);
+                space.Close();
+            }
         }
     }
 }

@@ -77,6 +77,32 @@ namespace Server
         }
 
         /// <summary>
+        /// A new player's achievements: an unfinished record of each AchievementDefines entry.
+        /// </summary>
+        private void AddStartingAchievements(Player player)
+        {
+            foreach (var achievement in (Config.Get("AchievementDefines.json") as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+                player.AchievementRecords.Add(achievement.Name, new AchievementRecord { SyncId = _state.NewSyncId(), UserId = player.UserId, DefineName = achievement.Name });
+        }
+
+        /// <summary>
+        /// Test hook, as a server event would (a level passed, a fight won): the achievement reaches its MaxProgress
+        /// and is finished.
+        /// </summary>
+        public void FinishAchievement(int userId, string defineName)
+        {
+            lock (_lock)
+            {
+                var record = _state.FindPlayer(userId).AchievementRecords[defineName];
+                record.Progress = (int)DefineOf("AchievementDefines.json", defineName)["MaxProgress"];
+                record.State = AchievementState.Finished;
+                record.FinishedTimestamp = UnixTimestamp.Now;
+                foreach (var (name, value) in new (string, object)[] { (nameof(AchievementRecord.Progress), record.Progress), (nameof(AchievementRecord.State), (int)record.State), (nameof(AchievementRecord.FinishedTimestamp), record.FinishedTimestamp) })
+                    SendTo(userId, new ClientSyncUpdateMsg { SyncId = record.SyncId, PropertyName = name, Value = value, Index = -1 });
+            }
+        }
+
+        /// <summary>
         /// Test hook, as a server event would: a mail (with awards as AwardDefines names joined by ',', or none) arrives
         /// for the player, valid for 7 days. Returns its id.
         /// </summary>
