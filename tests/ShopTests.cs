@@ -169,20 +169,28 @@ namespace Tests
         }
 
         /// <summary>
-        /// The money order of the VIP shop's chosen goods, left unpaid, then confirmed by the test.
+        /// The VIP shop's chosen goods are bought: the money order is made and stays unpaid until the test confirms it.
         /// </summary>
         internal static void BuyFromVipShop(Player me, string goods)
         {
             var shop = UnityEngine.Object.FindObjectOfType<UIVIPShopView>();
             Assert.Equal(goods, shop.m_ItemRoot.GetComponentsInChildren<UIVIPShopItem>().Single(i => i.m_Toggle.isOn).m_Define.Name);
+            PayThenConfirm(me, goods, shop.OnClickBuy);
+            shop.Close();
+        }
+
+        /// <summary>
+        /// buy makes a money order of those goods, which gives nothing until the test confirms its payment.
+        /// </summary>
+        private static void PayThenConfirm(Player me, string goods, Action buy)
+        {
             var orders = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count);
-            shop.OnClickBuy();
+            buy();
             Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count) == orders + 1));
             var order = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Values.Last(o => o.UserId == me.UserId));
             Assert.Equal(goods, order.DefineName);
             Assert.False(TestHost.Pump(() => me.IsValidVip || Singleton<FamilyManager>.Instance.MyFamily?.IsValidVip == true, 300));
             Assert.True(TestHost.Server.ConfirmPayment(order.OrderId));
-            shop.Close();
         }
 
         [Fact]
@@ -228,6 +236,44 @@ namespace Tests
         {
             TestHost.Server.WithState(s => s.FindPlayer(me.UserId).VipExpiredTimestamp = 0);
             me.VipExpiredTimestamp = 0;
+        }
+
+        [Fact]
+        public void TheRenewHintShowsUntilTheRenewViewIsOpenedThatDayAndItsRenewalIsGivenOnlyOnceConfirmed()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Assert.False(me.IsValidVip);
+            AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPRenewView").GetComponent<UIVIPRenewView>().m_MinDay = 3;
+            var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
+            badge.enabled = false;
+            badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
+            var live = Singleton<LiveController>.Instance;
+            var switches = TestHost.Server.ClientConfig.ControlSwitches;
+            TestHost.Server.ClientConfig.ControlSwitches = new System.Collections.Generic.Dictionary<string, bool> { ["VIPRenewBtn"] = true };
+            try
+            {
+                live.Request();
+                Assert.True(TestHost.Pump(() => live.ClientConfig.GetControlSwitchState("VIPRenewBtn")));
+                Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                TestHost.Server.AddHint(me.UserId, HintType.PlayerVipRenew);
+                Assert.True(TestHost.Pump(() => Main.InVIPRenewDay() && badge.enabled));
+
+                Main.ShowVIPRenew();
+                var view = UnityEngine.Object.FindObjectOfType<UIVIPRenewView>();
+                Assert.True(TestHost.Pump(() => !badge.enabled));
+                Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                PayThenConfirm(me, "PlayerVipRenew30", view.OnClickBuy);
+                Assert.True(TestHost.Pump(() => me.IsValidVip && !UIViewManager.ViewIsShow(UIVIPRenewView.VIEW_NAME)));
+            }
+            finally
+            {
+                UIViewManager.HidView(UIVIPRenewView.VIEW_NAME);
+                UnityEngine.Object.Destroy(badge.gameObject);
+                TestHost.Server.ClientConfig.ControlSwitches = switches;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.GetControlSwitchState("VIPRenewBtn"));
+                EndVip(me);
+            }
         }
     }
 }

@@ -35,6 +35,23 @@ namespace Server
         }
 
         /// <summary>
+        /// Test hook, as the server's day reset would (a VIP about to run out, a family VIP gone): gives the player a
+        /// hint of that type, once.
+        /// </summary>
+        public void AddHint(int userId, HintType type)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                if (player.Hints.ContainsKey((int)type))
+                    return;
+                var hint = new Hint { SyncId = _state.NewSyncId(), UserId = userId, Type = type };
+                player.Hints.Add((int)type, hint);
+                SendTo(userId, new ClientSyncIntKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Hints), Key = (int)type, ObjectBytes = MessagePackSerializer.Serialize(hint) });
+            }
+        }
+
+        /// <summary>
         /// Test hook, the payment provider's callback: marks an unpaid order paid, delivers its goods and tells the
         /// buyer (NotifyBuyMoneyGoodsMsg). Nothing else in the server or the client confirms an order. False when
         /// there is no such unpaid order.
