@@ -1,3 +1,4 @@
+using System.Linq;
 using AppCore;
 using Models;
 using Xunit;
@@ -29,6 +30,79 @@ namespace Tests
         {
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+        }
+
+        private static T Child<T>(UnityEngine.Component parent, string name) where T : UnityEngine.Component
+        {
+            var go = new UnityEngine.GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+
+        private static UnityEngine.Sprite[] Sprites(int count)
+        {
+            return System.Linq.Enumerable.Range(0, count).Select(i => UnityEngine.Sprite.Create(new UnityEngine.Texture2D(1, 1), new UnityEngine.Rect(0, 0, 1, 1), UnityEngine.Vector2.zero)).ToArray();
+        }
+
+        private static bool _spacePrefabsReady;
+
+        /// <summary>
+        /// The sprites the widgets index (division, online state, like button) and the honour page's two tabs.
+        /// </summary>
+        private static void ReadySpacePrefabs()
+        {
+            if (_spacePrefabsReady)
+                return;
+            _spacePrefabsReady = true;
+            var info = Prefab<UIPlayerInfoView>("Views/PlayerSpace/UIPlayerInfoView");
+            Set(info.m_DI, "m_imgIcons", Sprites(10));
+            info.m_POI.m_Sprites = Sprites(3);
+            info.m_btnLike.m_spsIcon = Sprites(3);
+            var space = Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView");
+            Set(space.m_InfoHome.m_DivsionIcon, "m_imgIcons", Sprites(10));
+            Set(space.m_InfoHome.m_DivsionIconMax, "m_imgIcons", Sprites(10));
+            space.m_InfoHome.m_btnLike.m_spsIcon = Sprites(3);
+            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togDone");
+            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togNotDone");
+        }
+
+        [Fact]
+        public void AnotherPlayersInfoAndSpaceShowAndHeIsLikedOnceAndReported()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            ReadySpacePrefabs();
+            var name = "Spaced" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+            var other = TestHost.Server.AddPlayer(name);
+            var info = Show<UIPlayerInfoView>(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(other);
+            Assert.True(TestHost.Pump(() => info.m_labNickName.text == name));
+            Assert.Equal(Language.Offline, info.m_labOnline.m_labText.text);
+
+            info.m_btnLike.OnClick();
+            Assert.True(TestHost.Pump(() => me.HasLiked(other)));
+            Assert.Equal(1, TestHost.Server.WithState(s => s.FindPlayer(other).LikeCount));
+            Assert.False(info.m_btnLike.m_BtnLike.interactable);
+
+            info.OnClickComplain();
+            var complain = UnityEngine.Object.FindObjectOfType<UI.View.UIComplainView>();
+            complain.m_edtText.text = "cheats";
+            complain.OnClickSumit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UI.View.UIComplainView.VIEW_NAME)));
+            Assert.Contains(TestHost.Server.Complaints, c => c.UserId == me.UserId && c.TargetId == other && c.Remark == "cheats");
+
+            info.OnClickHome();
+            var space = UnityEngine.Object.FindObjectOfType<UIPlayerSpaceView>();
+            Assert.True(TestHost.Pump(() => space.m_InfoHome.m_labNickName.text == name));
+            Assert.False(space.m_InfoHome.m_edtMem.interactable);
+            Assert.Equal("1", space.m_InfoHome.m_btnLike.m_labCount.text);
+            space.OnClickHonour(true);
+            Assert.True(TestHost.Pump(() => space.m_HonourPage.m_labCount.text.Contains("/")));
+            space.Close();
         }
 
         [Fact]
