@@ -105,6 +105,46 @@ namespace Tests
             space.Close();
         }
 
+        private static T Field<T>(object target, string name) where T : class
+        {
+            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target) as T;
+        }
+
+        private static System.Collections.Generic.List<T> Rows<T>(UnityEngine.UI.ScrollRect list) where T : UnityEngine.Component
+        {
+            return Enumerable.Range(0, list.content.childCount).Select(i => list.content.GetChild(i).GetComponent<T>()).ToList();
+        }
+
+        [Fact]
+        public void ABuiltinHeadIconAndAnOwnedHeadFrameAreUsedFromTheSetHeadIconView()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var view = Show<UISetHeadIconView>(UISetHeadIconView.VIEW_NAME);
+            view.OnClickSetHeadIcon(true);
+            var icons = Rows<SystemHeadIconItem>(Field<UnityEngine.UI.ScrollRect>(Field<UIHeadIconPnl>(view, "_headIconPnl"), "_systemHeadIconScrollRect"));
+            var other = icons.First(i => Field<string>(i, "_defineName") != me.HeadIcon);
+            other.OnClick();
+            Assert.True(TestHost.Pump(() => me.HeadIcon == Field<string>(other, "_defineName")));
+
+            view.OnClickSetHeadFrame(true);
+            var framePnl = Field<UIHeadFramePnl>(view, "_headFramePnl");
+            var vip = Rows<HeadFrameItem>(Field<UnityEngine.UI.ScrollRect>(framePnl, "_scrollRect")).Single(i => Field<string>(i, "_defineName") == "VipHeadFrame");
+            vip.OnClick();
+            var info = Field<UIHeadFrameInfoPnl>(framePnl, "_uiHeadFrameInfoPnl");
+            Assert.True(info.gameObject.activeSelf);
+            Assert.Equal(Language.MissionStateLocked, Field<UnityEngine.UI.Text>(info, "_expiredDate").text);
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ProfileErrorCode.NotOwned)));
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).HeadFrames["VipHeadFrame"] = new HeadFrame { DefineName = "VipHeadFrame", UserId = me.UserId });
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => me.HeadFrame == "VipHeadFrame"));
+            view.Close();
+
+            var likeFrames = Show<UILikeHeadFrameView>(UILikeHeadFrameView.VIEW_NAME);
+            Assert.Equal(1, likeFrames.m_ItemRoot.transform.childCount);
+            likeFrames.Close();
+        }
+
         [Fact]
         public void ModifyingTheInfoChangesNicknameSignatureSexAndAge()
         {
