@@ -146,6 +146,38 @@ namespace Tests
         }
 
         [Fact]
+        public void ARoleIsWornFromTheAvatarViewAndAnOwnedFashionPutOnIt()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            foreach (var name in new[] { "RoleBoy", "FashionBoy1", "RoleGirl", "FashionGirl1" })
+                TestHost.Server.GiveDisguise(me.UserId, name);
+            Assert.True(TestHost.Pump(() => me.Disguises.ContainsKey("RoleBoy") && me.Disguises.ContainsKey("RoleGirl")));
+            var prefab = Prefab<UIAvatarView>("Views/PlayerSpace/UIAvatarView");
+            if (prefab.m_togRoot.transform.childCount == 0)
+                Child<UnityEngine.UI.Toggle>(prefab.m_togRoot.transform, "togAvatar");
+            var view = Show<UIAvatarView>(UIAvatarView.VIEW_NAME);
+            UIAvatarItem Role(string name) => Enumerable.Range(0, view.m_AvatarPage.m_ItemRoot.transform.childCount)
+                .Select(i => view.m_AvatarPage.m_ItemRoot.transform.GetChild(i).GetComponent<UIAvatarItem>()).Single(i => i.m_Define.Name == name);
+            Role("RoleBoy").OnClickUse();
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionBoy1"));
+            Role("RoleGirl").OnClickUse();
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionGirl1"));
+
+            Role("RoleGirl").OnClickChangeCloth();
+            var page = view.m_AvatarPage.m_FashionPage;
+            Assert.True(page.gameObject.activeSelf);
+            UIFasionItem Fashion(string name) => Enumerable.Range(0, page.m_ItemRoot.transform.childCount)
+                .Select(i => page.m_ItemRoot.transform.GetChild(i).GetComponent<UIFasionItem>()).Single(i => i.m_FasionDefine.Name == name);
+            Fashion("FashionGirl2").OnChangeValue(true);
+            Assert.Equal("FashionGirl2", page.m_AvatarItem.m_imgBig.sprite.name);
+            TestHost.Server.GiveDisguise(me.UserId, "FashionGirl2");
+            Assert.True(TestHost.Pump(() => Fashion("FashionGirl2").m_Fasion != null));
+            Fashion("FashionGirl2").OnChangeValue(true);
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionGirl2" && me.Disguises["RoleGirl"].Fashion == "FashionGirl2"));
+            view.Close();
+        }
+
+        [Fact]
         public void ModifyingTheInfoChangesNicknameSignatureSexAndAge()
         {
             var me = TestHost.EnterGameAsGuest();

@@ -20,7 +20,7 @@ public class UIAvatarView : UIBaseView
         m_AvatarPage.Refresh();
         m_CellFacePage.Refresh();
 
-        Toggle[] VTModelToggles = m_togRoot.GetComponentsInChildren<Toggle>();
+        Toggle[] VTModelToggles = m_togRoot.GetComponentsInChildren<Toggle>(true);
         for (int i = 0; i < VTModelToggles.Length; ++i)
         {
             VTModelToggles[i].isOn = false;

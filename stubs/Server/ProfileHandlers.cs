@@ -69,6 +69,26 @@ namespace Server
             }
         }
 
+        /// <summary>
+        /// Gives a player a disguise he lacks (a role in its default fashion), synced to his sessions (for tests and tools).
+        /// </summary>
+        public void GiveDisguise(int userId, string defineName)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                if (player.Disguises.ContainsKey(defineName))
+                    return;
+                var define = Config.Get("DisguiseDefines.json")[defineName];
+                var disguise = NewDisguise(player, defineName, Enum.Parse<DisguiseType>((string)define["Type"]), (string)define["DefaultFashion"]);
+                player.Disguises.Add(defineName, disguise);
+                SendTo(userId, new ClientSyncStrKeyDictionaryAddMsg
+                {
+                    SyncId = player.SyncId, PropertyName = nameof(Player.Disguises), Key = defineName, ObjectBytes = MessagePackSerializer.Serialize(disguise),
+                });
+            }
+        }
+
         private void RegisterProfileHandlers()
         {
             On<GetPlayerInfoReqMsg>(HandleGetPlayerInfo);
