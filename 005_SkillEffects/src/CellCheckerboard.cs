@@ -78,7 +78,14 @@ public class CellCheckerboard : MonoBehaviour
     /// <summary>
     /// The connecting line is art only.
     /// </summary>
-    public void PlayerConnectEffect(Vector3[] path, bool isSelf, long durationMs)
+    public void PlayerConnectEffect(Vector3[] path, bool isSelf, float durationMs)
+    {
+    }
+
+    /// <summary>
+    /// The blast is art only.
+    /// </summary>
+    public void PlayBombEffect(Vector3 position)
     {
     }
 

@@ -9,6 +9,7 @@ using AppCore.Utility;
 using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
+using AppCore.Views.ChuZhi;
 
 /// <summary>
 /// 副本游戏界面

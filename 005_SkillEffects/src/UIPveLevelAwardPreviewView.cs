@@ -82,8 +82,8 @@ public class UIPveLevelAwardPreviewView : UIBaseView
             return true;
         }
         
-        // Only deck upgrade props are offered here; the other props are skipped.
-        if (define.SkillType!= PropsSkillType.UPGRADE_DECK)
+        // Only passive (deck upgrade) props are offered here; the other props are skipped.
+        if (define.SkillType!= PropsSkillType.Passive)
         {
             return true;
         }

@@ -199,7 +199,7 @@ public class UIStoryLineView : UIBaseView
         {
             // With no speaker the whole portrait-and-name group is hidden. The portrait and name
             // keep their previous values.
-            case Storyline.SpeakerPos.None:
+            case Storyline.SpeakerPos.Undefined:
                 _speakerPosCtrller.gameObject.SetActive(false);
                 break;
 

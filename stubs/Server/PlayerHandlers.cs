@@ -66,7 +66,7 @@ namespace Server
                 Settings = string.Empty,
                 Signature = string.Empty,
                 City = string.Empty,
-                LastPVELevelName = string.Empty,
+                LastPVELevelName = FirstPveLevelName(),
                 LastPassedPVELevelName = string.Empty,
                 SubscriptedGoods = string.Empty,
                 Coin = _settings.NewPlayerCoin,

@@ -7,7 +7,6 @@ namespace AppCore
     using System.Collections.Generic;
     using UnityEngine;
     using UnityEngine.UI;
-    using global::Common.Extensions;
     
     public class UIPVEPassLevelV2View : BasePveFightResultView
     {
@@ -132,7 +131,7 @@ namespace AppCore
         {
             if (string.IsNullOrEmpty(_nextLevelMapName))
             {
-                HintUtility.ShowHintAtLanguage(Language.PassAllPVELevels);
+                HintUtility.ShowHintAtLanguage(global::Language.PassAllPVELevels);
                 return;
             }
 
@@ -145,7 +144,7 @@ namespace AppCore
 
         public void OnClickShare()
         {
-            UICropScreenView.ShowCropScreenView(Language.ShareContent);
+            UICropScreenView.ShowCropScreenView(global::Language.ShareContent);
         }
 
     }
