@@ -1,8 +1,12 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using AppCore;
 using Common;
 using Models;
+using Models.Msgs;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -99,6 +103,100 @@ namespace Tests
             UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
             PlayerSettings.Instance.Settings.IsOldHand = false;
             PlayerSettings.Instance.Save();
+        }
+
+        /// <summary>
+        /// The notice board shows the live config's notices, one tab each, the first at once; a tab with no notice
+        /// leaves the text.
+        /// </summary>
+        [Fact]
+        public void NoticeBoardShowsTheConfigNotices()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
+            if (template.m_togPage.Length == 0)
+                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Toggle>(template, "tog" + i)).ToArray();
+            foreach (var tog in template.m_togPage.Where(t => t.GetComponentInChildren<Text>(true) == null))
+                Child<Text>(tog, "lab");
+            Object.FindObjectOfType<UILobbyView>().OnClickNotice();
+            var board = Object.FindObjectOfType<UINoticeBoardView>();
+            var notices = LiveController.Instance.ClientConfig.GameNotices;
+            Assert.Equal(notices[0].Content, board.m_Text.text);
+            Assert.Equal(notices[1].Title, board.m_togPage[1].GetComponentInChildren<Text>().text);
+            Assert.False(board.m_togPage[2].gameObject.activeSelf);
+
+            board.OnTog1Change(true);
+            Assert.Equal(notices[1].Content, board.m_Text.text);
+            board.OnTog2Change(true);
+            Assert.Equal(notices[1].Content, board.m_Text.text);
+            UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// World broadcasts scroll across the broadcast view one after the other, in the order they came; the view
+        /// closes after the last.
+        /// </summary>
+        [Fact]
+        public void WorldBroadcastsScrollInTurn()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UISystemBroadcastView").GetComponent<UIGameNoticeShowView>();
+            var item = Field(template, typeof(UIBasePoolView<UIGameNoticeItem>), "_template");
+            typeof(UIGameNoticeItem).GetField("speed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(item, 60000f);
+            var shown = new List<string>();
+            System.Action<UIGameNoticeItem> onComplete = item => shown.Add(((Text)Field(item, typeof(UIGameNoticeItem), "_textUI")).text);
+            UIGameNoticeItem.OnComplete += onComplete;
+            try
+            {
+                TestHost.Server.NotifyAll(new ReceiveWorldNotificationMsg { Type = WorldNotificationType.System, Content = "Maintenance at noon" });
+                TestHost.Server.NotifyAll(new ReceiveWorldNotificationMsg { Type = WorldNotificationType.Game, Content = "A contest begins" });
+                Assert.True(TestHost.Pump(() => shown.Count == 2 && !UIViewManager.ViewIsShow(UIGameNoticeShowView.VIEW_NAME)));
+            }
+            finally
+            {
+                UIGameNoticeItem.OnComplete -= onComplete;
+            }
+            Assert.Equal(new[] { "Maintenance at noon", "A contest begins" }, shown);
+        }
+
+        /// <summary>
+        /// A switched button shows only while the live config's switch of its name is on.
+        /// </summary>
+        [Fact]
+        public void SwitchButtonMaskFollowsTheConfigSwitch()
+        {
+            TestHost.EnterGameAsGuest();
+            var config = LiveController.Instance.ClientConfig;
+            var switches = config.ControlSwitches;
+            var button = new GameObject("btnShare");
+            button.SetActive(false);
+            typeof(SwitchButtonMask).GetField("switchName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(button.AddComponent<SwitchButtonMask>(), SwitchNames.ShareBtn);
+            try
+            {
+                config.ControlSwitches = new Dictionary<string, bool> { ["ShareBtn"] = false };
+                button.SetActive(true);
+                Assert.False(button.activeSelf);
+                config.ControlSwitches["ShareBtn"] = true;
+                button.SetActive(true);
+                Assert.True(button.activeSelf);
+            }
+            finally
+            {
+                config.ControlSwitches = switches;
+                Object.Destroy(button);
+            }
+        }
+
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        private static object Field(object owner, System.Type type, string name)
+        {
+            return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
     }
 }

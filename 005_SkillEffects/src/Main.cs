@@ -109,6 +109,7 @@ public static partial class Main
         Singleton<AuthController>.Instance.OnAuthenticateRealName += OnAuthenticateRealName;
         Singleton<AuthController>.Instance.OnAntiAddictionWarning += OnAntiAddictionWarning;
         Singleton<PlayerController>.Instance.OnEnterGame += OnEnterGame;
+        Singleton<PlayerController>.Instance.OnReceiveWorldNotification += OnReceiveWorldNotification;
 
         Connect();
 
@@ -288,6 +289,15 @@ public static partial class Main
         {
             UIViewManager.ShowView(UILobbyView.VIEW_NAME);
         }
+    }
+
+    /// <summary>
+    /// A world broadcast scrolls across the broadcast view; those coming meanwhile wait their turn there.
+    /// </summary>
+    private static void OnReceiveWorldNotification(PlayerController sender, WorldNotificationType type, string content, System.DateTime addTime)
+    {
+        var view = UIViewManager.ShowView(UIGameNoticeShowView.VIEW_NAME) as UIGameNoticeShowView;
+        view?.OnNotice(type, content);
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using AppCore;
 using Common;
 using UnityEngine;
 using UnityEngine.UI;
-using static Tool.CanvasHelper;
 
 public class StringPropertyLabel : MonoBehaviour
 {

@@ -39,14 +39,14 @@ public class UIGameNoticeShowView : UIBasePoolView<UIGameNoticeItem>
     int count = 0;
     /// <summary>
     /// Called when a notice item finishes. The item goes back to the pool. When no items are
-    /// showing, the view closes and the pool is emptied; otherwise the oldest queued notice is
-    /// shown next.
+    /// showing and none is queued, the view closes and the pool is emptied; otherwise the oldest
+    /// queued notice is shown next.
     /// </summary>
     void OnComplete(UIGameNoticeItem obj)
     {
         showItemCount--;
         ReturnPoolObj(obj);
-        if (showItemCount == 0)
+        if (showItemCount == 0 && _texts.Count == 0)
         {
             Close();
             CleanPool();

@@ -7,6 +7,7 @@ using Network;
 using UnityEngine.EventSystems;
 using AppCore.PropsSkills;
 using Models.Msgs;
+using Models.Interface;
 using UnityEngine.UI;
 using UnityEngine;
 using System.Collections.Generic;

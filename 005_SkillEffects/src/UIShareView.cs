@@ -19,7 +19,7 @@ public class UIShareView : UIBaseView
     /// </summary>
     protected override void DoOpenStart()
     {
-        m_labURL.text = ShareManager.Instance.MakeShareUrl(ShareType.Download);
+        m_labURL.text = ShareManager.Instance.MakeShareUrl(ShareType.Normal);
         GUIUtility.systemCopyBuffer = m_labURL.text;
         HintUtility.ShowHint(Language.ShareUrlCopySuccesss);
         base.DoOpenStart();
