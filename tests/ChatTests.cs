@@ -112,5 +112,72 @@ namespace Tests
             Send(view, "anyone?");
             Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(901)));
         }
+
+        private static void Confirm()
+        {
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+        }
+
+        private static List<UIOfflineMessageItem> BoardRows(UIOfflineMessagePage page)
+        {
+            var root = page.m_ItemRoot.transform;
+            return Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).GetComponent<UIOfflineMessageItem>()).ToList();
+        }
+
+        private static UIOfflineMessagePage OpenBoard(int userId)
+        {
+            var row = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIOfflineMessageItem.RES_NAME).GetComponent<UIOfflineMessageItem>();
+            if (row.m_sprLikes.Length < 2)
+                row.m_sprLikes = new[] { UnityEngine.Sprite.Create(null, default, default), UnityEngine.Sprite.Create(null, default, default) };
+            var view = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
+            view.QueryInfo(userId);
+            view.OnClickOfflinePage(true);
+            return view.m_OfflineMessagePage;
+        }
+
+        [Fact]
+        public void TheMessageBoardIsWrittenReadPinnedClearedAndLikedFromThePlayerSpace()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("board-" + me.UserId);
+            int BoardCount(int userId) => TestHost.Server.WithState(s => TestHost.Server.ChatState.BoardOf(userId).Count);
+            other.Send(new MessageBoardSendReqMsg { ReceiverId = me.UserId, Content = "hello badword" });
+            Assert.True(TestHost.Pump(() => BoardCount(me.UserId) == 1));
+
+            var page = OpenBoard(me.UserId);
+            page.m_edtText.text = "my own note";
+            page.OnClickSend();
+            var board = Singleton<MessageBoard>.Instance;
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 2));
+            Assert.Equal(new[] { "my own note", "hello *******" }, board.ReceivedItems.Select(i => i.Content));
+            var latest = board.ReceivedItems[0].Id;
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.ChatState.ReadItemIds.TryGetValue(me.UserId, out var read) && read == latest)));
+
+            BoardRows(page).Single(r => r.m_Item.UserId == other.UserId).OnClickTop();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems[0].UserId == other.UserId && board.ReceivedItems[0].IsTop));
+            BoardRows(page).Single(r => r.m_Item.UserId == me.UserId).OnClickDelete();
+            Confirm();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 1 && BoardRows(page).Count == 1));
+            page.OnClickDeleteAll();
+            Confirm();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
+            UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
+
+            page = OpenBoard(other.UserId);
+            page.m_edtText.text = "hi badword";
+            page.OnClickSend();
+            Assert.Equal("hi *******", page.m_edtText.text);
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1));
+            Assert.Equal("hi *******", board.OtherReceivedItems[0].Content);
+            Assert.Equal(1, me.MessageBoardLimits[other.UserId].SentTimes);
+            BoardRows(page)[0].OnClickLike();
+            Assert.True(TestHost.Pump(() => board.OtherReceivedItems[0].HasLiked && BoardRows(page)[0].m_labLike.text == "1"));
+            BoardRows(page)[0].OnClickLike();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardCannotLike)));
+            UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
+        }
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using MessagePack;
 using Models;
 using Models.Msgs;
@@ -347,21 +348,33 @@ namespace Server
         /// </summary>
         private void ChangePowerRecord(Player player, int friendId, Action<FriendPowerRecord> change, string member)
         {
-            if (!player.FriendPowerRecords.TryGetValue(friendId, out var record))
+            ChangeSyncRecord(player, nameof(Player.FriendPowerRecords), player.FriendPowerRecords, friendId,
+                () => new FriendPowerRecord { UserId = player.UserId, FriendId = friendId }, change, member);
+        }
+
+        /// <summary>
+        /// Changes one member of one of the player's synced records, keyed by the other player's id (made by create,
+        /// and sent whole, when new) and syncs it.
+        /// </summary>
+        private void ChangeSyncRecord<T>(Player player, string property, IntKeySyncDictionary<T> records, int key, Func<T> create, Action<T> change, string member)
+            where T : class, IClientSyncObject
+        {
+            if (!records.TryGetValue(key, out var record))
             {
-                record = new FriendPowerRecord { SyncId = _state.NewSyncId(), UserId = player.UserId, FriendId = friendId };
+                record = create();
+                record.SyncId = _state.NewSyncId();
                 change(record);
-                player.FriendPowerRecords.Add(friendId, record);
+                records.Add(key, record);
                 SendTo(player.UserId, new ClientSyncIntKeyDictionaryAddMsg
                 {
-                    SyncId = player.SyncId, PropertyName = nameof(Player.FriendPowerRecords), Key = friendId, ObjectBytes = MessagePackSerializer.Serialize(record),
+                    SyncId = player.SyncId, PropertyName = property, Key = key, ObjectBytes = MessagePackSerializer.Serialize(record),
                 });
                 return;
             }
             change(record);
             SendTo(player.UserId, new ClientSyncUpdateMsg
             {
-                SyncId = record.SyncId, PropertyName = member, Value = typeof(FriendPowerRecord).GetProperty(member).GetValue(record), Index = -1,
+                SyncId = record.SyncId, PropertyName = member, Value = typeof(T).GetProperty(member).GetValue(record), Index = -1,
             });
         }
     }

@@ -12,6 +12,7 @@ namespace Server
             RegisterPlayerHandlers();
             RegisterProgressHandlers();
             RegisterChatHandlers();
+            RegisterMessageBoardHandlers();
             RegisterProfileHandlers();
             RegisterShopHandlers();
             RegisterFamilyHandlers();
