@@ -130,6 +130,7 @@ namespace Tests
             var row = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIOfflineMessageItem.RES_NAME).GetComponent<UIOfflineMessageItem>();
             if (row.m_sprLikes.Length < 2)
                 row.m_sprLikes = new[] { UnityEngine.Sprite.Create(null, default, default), UnityEngine.Sprite.Create(null, default, default) };
+            ProfileTests.ReadySpacePrefabs();
             var view = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
             view.QueryInfo(userId);
             view.OnClickOfflinePage(true);

@@ -54,7 +54,7 @@ namespace Tests
         /// <summary>
         /// The sprites the widgets index (division, online state, like button) and the honour page's two tabs.
         /// </summary>
-        private static void ReadySpacePrefabs()
+        internal static void ReadySpacePrefabs()
         {
             if (_spacePrefabsReady)
                 return;

@@ -85,7 +85,7 @@ namespace Tests
             done.transform.parent.SetParent(achievement.transform);
             achievement.m_labDoneTime.transform.SetParent(done.transform);
             achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
-            Children<Toggle>(Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView").m_HonourPage.m_togRoot.transform, 2);
+            ProfileTests.ReadySpacePrefabs();
         }
 
         [Fact]
