@@ -1,6 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using AppCore;
 using AppCore.Controllers;
+using Common;
+using Models;
+using Models.Interface;
 using Models.Msgs;
+using Network;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -11,13 +21,168 @@ namespace Tests
     [Collection(ClientCollection.Name)]
     public class FightTests
     {
+        private readonly Player _me = TestHost.EnterGameAsGuest();
+        private static bool _prefabsReady;
+
+        /// <summary>
+        /// The other fighter, on his own connection: logged in as a player the server made, keeping what the
+        /// server sends him.
+        /// </summary>
+        private sealed class OtherPlayer : IDisposable
+        {
+            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
+            public readonly List<object> Received = new List<object>();
+            public readonly int UserId = TestHost.Server.AddPlayer("P" + Guid.NewGuid().ToString("N").Substring(0, 8));
+
+            public OtherPlayer()
+            {
+                var account = TestHost.Server.WithState(s => s.FindAccount(UserId).Name);
+                var getMessage = typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage));
+                _service.OnHandlePackage += (s, package) => Received.Add(getMessage.MakeGenericMethod(package.MessageType).Invoke(package, null));
+                var connected = false;
+                _service.OnConnected += s => connected = true;
+                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
+                Assert.True(TestHost.Pump(() => connected));
+                Send(new LoginReqMsg { AccountType = AccountType.Default, Account = account, Password = string.Empty });
+                Assert.True(TestHost.Pump(() => Received.OfType<LoginRspMsg>().Any()));
+            }
+
+            public void Send<T>(T message) where T : struct => Assert.True(_service.Send(message));
+
+            public void Dispose() => _service.Disconnect();
+        }
+
+        private static IFightController Controller => FightManager.Instance.Controller;
+
+        /// <summary>
+        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own.
+        /// </summary>
+        private static void Deepen(GameObject template)
+        {
+            foreach (var component in template.GetComponentsInChildren<Component>(true))
+            {
+                foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
+                        && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
+                    {
+                        var part = new GameObject(field.Name);
+                        part.transform.SetParent(component.transform);
+                        field.SetValue(component, part.AddComponent(field.FieldType));
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// What the fight view needs that a text prefab cannot hold: the skills panel, the players' team marks
+        /// and the parts nested deeper than placeholders.
+        /// </summary>
+        internal static void ReadyPrefabs()
+        {
+            var view = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/UILinePVPFightView").GetComponent<LinePVPFightView>();
+            if (_prefabsReady)
+                return;
+            _prefabsReady = true;
+            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (panel.GetValue(view) == null)
+                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
+            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
+            var marks = typeof(FightPlayerStatus).GetField("teamMarkSps", BindingFlags.Instance | BindingFlags.NonPublic);
+            foreach (var status in new[] { (FightPlayerStatus)typeof(PlayerStatusManager).GetField("_myStatus", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(statuses),
+                AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>() })
+                marks.SetValue(status, new Sprite[4]);
+            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
+            Deepen(view.gameObject);
+            Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status"));
+        }
+
+        /// <summary>
+        /// Leaves the fight a test (or another area's test) left running, and its views.
+        /// </summary>
+        private static void LeaveFight()
+        {
+            if (Controller != null)
+            {
+                Controller.Quit();
+                Assert.True(TestHost.Pump(() => Controller == null));
+            }
+            foreach (var name in new[] { LinePVPFightView.VIEW_NAME, "SoloModeFightResultView" })
+                UIViewManager.HidView(name);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME) && !UIViewManager.ViewIsShow("SoloModeFightResultView")));
+        }
+
+        /// <summary>
+        /// A fight of me and the other on the map, open and battling.
+        /// </summary>
+        private static LinePVPFightView StartFight(OtherPlayer other, string mapName = "Room1V1")
+        {
+            LeaveFight();
+            TestHost.Server.StartFight(mapName, PlayerManager.MyUserId, other.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            return UnityEngine.Object.FindObjectOfType<LinePVPFightView>();
+        }
+
+        private static List<ILineCell> LiveCells => ((IEnumerable<ILineCell>)Controller.MyLineGrid).Where(c => !c.IsEmpty).ToList();
+
+        private static CellItem ItemOf(LinePVPFightView view, ILineCell cell) => view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
+
+        private static void Connect(LinePVPFightView view, ILineCell start, ILineCell end)
+        {
+            ItemOf(view, start).OnClick();
+            ItemOf(view, end).OnClick();
+        }
+
         [Fact]
         public void AStartNoticeBuildsTheMapsControllerAndOpensTheFightView()
         {
-            TestHost.EnterGameAsGuest();
-            TestHost.Server.NotifyAll(new NotifyStartFightMsg { MapName = "Room1V1" });
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
-            Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
+            using var other = new OtherPlayer();
+            StartFight(other);
+            try
+            {
+                Assert.True(UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME));
+                Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void TwoCellsOfACardConnectOnTheServerAndLeaveTheBoardButOtherCardsAreRefused()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                var cells = LiveCells;
+                Assert.Equal(4, cells.Count);
+                var first = cells[0];
+                var pair = cells.Single(c => c != first && c.CardDefineName == first.CardDefineName);
+                var stranger = cells.First(c => c.CardDefineName != first.CardDefineName);
+
+                int? refused = null;
+                Action<IFightController, int> onConnect = (c, code) => refused = code;
+                Controller.OnConnectLineCell += onConnect;
+                Connect(view, first, stranger);
+                Assert.True(TestHost.Pump(() => refused != null));
+                Controller.OnConnectLineCell -= onConnect;
+                Assert.Equal(15014, refused);
+                Assert.True(ItemOf(view, first).gameObject.activeSelf);
+
+                Connect(view, first, pair);
+                Assert.True(TestHost.Pump(() => !ItemOf(view, first).gameObject.activeSelf && !ItemOf(view, pair).gameObject.activeSelf));
+                Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyConnectLineCellMsg>().Any(m => m.OperatorId == Controller.MyContext.UserId)));
+            }
+            finally
+            {
+                LeaveFight();
+            }
         }
     }
 }

@@ -1,41 +1,69 @@
 // Stand-in for the game's servers: the fight of a room, from its start to the players' quit.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Common;
 using Models;
+using Models.Interface;
 using Models.Msgs;
+using Newtonsoft.Json.Linq;
 
 namespace Server
 {
     public partial class GameServerHost
     {
         /// <summary>
-        /// Each player's fight: its map and its sync data (the same object for all its players).
+        /// Each player's fight (the same object for all its players).
         /// </summary>
-        private readonly Dictionary<int, PVPRestoreFightSyncData> _fights = new Dictionary<int, PVPRestoreFightSyncData>();
+        private readonly Dictionary<int, Fight> _fights = new Dictionary<int, Fight>();
+
+        private long _lastFightId;
 
         private void RegisterFightHandlers()
         {
+            FightMembersOf = userId => _fights.TryGetValue(userId, out var fight) ? fight.UserIds.ToList() : null;
             // The client reports ready once its fight view listens: it is sent the fight's state.
             On<ReportReadyMsg>((session, req) =>
             {
-                if (_fights.TryGetValue(session.UserId, out var data))
-                    session.Send(new PVPRestoreSyncDataMsg { Data = data });
+                if (_fights.TryGetValue(session.UserId, out var fight))
+                    session.Send(new PVPRestoreSyncDataMsg { Data = fight.Data });
             });
             // Standby once the board is up: the battle begins.
             On<ReportStandbyMsg>((session, req) =>
             {
-                if (_fights.TryGetValue(session.UserId, out var data) && data.StateId != PVPFightStateId.RelaxedBattlingState)
+                if (_fights.TryGetValue(session.UserId, out var fight) && fight.Data.StateId == PVPFightStateId.WaitClientReportStandbyState)
                 {
-                    data.StateId = PVPFightStateId.RelaxedBattlingState;
-                    foreach (var context in data.Contexts)
-                        SendTo(context.UserId, new NotifyStateChangedMsg { StateId = data.StateId, RemainingTime = data.RemainingTime });
+                    fight.Data.StateId = PVPFightStateId.RelaxedBattlingState;
+                    SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId, RemainingTime = fight.Data.RemainingTime });
                 }
             });
+            On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<QuitFightReqMsg>((session, req) =>
             {
-                session.Send(new QuitFightRspMsg { ErrorCode = _fights.Remove(session.UserId) ? 0 : 1 });
-                session.Send(new NotifyQuitFightMsg());
+                _fights.TryGetValue(session.UserId, out var fight);
+                session.Send(new QuitFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
+                session.Send(new NotifyQuitFightMsg { MapName = fight?.MapName });
+                if (fight == null)
+                    return;
+                _fights.Remove(session.UserId);
+                fight.UserIds.Remove(session.UserId);
+                if (fight.Ended)
+                    return;
+                // A player who leaves a running fight escapes it; the last union left wins.
+                fight.Escaped.Add(session.UserId);
+                var unions = fight.Data.Contexts.Where(c => !fight.Escaped.Contains(c.UserId)).Select(c => c.Union).Distinct().ToList();
+                if (unions.Count <= 1)
+                    Settle(fight, unions.Count == 1 ? unions[0] : -1);
             });
+        }
+
+        /// <summary>
+        /// Test hook: starts the fight of these players on the map, as a room's start or a match does.
+        /// </summary>
+        public void StartFight(string mapName, params int[] userIds)
+        {
+            lock (_lock)
+                StartFight(mapName, (IList<int>)userIds);
         }
 
         /// <summary>
@@ -43,37 +71,190 @@ namespace Server
         /// </summary>
         private void StartFight(string mapName, IList<int> userIds)
         {
-            var gridName = MapOf(mapName)["LineGridFile"][0].ToString();
-            var data = new PVPRestoreFightSyncData
+            var map = MapOf(mapName);
+            var gridName = map["LineGridFile"][0].ToString();
+            var fight = new Fight
             {
-                StateId = PVPFightStateId.WaitClientReportStandbyState,
-                RemainingTime = MapOf(mapName).Value<long>("SecondsLimit") * 1000,
-                LineGridName = gridName,
-                LineGrids = new SortedList<int, LineGrid>(),
-                Contexts = new List<PVPFightContext>(),
+                Id = ++_lastFightId,
+                MapName = mapName,
+                Map = map,
+                StartTime = DateTime.UtcNow,
+                Data = new PVPRestoreFightSyncData
+                {
+                    StateId = PVPFightStateId.WaitClientReportStandbyState,
+                    RemainingTime = map.Value<long>("SecondsLimit") * 1000,
+                    LineGridName = gridName,
+                    LineGrids = new SortedList<int, LineGrid>(),
+                    Contexts = new List<PVPFightContext>(),
+                },
             };
-            for (var union = 0; union < userIds.Count; union++)
+            // Unions count from 1, as the fight views' team marks do.
+            for (var union = 1; union <= userIds.Count; union++)
             {
                 var grid = LineGrid.Create();
-                grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new UnionIds { First = (union + 1) * 1000 });
-                data.LineGrids.Add(union, grid);
-                data.Contexts.Add(new PVPFightContext { UserId = userIds[union], Union = union, Nickname = _state.FindPlayer(userIds[union])?.NickName });
+                grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new SyncIds(_state));
+                Deal(grid, map);
+                fight.Data.LineGrids.Add(union, grid);
+                fight.Data.Contexts.Add(new PVPFightContext
+                {
+                    SyncId = _state.NewSyncId(),
+                    UserId = userIds[union - 1],
+                    Union = union,
+                    Nickname = _state.FindPlayer(userIds[union - 1])?.NickName,
+                    PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
+                });
             }
             foreach (var userId in userIds)
             {
-                _fights[userId] = data;
+                _fights[userId] = fight;
+                fight.UserIds.Add(userId);
                 SendTo(userId, new NotifyStartFightMsg { MapName = mapName });
             }
         }
 
         /// <summary>
-        /// Ids of one union's grid and cells, apart from the other unions'.
+        /// Sets each cell as its define says and deals the map's cards to the cells that connect, two of a card,
+        /// in a random order.
         /// </summary>
-        private class UnionIds : IUniqueIdGenerator
+        private void Deal(LineGrid grid, JObject map)
         {
-            public long First;
+            var defines = Config.Get("LineCellDefines.json");
+            var cards = map["LineCards"].ToObject<string[]>();
+            var dealt = new List<ILineCell>();
+            foreach (ILineCell cell in (IEnumerable<ILineCell>)grid)
+            {
+                var define = defines[cell.DefineName].ToObject<LineCellDefine>();
+                cell.MaxHP = define.MaxHP;
+                cell.HP = define.InitialHP;
+                cell.CellConnectMethod = define.ConnectMethod;
+                cell.IsReservedPos = define.ReservedPosition;
+                cell.State = define.InitialState;
+                if (define.ConnectMethod != LineCellConnectMethod.None && cell.IsDestroyable)
+                    dealt.Add(cell);
+            }
+            var random = new Random();
+            dealt = dealt.OrderBy(c => random.Next()).ToList();
+            for (var i = 0; i < dealt.Count; i++)
+                dealt[i].CardDefineName = cards[i / 2 % cards.Length];
+        }
 
-            public long GetId(long seed) => First + seed + 1;
+        /// <summary>
+        /// A connection on the player's own board, judged by the line-grid rules: a pair linked with at most two
+        /// turns. Both cells take a hit, every player of the fight is told, and a cleared board wins the fight.
+        /// </summary>
+        private void HandleConnectLineCell(Session session, ConnectLineCellReqMsg req)
+        {
+            _fights.TryGetValue(session.UserId, out var fight);
+            var context = fight?.ContextOf(session.UserId);
+            ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
+            var start = grid?.GetCell(req.StartCellId);
+            var end = grid?.GetCell(req.EndCellId);
+            var path = new List<LinePoint>();
+            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
+                : start == null || end == null || !start.Choosable || !end.Choosable ? FightErrorCode.CellNotChoosable
+                : !LinkChecker.Check(grid, start.LinePoint, end.LinePoint, path) ? FightErrorCode.CannotConnect : 0;
+            session.Send(new ConnectLineCellRspMsg { ErrorCode = code, StartCellId = req.StartCellId, EndCellId = req.EndCellId });
+            if (code != 0)
+                return;
+
+            start.Injure();
+            end.Injure();
+            grid.ConnectLineCells(session.UserId, start, end);
+            context.ErasedCellsCount += 2;
+            foreach (var cell in new[] { start, end })
+            {
+                SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.HP), Value = cell.HP, Index = -1 });
+                SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.State), Value = (int)cell.State, Index = -1 });
+            }
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.ErasedCellsCount), Value = context.ErasedCellsCount, Index = -1 });
+            SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
+            if (grid.DestroyableCellsCount == 0)
+                Settle(fight, context.Union);
+        }
+
+        /// <summary>
+        /// Ends the battle for everyone: the union that won (-1: none), each player's result in the settle notice of
+        /// the map's mode. The players stay in the fight until they quit it.
+        /// </summary>
+        private void Settle(Fight fight, int winnerUnion)
+        {
+            fight.Data.StateId = PVPFightStateId.BattleSettleState;
+            var spent = DateTime.UtcNow - fight.StartTime;
+            foreach (var context in fight.Data.Contexts)
+            {
+                context.CompletedBattle = context.Union == winnerUnion;
+                context.BattleEnded = true;
+                SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.CompletedBattle), Value = context.CompletedBattle, Index = -1 });
+                SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.BattleEnded), Value = true, Index = -1 });
+            }
+            SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
+
+            var results = fight.Data.Contexts.Select(c =>
+            {
+                var grid = fight.Data.LineGrids[c.Union];
+                return new RoomModeSettleInfo
+                {
+                    UserId = c.UserId,
+                    Union = c.Union,
+                    UnionErasedCellsCount = grid.DestroyedCellsCount,
+                    PersonalErasedCellsCount = c.ErasedCellsCount,
+                    ValidCellsMaxCount = grid.DestroyableCellsMaxCount,
+                    MaxComboCount = c.MaxComboCount,
+                    Score = c.ErasedCellsCount,
+                    Ranking = c.Union == winnerUnion ? 1 : 2,
+                    CompletedBattle = c.CompletedBattle,
+                    SpentTime = spent,
+                    Escaped = fight.Escaped.Contains(c.UserId),
+                    UnerasedAllCells = grid.DestroyableCellsCount == 0,
+                    PlayerInfo = InfoOf(c.UserId),
+                };
+            }).ToList();
+            // The modes' result rows have the same fields (the competition's adds the division).
+            List<T> Rows<T>() => results.Select(r => JObject.FromObject(r).ToObject<T>()).ToList();
+            switch (fight.Map.Value<string>("GameMode"))
+            {
+                case "Fun":
+                    SendToFight(fight, new NotifyFunModeSettleMsg
+                    {
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = Rows<FunModeSettleInfo>(),
+                    });
+                    break;
+                case "Competition":
+                    var rows = Rows<CompetitionModeSettleInfo>().Select(r =>
+                    {
+                        r.DivisionExp = _state.FindPlayer(r.UserId)?.DivisionExp ?? 0;
+                        return r;
+                    }).ToList();
+                    SendToFight(fight, new NotifyCompetitionModeSettleMsg
+                    {
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = rows,
+                    });
+                    break;
+                default:
+                    SendToFight(fight, new NotifyRoomModeSettleMsg
+                    {
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = results,
+                    });
+                    break;
+            }
+        }
+
+        private void SendToFight<T>(Fight fight, T message) where T : struct
+        {
+            foreach (var userId in fight.UserIds)
+                SendTo(userId, message);
+        }
+
+        /// <summary>
+        /// Sync ids for a grid and its cells, apart from every other sync object's.
+        /// </summary>
+        private class SyncIds : IUniqueIdGenerator
+        {
+            private readonly ServerState _state;
+
+            public SyncIds(ServerState state) => _state = state;
+
+            public long GetId(long seed) => _state.NewSyncId();
         }
     }
 }
