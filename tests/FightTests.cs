@@ -55,7 +55,8 @@ namespace Tests
         private static IFightController Controller => FightManager.Instance.Controller;
 
         /// <summary>
-        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own.
+        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, and the
+        /// sprite lists blank sprites.
         /// </summary>
         private static void Deepen(GameObject template)
         {
@@ -63,7 +64,9 @@ namespace Tests
             {
                 foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
+                    if (field.FieldType == typeof(Sprite[]) && ((Sprite[])field.GetValue(component))?.Length == 0)
+                        field.SetValue(component, new Sprite[4]);
+                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
                         && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
                     {
                         var part = new GameObject(field.Name);
@@ -75,8 +78,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// What the fight view needs that a text prefab cannot hold: the skills panel, the players' team marks
-        /// and the parts nested deeper than placeholders.
+        /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
+        /// progress bars, the result rows' button containers and the parts nested deeper than placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -89,15 +92,20 @@ namespace Tests
                 panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
             var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
             typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
-            var marks = typeof(FightPlayerStatus).GetField("teamMarkSps", BindingFlags.Instance | BindingFlags.NonPublic);
-            foreach (var status in new[] { (FightPlayerStatus)typeof(PlayerStatusManager).GetField("_myStatus", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(statuses),
-                AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>() })
-                marks.SetValue(status, new Sprite[4]);
             var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
             typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
             Deepen(view.gameObject);
-            Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status"));
+            // A row's buttons sit in containers of their own (the row hides those).
+            var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);
+            foreach (var name in new[] { "giveLikeBtn", "addFriendBtn", "reportCheaterBtn" })
+            {
+                var container = new GameObject(name + "Container");
+                container.transform.SetParent(row.transform);
+                ((Component)typeof(FightRecordBaseItem).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<FightRecordBaseItem>())).transform.SetParent(container.transform);
+            }
+            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
+                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
         }
 
         /// <summary>
@@ -110,9 +118,9 @@ namespace Tests
                 Controller.Quit();
                 Assert.True(TestHost.Pump(() => Controller == null));
             }
-            foreach (var name in new[] { LinePVPFightView.VIEW_NAME, "SoloModeFightResultView" })
+            foreach (var name in new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME })
                 UIViewManager.HidView(name);
-            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME) && !UIViewManager.ViewIsShow("SoloModeFightResultView")));
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME) && !UIViewManager.ViewIsShow(SoloModeFightResultView.VIEW_NAME)));
         }
 
         /// <summary>
@@ -182,6 +190,81 @@ namespace Tests
             finally
             {
                 LeaveFight();
+            }
+        }
+
+        private static T ShownView<T>(string name) where T : UIBaseView
+        {
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(name)));
+            return UnityEngine.Object.FindObjectOfType<T>();
+        }
+
+        private static int RecordRows(SoloModeFightResultView view)
+        {
+            var root = (Transform)typeof(SoloModeFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            return root.GetComponentsInChildren<SoloModeFightRecordItem>().Length;
+        }
+
+        [Fact]
+        public void ClearingTheBoardWinsTheFightAndItsResultsShowUntilClosed()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
+                {
+                    Connect(view, pair[0], pair[1]);
+                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
+                }
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                Assert.False(UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME));
+                Assert.True(result.IsWinner);
+                Assert.Equal(2, RecordRows(result));
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyRoomModeSettleMsg>().Any(m => m.WinnerUnion == Controller.MyContext.Union && m.BattleEnded)));
+
+                result.OnClickBackToLobby();
+                Assert.True(TestHost.Pump(() => Controller == null && !UIViewManager.ViewIsShow(SoloModeFightResultView.VIEW_NAME)));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void AFighterWhoQuitsEscapesAndTheOtherWins()
+        {
+            using (var other = new OtherPlayer())
+            {
+                StartFight(other);
+                try
+                {
+                    other.Send(new QuitFightReqMsg());
+                    var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                    Assert.True(result.IsWinner);
+                }
+                finally
+                {
+                    LeaveFight();
+                }
+            }
+
+            using (var other = new OtherPlayer())
+            {
+                var view = StartFight(other);
+                try
+                {
+                    view.OnClickQuitFight();
+                    ShownView<ConfirmDialogView>("UIConfirmDialogView").OnClickComfirm();
+                    Assert.True(TestHost.Pump(() => Controller == null && !UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+                    Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyRoomModeSettleMsg>().Any(m => m.Results.Single(r => r.UserId == PlayerManager.MyUserId).Escaped)));
+                    Assert.False(UIViewManager.ViewIsShow(SoloModeFightResultView.VIEW_NAME));
+                }
+                finally
+                {
+                    LeaveFight();
+                }
             }
         }
     }

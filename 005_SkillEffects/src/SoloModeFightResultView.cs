@@ -90,7 +90,7 @@ public class SoloModeFightResultView : BasePvpFightResultView
 
     private void OnNotifyFightSettleMsg(FightManager _, INotifyFightSettleMsg settleResult)
     {
-        SetSettleData(in settleResult);
+        SetSettleData(settleResult);
     }
 
     /// <summary>
@@ -124,14 +124,14 @@ public class SoloModeFightResultView : BasePvpFightResultView
         // InvalidCastException. Modes not listed fill no rows.
         switch (map.GameMode)
         {
-            case GameMode.FUN_MODE:
+            case GameMode.Fun:
                 SetFunModeSettleData(map, (NotifyFunModeSettleMsg)data);
                 break;
-            case GameMode.COMPETITION_MODE:
+            case GameMode.Competition:
                 IsCompetitionMode = true;
                 SetCompetitionModeSettleData(map, (NotifyCompetitionModeSettleMsg)data);
                 break;
-            case GameMode.ROOM_MODE:
+            case GameMode.Room:
                 SetRoomModeSettleData(map, (NotifyRoomModeSettleMsg)data);
                 break;
         }

@@ -55,7 +55,7 @@ public class TeamModeFightRecordItem : FightRecordBaseItem
     /// </summary>
     private void SetSettleBaseData(Map map, long fightRecordId, in IFightSettleDetails result, bool isWin)
     {
-        Init(fightRecordId, in result);
+        Init(fightRecordId, result);
         score.enabled = false;
         division.enabled = false;
         divisionLabel.enabled = false;

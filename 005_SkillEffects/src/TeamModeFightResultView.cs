@@ -59,13 +59,13 @@ public class TeamModeFightResultView : BasePvpFightResultView
         var map = MapManager.Instance.GetMapByName(data.MapName);
         switch (map.GameMode)
         {
-            case GameMode.FUN_MODE:
+            case GameMode.Fun:
                 SetFunModeSettleData(map, (Models.Msgs.NotifyFunModeSettleMsg) data);
                 break;
-            case GameMode.COMPETITION_MODE:
+            case GameMode.Competition:
                 SetCompetitionModeSettleData(map, (Models.Msgs.NotifyCompetitionModeSettleMsg) data);
                 break;
-            case GameMode.ROOM_MODE:
+            case GameMode.Room:
                 SetRoomModeSettleData(map, (Models.Msgs.NotifyRoomModeSettleMsg) data);
                 break;
         }
