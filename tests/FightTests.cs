@@ -267,5 +267,30 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void BackInTheGameAfterADroppedConnectionThePlayerReturnsToHisFight()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                var cells = LiveCells;
+                var pair = cells.Where(c => c.CardDefineName == cells[0].CardDefineName).ToList();
+                Connect(view, pair[0], pair[1]);
+                Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
+
+                Singleton<NetClientServiceManager>.Instance.Disconnect();
+                Assert.True(TestHost.Pump(() => Controller == null));
+                Assert.True(TestHost.Pump(() => Controller?.MyContext != null && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME), 20000));
+                view = UnityEngine.Object.FindObjectOfType<LinePVPFightView>();
+                Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.Equal(2, view.MyCheckerboard.CellCtrller.Items.Count(i => i.gameObject.activeSelf));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
     }
 }

@@ -19,7 +19,8 @@ public class CellItem : MonoBehaviour
     public void Init(ILineCell cell)
     {
         this.CellData = cell;
-        this.gameObject.SetActive(true);
+        // A cell gone before the board is shown (a returned fight) shows no item.
+        this.gameObject.SetActive(!cell.IsEmpty);
     }
 
     public void OnClick()

@@ -4,8 +4,9 @@ using Common;
 using Models;
 
 /// <summary>
-/// The fight views open when a fight starts or is returned to: the view bound to the controller
-/// FightManager built for the map.
+/// The fight views open when a fight starts or is returned to (after each entry into the game,
+/// the player returns to the fight he is still in): the view bound to the controller FightManager
+/// built for the map.
 /// </summary>
 public static partial class Main
 {
@@ -20,6 +21,13 @@ public static partial class Main
                 ShowFightView(sender.Controller);
             }
         };
+        Singleton<PlayerController>.Instance.OnEnterGame += (sender, errorCode) =>
+        {
+            if (errorCode == ErrorCode.Success)
+            {
+                fights.ReturnFight();
+            }
+        };
     }
 
     private static void ShowFightView(IFightController controller)
@@ -27,6 +35,9 @@ public static partial class Main
         Waiting.Hide();
         if (controller is TraditionalPVPFightController)
         {
+            // A view left open by a dropped connection listens to the stopped controller: it opens
+            // anew on the returned one.
+            UIViewManager.HidView(LinePVPFightView.VIEW_NAME);
             UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
         }
     }

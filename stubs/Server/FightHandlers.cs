@@ -37,6 +37,12 @@ namespace Server
                     SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId, RemainingTime = fight.Data.RemainingTime });
                 }
             });
+            // Back in the game, a player returns to the fight he has not left.
+            On<ReturnFightReqMsg>((session, req) =>
+            {
+                _fights.TryGetValue(session.UserId, out var fight);
+                session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
+            });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<QuitFightReqMsg>((session, req) =>
             {
