@@ -292,5 +292,27 @@ namespace Tests
                 LeaveFight();
             }
         }
+
+        [Fact]
+        public void TheRankButtonMatchesOnTheLastStandMap()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIChooseFightModeView").GetComponent<UIChooseFightModeView>();
+            var observer = typeof(UIChooseFightModeView).GetField("maxScoreObserver", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(template);
+            typeof(IntObserver).BaseType.GetField("_propertyName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(observer, nameof(Player.MaxScore));
+            var choose = (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
+            var match = FightMatchManager.Instance;
+            try
+            {
+                choose.OnClickRank();
+                Assert.True(TestHost.Pump(() => match.Round != null));
+                Assert.Equal("LastStand1", match.Round.MapName);
+                Assert.Equal(0, match.StopMatch());
+                Assert.True(TestHost.Pump(() => match.Round == null));
+            }
+            finally
+            {
+                choose.Close();
+            }
+        }
     }
 }
