@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
 using UnityEngine;
@@ -10,11 +11,24 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Leaderboards, growth and line-grid races, run from their screens.
+    /// Leaderboards, growth, line-grid races and contests, run from their screens.
     /// </summary>
     [Collection(ClientCollection.Name)]
-    public class RankTests
+    public class RankTests : System.IDisposable
     {
+        /// <summary>
+        /// A test leaves no started contest behind for the next one: it is closed.
+        /// </summary>
+        public void Dispose()
+        {
+            var contests = Singleton<ContestManager>.Instance;
+            if (contests.RegisteredContest?.State == ContestState.Started)
+            {
+                TestHost.Server.EndContest(contests.RegisteredContest.DefineName);
+                TestHost.Pump(() => contests.RegisteredContest == null);
+            }
+        }
+
         private static T Prefab<T>(string path) where T : Component
         {
             return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
@@ -260,6 +274,40 @@ namespace Tests
             TestHost.Server.StartContest("Contest1");
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && contests.RegisteredContest.State == ContestState.Started));
             UIViewManager.HidView(UIContestListView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Registers for Contest1, paid with a contest present of its price.
+        /// </summary>
+        private static ContestManager RegisterForContest(Player player)
+        {
+            var contests = Singleton<ContestManager>.Instance;
+            TestHost.Server.AddContestPresent(player.UserId, 1);
+            contests.GetRegisteringContests(ContestType.Challenge);
+            contests.GetContestPresent();
+            contests.RegisterContest("Contest1");
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != null));
+            return contests;
+        }
+
+        [Fact]
+        public void AContestRegistrationIsRestoredOnEnteringTheGameAgain()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var contests = RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Ready));
+            var before = contests.RegisteredContest;
+
+            var players = Singleton<PlayerController>.Instance;
+            Assert.Equal(0, players.EnterGame(players.ServerName));
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != before));
+            Assert.Equal((before.Id, ContestState.Ready, "Contest1", 500), (contests.RegisteredContest.Id, contests.RegisteredContest.State, contests.LastRegisteredContestDefineName, contests.ObsoleteScore));
+            Assert.InRange(contests.ReadyCountDown.Seconds, 1, 30);
+
+            // The restored contest, not the one it replaced, follows the server's changes.
+            TestHost.Server.StartContest("Contest1");
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Started));
         }
 
         [Fact]

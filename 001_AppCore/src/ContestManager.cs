@@ -97,10 +97,9 @@ namespace AppCore
             {
                 if (!ReferenceEquals(_registeredContest, value))
                 {
-                    // The old contest is detached only when the new value is null; replacing one
-                    // non-null contest with another leaves the old one subscribed and still
-                    // synced.
-                    if (value == null && _registeredContest != null)
+                    // The old contest is detached before the new one is attached, so only one
+                    // contest is subscribed and synced at a time.
+                    if (_registeredContest != null)
                     {
                         _registeredContest.PropertyChanged -= RegisteredContestPropertyChanged;
                         Singleton<AppCore.Utility.ClientSyncManager>.Instance.RemoveSyncObject(_registeredContest);

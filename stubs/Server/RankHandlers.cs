@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the leaderboard handlers (score, division, PVE pass and PVE stars, each with a change tag), line grid races and contests.
+// Stand-in for the game's servers: the leaderboard handlers (score, division, PVE pass and PVE stars, each with a change tag), line grid races and contests with their rounds and fights.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,7 +45,8 @@ namespace Server
         }
 
         /// <summary>
-        /// Starts a define's readied contest; a new one of that define then takes registrations (for tests and tools).
+        /// Starts a define's readied contest, each player with the define's initial score; a new one of that define
+        /// then takes registrations (for tests and tools).
         /// </summary>
         public void StartContest(string defineName)
         {
@@ -54,8 +55,95 @@ namespace Server
                 var contest = _ranks.Contests[defineName];
                 contest.State = ContestState.Started;
                 _ranks.Contests.Remove(defineName);
+                var define = Config.Get("ContestDefines.json")[defineName];
+                var run = _ranks.Runs[contest] = new ContestRun { ObsoleteScore = (int)define["FirstObsoleteScore"] };
+                foreach (var userId in PlayersOf(contest))
+                    run.Scores[userId] = (int)define["InitialScore"];
                 foreach (var session in SyncContest(contest, 0, nameof(Contest.State), (int)contest.State))
                     session.Send(new NotifyContestStartedMsg());
+            }
+        }
+
+        /// <summary>
+        /// Starts the next round of a define's started contest: its players still in are told the round and the ranks,
+        /// then play in fights of the define's player count on its map (for tests and tools).
+        /// </summary>
+        public void StartContestRound(string defineName)
+        {
+            lock (_lock)
+            {
+                var (contest, run) = _ranks.Runs.First(r => r.Key.DefineName == defineName);
+                var define = Config.Get("ContestDefines.json")[defineName];
+                var perFight = (int)define["PlayerCountPerRound"];
+                var players = PlayersOf(contest);
+                run.RoundNumber++;
+                run.IsFinal = players.Count <= perFight;
+                run.Fights = players.Select((userId, i) => (userId, i)).GroupBy(p => p.i / perFight, p => p.userId).Select(g => g.ToList()).ToList();
+                var ranks = ContestRanks(run, define);
+                foreach (var userId in players)
+                    SendTo(userId, new NotifyContestRoundStartedMsg { RoundNumber = run.RoundNumber, ObsoleteScore = run.ObsoleteScore, Ranks = ranks, MyRank = ranks.Find(r => r.UserId == userId) });
+                foreach (var fight in run.Fights)
+                    StartFight((string)define["MapName"], fight);
+            }
+        }
+
+        /// <summary>
+        /// Ends the contest fight of the first player named, with the round score each of its players made (none for
+        /// those not named): they are told the result, best score first, and leave the fight; the contest's players
+        /// hear the new ranks and the fights still pending, and after the round's last fight that the round is
+        /// finished (for tests and tools).
+        /// </summary>
+        public void SettleContestFight(params (int userId, int score)[] scores)
+        {
+            lock (_lock)
+            {
+                var contest = _ranks.Registrations[scores[0].userId];
+                var run = _ranks.Runs[contest];
+                var define = Config.Get("ContestDefines.json")[contest.DefineName];
+                var fight = run.Fights.Find(f => f.Contains(scores[0].userId));
+                run.Fights.Remove(fight);
+                var results = fight.Select((userId, union) => (userId, union, score: scores.FirstOrDefault(s => s.userId == userId).score))
+                    .OrderByDescending(s => s.score).ThenBy(s => s.userId)
+                    .Select((s, i) => new ContestSettleInfo
+                    {
+                        UserId = s.userId,
+                        Union = s.union + 1,
+                        Ranking = i + 1,
+                        Score = s.score,
+                        ContestScore = run.Scores[s.userId] += s.score,
+                        PlayerInfo = PlayerInfoOf(_state.FindPlayer(s.userId)),
+                    }).ToList();
+                var settle = new NotifyContestSettleMsg
+                {
+                    WinnerUnion = results[0].Union,
+                    FightId = _ranks.NewFightId(),
+                    Results = results,
+                    MapName = (string)define["MapName"],
+                    BattleEnded = true,
+                };
+                foreach (var userId in fight)
+                {
+                    SendTo(userId, settle);
+                    SendTo(userId, new NotifyQuitFightMsg());
+                }
+                var ranks = ContestRanks(run, define);
+                foreach (var userId in PlayersOf(contest))
+                    SendTo(userId, new NotifyContestSettlementMsg { Ranks = ranks, MyRank = ranks.Find(r => r.UserId == userId), PendingFightCount = run.Fights.Count });
+                if (run.Fights.Count == 0)
+                    FinishContestRound(contest, run, false);
+            }
+        }
+
+        /// <summary>
+        /// Closes a define's started contests, as the end of its time range does: their players are told the contest
+        /// is over and leave it (for tests and tools).
+        /// </summary>
+        public void EndContest(string defineName)
+        {
+            lock (_lock)
+            {
+                foreach (var (contest, run) in _ranks.Runs.Where(r => r.Key.DefineName == defineName).ToList())
+                    FinishContestRound(contest, run, true);
             }
         }
 
@@ -91,6 +179,60 @@ namespace Server
             foreach (var session in sessions)
                 SyncUpdate(session, contest, propertyName, value);
             return sessions;
+        }
+
+        /// <summary>
+        /// The players still in a contest, by user id.
+        /// </summary>
+        private List<int> PlayersOf(Contest contest)
+        {
+            return _ranks.Registrations.Where(r => r.Value == contest).Select(r => r.Key).OrderBy(userId => userId).ToList();
+        }
+
+        /// <summary>
+        /// Everyone who played the contest by contest score (ties by user id), with the award of each place.
+        /// </summary>
+        private List<ContestRank> ContestRanks(ContestRun run, Newtonsoft.Json.Linq.JToken define)
+        {
+            return run.Scores.OrderByDescending(s => s.Value).ThenBy(s => s.Key).Select((s, i) =>
+            {
+                var player = _state.FindPlayer(s.Key);
+                var scheme = define["AwardSchemes"].FirstOrDefault(a => (int)a["PlaceRange"]["MinValue"] <= i + 1 && i + 1 <= (int)a["PlaceRange"]["MaxValue"]);
+                return new ContestRank
+                {
+                    Place = i + 1, UserId = s.Key, NickName = player.NickName, HeadIcon = player.HeadIcon, HeadFrame = player.HeadFrame,
+                    Sex = player.Sex, Fashion = player.Fashion, Score = s.Value, Award = (string)scheme?["Award"],
+                };
+            }).ToList();
+        }
+
+        /// <summary>
+        /// The round is finished: players under the obsolete score leave the contest, which is over after its final
+        /// round, when no one is left or when it closes; each player is told, and all leave an over contest.
+        /// </summary>
+        private void FinishContestRound(Contest contest, ContestRun run, bool closed)
+        {
+            var define = Config.Get("ContestDefines.json")[contest.DefineName];
+            var players = PlayersOf(contest);
+            var obsoleted = players.Where(userId => run.Scores[userId] < run.ObsoleteScore).ToList();
+            var remaining = players.Count - obsoleted.Count;
+            var over = closed || run.IsFinal || remaining == 0;
+            var ranks = ContestRanks(run, define);
+            foreach (var userId in players)
+            {
+                SendTo(userId, new NotifyContestRoundFinishedMsg
+                {
+                    Ranks = ranks,
+                    MyRank = ranks.Find(r => r.UserId == userId),
+                    IsObsoleted = obsoleted.Contains(userId),
+                    IsOver = over,
+                    IsBeforeOver = !over && remaining <= (int)define["PlayerCountPerRound"],
+                });
+                if (over || obsoleted.Contains(userId))
+                    _ranks.Registrations.Remove(userId);
+            }
+            if (over)
+                _ranks.Runs.Remove(contest);
         }
 
         private void RegisterRankHandlers()
@@ -147,19 +289,24 @@ namespace Server
                 if (code == 0)
                     SyncContest(contest, 0, nameof(Contest.PlayerCount), contest.PlayerCount);
             });
-            // No round is played here (the contest fight is not served), so a restored registration has no ranks.
+            // A contest not started yet has no round and no ranks.
             On<ResotreContestReqMsg>((session, req) =>
             {
                 Contest contest = null;
+                ContestRun run = null;
                 var code = _state.FindPlayer(session.UserId) == null ? ServerErrorCode.NotInGame
                     : !_ranks.Registrations.TryGetValue(session.UserId, out contest) ? ContestErrorCode.NotRegistered : 0;
+                var define = contest == null ? null : Config.Get("ContestDefines.json")[contest.DefineName];
+                var ranks = contest != null && _ranks.Runs.TryGetValue(contest, out run) ? ContestRanks(run, define) : new List<ContestRank>();
                 session.Send(new ResotreContestRspMsg
                 {
                     ErrorCode = code,
                     Contest = contest,
                     RemainingReadyTime = contest != null && contest.State == ContestState.Ready ? _ranks.ReadyTimes[contest.DefineName] : 0,
-                    Ranks = new List<ContestRank>(),
-                    ObsoleteScore = contest == null ? 0 : (int)Config.Get("ContestDefines.json")[contest.DefineName]["FirstObsoleteScore"],
+                    RoundNumber = run?.RoundNumber ?? 0,
+                    Ranks = ranks,
+                    MyRank = ranks.Find(r => r.UserId == session.UserId),
+                    ObsoleteScore = run?.ObsoleteScore ?? (define == null ? 0 : (int)define["FirstObsoleteScore"]),
                 });
             });
             On<GetContestPresentReqMsg>((session, req) =>

@@ -21,6 +21,7 @@ namespace Server
     public class RankState
     {
         private long _nextContestId = 1;
+        private long _nextFightId = 1;
 
         /// <summary>The record of each line grid (by define name): its fastest player.</summary>
         public Dictionary<string, LineGridRace> LineGridRaces { get; } = new Dictionary<string, LineGridRace>();
@@ -28,7 +29,8 @@ namespace Server
         /// <summary>The contest of each define, made when first asked for.</summary>
         public Dictionary<string, Contest> Contests { get; } = new Dictionary<string, Contest>();
 
-        /// <summary>The contest each player registered for (kept once it starts, when Contests has a new one).</summary>
+        /// <summary>The contest each player registered for (kept once it starts, when Contests has a new one, till the
+        /// player is obsoleted or the contest is over).</summary>
         public Dictionary<int, Contest> Registrations { get; } = new Dictionary<int, Contest>();
 
         /// <summary>The contest presents (contest coins) each player has not been given yet.</summary>
@@ -37,6 +39,25 @@ namespace Server
         /// <summary>The seconds to the start of each readied contest, as told.</summary>
         public Dictionary<string, int> ReadyTimes { get; } = new Dictionary<string, int>();
 
+        /// <summary>The rounds and scores of each started contest, till it is over.</summary>
+        public Dictionary<Contest, ContestRun> Runs { get; } = new Dictionary<Contest, ContestRun>();
+
         public long NewContestId() => _nextContestId++;
+
+        public long NewFightId() => _nextFightId++;
+    }
+
+    /// <summary>
+    /// A started contest: its round, the score under which a player is obsoleted, each player's contest score and
+    /// the round's fights not settled yet.
+    /// </summary>
+    public class ContestRun
+    {
+        public int RoundNumber;
+        public int ObsoleteScore;
+        /// <summary>The round's players all play one fight: the contest is over after it.</summary>
+        public bool IsFinal;
+        public Dictionary<int, int> Scores = new Dictionary<int, int>();
+        public List<List<int>> Fights = new List<List<int>>();
     }
 }
