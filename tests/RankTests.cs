@@ -6,6 +6,7 @@ using Common;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 using Xunit;
 
 namespace Tests
@@ -49,7 +50,7 @@ namespace Tests
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval.
+        /// registration's poll interval; the icons of a contest result row's first three places (by place).
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -72,6 +73,8 @@ namespace Tests
             grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
             grow.m_Point = Children<UIGrowPoint>(grow, 2);
             Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
+            typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
         }
 
         [Fact]
@@ -308,6 +311,45 @@ namespace Tests
             // The restored contest, not the one it replaced, follows the server's changes.
             TestHost.Server.StartContest("Contest1");
             Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Started));
+        }
+
+        [Fact(Skip = "The contest fight runs through the PVP fight view, whose board and player statuses are not ready on this branch yet (PVP fights work).")]
+        public void AContestRoundIsFoughtInItsViewAndSettledTillTheContestIsOverOrThePlayerObsoleted()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var contests = RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            TestHost.Server.StartContest("Contest1");
+            TestHost.Server.StartContestRound("Contest1");
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
+            Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
+
+            // Alone in the contest, the round's one fight is the final: the contest is over after it.
+            TestHost.Server.SettleContestFight((player.UserId, 200));
+            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            var result = Object.FindObjectOfType<ContestFightResultView>();
+            var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
+            Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
+            Assert.Equal((1200, 0, false), (contests.MyRank.Score, contests.PendingFightCount, contests.IsObsoleted));
+            Assert.Null(contests.RegisteredContest);
+            result.OnClickBackToLobby();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+
+            // Under the obsolete score the player is obsoleted, and may register for the next contest.
+            RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            TestHost.Server.StartContest("Contest1");
+            TestHost.Server.StartContestRound("Contest1");
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            TestHost.Server.SettleContestFight((player.UserId, -600));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            Assert.Equal((true, 400), (contests.IsObsoleted, contests.MyRank.Score));
+            Object.FindObjectOfType<ContestObsoletedView>().OnClickRegisterNextRound();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME)));
+            Assert.Equal(Language.ContestRegist, Object.FindObjectOfType<UIContestRegistView>().m_labBtn.text);
+            UIViewManager.HidView(UIContestRegistView.VIEW_NAME);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using Models;
 using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 
 /// <summary>
 /// 比赛结算界面。

@@ -128,7 +128,7 @@ public class LineContestFightView : BasePvpFightView
     private void OnNotifyStateChanged(IFightController fightController, int oldStateId, int currentStateId)
     {
         // The obsolete-score hint is visible only in Standby.
-        if (currentStateId == FightState.Standby)
+        if (currentStateId == PVPFightStateId.WaitClientReportStandbyState)
         {
             this._obsoleteScoreHintText.text = string.Format(Language.ObsoleteScoreHint, Singleton<ContestManager>.Instance.ObsoleteScore);
             this._obsoleteScoreHint.gameObject.SetActive(true);

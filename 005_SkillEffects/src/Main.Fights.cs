@@ -27,7 +27,8 @@ public static partial class Main
         Waiting.Hide();
         if (controller is TraditionalPVPFightController)
         {
-            UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
+            // A contest's fight has its own view, with the contest's ranks.
+            UIViewManager.ShowView(controller.Map.GameMode == GameMode.Contest ? LineContestFightView.VIEW_NAME : LinePVPFightView.VIEW_NAME);
         }
     }
 }
