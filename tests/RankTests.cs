@@ -325,6 +325,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
             Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
             Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
+            Assert.Single(Object.FindObjectOfType<LineContestFightView>().GetComponentsInChildren<ContestShortRankingItem>(true));
 
             // Alone in the contest, the round's one fight is the final: the contest is over after it.
             TestHost.Server.SettleContestFight((player.UserId, 200));
