@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the shop and payment handlers (buy goods, refresh the stock goods, pay orders) and the test hooks that grant currency and confirm a payment.
+// Stand-in for the game's servers: the shop and payment handlers (buy goods, refresh the stock goods, pay orders, VIP delivered) and the test hooks that grant currency and confirm a payment.
 using System;
 using System.Linq;
 using Common;
@@ -31,6 +31,23 @@ namespace Server
                 player.Diamond += diamond;
                 SyncPlayer(player, nameof(Player.Coin), player.Coin);
                 SyncPlayer(player, nameof(Player.Diamond), player.Diamond);
+            }
+        }
+
+        /// <summary>
+        /// Test hook, as the server's day reset would (a VIP about to run out, a family VIP gone): gives the player a
+        /// hint of that type, once.
+        /// </summary>
+        public void AddHint(int userId, HintType type)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                if (player.Hints.ContainsKey((int)type))
+                    return;
+                var hint = new Hint { SyncId = _state.NewSyncId(), UserId = userId, Type = type };
+                player.Hints.Add((int)type, hint);
+                SendTo(userId, new ClientSyncIntKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Hints), Key = (int)type, ObjectBytes = MessagePackSerializer.Serialize(hint) });
             }
         }
 
@@ -196,7 +213,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Gives what the goods name (ItemName, Amount times): coins, diamonds, power or props.
+        /// Gives what the goods name (ItemName, Amount times): coins, diamonds, power, the player's or the family's VIP (Amount days) or props.
         /// </summary>
         private void Deliver(Player player, JObject goods)
         {
@@ -216,6 +233,12 @@ namespace Server
                     player.Power += amount;
                     SyncPlayer(player, nameof(Player.Power), player.Power);
                     return;
+                case "PlayerVip":
+                    OpenPlayerVip(player, amount);
+                    return;
+                case "FamilyVip":
+                    OpenFamilyVip(player, amount);
+                    return;
             }
             if (Config.Get("PropsDefines.json")?[item] == null)
                 return;
@@ -229,6 +252,20 @@ namespace Server
             record = new PropsRecord { SyncId = _state.NewSyncId(), UserId = player.UserId, Id = _state.NewSyncId(), DefineName = item, Count = amount };
             player.PropsRecords.Add(record.Id, record);
             SendTo(player.UserId, new ClientSyncLongKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.PropsRecords), Key = record.Id, ObjectBytes = MessagePackSerializer.Serialize(record) });
+        }
+
+        /// <summary>
+        /// The player's VIP for days more (the VIP goods): valid from now or its current end, with the day's and
+        /// the week's gifts to take.
+        /// </summary>
+        private void OpenPlayerVip(Player player, int days)
+        {
+            player.VipExpiredTimestamp = Math.Max(UnixTimestamp.Now, player.VipExpiredTimestamp) + days * 86400L;
+            player.IsOnceOpenPlayerVip = player.HasVipDailyAward = player.HasVipWeeklyAward = true;
+            SyncPlayer(player, nameof(Player.VipExpiredTimestamp), player.VipExpiredTimestamp);
+            SyncPlayer(player, nameof(Player.IsOnceOpenPlayerVip), true);
+            SyncPlayer(player, nameof(Player.HasVipDailyAward), true);
+            SyncPlayer(player, nameof(Player.HasVipWeeklyAward), true);
         }
 
         private void SyncPlayer(Player player, string propertyName, object value)
