@@ -35,10 +35,11 @@ public static partial class Main
         Waiting.Hide();
         if (controller is TraditionalPVPFightController)
         {
-            // A view left open by a dropped connection listens to the stopped controller: it opens
-            // anew on the returned one.
-            UIViewManager.HidView(LinePVPFightView.VIEW_NAME);
-            UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
+            // A contest's fight has its own view, with the contest's ranks. A view left open by a
+            // dropped connection listens to the stopped controller: it opens anew on the returned one.
+            var view = controller.Map.GameMode == GameMode.Contest ? LineContestFightView.VIEW_NAME : LinePVPFightView.VIEW_NAME;
+            UIViewManager.HidView(view);
+            UIViewManager.ShowView(view);
         }
     }
 }
