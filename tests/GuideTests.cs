@@ -187,6 +187,59 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The share view makes the player's invite link and copies it at once.
+        /// </summary>
+        [Fact]
+        public void ShareViewCopiesTheInviteLink()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var view = (UIShareView)UIViewManager.ShowView(UIShareView.VIEW_NAME);
+            Assert.Equal(view.m_labURL.text, GUIUtility.systemCopyBuffer);
+            Assert.Equal(Language.ShareUrlCopySuccesss, HintUtility.LastHint);
+            var code = System.Web.HttpUtility.ParseQueryString(new System.Uri(view.m_labURL.text).Query)["code"];
+            Assert.True(ShareCode.FromString(System.Web.HttpUtility.UrlEncode(code), out var shareCode));
+            Assert.Equal(player.UserId, shareCode.SharerId);
+            UIViewManager.HidView(UIShareView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The share button opens the screenshot crop with the share text and the invite link's QR code; sharing
+        /// saves the cropped picture for the share sheet.
+        /// </summary>
+        [Fact]
+        public void ShareButtonCropsTheScreenWithTheQRCode()
+        {
+            TestHost.EnterGameAsGuest();
+            var path = Application.persistentDataPath + "/screenshot.jpg";
+            System.IO.File.Delete(path);
+            new GameObject("btnShare").AddComponent<ShareButton>().OnClick();
+            var view = Object.FindObjectOfType<UICropScreenView>();
+            Assert.True(UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME));
+            Assert.Equal(Language.ShareContent, view.m_labShareText.text);
+            var qr = ((Image)Field(view, typeof(UICropScreenView), "_imgQRCode")).sprite.texture;
+            var rgb = qr.GetPixels32().SelectMany(p => new[] { p.r, p.g, p.b }).ToArray();
+            var decoded = new ZXing.BarcodeReaderGeneric().Decode(new ZXing.RGBLuminanceSource(rgb, qr.width, qr.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24));
+            Assert.StartsWith("https://127.0.0.1/download?code=", decoded.Text);
+
+            view.OnClickShare();
+            Assert.True(System.IO.File.Exists(path));
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The division share view shows itself for a moment, opens the crop with its text, then closes.
+        /// </summary>
+        [Fact]
+        public void DivisionShareOpensTheCropThenCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            UIViewManager.ShowView(UIDivisionShareView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIDivisionShareView.VIEW_NAME)));
+            Assert.Equal(Language.ShareDivisionContent, Object.FindObjectOfType<UICropScreenView>().m_labShareText.text);
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
         private static T Child<T>(Component parent, string name) where T : Component
         {
             var go = new GameObject(name);

@@ -135,6 +135,9 @@ public static partial class Main
         var viewManager = root.AddComponent<UIViewManager>();
         viewManager._Canvas = canvas;
 
+        // The scene's camera: the screenshot crop renders it, the video dialog plays on it.
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+
         UIViewManager.GetInstance().Init();
         // The mask is off until a view closes.
         UIViewManager.Unfreeze();
