@@ -240,6 +240,98 @@ namespace Tests
             UIViewManager.HidView(UICropScreenView.VIEW_NAME);
         }
 
+        /// <summary>
+        /// Advice and bug reports go to the game with their reason: an empty text sends nothing, an answer closes the
+        /// view with thanks.
+        /// </summary>
+        [Fact]
+        public void AdviceAndBugReportsAreSent()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var advice = (UIAdviceView)UIViewManager.ShowView(UIAdviceView.VIEW_NAME);
+            var sent = TestHost.Server.Complaints.Count;
+            advice.OnClickCommit();
+            Assert.False(UIViewManager.ViewIsShow("PFBWaitingView"));
+            var input = (InputField)Field(advice, typeof(UIAdviceView), "inputField");
+            input.text = "More maps please";
+            advice.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIAdviceView.VIEW_NAME)));
+            Assert.Equal(Language.ThankYouForReport, HintUtility.LastHint);
+            var complaint = TestHost.Server.Complaints[sent];
+            Assert.Equal((player.UserId, ComplainReason.Advice, "More maps please"), (complaint.UserId, complaint.Reason, complaint.Remark));
+
+            var report = (UI.View.UIBugReportView)UIViewManager.ShowView(UI.View.UIBugReportView.VIEW_NAME);
+            ((Toggle)Field(report, typeof(UI.View.UIBugReportView), "match")).isOn = true;
+            ((InputField)Field(report, typeof(UI.View.UIBugReportView), "inputField")).text = "Matching takes long";
+            report.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UI.View.UIBugReportView.VIEW_NAME)));
+            Assert.Equal(ComplainReason.FightMatch, TestHost.Server.Complaints[sent + 1].Reason);
+        }
+
+        /// <summary>
+        /// The video dialog plays the live config's video once it is prepared.
+        /// </summary>
+        [Fact]
+        public void VideoDialogPlaysTheConfigVideo()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UIVideoDialogView").GetComponent<UIVideoDialogView>();
+            template.m_VP.source = UnityEngine.Video.VideoSource.Url;
+            UIVideoDialogView.ShowVideoDialog("Bombs", "bomb.mp4");
+            var view = Object.FindObjectOfType<UIVideoDialogView>();
+            Assert.Equal(LiveController.Instance.ClientConfig.VideoUrl + "bomb.mp4", view.m_VP.url);
+            Assert.True(TestHost.Pump(() => view.m_VP.isPlaying));
+            UIViewManager.HidView(UIVideoDialogView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The effect overlay runs its action once open and closes itself after the time given.
+        /// </summary>
+        [Fact]
+        public void EffectOverlayRunsItsActionAndCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            var ran = false;
+            UIEffectSceneView.Show(() => ran = true, 0.5f);
+            Assert.True(TestHost.Pump(() => ran));
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIEffectSceneView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// The survey button shows while its mission is finished, its award taken or not, and hides before; a click
+        /// opens the live config's survey and marks it read.
+        /// </summary>
+        [Fact]
+        public void SurveyButtonFollowsItsMission()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var go = new GameObject("btnSurvey");
+            go.SetActive(false);
+            var survey = go.AddComponent<SurveyButton>();
+            typeof(SurveyButton).GetField("m_missionName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(survey, "WeeklyFight");
+            var button = ((Selectable)Field(survey, typeof(SurveyButton), "m_Button")).gameObject;
+            go.SetActive(true);
+            try
+            {
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("WeeklyFight") && !button.activeSelf));
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Finished && button.activeSelf));
+                Assert.Equal(0, MissionManager.Instance.TakeMissionAward("WeeklyFight"));
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Taken));
+                TestHost.Pump(() => false, 700);
+                Assert.True(button.activeSelf);
+
+                survey.OnClickSurvey();
+                Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+                Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
+
         private static T Child<T>(Component parent, string name) where T : Component
         {
             var go = new GameObject(name);

@@ -90,10 +90,10 @@ public class SurveyButton : MonoBehaviour
 
         MissionRecord record;
         // A mission with no record counts as allowed; a recorded mission shows the button only
-        // when finished or waiting for delivery.
+        // when finished, its award taken or not.
         if (player.MissionRecords.TryGetValue(m_missionName, out record))
         {
-            if (record.State == MissionState.Finished || record.State == MissionState.Finished)
+            if (record.State == MissionState.Finished || record.State == MissionState.Taken)
             {
                 m_Button.gameObject.SetActive(true);
                 return;

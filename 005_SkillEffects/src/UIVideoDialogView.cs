@@ -32,9 +32,14 @@ public class UIVideoDialogView : UIBaseView
         m_VP.Prepare();
     }
 
+    protected override void DoInit()
+    {
+        base.DoInit();
+        m_VP.prepareCompleted += M_VP_prepareCompleted;
+    }
+
     /// <summary>
-    /// Plays once preparation completes; the handler must be attached to prepareCompleted for this
-    /// to run.
+    /// Plays once preparation completes.
     /// </summary>
     private void M_VP_prepareCompleted(VideoPlayer source)
     {

@@ -103,7 +103,7 @@ namespace Server
             On<ComplainReqMsg>((session, req) =>
             {
                 var code = _state.FindPlayer(session.UserId) == null ? ServerErrorCode.NotInGame
-                    : _state.FindPlayer(req.TargetId) == null ? ProfileErrorCode.NotFound : 0;
+                    : req.TargetId != 0 && _state.FindPlayer(req.TargetId) == null ? ProfileErrorCode.NotFound : 0;
                 if (code == 0)
                     Complaints.Add(new Complaint { UserId = session.UserId, TargetId = req.TargetId, Reason = req.Reason, Remark = req.Remark });
                 session.Send(new ComplainRspMsg { ErrorCode = code, TargetId = req.TargetId, Reason = req.Reason });
