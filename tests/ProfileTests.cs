@@ -1,3 +1,4 @@
+using System.Linq;
 using AppCore;
 using Models;
 using Xunit;
@@ -29,6 +30,151 @@ namespace Tests
         {
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+        }
+
+        private static T Child<T>(UnityEngine.Component parent, string name) where T : UnityEngine.Component
+        {
+            var go = new UnityEngine.GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        private static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+        }
+
+        private static UnityEngine.Sprite[] Sprites(int count)
+        {
+            return System.Linq.Enumerable.Range(0, count).Select(i => UnityEngine.Sprite.Create(new UnityEngine.Texture2D(1, 1), new UnityEngine.Rect(0, 0, 1, 1), UnityEngine.Vector2.zero)).ToArray();
+        }
+
+        private static bool _spacePrefabsReady;
+
+        /// <summary>
+        /// The sprites the widgets index (division, online state, like button) and the honour page's two tabs.
+        /// </summary>
+        internal static void ReadySpacePrefabs()
+        {
+            if (_spacePrefabsReady)
+                return;
+            _spacePrefabsReady = true;
+            var info = Prefab<UIPlayerInfoView>("Views/PlayerSpace/UIPlayerInfoView");
+            Set(info.m_DI, "m_imgIcons", Sprites(10));
+            info.m_POI.m_Sprites = Sprites(3);
+            info.m_btnLike.m_spsIcon = Sprites(3);
+            var space = Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView");
+            Set(space.m_InfoHome.m_DivsionIcon, "m_imgIcons", Sprites(10));
+            Set(space.m_InfoHome.m_DivsionIconMax, "m_imgIcons", Sprites(10));
+            space.m_InfoHome.m_btnLike.m_spsIcon = Sprites(3);
+            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togDone");
+            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togNotDone");
+        }
+
+        [Fact]
+        public void AnotherPlayersInfoAndSpaceShowAndHeIsLikedOnceAndReported()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            ReadySpacePrefabs();
+            var name = "Spaced" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+            var other = TestHost.Server.AddPlayer(name);
+            var info = Show<UIPlayerInfoView>(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(other);
+            Assert.True(TestHost.Pump(() => info.m_labNickName.text == name));
+            Assert.Equal(Language.Offline, info.m_labOnline.m_labText.text);
+
+            info.m_btnLike.OnClick();
+            Assert.True(TestHost.Pump(() => me.HasLiked(other)));
+            Assert.Equal(1, TestHost.Server.WithState(s => s.FindPlayer(other).LikeCount));
+            Assert.False(info.m_btnLike.m_BtnLike.interactable);
+
+            info.OnClickComplain();
+            var complain = UnityEngine.Object.FindObjectOfType<UI.View.UIComplainView>();
+            complain.m_edtText.text = "cheats";
+            complain.OnClickSumit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UI.View.UIComplainView.VIEW_NAME)));
+            Assert.Contains(TestHost.Server.Complaints, c => c.UserId == me.UserId && c.TargetId == other && c.Remark == "cheats");
+
+            info.OnClickHome();
+            var space = UnityEngine.Object.FindObjectOfType<UIPlayerSpaceView>();
+            Assert.True(TestHost.Pump(() => space.m_InfoHome.m_labNickName.text == name));
+            Assert.False(space.m_InfoHome.m_edtMem.interactable);
+            Assert.Equal("1", space.m_InfoHome.m_btnLike.m_labCount.text);
+            space.OnClickHonour(true);
+            Assert.True(TestHost.Pump(() => space.m_HonourPage.m_labCount.text.Contains("/")));
+            space.Close();
+        }
+
+        private static T Field<T>(object target, string name) where T : class
+        {
+            return target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(target) as T;
+        }
+
+        private static System.Collections.Generic.List<T> Rows<T>(UnityEngine.UI.ScrollRect list) where T : UnityEngine.Component
+        {
+            return Enumerable.Range(0, list.content.childCount).Select(i => list.content.GetChild(i).GetComponent<T>()).ToList();
+        }
+
+        [Fact]
+        public void ABuiltinHeadIconAndAnOwnedHeadFrameAreUsedFromTheSetHeadIconView()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var view = Show<UISetHeadIconView>(UISetHeadIconView.VIEW_NAME);
+            view.OnClickSetHeadIcon(true);
+            var icons = Rows<SystemHeadIconItem>(Field<UnityEngine.UI.ScrollRect>(Field<UIHeadIconPnl>(view, "_headIconPnl"), "_systemHeadIconScrollRect"));
+            var other = icons.First(i => Field<string>(i, "_defineName") != me.HeadIcon);
+            other.OnClick();
+            Assert.True(TestHost.Pump(() => me.HeadIcon == Field<string>(other, "_defineName")));
+
+            view.OnClickSetHeadFrame(true);
+            var framePnl = Field<UIHeadFramePnl>(view, "_headFramePnl");
+            var vip = Rows<HeadFrameItem>(Field<UnityEngine.UI.ScrollRect>(framePnl, "_scrollRect")).Single(i => Field<string>(i, "_defineName") == "VipHeadFrame");
+            vip.OnClick();
+            var info = Field<UIHeadFrameInfoPnl>(framePnl, "_uiHeadFrameInfoPnl");
+            Assert.True(info.gameObject.activeSelf);
+            Assert.Equal(Language.MissionStateLocked, Field<UnityEngine.UI.Text>(info, "_expiredDate").text);
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ProfileErrorCode.NotOwned)));
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).HeadFrames["VipHeadFrame"] = new HeadFrame { DefineName = "VipHeadFrame", UserId = me.UserId });
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => me.HeadFrame == "VipHeadFrame"));
+            view.Close();
+
+            var likeFrames = Show<UILikeHeadFrameView>(UILikeHeadFrameView.VIEW_NAME);
+            Assert.Equal(1, likeFrames.m_ItemRoot.transform.childCount);
+            likeFrames.Close();
+        }
+
+        [Fact]
+        public void ARoleIsWornFromTheAvatarViewAndAnOwnedFashionPutOnIt()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            foreach (var name in new[] { "RoleBoy", "FashionBoy1", "RoleGirl", "FashionGirl1" })
+                TestHost.Server.GiveDisguise(me.UserId, name);
+            Assert.True(TestHost.Pump(() => me.Disguises.ContainsKey("RoleBoy") && me.Disguises.ContainsKey("RoleGirl")));
+            var prefab = Prefab<UIAvatarView>("Views/PlayerSpace/UIAvatarView");
+            if (prefab.m_togRoot.transform.childCount == 0)
+                Child<UnityEngine.UI.Toggle>(prefab.m_togRoot.transform, "togAvatar");
+            var view = Show<UIAvatarView>(UIAvatarView.VIEW_NAME);
+            UIAvatarItem Role(string name) => Enumerable.Range(0, view.m_AvatarPage.m_ItemRoot.transform.childCount)
+                .Select(i => view.m_AvatarPage.m_ItemRoot.transform.GetChild(i).GetComponent<UIAvatarItem>()).Single(i => i.m_Define.Name == name);
+            Role("RoleBoy").OnClickUse();
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionBoy1"));
+            Role("RoleGirl").OnClickUse();
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionGirl1"));
+
+            Role("RoleGirl").OnClickChangeCloth();
+            var page = view.m_AvatarPage.m_FashionPage;
+            Assert.True(page.gameObject.activeSelf);
+            UIFasionItem Fashion(string name) => Enumerable.Range(0, page.m_ItemRoot.transform.childCount)
+                .Select(i => page.m_ItemRoot.transform.GetChild(i).GetComponent<UIFasionItem>()).Single(i => i.m_FasionDefine.Name == name);
+            Fashion("FashionGirl2").OnChangeValue(true);
+            Assert.Equal("FashionGirl2", page.m_AvatarItem.m_imgBig.sprite.name);
+            TestHost.Server.GiveDisguise(me.UserId, "FashionGirl2");
+            Assert.True(TestHost.Pump(() => Fashion("FashionGirl2").m_Fasion != null));
+            Fashion("FashionGirl2").OnChangeValue(true);
+            Assert.True(TestHost.Pump(() => me.Fashion == "FashionGirl2" && me.Disguises["RoleGirl"].Fashion == "FashionGirl2"));
+            view.Close();
         }
 
         [Fact]

@@ -152,5 +152,128 @@ namespace Tests
                 TestHost.Pump(() => !Singleton<LiveController>.Instance.ClientConfig.EnabledAntiAddiction);
             }
         }
+
+        private static bool _vipPrefabsReady;
+
+        /// <summary>
+        /// What the VIP shop's prefab holds beyond its root component: its two page toggles.
+        /// </summary>
+        internal static void ReadyVipPrefabs()
+        {
+            if (_vipPrefabsReady)
+                return;
+            _vipPrefabsReady = true;
+            var shop = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPShopView").GetComponent<UIVIPShopView>();
+            foreach (var page in new[] { UIVIPShopView.PAGE_VIP, UIVIPShopView.PAGE_FAMILY_VIP })
+                new UnityEngine.GameObject(page).AddComponent<Toggle>().transform.SetParent(shop.m_TypeToggleRoot.transform);
+        }
+
+        /// <summary>
+        /// The VIP shop's chosen goods are bought: the money order is made and stays unpaid until the test confirms it.
+        /// </summary>
+        internal static void BuyFromVipShop(Player me, string goods)
+        {
+            var shop = UnityEngine.Object.FindObjectOfType<UIVIPShopView>();
+            Assert.Equal(goods, shop.m_ItemRoot.GetComponentsInChildren<UIVIPShopItem>().Single(i => i.m_Toggle.isOn).m_Define.Name);
+            PayThenConfirm(me, goods, shop.OnClickBuy);
+            shop.Close();
+        }
+
+        /// <summary>
+        /// buy makes a money order of those goods, which gives nothing until the test confirms its payment.
+        /// </summary>
+        private static void PayThenConfirm(Player me, string goods, Action buy)
+        {
+            var orders = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count);
+            buy();
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Count) == orders + 1));
+            var order = TestHost.Server.WithState(s => TestHost.Server.Shop.Orders.Values.Last(o => o.UserId == me.UserId));
+            Assert.Equal(goods, order.DefineName);
+            Assert.False(TestHost.Pump(() => me.IsValidVip || Singleton<FamilyManager>.Instance.MyFamily?.IsValidVip == true, 300));
+            Assert.True(TestHost.Server.ConfirmPayment(order.OrderId));
+        }
+
+        [Fact]
+        public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsDailyAndWeeklyGiftsAreTaken()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            ReadyVipPrefabs();
+            Have(me, 0, 0);
+            Assert.False(me.IsValidVip);
+            var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
+            try
+            {
+                view.OnClickTakeDayAward();
+                Assert.Equal(Language.CanNotBuyVIPHint, HintUtility.LastHint);
+
+                view.OnClickBuy();
+                BuyFromVipShop(me, "PlayerVip30");
+                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable));
+
+                view.OnClickTakeDayAward();
+                Assert.True(TestHost.Pump(() => me.Diamond == 10 && !me.HasVipDailyAward && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+                Assert.False(view.m_btnDayAward.interactable);
+                view.OnClickTakeDayAward();
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
+                Assert.Equal(10, me.Diamond);
+
+                var bombs = me.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
+                view.OnClickTakeWeekAward();
+                Assert.True(TestHost.Pump(() => me.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && !me.HasVipWeeklyAward));
+            }
+            finally
+            {
+                UIViewManager.HidView(UIAwardView.VIEW_NAME);
+                view.Close();
+                EndVip(me);
+            }
+        }
+
+        /// <summary>
+        /// The VIP runs out (on the server and in the client's copy), as other tests expect of the shared player.
+        /// </summary>
+        private static void EndVip(Player me)
+        {
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).VipExpiredTimestamp = 0);
+            me.VipExpiredTimestamp = 0;
+        }
+
+        [Fact]
+        public void TheRenewHintShowsUntilTheRenewViewIsOpenedThatDayAndItsRenewalIsGivenOnlyOnceConfirmed()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Assert.False(me.IsValidVip);
+            AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPRenewView").GetComponent<UIVIPRenewView>().m_MinDay = 3;
+            var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
+            badge.enabled = false;
+            badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
+            var live = Singleton<LiveController>.Instance;
+            var switches = TestHost.Server.ClientConfig.ControlSwitches;
+            TestHost.Server.ClientConfig.ControlSwitches = new System.Collections.Generic.Dictionary<string, bool> { ["VIPRenewBtn"] = true };
+            try
+            {
+                live.Request();
+                Assert.True(TestHost.Pump(() => live.ClientConfig.GetControlSwitchState("VIPRenewBtn")));
+                Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                TestHost.Server.AddHint(me.UserId, HintType.PlayerVipRenew);
+                Assert.True(TestHost.Pump(() => Main.InVIPRenewDay() && badge.enabled));
+
+                Main.ShowVIPRenew();
+                var view = UnityEngine.Object.FindObjectOfType<UIVIPRenewView>();
+                Assert.True(TestHost.Pump(() => !badge.enabled));
+                Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                PayThenConfirm(me, "PlayerVipRenew30", view.OnClickBuy);
+                Assert.True(TestHost.Pump(() => me.IsValidVip && !UIViewManager.ViewIsShow(UIVIPRenewView.VIEW_NAME)));
+            }
+            finally
+            {
+                UIViewManager.HidView(UIVIPRenewView.VIEW_NAME);
+                UnityEngine.Object.Destroy(badge.gameObject);
+                TestHost.Server.ClientConfig.ControlSwitches = switches;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.GetControlSwitchState("VIPRenewBtn"));
+                EndVip(me);
+            }
+        }
     }
 }
