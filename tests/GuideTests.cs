@@ -187,6 +187,151 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// The share view makes the player's invite link and copies it at once.
+        /// </summary>
+        [Fact]
+        public void ShareViewCopiesTheInviteLink()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var view = (UIShareView)UIViewManager.ShowView(UIShareView.VIEW_NAME);
+            Assert.Equal(view.m_labURL.text, GUIUtility.systemCopyBuffer);
+            Assert.Equal(Language.ShareUrlCopySuccesss, HintUtility.LastHint);
+            var code = System.Web.HttpUtility.ParseQueryString(new System.Uri(view.m_labURL.text).Query)["code"];
+            Assert.True(ShareCode.FromString(System.Web.HttpUtility.UrlEncode(code), out var shareCode));
+            Assert.Equal(player.UserId, shareCode.SharerId);
+            UIViewManager.HidView(UIShareView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The share button opens the screenshot crop with the share text and the invite link's QR code; sharing
+        /// saves the cropped picture for the share sheet.
+        /// </summary>
+        [Fact]
+        public void ShareButtonCropsTheScreenWithTheQRCode()
+        {
+            TestHost.EnterGameAsGuest();
+            var path = Application.persistentDataPath + "/screenshot.jpg";
+            System.IO.File.Delete(path);
+            new GameObject("btnShare").AddComponent<ShareButton>().OnClick();
+            var view = Object.FindObjectOfType<UICropScreenView>();
+            Assert.True(UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME));
+            Assert.Equal(Language.ShareContent, view.m_labShareText.text);
+            var qr = ((Image)Field(view, typeof(UICropScreenView), "_imgQRCode")).sprite.texture;
+            var rgb = qr.GetPixels32().SelectMany(p => new[] { p.r, p.g, p.b }).ToArray();
+            var decoded = new ZXing.BarcodeReaderGeneric().Decode(new ZXing.RGBLuminanceSource(rgb, qr.width, qr.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24));
+            Assert.StartsWith("https://127.0.0.1/download?code=", decoded.Text);
+
+            view.OnClickShare();
+            Assert.True(System.IO.File.Exists(path));
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The division share view shows itself for a moment, opens the crop with its text, then closes.
+        /// </summary>
+        [Fact]
+        public void DivisionShareOpensTheCropThenCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            UIViewManager.ShowView(UIDivisionShareView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIDivisionShareView.VIEW_NAME)));
+            Assert.Equal(Language.ShareDivisionContent, Object.FindObjectOfType<UICropScreenView>().m_labShareText.text);
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Advice and bug reports go to the game with their reason: an empty text sends nothing, an answer closes the
+        /// view with thanks.
+        /// </summary>
+        [Fact]
+        public void AdviceAndBugReportsAreSent()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var advice = (UIAdviceView)UIViewManager.ShowView(UIAdviceView.VIEW_NAME);
+            var sent = TestHost.Server.Complaints.Count;
+            advice.OnClickCommit();
+            Assert.False(UIViewManager.ViewIsShow("PFBWaitingView"));
+            var input = (InputField)Field(advice, typeof(UIAdviceView), "inputField");
+            input.text = "More maps please";
+            advice.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIAdviceView.VIEW_NAME)));
+            Assert.Equal(Language.ThankYouForReport, HintUtility.LastHint);
+            var complaint = TestHost.Server.Complaints[sent];
+            Assert.Equal((player.UserId, ComplainReason.Advice, "More maps please"), (complaint.UserId, complaint.Reason, complaint.Remark));
+
+            var report = (UI.View.UIBugReportView)UIViewManager.ShowView(UI.View.UIBugReportView.VIEW_NAME);
+            ((Toggle)Field(report, typeof(UI.View.UIBugReportView), "match")).isOn = true;
+            ((InputField)Field(report, typeof(UI.View.UIBugReportView), "inputField")).text = "Matching takes long";
+            report.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UI.View.UIBugReportView.VIEW_NAME)));
+            Assert.Equal(ComplainReason.FightMatch, TestHost.Server.Complaints[sent + 1].Reason);
+        }
+
+        /// <summary>
+        /// The video dialog plays the live config's video once it is prepared.
+        /// </summary>
+        [Fact]
+        public void VideoDialogPlaysTheConfigVideo()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UIVideoDialogView").GetComponent<UIVideoDialogView>();
+            template.m_VP.source = UnityEngine.Video.VideoSource.Url;
+            UIVideoDialogView.ShowVideoDialog("Bombs", "bomb.mp4");
+            var view = Object.FindObjectOfType<UIVideoDialogView>();
+            Assert.Equal(LiveController.Instance.ClientConfig.VideoUrl + "bomb.mp4", view.m_VP.url);
+            Assert.True(TestHost.Pump(() => view.m_VP.isPlaying));
+            UIViewManager.HidView(UIVideoDialogView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The effect overlay runs its action once open and closes itself after the time given.
+        /// </summary>
+        [Fact]
+        public void EffectOverlayRunsItsActionAndCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            var ran = false;
+            UIEffectSceneView.Show(() => ran = true, 0.5f);
+            Assert.True(TestHost.Pump(() => ran));
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIEffectSceneView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// The survey button shows while its mission is finished, its award taken or not, and hides before; a click
+        /// opens the live config's survey and marks it read.
+        /// </summary>
+        [Fact]
+        public void SurveyButtonFollowsItsMission()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var go = new GameObject("btnSurvey");
+            go.SetActive(false);
+            var survey = go.AddComponent<SurveyButton>();
+            typeof(SurveyButton).GetField("m_missionName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(survey, "WeeklyFight");
+            var button = ((Selectable)Field(survey, typeof(SurveyButton), "m_Button")).gameObject;
+            go.SetActive(true);
+            try
+            {
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("WeeklyFight") && !button.activeSelf));
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Finished && button.activeSelf));
+                Assert.Equal(0, MissionManager.Instance.TakeMissionAward("WeeklyFight"));
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Taken));
+                TestHost.Pump(() => false, 700);
+                Assert.True(button.activeSelf);
+
+                survey.OnClickSurvey();
+                Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+                Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
+
         private static T Child<T>(Component parent, string name) where T : Component
         {
             var go = new GameObject(name);
