@@ -195,5 +195,99 @@ namespace Tests
             row.OnClickRemove();
             Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
         }
+
+        private static UIFriendItem Row(UIFriendView view, int friendId)
+        {
+            return Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == friendId);
+        }
+
+        [Fact]
+        public void AFriendIsFollowedIntoHisRoomFromHisRow()
+        {
+            using var other = new OtherPlayer();
+            var view = BecomeFriends(other);
+            var codes = new List<int>();
+            Action<FriendManager, int, Friend> tracked = (m, code, f) => codes.Add(code);
+            FriendManager.Instance.OnTrackFriend += tracked;
+            Row(view, other.UserId).OnClickTrack();
+            Assert.True(TestHost.Pump(() => codes.Count == 1));
+            Assert.Equal(Server.SocialErrorCode.FriendNotInRoom, codes[0]);
+
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            var roomId = other.Got<AddRoomRspMsg>().Room.Id;
+            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Row(view, other.UserId).OnClickTrack();
+            Assert.True(TestHost.Pump(() => codes.Count == 2 && RoomManager.Instance.Room?.Id == roomId));
+            FriendManager.Instance.OnTrackFriend -= tracked;
+            Assert.Equal(0, codes[1]);
+            Assert.Equal(0, RoomManager.Instance.LeaveRoom());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+        }
+
+        [Fact]
+        public void RelationsAreMadeAcceptedRemovedAndRejectedWithTheirNotices()
+        {
+            using var other = new OtherPlayer();
+            BecomeFriends(other);
+            var friend = FriendOf(other.UserId);
+            var codes = new List<int>();
+            Action<FriendManager, int, Friend> made = (m, code, f) => codes.Add(code);
+            FriendManager.Instance.OnMakeFriendRelation += made;
+            Assert.Equal(0, FriendManager.Instance.MakeFriendRelation(other.UserId, FriendRelation.Friend));
+            Assert.True(TestHost.Pump(() => codes.Count == 1));
+            FriendManager.Instance.OnMakeFriendRelation -= made;
+            Assert.Equal(Server.SocialErrorCode.RelationRefused, codes[0]);
+
+            FriendManager.Instance.MakeFriendRelation(other.UserId, FriendRelation.Lover);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.RequestMake));
+            Assert.Equal(FriendRelationState.ExpectMake, other.Got<NotifyMakeFriendRelationByMsg>().RelationState);
+            other.Send(new AcceptFriendRelationReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Normal));
+            Assert.Equal(FriendRelation.Lover, friend.Relation);
+            FriendManager.Instance.RemoveFriendRelation(other.UserId);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Undefined));
+            other.Got<NotifyRemovedFriendRelationByMsg>();
+
+            other.Send(new MakeFriendRelationReqMsg { FriendId = _meId, Relation = FriendRelation.Brother });
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.ExpectMake && friend.Relation == FriendRelation.Brother));
+            FriendManager.Instance.RejectFriendRelation(other.UserId);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Undefined));
+            other.Got<NotifyRejectedFriendRelationByMsg>();
+        }
+
+        [Fact]
+        public void IntimacyAndOnlineStateReachTheFriendLiveAndTheLevelShowsInTheIntimacyView()
+        {
+            using var other = new OtherPlayer();
+            var view = BecomeFriends(other);
+            TestHost.Server.AddFriendIntimacy(_meId, other.UserId, 150);
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId).Intimacy == 150));
+            Assert.Equal(150, other.Got<NotifyFriendIntimacyChangedMsg>().Intimacy);
+
+            var hinted = new List<int>();
+            Action<FriendManager, Friend> hint = (m, f) => hinted.Add(f.FriendId);
+            FriendManager.Instance.OnNotifyFriendOnlineHint += hint;
+            other.Send(new EnterGameReqMsg());
+            Assert.True(TestHost.Pump(() => hinted.Contains(other.UserId) && FriendOf(other.UserId).Info.IsOnline));
+            FriendManager.Instance.OnNotifyFriendOnlineHint -= hint;
+
+            var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
+            if (intimacy.m_btnLevelItems.Length == 0)
+            {
+                intimacy.m_btnLevelItems = Enumerable.Range(0, 3).Select(i => new GameObject("Level" + i).AddComponent<Toggle>()).ToArray();
+                foreach (var toggle in intimacy.m_btnLevelItems)
+                    toggle.gameObject.AddComponent<UISilderHandle>();
+                intimacy.m_labLevelCount = Enumerable.Range(0, 3).Select(i => new GameObject("Count" + i).AddComponent<Text>()).ToArray();
+            }
+            Field<UIIntimacyButton>(Row(view, other.UserId), "m_IntimacyButton").OnClick();
+            var levels = Singleton<IntimacyLevelManager>.Instance.Table;
+            Assert.Equal((levels[1].Title, "150", 0.5f, true), (intimacy.m_labTitle.text, intimacy.m_labCount.text, intimacy.m_Slider.value, intimacy.m_btnLevelItems[1].isOn));
+            intimacy.OnClickLevelChange2(true);
+            Assert.Equal(levels[2].Help, intimacy.m_labDescript.text);
+            intimacy.Close();
+
+            other.Dispose();
+            Assert.True(TestHost.Pump(() => !FriendOf(other.UserId).Info.IsOnline && !Field<GameObject>(Row(view, other.UserId), "m_OnlineMark").activeSelf));
+        }
     }
 }

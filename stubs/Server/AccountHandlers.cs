@@ -386,7 +386,7 @@ namespace Server
         }
 
         /// <summary>
-        /// A connection closed (or logged in again): its play time counts toward the account's day.
+        /// A connection closed (or logged in again): its play time counts toward the account's day; his friends are told his info (offline).
         /// </summary>
         private void SessionClosed(Session session)
         {
@@ -396,6 +396,7 @@ namespace Server
             PlayedToday(account);
             account.PlayedSeconds += (long)(DateTime.UtcNow - session.LoginTime).TotalSeconds;
             session.UserId = 0;
+            TellFriendsInfo(account.UserId);
         }
     }
 }

@@ -136,13 +136,19 @@ namespace Server
             session.Send(new NotifyInitFriendsMsg { Friends = friends });
             session.Send(new NotifyInitBlocksMsg { Blocks = _social.BlocksOf(userId).Values.ToList() });
 
+            TellFriendsInfo(userId);
+            foreach (var friend in friends.Where(f => f.State == FriendState.Normal && IntimacyLevelOf(f.Intimacy)?.HasFriendOnlineHint == true))
+                SendTo(friend.FriendId, new NotifyFriendOnlineHintMsg { FriendId = userId });
+        }
+
+        /// <summary>
+        /// Tells a player's friends his info as it is now (on entering the game, and offline when his connection closes).
+        /// </summary>
+        private void TellFriendsInfo(int userId)
+        {
             var info = InfoOf(userId);
-            foreach (var friend in friends.Where(f => f.State == FriendState.Normal))
-            {
+            foreach (var friend in _social.FriendsOf(userId).Values.Where(f => f.State == FriendState.Normal))
                 SendTo(friend.FriendId, new NotifyFriendInfoChangedMsg { FriendId = userId, Info = info });
-                if (IntimacyLevelOf(friend.Intimacy)?.HasFriendOnlineHint == true)
-                    SendTo(friend.FriendId, new NotifyFriendOnlineHintMsg { FriendId = userId });
-            }
         }
 
         private PlayerInfo InfoOf(int userId)
@@ -228,9 +234,9 @@ namespace Server
         }
 
         /// <summary>
-        /// The room a player is in; -1 for none (rooms are not kept by this stand-in yet).
+        /// The room a player is in; -1 for none.
         /// </summary>
-        private long RoomIdOf(int userId) => -1;
+        private long RoomIdOf(int userId) => _rooms.RoomOf(userId)?.Id ?? -1;
 
         private IntimacyLevelItem IntimacyLevelOf(int intimacy)
         {
