@@ -179,5 +179,62 @@ namespace Tests
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
         }
+
+        [Fact]
+        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-room");
+            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
+            other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId) != null));
+
+            UnityEngine.Object.FindObjectOfType<UIRoomView>().OnClickChat();
+            var view = UnityEngine.Object.FindObjectOfType<UIChatView>();
+            Send(view, "room badword");
+            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && RoomChatChannel.Instance.Messages.LastOrDefault()?.Sender.UserId == me.UserId));
+            Assert.Equal(("room *******", ChatType.Room), (other.Received[0].Content, other.Received[0].ChatType));
+
+            Singleton<BlockManager>.Instance.AddBlock(other.UserId);
+            Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            other.Send(new SendChatToRoomMsg { Content = "from a blocked player" });
+            Assert.True(TestHost.Pump(() => other.Received.Count == 2));
+            Send(view, "after");
+            Assert.True(TestHost.Pump(() => RoomChatChannel.Instance.Messages.LastOrDefault()?.Content == "after"));
+            Assert.DoesNotContain(RoomChatChannel.Instance.Messages, m => m.Sender.UserId == other.UserId);
+            Singleton<BlockManager>.Instance.RemoveBlock(other.UserId);
+
+            Assert.Equal(0, RoomManager.Instance.LeaveRoom());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+            Send(view, "anyone?");
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.NotInRoom)));
+            view.Close();
+        }
+
+        [Fact]
+        public void FamilyChatReachesTheFamilyAndIsRefusedWithoutOne()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var family = Singleton<FamilyManager>.Instance;
+            if (family.MyFamily != null && family.LeaveFamily() == 0)
+                Assert.True(TestHost.Pump(() => family.MyFamily == null));
+            var failures = new List<int>();
+            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
+            ChatManager.Instance.OnSendFail += failed;
+            Assert.Equal(0, FamilyChatChannel.Instance.SendMessage("hello family"));
+            Assert.True(TestHost.Pump(() => failures.Count == 1));
+            ChatManager.Instance.OnSendFail -= failed;
+            Assert.Equal(Server.ChatErrorCode.NotInFamily, failures[0]);
+
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Diamond = 1000);
+            Assert.Equal(0, family.CreateFamily("Ch" + me.UserId % 100000));
+            Assert.True(TestHost.Pump(() => family.MyFamily != null));
+            Assert.Equal(0, FamilyChatChannel.Instance.SendMessage("family badword"));
+            Assert.True(TestHost.Pump(() => FamilyChatChannel.Instance.Messages.LastOrDefault()?.Content == "family *******"));
+            Assert.Equal(0, family.LeaveFamily());
+            Assert.True(TestHost.Pump(() => family.MyFamily == null));
+        }
     }
 }
