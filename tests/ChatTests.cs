@@ -236,5 +236,73 @@ namespace Tests
             Assert.Equal(0, family.LeaveFamily());
             Assert.True(TestHost.Pump(() => family.MyFamily == null));
         }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        [Fact]
+        public void FightChatSendsAPhraseAndAnEmojiFromTheFightsChatPanel()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-fight");
+            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null));
+            other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
+            other.Send(new MakeRoomMemberReadyReqMsg());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId)?.State == RoomMemberState.Ready));
+            var before = FightManager.Instance.Controller;
+            Assert.Equal(0, RoomManager.Instance.StartFight());
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller != before && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+            // The panel the fight view starts once its fight is ready.
+            var controller = FightManager.Instance.Controller;
+            var panel = new UnityEngine.GameObject("FightChatPnl").AddComponent<FightChatPnl>();
+            panel.Init(controller);
+            var selector = Field<ChatPhrasesSelector>(panel, "chatPhrasesSelector");
+            var hint = Field<UnityEngine.GameObject>(Field<FightChatThumbFrame>(panel, "_fightChatThumbFrame"), "hint");
+
+            var phrase = new UnityEngine.GameObject("Phrase").AddComponent<Text>();
+            phrase.text = "good game";
+            SetField(selector, "phrases", new[] { phrase });
+            selector.OnClickPhrase(0);
+            var messages = Field<ScrollRect>(panel, "msgScrollView").content;
+            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && messages.childCount == 1));
+            Assert.False(hint.activeSelf);
+            Assert.Equal(("good game", ChatType.Fight), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.Equal(me.NickName + "\u00A0:\u00A0good\u00A0game", messages.GetChild(0).GetComponent<Text>().text);
+
+            var popup = Field<EmojiPopupFrame>(panel, "emojiPopupFrame");
+            var emojis = new[] { "Emoji2", "NoSuchEmoji" }.Select(name =>
+            {
+                var item = new UnityEngine.GameObject(name).AddComponent<EmojiItem>();
+                item.transform.SetParent(popup.transform);
+                SetField(item, "emojiName", name);
+                return item;
+            }).ToList();
+            popup.SetItems();
+            var emojiButton = Field<Toggle>(panel, "_emojiBtn");
+            emojiButton.isOn = true;
+            emojis[1].OnClick();
+            Assert.True(emojiButton.isOn);
+            emojis[0].OnClick();
+            Assert.False(emojiButton.isOn);
+            Assert.True(TestHost.Pump(() => other.Received.Count == 2 && messages.childCount == 2));
+            Assert.Equal("[/cry]", other.Received[1].Content);
+
+            panel.UnInit(controller);
+            UnityEngine.Object.Destroy(panel.gameObject);
+            Assert.Equal(0, controller.Quit());
+            var failures = new List<int>();
+            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
+            ChatManager.Instance.OnSendFail += failed;
+            Assert.Equal(0, FightChatChannel.Instance.SendMessage("still there?"));
+            Assert.True(TestHost.Pump(() => failures.Count == 1));
+            ChatManager.Instance.OnSendFail -= failed;
+            Assert.Equal(Server.ChatErrorCode.NotInFight, failures[0]);
+            if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
+                Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace Server
 
         private void RegisterFightHandlers()
         {
+            FightMembersOf = userId => _fights.TryGetValue(userId, out var fight) ? fight.Contexts.Select(c => c.UserId) : null;
             // The client reports ready once its fight view listens: it is sent the fight's state.
             On<ReportReadyMsg>((session, req) =>
             {
