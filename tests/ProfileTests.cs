@@ -1,5 +1,6 @@
 using System.Linq;
 using AppCore;
+using Common;
 using Models;
 using Xunit;
 
@@ -10,6 +11,7 @@ namespace Tests
     {
         private static T Show<T>(string viewName) where T : UIBaseView
         {
+            ReadySpacePrefabs();
             return (T)UIViewManager.ShowView(viewName);
         }
 
@@ -75,7 +77,6 @@ namespace Tests
         public void AnotherPlayersInfoAndSpaceShowAndHeIsLikedOnceAndReported()
         {
             var me = TestHost.EnterGameAsGuest();
-            ReadySpacePrefabs();
             var name = "Spaced" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
             var other = TestHost.Server.AddPlayer(name);
             var info = Show<UIPlayerInfoView>(UIPlayerInfoView.VIEW_NAME);
@@ -175,6 +176,100 @@ namespace Tests
             Fashion("FashionGirl2").OnChangeValue(true);
             Assert.True(TestHost.Pump(() => me.Fashion == "FashionGirl2" && me.Disguises["RoleGirl"].Fashion == "FashionGirl2"));
             view.Close();
+        }
+
+        private static int _pictures;
+
+        /// <summary>
+        /// Opens the player's own album and adds a new picture from its add slot, the way the platform's picture
+        /// picker answers the slot; the photo the server made of the uploaded image.
+        /// </summary>
+        private static Photo AddPhoto(UIPlayerSpaceView space, Player me)
+        {
+            space.QueryInfo(me.UserId);
+            space.OnClickPhoto(true);
+            var page = space.m_PhotoPage;
+            Assert.True(TestHost.Pump(() => page.m_ItemRoot.transform.childCount == 1 + me.Photos.Count));
+            var slot = page.m_ItemRoot.transform.GetChild(0).GetComponent<UIPhotoItem>();
+            var picture = new UnityEngine.Texture2D(4, 3);
+            picture.SetPixel(0, 0, new UnityEngine.Color(++_pictures / 255f, 0, 0));
+            var ids = me.Photos.Keys.ToList();
+            typeof(UIPhotoItem).GetMethod("OnReadIPictureBytesEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(slot, new object[] { true, picture.EncodeToPNG() });
+            Assert.True(TestHost.Pump(() => me.Photos.Count > ids.Count && page.m_ItemRoot.transform.childCount == 1 + me.Photos.Count));
+            return me.Photos.Values.Single(p => !ids.Contains(p.Id));
+        }
+
+        [Fact]
+        public void APictureIsUploadedToTheAlbumShownLikedOnAnotherPlayersAlbumAndRemoved()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var space = Show<UIPlayerSpaceView>(UIPlayerSpaceView.VIEW_NAME);
+            space.QueryInfo(me.UserId);
+            space.OnClickPhoto(true);
+            var page = space.m_PhotoPage;
+            Assert.True(TestHost.Pump(() => page.m_ItemRoot.transform.childCount == 1 + me.Photos.Count));
+            page.m_ItemRoot.transform.GetChild(0).GetComponent<UIPhotoItem>().OnClickAdd();
+            Assert.Equal(string.Format(Language.CantUsePhoto, Singleton<ScoreManager>.Instance.GetItem(1000).Name), HintUtility.LastHint);
+
+            var photo = AddPhoto(space, me);
+            Assert.Equal(ImageState.Unreview, photo.ImageState);
+            Assert.True(TestHost.Pump(() => page.m_imgRawImage.texture != null && page.m_imgRawImage.texture.width == 4));
+            Assert.True(page.m_pnlSelf.activeSelf);
+            page.OnClickLike();
+            Assert.Equal(Language.LikeSelf, HintUtility.LastHint);
+
+            var other = TestHost.Server.AddPlayer("Album" + System.Guid.NewGuid().ToString("N").Substring(0, 6));
+            TestHost.Server.WithState(s => s.FindPlayer(other).Photos[10000 + other] = new Photo
+            {
+                SyncId = s.NewSyncId(), UserId = other, Id = 10000 + other, ImageName = photo.ImageName, ImageState = ImageState.Reviewed,
+            });
+            page.QueryItems(other);
+            Assert.True(TestHost.Pump(() => page.m_pnlOther.activeSelf && page.m_labLike1.text == "0"));
+            page.OnClickLike();
+            Assert.True(TestHost.Pump(() => page.m_labLike1.text == "1"));
+            Assert.Equal(1, TestHost.Server.WithState(s => s.FindPlayer(other).Photos[10000 + other].LikeCount));
+
+            page.QueryItems(me.UserId);
+            Assert.True(TestHost.Pump(() => page.m_pnlSelf.activeSelf));
+            page.OnClickDelete();
+            Confirm();
+            Assert.True(TestHost.Pump(() => !me.Photos.ContainsKey(photo.Id)));
+            space.Close();
+        }
+
+        [Fact]
+        public void AReviewedPhotoBecomesTheHeadIconDownloadedFromTheServerAndCannotBeRemovedWhileUsed()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var space = Show<UIPlayerSpaceView>(UIPlayerSpaceView.VIEW_NAME);
+            var photo = AddPhoto(space, me);
+            space.Close();
+            var view = Show<UISetHeadIconView>(UISetHeadIconView.VIEW_NAME);
+            var custom = Field<UnityEngine.UI.ScrollRect>(Field<UIHeadIconPnl>(view, "_headIconPnl"), "_customHeadIconScrollRect");
+            view.OnClickSetHeadIcon(true);
+            Assert.True(TestHost.Pump(() => custom.content.childCount == 1 + me.Photos.Values.Count(p => p.ImageState == ImageState.Reviewed)));
+
+            TestHost.Server.ReviewImage(photo.ImageName, true);
+            Assert.True(TestHost.Pump(() => photo.ImageState == ImageState.Reviewed));
+            // Not in the cache any more: the list downloads the small image from the server.
+            var small = Singleton<AppCore.Controllers.ImageController>.Instance.GetSmallImageName(photo.ImageName);
+            System.IO.File.Delete(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "Images", small));
+            view.OnClickSetHeadIcon(true);
+            CustomHeadIconItem item = null;
+            Assert.True(TestHost.Pump(() => (item = Rows<CustomHeadIconItem>(custom).FirstOrDefault(i => Field<Photo>(i, "_photo") == photo)) != null
+                && Field<UnityEngine.UI.RawImage>(item, "m_RawImage").texture?.width == 200));
+            item.OnClick();
+            Assert.True(TestHost.Pump(() => me.HeadIcon == HeadIconHelper.MakePhotoHeadIcon(photo.ImageName)));
+            view.Close();
+
+            space = Show<UIPlayerSpaceView>(UIPlayerSpaceView.VIEW_NAME);
+            space.QueryInfo(me.UserId);
+            space.OnClickPhoto(true);
+            Assert.True(TestHost.Pump(() => space.m_PhotoPage.m_pnlSelf.activeSelf));
+            space.m_PhotoPage.OnClickDelete();
+            Assert.Equal(Language.PhotoUsedByHeadIcon, HintUtility.LastHint);
+            space.Close();
         }
 
         [Fact]

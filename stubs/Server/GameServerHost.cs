@@ -181,6 +181,10 @@ namespace Server
                     Reports.Add(context.Request.Url.Query);
                 body = new byte[0];
             }
+            else
+            {
+                body = ServeImage(context, path);
+            }
 
             context.Response.StatusCode = body != null ? 200 : 404;
             if (body != null)

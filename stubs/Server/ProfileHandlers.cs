@@ -1,11 +1,15 @@
 // Stand-in for the game's servers: the player profile handlers (info, age, signature, settings, hints, likes, complaints, recommended players, head icon and frame, disguises, photos).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using Common;
 using MessagePack;
 using Models;
 using Models.Msgs;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace Server
@@ -86,6 +90,64 @@ namespace Server
                 {
                     SyncId = player.SyncId, PropertyName = nameof(Player.Disguises), Key = defineName, ObjectBytes = MessagePackSerializer.Serialize(disguise),
                 });
+            }
+        }
+
+        /// <summary>
+        /// The uploaded images by name (a small image under its name with "-small").
+        /// </summary>
+        private readonly Dictionary<string, byte[]> _images = new Dictionary<string, byte[]>();
+
+        /// <summary>
+        /// The image endpoints of ImageController: POST /upload {Name, Image, SmallImage, NeedReview} (base64) with a
+        /// logged-in account's Token header keeps the images and answers {ErrorCode, State}, the state Unreview when a
+        /// review is asked; GET /images/{name} gives an image back. Null for no such image or path.
+        /// </summary>
+        private byte[] ServeImage(HttpListenerContext context, string path)
+        {
+            if (path == "/upload" && context.Request.HttpMethod == "POST")
+            {
+                var request = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
+                var name = (string)request["Name"];
+                var state = (bool?)request["NeedReview"] == true ? ImageState.Unreview : ImageState.Reviewed;
+                int code;
+                lock (_lock)
+                {
+                    var token = context.Request.Headers["Token"];
+                    code = string.IsNullOrEmpty(token) || !_state.AccountsById.Values.Any(a => a.Token == token) ? ServerErrorCode.NotLogin
+                        : string.IsNullOrEmpty(name) || string.IsNullOrEmpty((string)request["Image"]) ? ServerErrorCode.InvalidArgument : 0;
+                    if (code == 0)
+                    {
+                        _images[name] = Convert.FromBase64String((string)request["Image"]);
+                        if (!string.IsNullOrEmpty((string)request["SmallImage"]))
+                            _images[name + "-small"] = Convert.FromBase64String((string)request["SmallImage"]);
+                    }
+                }
+                return Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { ErrorCode = code, State = state }));
+            }
+            if (path.StartsWith("/images/", StringComparison.Ordinal))
+            {
+                lock (_lock)
+                    return _images.TryGetValue(Uri.UnescapeDataString(path.Substring("/images/".Length).Trim('/')), out var image) ? image : null;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Reviews an uploaded image: the photos showing it become Reviewed or ReviewFail, synced to their owners (for tests and tools).
+        /// </summary>
+        public void ReviewImage(string imageName, bool passed)
+        {
+            lock (_lock)
+            {
+                foreach (var player in _state.Players.Values)
+                {
+                    foreach (var photo in player.Photos.Values.Where(p => p.ImageName == imageName))
+                    {
+                        photo.ImageState = passed ? ImageState.Reviewed : ImageState.ReviewFail;
+                        SendTo(player.UserId, new ClientSyncUpdateMsg { SyncId = photo.SyncId, PropertyName = nameof(Photo.ImageState), Value = (int)photo.ImageState, Index = -1 });
+                    }
+                }
             }
         }
 
