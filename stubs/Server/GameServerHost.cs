@@ -200,6 +200,7 @@ namespace Server
             config.ImageUrl = BaseUrl + "images/";
             config.UploadImageUrl = BaseUrl + "upload";
             config.ReportOperationUrl = BaseUrl + "report";
+            config.ShareUrl = BaseUrl + "share?code={0}";
             return config;
         }
 
