@@ -181,6 +181,10 @@ namespace Server
                     Reports.Add(context.Request.Url.Query);
                 body = new byte[0];
             }
+            else
+            {
+                body = ServeImage(context, path);
+            }
 
             context.Response.StatusCode = body != null ? 200 : 404;
             if (body != null)
@@ -196,6 +200,7 @@ namespace Server
             config.ImageUrl = BaseUrl + "images/";
             config.UploadImageUrl = BaseUrl + "upload";
             config.ReportOperationUrl = BaseUrl + "report";
+            config.ShareUrl = BaseUrl + "share?code={0}";
             return config;
         }
 
