@@ -48,7 +48,7 @@ namespace Tests
         /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
         /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
         /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
-        /// honour page's two tabs.
+        /// honour page's two tabs; the activity mission row's state sprites and colours and its take button's image.
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -86,6 +86,9 @@ namespace Tests
             achievement.m_labDoneTime.transform.SetParent(done.transform);
             achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
             Children<Toggle>(Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView").m_HonourPage.m_togRoot.transform, 2);
+            var activeMission = Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem");
+            (activeMission.m_BGSprites, activeMission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
+            activeMission.m_btnTake.gameObject.AddComponent<Image>();
         }
 
         [Fact]
@@ -289,6 +292,30 @@ namespace Tests
                 Assert.False(space.m_HonourPage.m_togRoot.activeSelf);
                 space.Close();
             }
+        }
+
+            [Fact]
+        public void TheActivityViewListsTheOpenActivitiesAndTakesAFinishedActivityMissionOnce()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.AddMissionProgress(player.UserId, "ActivityNewbieLogin", 1);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("ActivityNewbieLogin", out var r) && r.State == MissionState.Finished));
+            var coin = ServerCoin(player);
+
+            var view = (UIActiveView)UIViewManager.ShowView(UIActiveView.VIEW_NAME);
+            var listed = view.m_ActiveRoot.GetComponentsInChildren<UIActiveItem>().Select(i => i.m_Define.Name).ToList();
+            Assert.Equal("ActivityNewbie", listed[0]);
+            Assert.DoesNotContain("ActivitySpring", listed);
+            Assert.Equal(view.m_ActiveRoot.GetComponentInChildren<UIActiveItem>().m_Define.OpenDescription, view.m_labTime.text);
+            view.m_MissionRoot.GetComponentsInChildren<UIMissionItem>().Single().OnClickTake();
+            Assert.True(TestHost.Pump(() => player.MissionRecords["ActivityNewbieLogin"].State == MissionState.Taken && player.Coin == coin + 100
+                && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            var row = view.m_MissionRoot.GetComponentsInChildren<UIMissionItem>().Single();
+            Assert.Equal(Language.MissionStateTaken, row.m_labState.text);
+            row.OnClickTake();
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100 || UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME), 300));
+            view.Close();
         }
     }
 }

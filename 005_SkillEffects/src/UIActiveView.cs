@@ -59,6 +59,7 @@ public class UIActiveView : UIBaseView
     /// </summary>
     void OnTakeMissionAward(MissionManager arg1, int Code, MissionDefine define)
     {
+        Waiting.Hide();
         if (Code == (int)ErrorCode.Success)
         {
             UIActiveItem ActiveItem = GetCurActiveItem();

@@ -118,6 +118,7 @@ public class UIMissionView : UIBaseView
 
     private void OnTakeMissionAward(MissionManager arg1, int Code, MissionDefine define)
     {
+        Waiting.Hide();
         // A failed single claim gets no redraw here; the hint was shown when the request was sent.
         if (Code == 0)
         {
