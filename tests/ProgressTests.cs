@@ -48,7 +48,8 @@ namespace Tests
         /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
         /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
         /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
-        /// honour page's two tabs; the activity mission row's state sprites and colours and its take button's image.
+        /// honour page's two tabs; the activity mission row's state sprites and colours and its take button's image; the
+        /// collection book's pages (one chapter: its start page and its award page).
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -89,6 +90,8 @@ namespace Tests
             var activeMission = Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem");
             (activeMission.m_BGSprites, activeMission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
             activeMission.m_btnTake.gameObject.AddComponent<Image>();
+            var book = Prefab<UICollectImageView>("Views/CollectImage/UICollectImageView").m_CIP;
+            (book.m_MinPage, book.m_MaxPage) = (1, 2);
         }
 
         [Fact]
@@ -316,6 +319,39 @@ namespace Tests
             row.OnClickTake();
             Assert.False(TestHost.Pump(() => player.Coin != coin + 100 || UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME), 300));
             view.Close();
+        }
+
+            [Fact]
+        public void AChapterCoversAwardIsOnlyShownUntilAllItsPiecesAreThenTakenOnceFromTheCollectionBook()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var cover = player.ChapterCovers["ChapterCover1"];
+            TestHost.Server.AddChapterElement(player.UserId, "ChapterElement1_1");
+            Assert.True(TestHost.Pump(() => cover.Progress == 1 && player.ChapterElements.ContainsKey("ChapterElement1_1")));
+
+            ((UICollectImageStartView)UIViewManager.ShowView(UICollectImageStartView.VIEW_NAME)).OnClickStart();
+            var book = ((UICollectImageView)UIViewManager.GetInstance().GetView(UICollectImageView.VIEW_NAME)).m_CIP;
+            book.m_Book.OnFlip.AddListener(book.OnFlipEnd);
+            Assert.False(book.m_pnlAward.activeSelf);
+            book.OnClickNext();
+            Assert.True(TestHost.Pump(() => book.m_Book.CurrentPaper == 2 && book.m_pnlAward.activeSelf));
+            Assert.Equal("1/2", book.m_labProcess.text);
+            book.OnClickTakeAward();
+            Assert.True(UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+
+            TestHost.Server.AddChapterElement(player.UserId, "ChapterElement1_2");
+            Assert.True(TestHost.Pump(() => cover.State == ChapterCoverState.Finished));
+            var (coin, diamond) = TestHost.Server.WithState(s => (s.FindPlayer(player.UserId).Coin, s.FindPlayer(player.UserId).Diamond));
+            book.OnClickTakeAward();
+            Assert.True(TestHost.Pump(() => cover.State == ChapterCoverState.Taken && player.Coin == coin + 100 && player.Diamond == diamond + 10
+                && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            book.OnClickTakeAward();
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100, 300));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UICollectImageView.VIEW_NAME);
         }
     }
 }

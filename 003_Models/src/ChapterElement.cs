@@ -7,7 +7,7 @@ namespace Models
 {
     [MessagePackObject]
     [AddINotifyPropertyChangedInterface]
-    public class ChapterElement : IDbSyncObject
+    public class ChapterElement : IDbSyncObject, IClientSyncObject
     {
         // The weaver raises it from every property setter.
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;

@@ -130,7 +130,7 @@ public class UICollectImagePanel : MonoBehaviour
                 // MaxProgress of 0 would give NaN or infinity.
                 process = (float)scheme.Progress / scheme.MaxProgress;
                 m_labProcess.text = string.Format("{0}/{1}", scheme.Progress.ToString(), scheme.MaxProgress.ToString());
-                Misc.SetActive(m_Effect, scheme.State == Models.ChapterCoverState.Taken);
+                Misc.SetActive(m_Effect, scheme.State == Models.ChapterCoverState.Finished);
             }
             else
             {
@@ -161,8 +161,8 @@ public class UICollectImagePanel : MonoBehaviour
     }
 
     /// <summary>
-    /// When the cover is in the Take state this requests the award; in any other state it only
-    /// previews the awards.
+    /// When the cover is Finished (its award not yet taken) this requests the award; in any other
+    /// state it only previews the awards.
     /// </summary>
     public void OnClickTakeAward()
     {
@@ -173,7 +173,7 @@ public class UICollectImagePanel : MonoBehaviour
         Models.ChapterCover scheme;
         if (Me.ChapterCovers.TryGetValue(cover, out scheme))
         {
-            if (scheme.State == Models.ChapterCoverState.Taken)
+            if (scheme.State == Models.ChapterCoverState.Finished)
             {
                 int ErrorCode = Common.Singleton<AppCore.ChapterBook>.Instance.TakeCoverAward(cover);
                 HintUtility.ShowHintAtErrorCode(ErrorCode);

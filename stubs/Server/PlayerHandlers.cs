@@ -87,7 +87,7 @@ namespace Server
             if (!string.IsNullOrEmpty(player.LineCellFace))
                 player.Disguises.Add(player.LineCellFace, NewDisguise(player, player.LineCellFace, DisguiseType.LineCellFace, string.Empty));
             AddStartingCards(player);
-            AddStartingAchievements(player);
+            AddStartingProgress(player);
             // The missions whose progress the client reports itself are watched from the start.
             foreach (var mission in ((JObject)Config.Get("MissionDefines.json")).Properties().Where(m => (string)m.Value["AddProgressType"] != nameof(AddProgressType.None)))
                 player.MissionRecords.Add(mission.Name, new MissionRecord { SyncId = _state.NewSyncId(), UserId = account.UserId, DefineName = mission.Name, State = Enum.Parse<MissionState>((string)mission.Value["State"]) });

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the progress and reward handlers (mail, missions, sign-in, items), answering from the player's state and syncing what changed.
+// Stand-in for the game's servers: the progress and reward handlers (mail, missions, sign-in, items, achievements, chapter covers), answering from the player's state and syncing what changed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -45,6 +45,7 @@ namespace Server
                     AchievementRecords = other?.AchievementRecords.ToDictionary(r => r.Key, r => r.Value) ?? new Dictionary<string, AchievementRecord>(),
                 });
             });
+            On<TakeChapterCoverAwardReqMsg>((session, req) => session.Send(new TakeChapterCoverAwardRspMsg { DefineName = req.DefineName, ErrorCode = TakeChapterCoverAward(session, req.DefineName) }));
             On<TakeVipDailyAwardReqMsg>((session, req) => session.Send(new TakeVipDailyAwardRspMsg { ErrorCode = TakeVipAward(session, false) }));
             On<TakeVipWeeklyAwardReqMsg>((session, req) => session.Send(new TakeVipWeeklyAwardRspMsg { ErrorCode = TakeVipAward(session, true) }));
         }
@@ -77,12 +78,41 @@ namespace Server
         }
 
         /// <summary>
-        /// A new player's achievements: an unfinished record of each AchievementDefines entry.
+        /// A new player's achievements and chapter covers: an unfinished record of each AchievementDefines and
+        /// ChapterCoverDefines entry, a cover's MaxProgress being the count of its ChapterElementDefines.
         /// </summary>
-        private void AddStartingAchievements(Player player)
+        private void AddStartingProgress(Player player)
         {
             foreach (var achievement in (Config.Get("AchievementDefines.json") as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
                 player.AchievementRecords.Add(achievement.Name, new AchievementRecord { SyncId = _state.NewSyncId(), UserId = player.UserId, DefineName = achievement.Name });
+            var elements = (Config.Get("ChapterElementDefines.json") as JObject)?.Properties().ToList() ?? new List<JProperty>();
+            foreach (var cover in (Config.Get("ChapterCoverDefines.json") as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
+                player.ChapterCovers.Add(cover.Name, new ChapterCover { SyncId = _state.NewSyncId(), UserId = player.UserId, DefineName = cover.Name, MaxProgress = elements.Count(e => (string)e.Value["Cover"] == cover.Name) });
+        }
+
+        /// <summary>
+        /// Test hook, as a drop would (a level passed): the player gets a piece of a chapter cover, which counts one
+        /// on the cover; the cover is finished once all its pieces are there.
+        /// </summary>
+        public void AddChapterElement(int userId, string defineName)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                if (player.ChapterElements.ContainsKey(defineName))
+                    return;
+                var element = new ChapterElement { SyncId = _state.NewSyncId(), UserId = userId, DefineName = defineName };
+                player.ChapterElements.Add(defineName, element);
+                SendTo(userId, new ClientSyncStrKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.ChapterElements), Key = defineName, ObjectBytes = MessagePackSerializer.Serialize(element) });
+                var cover = player.ChapterCovers[(string)DefineOf("ChapterElementDefines.json", defineName)["Cover"]];
+                cover.Progress++;
+                SendTo(userId, new ClientSyncUpdateMsg { SyncId = cover.SyncId, PropertyName = nameof(ChapterCover.Progress), Value = cover.Progress, Index = -1 });
+                if (cover.Progress >= cover.MaxProgress && cover.State == ChapterCoverState.Unfinished)
+                {
+                    cover.State = ChapterCoverState.Finished;
+                    SendTo(userId, new ClientSyncUpdateMsg { SyncId = cover.SyncId, PropertyName = nameof(ChapterCover.State), Value = (int)cover.State, Index = -1 });
+                }
+            }
         }
 
         /// <summary>
@@ -700,6 +730,26 @@ namespace Server
             record.State = AchievementState.Taken;
             SyncUpdate(session, record, nameof(AchievementRecord.State), (int)record.State);
             GiveAwards(session, player, define["Awards"].Values<string>());
+            return 0;
+        }
+
+        /// <summary>
+        /// A finished chapter cover's awards (ChapterCoverDefines), once; it is then Taken.
+        /// </summary>
+        private int TakeChapterCoverAward(Session session, string defineName)
+        {
+            var player = _state.FindPlayer(session.UserId);
+            if (player == null)
+                return ServerErrorCode.NotInGame;
+            if (defineName == null || !player.ChapterCovers.TryGetValue(defineName, out var cover))
+                return ServerErrorCode.InvalidArgument;
+            if (cover.State == ChapterCoverState.Taken)
+                return ProgressErrorCode.AlreadyTaken;
+            if (cover.State != ChapterCoverState.Finished)
+                return ProgressErrorCode.NotFinished;
+            cover.State = ChapterCoverState.Taken;
+            SyncUpdate(session, cover, nameof(ChapterCover.State), (int)cover.State);
+            GiveAwards(session, player, DefineOf("ChapterCoverDefines.json", defineName)["Awards"].Values<string>());
             return 0;
         }
 
