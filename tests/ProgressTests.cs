@@ -353,5 +353,22 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UICollectImageView.VIEW_NAME);
         }
+
+            [Fact]
+        public void ABuffTheServerGivesShowsInTheLobbysBufferPanelWithItsTimeLeft()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            // The lobby opens anew, so its panel follows the player's buffs as they are now (a new login replaced them).
+            UIViewManager.HidView(UILobbyView.VIEW_NAME);
+            var panel = Field<UIBufferPlane>(UIViewManager.ShowView(UILobbyView.VIEW_NAME), "m_BufferPanel");
+            TestHost.Server.AddBuff(player.UserId, "LuoPanBuff");
+            Assert.True(TestHost.Pump(() => player.Buffs.ContainsKey("LuoPanBuff") && panel.m_ItemRoot.transform.childCount == 1));
+            var item = panel.m_ItemRoot.GetComponentInChildren<UIBufferItem>();
+            Assert.Same(player.Buffs["LuoPanBuff"], item.m_Buff);
+            var hints = Enumerable.Range(0, 3).Select(late => string.Format(Language.BufferHint, item.m_Buff.Define.DisplayName,
+                TimeSpanExtensions.ToStringWithUnit(System.TimeSpan.FromSeconds(item.m_Buff.RemainingTime - late), true))).ToList();
+            item.OnClick();
+            Assert.Contains(HintUtility.LastHint, hints);
+        }
     }
 }

@@ -9,7 +9,7 @@ namespace Models
 {
     [MessagePackObject]
     [AddINotifyPropertyChangedInterface]
-    public class Buff : IDbSyncObject
+    public class Buff : IDbSyncObject, IClientSyncObject
     {
         // The weaver raises it from every property setter.
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the progress and reward handlers (mail, missions, sign-in, items, achievements, chapter covers), answering from the player's state and syncing what changed.
+// Stand-in for the game's servers: the progress and reward handlers (mail, missions, sign-in, items, buffs, achievements, chapter covers), answering from the player's state and syncing what changed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +129,29 @@ namespace Server
                 record.FinishedTimestamp = UnixTimestamp.Now;
                 foreach (var (name, value) in new (string, object)[] { (nameof(AchievementRecord.Progress), record.Progress), (nameof(AchievementRecord.State), (int)record.State), (nameof(AchievementRecord.FinishedTimestamp), record.FinishedTimestamp) })
                     SendTo(userId, new ClientSyncUpdateMsg { SyncId = record.SyncId, PropertyName = name, Value = value, Index = -1 });
+            }
+        }
+
+        /// <summary>
+        /// Test hook, as a server event would (an item's effect): the player gets a buff of BuffDefines for its Duration
+        /// seconds; a buff held already gets its time again, or more on top while IsDurationOverlapped.
+        /// </summary>
+        public void AddBuff(int userId, string defineName)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                var define = DefineOf("BuffDefines.json", defineName);
+                var now = UnixTimestamp.Now;
+                if (player.Buffs.TryGetValue(defineName, out var buff))
+                {
+                    buff.ExpiredTimestamp = ((bool)define["IsDurationOverlapped"] ? Math.Max(now, buff.ExpiredTimestamp) : now) + (int)define["Duration"];
+                    SendTo(userId, new ClientSyncUpdateMsg { SyncId = buff.SyncId, PropertyName = nameof(Buff.ExpiredTimestamp), Value = buff.ExpiredTimestamp, Index = -1 });
+                    return;
+                }
+                buff = new Buff { SyncId = _state.NewSyncId(), UserId = userId, DefineName = defineName, ExpiredTimestamp = now + (int)define["Duration"] };
+                player.Buffs.Add(defineName, buff);
+                SendTo(userId, new ClientSyncStrKeyDictionaryAddMsg { SyncId = player.SyncId, PropertyName = nameof(Player.Buffs), Key = defineName, ObjectBytes = MessagePackSerializer.Serialize(buff) });
             }
         }
 
