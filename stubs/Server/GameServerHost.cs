@@ -200,7 +200,6 @@ namespace Server
             config.ImageUrl = BaseUrl + "images/";
             config.UploadImageUrl = BaseUrl + "upload";
             config.ReportOperationUrl = BaseUrl + "report";
-            config.ShareUrl = BaseUrl + "share?code={0}";
             return config;
         }
 
