@@ -50,7 +50,8 @@ namespace Tests
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval; the icons of a contest result row's first three places (by place).
+        /// registration's poll interval; the icons of a contest result row's first three places (by place); the
+        /// contest fight view's parts, as the PVP fight view's.
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -75,6 +76,8 @@ namespace Tests
             Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
             typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
+            FightTests.ReadyPrefabs();
+            FightTests.ReadyFightView(Prefab<LineContestFightView>("Views/Fight/" + LineContestFightView.VIEW_NAME));
         }
 
         [Fact]
@@ -313,7 +316,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Started));
         }
 
-        [Fact(Skip = "The contest fight runs through the PVP fight view, whose board and player statuses are not ready on this branch yet (PVP fights work).")]
+        [Fact]
         public void AContestRoundIsFoughtInItsViewAndSettledTillTheContestIsOverOrThePlayerObsoleted()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -322,14 +325,15 @@ namespace Tests
             TestHost.Server.ReadyContest("Contest1", 30);
             TestHost.Server.StartContest("Contest1");
             TestHost.Server.StartContestRound("Contest1");
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
             Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
             Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
             Assert.Single(Object.FindObjectOfType<LineContestFightView>().GetComponentsInChildren<ContestShortRankingItem>(true));
 
             // Alone in the contest, the round's one fight is the final: the contest is over after it.
             TestHost.Server.SettleContestFight((player.UserId, 200));
-            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && !UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.Null(FightManager.Instance.Controller);
             var result = Object.FindObjectOfType<ContestFightResultView>();
             var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
             Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
@@ -343,7 +347,7 @@ namespace Tests
             TestHost.Server.ReadyContest("Contest1", 30);
             TestHost.Server.StartContest("Contest1");
             TestHost.Server.StartContestRound("Contest1");
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
             TestHost.Server.SettleContestFight((player.UserId, -600));
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
             Assert.Equal((true, 400), (contests.IsObsoleted, contests.MyRank.Score));

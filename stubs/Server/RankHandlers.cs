@@ -89,7 +89,7 @@ namespace Server
 
         /// <summary>
         /// Ends the contest fight of the first player named, with the round score each of its players made (none for
-        /// those not named): they are told the result, best score first, and leave the fight; the contest's players
+        /// those not named): they are told the result, best score first, and the fight ends; the contest's players
         /// hear the new ranks and the fights still pending, and after the round's last fight that the round is
         /// finished (for tests and tools).
         /// </summary>
@@ -102,12 +102,13 @@ namespace Server
                 var define = Config.Get("ContestDefines.json")[contest.DefineName];
                 var fight = run.Fights.Find(f => f.Contains(scores[0].userId));
                 run.Fights.Remove(fight);
-                var results = fight.Select((userId, union) => (userId, union, score: scores.FirstOrDefault(s => s.userId == userId).score))
+                var played = _fights[fight[0]];
+                var results = fight.Select(userId => (userId, score: scores.FirstOrDefault(s => s.userId == userId).score))
                     .OrderByDescending(s => s.score).ThenBy(s => s.userId)
                     .Select((s, i) => new ContestSettleInfo
                     {
                         UserId = s.userId,
-                        Union = s.union + 1,
+                        Union = played.ContextOf(s.userId).Union,
                         Ranking = i + 1,
                         Score = s.score,
                         ContestScore = run.Scores[s.userId] += s.score,
@@ -116,15 +117,18 @@ namespace Server
                 var settle = new NotifyContestSettleMsg
                 {
                     WinnerUnion = results[0].Union,
-                    FightId = _ranks.NewFightId(),
+                    SpentTime = DateTime.UtcNow - played.StartTime,
+                    FightId = played.Id,
+                    RaceRecord = _ranks.LineGridRaces.TryGetValue(played.Data.LineGridName, out var race) ? race : null,
                     Results = results,
-                    MapName = (string)define["MapName"],
+                    MapName = played.MapName,
                     BattleEnded = true,
                 };
                 foreach (var userId in fight)
                 {
+                    _fights.Remove(userId);
                     SendTo(userId, settle);
-                    SendTo(userId, new NotifyQuitFightMsg());
+                    SendTo(userId, new NotifyQuitFightMsg { MapName = played.MapName });
                 }
                 var ranks = ContestRanks(run, define);
                 foreach (var userId in PlayersOf(contest))

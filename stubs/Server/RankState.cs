@@ -21,7 +21,6 @@ namespace Server
     public class RankState
     {
         private long _nextContestId = 1;
-        private long _nextFightId = 1;
 
         /// <summary>The record of each line grid (by define name): its fastest player.</summary>
         public Dictionary<string, LineGridRace> LineGridRaces { get; } = new Dictionary<string, LineGridRace>();
@@ -43,8 +42,6 @@ namespace Server
         public Dictionary<Contest, ContestRun> Runs { get; } = new Dictionary<Contest, ContestRun>();
 
         public long NewContestId() => _nextContestId++;
-
-        public long NewFightId() => _nextFightId++;
     }
 
     /// <summary>
