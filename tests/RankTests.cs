@@ -330,6 +330,15 @@ namespace Tests
             Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
             Assert.Single(Object.FindObjectOfType<LineContestFightView>().GetComponentsInChildren<ContestShortRankingItem>(true));
 
+            // Entering the game again, as a reconnect does, restores the contest with its round and ranks and
+            // returns to its fight.
+            var (registered, controller) = (contests.RegisteredContest, FightManager.Instance.Controller);
+            var players = Singleton<PlayerController>.Instance;
+            Assert.Equal(0, players.EnterGame(players.ServerName));
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != registered && UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)
+                && FightManager.Instance.Controller != controller && FightManager.Instance.Controller?.MyContext != null));
+            Assert.Equal((1, 1, 1000), (contests.RoundNumber, contests.Ranks.Count, contests.MyRank.Score));
+
             // Alone in the contest, the round's one fight is the final: the contest is over after it.
             TestHost.Server.SettleContestFight((player.UserId, 200));
             Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && !UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));

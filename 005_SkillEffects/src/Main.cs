@@ -100,8 +100,8 @@ public static partial class Main
         Singleton<ReportAddMissionProgressController>.Instance.Init();
         Singleton<ChatController>.Instance.Init();
         StartRooms();
-        StartFights();
         StartContests();
+        StartFights();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
