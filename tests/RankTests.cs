@@ -4,6 +4,7 @@ using AppCore;
 using AppCore.Controllers;
 using Common;
 using Models;
+using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using UI.View;
@@ -364,6 +365,54 @@ namespace Tests
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME)));
             Assert.Equal(Language.ContestRegist, Object.FindObjectOfType<UIContestRegistView>().m_labBtn.text);
             UIViewManager.HidView(UIContestRegistView.VIEW_NAME);
+        }
+
+        [Fact]
+        public void ARoundFinishesWithItsLastFightAndTheNextRoundClosesTheResult()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var contests = RegisterForContest(player);
+            var others = Enumerable.Range(0, 4).Select(i => new FamilyTests.OtherPlayer()).ToList();
+            var finished = 0;
+            System.Action<ContestManager> onFinished = m => finished++;
+            contests.OnNotifyRoundFinished += onFinished;
+            try
+            {
+                foreach (var other in others)
+                {
+                    TestHost.Server.AddContestPresent(other.UserId, 1);
+                    other.Ask<GetContestPresentRspMsg>(new GetContestPresentReqMsg());
+                    Assert.Equal(0, other.Ask<RegisterContestRspMsg>(new RegisterContestReqMsg { DefineName = "Contest1" }).ErrorCode);
+                }
+                TestHost.Server.ReadyContest("Contest1", 30);
+                TestHost.Server.StartContest("Contest1");
+                // Five players: a fight of four (mine) and one of the fifth.
+                TestHost.Server.StartContestRound("Contest1");
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
+                Assert.Equal(5, contests.Ranks.Count);
+
+                TestHost.Server.SettleContestFight((player.UserId, 200));
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && contests.PendingFightCount == 1));
+                Assert.Equal(0, finished);
+                TestHost.Server.SettleContestFight((others[3].UserId, 100));
+                Assert.True(TestHost.Pump(() => finished == 1));
+                Assert.Equal((false, false, 1), (contests.IsOver, contests.IsObsoleted, contests.MyRank.Place));
+                Assert.True(UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME));
+
+                TestHost.Server.StartContestRound("Contest1");
+                Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && contests.RoundNumber == 2
+                    && UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
+                TestHost.Server.SettleContestFight((player.UserId, 0));
+                TestHost.Server.SettleContestFight((others[3].UserId, 0));
+                Assert.True(TestHost.Pump(() => finished == 2));
+                UIViewManager.HidView(ContestFightResultView.VIEW_NAME);
+            }
+            finally
+            {
+                contests.OnNotifyRoundFinished -= onFinished;
+                others.ForEach(o => o.Dispose());
+            }
         }
 
         [Fact]
