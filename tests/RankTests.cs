@@ -1,20 +1,35 @@
 using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// Leaderboards, growth and line-grid races, run from their screens.
+    /// Leaderboards, growth, line-grid races and contests, run from their screens.
     /// </summary>
     [Collection(ClientCollection.Name)]
-    public class RankTests
+    public class RankTests : System.IDisposable
     {
+        /// <summary>
+        /// A test leaves no started contest behind for the next one: it is closed.
+        /// </summary>
+        public void Dispose()
+        {
+            var contests = Singleton<ContestManager>.Instance;
+            if (contests.RegisteredContest?.State == ContestState.Started)
+            {
+                TestHost.Server.EndContest(contests.RegisteredContest.DefineName);
+                TestHost.Pump(() => contests.RegisteredContest == null);
+            }
+        }
+
         private static T Prefab<T>(string path) where T : Component
         {
             return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
@@ -35,7 +50,7 @@ namespace Tests
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval.
+        /// registration's poll interval; the icons of a contest result row's first three places (by place).
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -58,6 +73,8 @@ namespace Tests
             grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
             grow.m_Point = Children<UIGrowPoint>(grow, 2);
             Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
+            typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
         }
 
         [Fact]
@@ -260,6 +277,80 @@ namespace Tests
             TestHost.Server.StartContest("Contest1");
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && contests.RegisteredContest.State == ContestState.Started));
             UIViewManager.HidView(UIContestListView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Registers for Contest1, paid with a contest present of its price.
+        /// </summary>
+        private static ContestManager RegisterForContest(Player player)
+        {
+            var contests = Singleton<ContestManager>.Instance;
+            TestHost.Server.AddContestPresent(player.UserId, 1);
+            contests.GetRegisteringContests(ContestType.Challenge);
+            contests.GetContestPresent();
+            contests.RegisterContest("Contest1");
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != null));
+            return contests;
+        }
+
+        [Fact]
+        public void AContestRegistrationIsRestoredOnEnteringTheGameAgain()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var contests = RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Ready));
+            var before = contests.RegisteredContest;
+
+            var players = Singleton<PlayerController>.Instance;
+            Assert.Equal(0, players.EnterGame(players.ServerName));
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != before));
+            Assert.Equal((before.Id, ContestState.Ready, "Contest1", 500), (contests.RegisteredContest.Id, contests.RegisteredContest.State, contests.LastRegisteredContestDefineName, contests.ObsoleteScore));
+            Assert.InRange(contests.ReadyCountDown.Seconds, 1, 30);
+
+            // The restored contest, not the one it replaced, follows the server's changes.
+            TestHost.Server.StartContest("Contest1");
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Started));
+        }
+
+        [Fact(Skip = "The contest fight runs through the PVP fight view, whose board and player statuses are not ready on this branch yet (PVP fights work).")]
+        public void AContestRoundIsFoughtInItsViewAndSettledTillTheContestIsOverOrThePlayerObsoleted()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var contests = RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            TestHost.Server.StartContest("Contest1");
+            TestHost.Server.StartContestRound("Contest1");
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
+            Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
+            Assert.Single(Object.FindObjectOfType<LineContestFightView>().GetComponentsInChildren<ContestShortRankingItem>(true));
+
+            // Alone in the contest, the round's one fight is the final: the contest is over after it.
+            TestHost.Server.SettleContestFight((player.UserId, 200));
+            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            var result = Object.FindObjectOfType<ContestFightResultView>();
+            var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
+            Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
+            Assert.Equal((1200, 0, false), (contests.MyRank.Score, contests.PendingFightCount, contests.IsObsoleted));
+            Assert.Null(contests.RegisteredContest);
+            result.OnClickBackToLobby();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+
+            // Under the obsolete score the player is obsoleted, and may register for the next contest.
+            RegisterForContest(player);
+            TestHost.Server.ReadyContest("Contest1", 30);
+            TestHost.Server.StartContest("Contest1");
+            TestHost.Server.StartContestRound("Contest1");
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            TestHost.Server.SettleContestFight((player.UserId, -600));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            Assert.Equal((true, 400), (contests.IsObsoleted, contests.MyRank.Score));
+            Object.FindObjectOfType<ContestObsoletedView>().OnClickRegisterNextRound();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME)));
+            Assert.Equal(Language.ContestRegist, Object.FindObjectOfType<UIContestRegistView>().m_labBtn.text);
+            UIViewManager.HidView(UIContestRegistView.VIEW_NAME);
         }
 
         [Fact]

@@ -4,8 +4,9 @@ using Common;
 using Models;
 
 /// <summary>
-/// The fight views open when a fight starts or is returned to: the view bound to the controller
-/// FightManager built for the map.
+/// The fight views open when a fight starts or is returned to (after each entry into the game,
+/// the player returns to the fight he is still in): the view bound to the controller FightManager
+/// built for the map.
 /// </summary>
 public static partial class Main
 {
@@ -20,6 +21,13 @@ public static partial class Main
                 ShowFightView(sender.Controller);
             }
         };
+        Singleton<PlayerController>.Instance.OnEnterGame += (sender, errorCode) =>
+        {
+            if (errorCode == ErrorCode.Success)
+            {
+                fights.ReturnFight();
+            }
+        };
     }
 
     private static void ShowFightView(IFightController controller)
@@ -27,7 +35,11 @@ public static partial class Main
         Waiting.Hide();
         if (controller is TraditionalPVPFightController)
         {
-            UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
+            // A contest's fight has its own view, with the contest's ranks. A view left open by a
+            // dropped connection listens to the stopped controller: it opens anew on the returned one.
+            var view = controller.Map.GameMode == GameMode.Contest ? LineContestFightView.VIEW_NAME : LinePVPFightView.VIEW_NAME;
+            UIViewManager.HidView(view);
+            UIViewManager.ShowView(view);
         }
     }
 }
