@@ -83,19 +83,11 @@ namespace Tests
         /// </summary>
         internal static void ReadyPrefabs()
         {
-            var view = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/UILinePVPFightView").GetComponent<LinePVPFightView>();
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(view) == null)
-                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
-            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
-            Deepen(view.gameObject);
+            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME })
+                ReadyFightView(AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<BasePvpFightView>());
             // A row's buttons sit in containers of their own (the row hides those).
             var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);
             foreach (var name in new[] { "giveLikeBtn", "addFriendBtn", "reportCheaterBtn" })
@@ -106,6 +98,19 @@ namespace Tests
             }
             foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
                 Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
+        }
+
+        private static void ReadyFightView(BasePvpFightView view)
+        {
+            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (panel.GetValue(view) == null)
+                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
+            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
+            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
+            Deepen(view.gameObject);
         }
 
         /// <summary>

@@ -106,6 +106,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// A fresh player's choice starts the guide fight in its own view, which refuses quitting; skipping it ends
+        /// the fight as a win, completes the disguise guide and leaves for taking the default role.
+        /// </summary>
+        [Fact]
+        public void GuideFightStartsAndIsSkipped()
+        {
+            TestHost.EnterGameAsGuest();
+            var choice = (UISetOldHandGuideView)UIViewManager.ShowView(UISetOldHandGuideView.VIEW_NAME);
+            choice.OnClickFresh();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME)));
+            Assert.IsType<AppCore.Controllers.GuidePVPFightController>(FightManager.Instance.Controller);
+
+            Object.FindObjectOfType<UIGuideFightView>().OnClickQuitFight();
+            Assert.Equal(Language.QuitGuideFightHint, HintUtility.LastHint);
+            Assert.True(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+
+            new SkipGuideFight().Skip(GuideManager.Instance, default);
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null && UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME)));
+            Assert.False(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+            Assert.True(GuideManager.Instance.GuideIsComplete("Default_Disguise0"));
+            UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
+            UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+        }
+
+        /// <summary>
         /// The notice board shows the live config's notices, one tab each, the first at once; a tab with no notice
         /// leaves the text.
         /// </summary>

@@ -33,7 +33,11 @@ public static partial class Main
     private static void ShowFightView(IFightController controller)
     {
         Waiting.Hide();
-        if (controller is TraditionalPVPFightController)
+        if (controller is GuidePVPFightController)
+        {
+            UIViewManager.ShowView(UIGuideFightView.VIEW_NAME);
+        }
+        else if (controller is TraditionalPVPFightController)
         {
             // A contest's fight has its own view, with the contest's ranks. A view left open by a
             // dropped connection listens to the stopped controller: it opens anew on the returned one.

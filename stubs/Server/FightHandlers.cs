@@ -236,6 +236,19 @@ namespace Server
                         WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = rows,
                     });
                     break;
+                case "PvpGuide":
+                    SendToFight(fight, new NotifyGuideFightSettleMsg
+                    {
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true,
+                    });
+                    // A guide fight has no result view to quit it from: its player leaves with the settle.
+                    foreach (var userId in fight.UserIds)
+                    {
+                        _fights.Remove(userId);
+                        SendTo(userId, new NotifyQuitFightMsg { MapName = fight.MapName });
+                    }
+                    fight.UserIds.Clear();
+                    break;
                 default:
                     SendToFight(fight, new NotifyRoomModeSettleMsg
                     {

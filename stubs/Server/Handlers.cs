@@ -20,6 +20,7 @@ namespace Server
             RegisterRoomHandlers();
             RegisterFightHandlers();
             RegisterRankHandlers();
+            RegisterGuideHandlers();
         }
     }
 }
