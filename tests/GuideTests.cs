@@ -324,10 +324,10 @@ namespace Tests
 
         /// <summary>
         /// The survey button shows while its mission is finished, its award taken or not, and hides before; a click
-        /// opens the live config's survey and marks it read.
+        /// opens the live config's survey and marks it read. The lobby's group button opens the live config's group.
         /// </summary>
         [Fact]
-        public void SurveyButtonFollowsItsMission()
+        public void SurveyAndGroupLinksOpen()
         {
             var player = TestHost.EnterGameAsGuest();
             var go = new GameObject("btnSurvey");
@@ -350,6 +350,11 @@ namespace Tests
                 survey.OnClickSurvey();
                 Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
                 Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+
+                var lobby = Object.FindObjectOfType<UILobbyView>();
+                Assert.True(((Button)Field(lobby, typeof(UILobbyView), "_btnQQ")).gameObject.activeSelf);
+                lobby.OnClickQQ();
+                Assert.Equal(LiveController.Instance.ClientConfig.JoinQQGroupUrl, EngineHost.OpenedUrls[^1]);
             }
             finally
             {
