@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
 using Models.Msgs;
@@ -138,11 +139,7 @@ namespace Tests
         public void NoticeBoardShowsTheConfigNotices()
         {
             TestHost.EnterGameAsGuest();
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
-            if (template.m_togPage.Length == 0)
-                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Toggle>(template, "tog" + i)).ToArray();
-            foreach (var tog in template.m_togPage.Where(t => t.GetComponentInChildren<Text>(true) == null))
-                Child<Text>(tog, "lab");
+            ReadyNoticeBoard();
             Object.FindObjectOfType<UILobbyView>().OnClickNotice();
             var board = Object.FindObjectOfType<UINoticeBoardView>();
             var notices = LiveController.Instance.ClientConfig.GameNotices;
@@ -155,6 +152,44 @@ namespace Tests
             board.OnTog2Change(true);
             Assert.Equal(notices[1].Content, board.m_Text.text);
             UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// A game notice the player has not seen opens the notice board when he enters the game, once.
+        /// </summary>
+        [Fact]
+        public void ANewGameNoticeOpensTheBoardOnce()
+        {
+            TestHost.EnterGameAsGuest();
+            ReadyNoticeBoard();
+            LiveController.Instance.ClientConfig.GameNoticeId = PlayerPrefs.GetInt("GameNoticeId") + 1;
+            var players = PlayerController.Instance;
+            var entered = 0;
+            System.Action<PlayerController, int> onEnter = (sender, code) => entered++;
+            players.OnEnterGame += onEnter;
+            try
+            {
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 1 && UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME)));
+                UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 2));
+                Assert.False(UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME));
+            }
+            finally
+            {
+                players.OnEnterGame -= onEnter;
+            }
+        }
+
+        /// <summary>
+        /// The notice board's five tabs, a label each.
+        /// </summary>
+        private static void ReadyNoticeBoard()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
+            if (template.m_togPage.Length == 0)
+                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Text>(Child<Toggle>(template, "tog" + i), "lab").transform.parent.GetComponent<Toggle>()).ToArray();
         }
 
         /// <summary>

@@ -292,6 +292,12 @@ public static partial class Main
         else
         {
             UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+            // A game notice not shown yet (or one always shown) opens the notice board over the lobby.
+            if (Singleton<LiveController>.Instance.CheckShowGameNotice())
+            {
+                UIViewManager.ShowView(UINoticeBoardView.VIEW_NAME);
+                Singleton<LiveController>.Instance.EnsureShowGameNotice();
+            }
         }
     }
 
