@@ -79,7 +79,8 @@ namespace Tests
 
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers and the parts nested deeper than placeholders.
+        /// progress bars, the result rows' button containers, the skill icon's way and the parts nested deeper than
+        /// placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -106,6 +107,9 @@ namespace Tests
             }
             foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
                 Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
+            // A skill's flying icon goes from the attacker's status to the target's.
+            foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
+                typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
         }
 
         /// <summary>
@@ -312,6 +316,38 @@ namespace Tests
             finally
             {
                 choose.Close();
+            }
+        }
+
+        [Fact]
+        public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwice()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                var skill = Controller.MyPropsSkills.Values.Single();
+                var panel = (PVPPropsOperationPnl)typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                var button = panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == skill);
+                var answers = new List<int>();
+                Action<IFightController, int, AppCore.PropsSkills.BasePropsSkill> onFire = (c, code, s) => answers.Add(code);
+                Controller.OnFirePropsSkillRsp += onFire;
+
+                button.OnClick();
+                Assert.True(TestHost.Pump(() => answers.Count == 1 && Controller.MyLineGrid.DestroyedCellsCount == 2 && skill.SkillData.FiredCount == 1));
+                Assert.Equal(0, answers[0]);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyFireSkillToCellsMsg>().Any(m => m.SkillEntityId == skill.Id && m.Cells.Count == 2)));
+
+                button.OnClick();
+                Assert.True(TestHost.Pump(() => answers.Count == 2));
+                Controller.OnFirePropsSkillRsp -= onFire;
+                Assert.Equal(1108, answers[1]);
+                Assert.Equal(ErrorCode.ToString(1108), HintUtility.LastHint);
+                Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+            }
+            finally
+            {
+                LeaveFight();
             }
         }
     }

@@ -44,6 +44,7 @@ namespace Server
                 session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
+            On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
             On<QuitFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
@@ -109,6 +110,15 @@ namespace Server
                     Nickname = _state.FindPlayer(userIds[union - 1])?.NickName,
                     PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
                 });
+                // A props map gives each player its additional skills, to be fired once.
+                if (map.Value<bool>("IsPropsMode"))
+                {
+                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>())
+                    {
+                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[union - 1], DefineName = defineName, MaxCanFireCount = 1 };
+                        fight.Data.Contexts[union - 1].PropsSkillsStatus.Add(skill.SyncId, skill);
+                    }
+                }
             }
             foreach (var userId in userIds)
             {
@@ -166,16 +176,52 @@ namespace Server
             start.Injure();
             end.Injure();
             grid.ConnectLineCells(session.UserId, start, end);
-            context.ErasedCellsCount += 2;
-            foreach (var cell in new[] { start, end })
+            CellsHit(fight, context, new[] { start, end });
+            SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
+            if (grid.DestroyableCellsCount == 0)
+                Settle(fight, context.Union);
+        }
+
+        /// <summary>
+        /// A skill fired at pairs of the player's own cells (the bomb): each cell is destroyed.
+        /// </summary>
+        private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
+        {
+            _fights.TryGetValue(session.UserId, out var fight);
+            var context = fight?.ContextOf(session.UserId);
+            PropsSkillStatus skill = null;
+            context?.PropsSkillsStatus.TryGetValue(req.SkillEntityId, out skill);
+            ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
+            var cells = req.CellsId?.SelectMany(pair => new[] { grid?.GetCell(pair.StartCellId), grid?.GetCell(pair.EndCellId) }).ToList();
+            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
+                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp
+                : cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked) ? FightErrorCode.CellNotChoosable : 0;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+
+            skill.FiredCount++;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
+            foreach (var cell in cells)
+                cell.Injure(cell.HP, true);
+            CellsHit(fight, context, cells);
+            SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            if (grid.DestroyableCellsCount == 0)
+                Settle(fight, context.Union);
+        }
+
+        /// <summary>
+        /// Tells the fight's players the cells' new HP and state and what the player has erased.
+        /// </summary>
+        private void CellsHit(Fight fight, PVPFightContext context, IList<ILineCell> cells)
+        {
+            foreach (var cell in cells)
             {
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.HP), Value = cell.HP, Index = -1 });
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.State), Value = (int)cell.State, Index = -1 });
             }
+            context.ErasedCellsCount += cells.Count(c => c.IsEmpty);
             SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.ErasedCellsCount), Value = context.ErasedCellsCount, Index = -1 });
-            SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
-            if (grid.DestroyableCellsCount == 0)
-                Settle(fight, context.Union);
         }
 
         /// <summary>

@@ -14,6 +14,8 @@ namespace Server
         public const int CellNotChoosable = 15013;
         /// <summary>Two cells that are no pair or have no path of at most two turns.</summary>
         public const int CannotConnect = 15014;
+        /// <summary>A skill the player has not, or has fired as often as it may.</summary>
+        public const int SkillUsedUp = 1108;
     }
 
     /// <summary>
