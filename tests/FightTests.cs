@@ -350,5 +350,25 @@ namespace Tests
                 LeaveFight();
             }
         }
+
+        [Fact]
+        public void ABoardLeftWithNoLinkingPairIsReportedAndReshuffledWhileItWaits()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other, "RoomStones");
+            try
+            {
+                var grid = Controller.MyLineGrid;
+                Connect(view, grid.GetCell(0, 0), grid.GetCell(0, 1));
+                // The reshuffle locks the board; the board left without a pair suggests the reshuffle skill.
+                Assert.True(TestHost.Pump(() => !view.MyCheckerboard.CellCtrller.Operable && HintUtility.LastHint == Language.SuggestUseChongLieProps));
+                Assert.True(Controller.MyContext.SilenceDeadline > DateTime.Now);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyStalemateChongLieMsg>().Any(m => m.Union == Controller.MyContext.Union)));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
     }
 }

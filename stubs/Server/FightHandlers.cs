@@ -19,6 +19,11 @@ namespace Server
 
         private long _lastFightId;
 
+        /// <summary>
+        /// How long a reshuffled board takes no move.
+        /// </summary>
+        private const long ChongLieJinShouDurationMs = 3000;
+
         private void RegisterFightHandlers()
         {
             FightMembersOf = userId => _fights.TryGetValue(userId, out var fight) ? fight.UserIds.ToList() : null;
@@ -42,6 +47,19 @@ namespace Server
             {
                 _fights.TryGetValue(session.UserId, out var fight);
                 session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
+            });
+            // A board left with no pair that links is reshuffled, and its players' moves wait for the reshuffle.
+            On<ReportStalemateMsg>((session, req) =>
+            {
+                if (!_fights.TryGetValue(session.UserId, out var fight) || !fight.Battling || !fight.Data.LineGrids.TryGetValue(req.Union, out var grid) || !grid.IsStalemate())
+                    return;
+                var exchanges = new List<LineCellPositionExchangeInfo>();
+                Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
+                grid.OnCellsExchangePos += onExchange;
+                grid.ChongLiePVP();
+                grid.OnCellsExchangePos -= onExchange;
+                SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
+                SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);

@@ -318,7 +318,7 @@ namespace Server
             {
                 var copy = (JObject)row.DeepClone();
                 if (map != null)
-                    copy.Merge(map);
+                    copy.Merge(map, new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
                 map = copy;
             }
             return map;
