@@ -79,8 +79,8 @@ namespace Tests
 
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers, the skill icon's way and the parts nested deeper than
-        /// placeholders.
+        /// progress bars, the result rows' button containers, the spectators' small boards, the skill icon's way and
+        /// the parts nested deeper than placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -107,6 +107,10 @@ namespace Tests
             }
             foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
                 Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
+            var spectate = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UISpectateView.VIEW_NAME);
+            typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
+            Deepen(spectate);
             // A skill's flying icon goes from the attacker's status to the target's.
             foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
                 typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
@@ -122,9 +126,10 @@ namespace Tests
                 Controller.Quit();
                 Assert.True(TestHost.Pump(() => Controller == null));
             }
-            foreach (var name in new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME })
+            var views = new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME, UISpectateView.VIEW_NAME };
+            foreach (var name in views)
                 UIViewManager.HidView(name);
-            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME) && !UIViewManager.ViewIsShow(SoloModeFightResultView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => !views.Any(UIViewManager.ViewIsShow)));
         }
 
         /// <summary>
@@ -364,6 +369,42 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => !view.MyCheckerboard.CellCtrller.Operable && HintUtility.LastHint == Language.SuggestUseChongLieProps));
                 Assert.True(Controller.MyContext.SilenceDeadline > DateTime.Now);
                 Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyStalemateChongLieMsg>().Any(m => m.Union == Controller.MyContext.Union)));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void WhoClearsHisBoardInARaceWatchesTheOtherUntilTheEnd()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other, "RoomRace");
+            try
+            {
+                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
+                {
+                    Connect(view, pair[0], pair[1]);
+                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
+                }
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                Assert.True(result.IsWinner);
+                Assert.False(Controller.MyContext.BattleEnded);
+
+                result.OnClickSpectate();
+                var spectate = ShownView<UISpectateView>(UISpectateView.VIEW_NAME);
+                Assert.Equal(other.UserId, spectate.MyCheckerboard.FightContext.UserId);
+                other.Send(new ReportReadyMsg());
+                Assert.True(TestHost.Pump(() => other.Received.OfType<PVPRestoreSyncDataMsg>().Any()));
+                var data = other.Received.OfType<PVPRestoreSyncDataMsg>().First().Data;
+                var hisGrid = data.LineGrids[data.Contexts.Single(c => c.UserId == other.UserId).Union];
+                foreach (var pair in ((IEnumerable<ILineCell>)hisGrid).GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
+                    other.Send(new ConnectLineCellReqMsg { StartCellId = pair[0].Id, EndCellId = pair[1].Id });
+                Assert.True(TestHost.Pump(() => Controller.MyContext.BattleEnded && spectate.MyCheckerboard.CellCtrller.Items.All(i => !i.gameObject.activeSelf)));
+
+                spectate.OnClickQuitFightWithoutHint();
+                Assert.True(TestHost.Pump(() => Controller == null && !UIViewManager.ViewIsShow(UISpectateView.VIEW_NAME)));
             }
             finally
             {

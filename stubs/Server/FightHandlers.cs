@@ -197,7 +197,7 @@ namespace Server
             CellsHit(fight, context, new[] { start, end });
             SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
             if (grid.DestroyableCellsCount == 0)
-                Settle(fight, context.Union);
+                BoardCleared(fight, context);
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace Server
             CellsHit(fight, context, cells);
             SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
             if (grid.DestroyableCellsCount == 0)
-                Settle(fight, context.Union);
+                BoardCleared(fight, context);
         }
 
         /// <summary>
@@ -246,18 +246,47 @@ namespace Server
         /// Ends the battle for everyone: the union that won (-1: none), each player's result in the settle notice of
         /// the map's mode. The players stay in the fight until they quit it.
         /// </summary>
+        /// <summary>
+        /// A props fight ends with the first board cleared. A race (no props) settles each player who clears his board
+        /// (the first one wins), who may watch the others, and ends when no board is left to clear.
+        /// </summary>
+        private void BoardCleared(Fight fight, PVPFightContext context)
+        {
+            if (fight.Map.Value<bool>("IsPropsMode"))
+            {
+                Settle(fight, context.Union);
+                return;
+            }
+            fight.ClearedUnions.Add(context.Union);
+            context.CompletedBattle = true;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.CompletedBattle), Value = true, Index = -1 });
+            if (fight.Data.Contexts.All(c => fight.ClearedUnions.Contains(c.Union) || fight.Escaped.Contains(c.UserId)))
+                Settle(fight, fight.ClearedUnions[0]);
+            else
+                SendSettle(fight, fight.ClearedUnions[0], context.UserId);
+        }
+
         private void Settle(Fight fight, int winnerUnion)
         {
             fight.Data.StateId = PVPFightStateId.BattleSettleState;
-            var spent = DateTime.UtcNow - fight.StartTime;
             foreach (var context in fight.Data.Contexts)
             {
-                context.CompletedBattle = context.Union == winnerUnion;
+                context.CompletedBattle = context.CompletedBattle || context.Union == winnerUnion;
                 context.BattleEnded = true;
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.CompletedBattle), Value = context.CompletedBattle, Index = -1 });
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.BattleEnded), Value = true, Index = -1 });
             }
             SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
+            SendSettle(fight, winnerUnion, 0);
+        }
+
+        /// <summary>
+        /// The settle notice of the map's mode, for one player (targetUserId) or, with 0, for all at the battle's end.
+        /// </summary>
+        private void SendSettle(Fight fight, int winnerUnion, int targetUserId)
+        {
+            var spent = DateTime.UtcNow - fight.StartTime;
+            var ended = fight.Ended;
 
             var results = fight.Data.Contexts.Select(c =>
             {
@@ -286,7 +315,7 @@ namespace Server
                 case "Fun":
                     SendToFight(fight, new NotifyFunModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = Rows<FunModeSettleInfo>(),
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = Rows<FunModeSettleInfo>(),
                     });
                     break;
                 case "Competition":
@@ -297,13 +326,13 @@ namespace Server
                     }).ToList();
                     SendToFight(fight, new NotifyCompetitionModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = rows,
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = rows,
                     });
                     break;
                 default:
                     SendToFight(fight, new NotifyRoomModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = results,
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = results,
                     });
                     break;
             }

@@ -30,6 +30,8 @@ namespace Server
         public PVPRestoreFightSyncData Data { get; set; }
         public DateTime StartTime { get; set; }
         public HashSet<int> Escaped { get; } = new HashSet<int>();
+        /// <summary>The unions whose board is cleared, first first (a race's).</summary>
+        public List<int> ClearedUnions { get; } = new List<int>();
         /// <summary>The players still in it (the result view's close takes them out).</summary>
         public HashSet<int> UserIds { get; } = new HashSet<int>();
 
