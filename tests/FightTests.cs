@@ -16,7 +16,7 @@ namespace Tests
         {
             TestHost.EnterGameAsGuest();
             TestHost.Server.NotifyAll(new NotifyStartFightMsg { MapName = "Room1V1" });
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME) && FightManager.Instance.Controller != null));
             Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
         }
     }

@@ -1,8 +1,10 @@
 using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
+using Models.Interface;
 using UnityEngine;
 using Xunit;
 
@@ -52,6 +54,58 @@ namespace Tests
             var buy = Template<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
             SetField(buy, "_goodsCategory", "PvePassiveProps");
             SetField(buy, "_goodsItemResPath", "Views/PVE/PFBPassiveSkillPropsGoodsItem");
+            var fight = Template<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
+            SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
+            SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
+            SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
+            SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
+            var pass = Template<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
+            SetField(pass, "_awardItemResPath", "Views/PVE/PFBPveDropAwardItem");
+            SetField(pass, "_stars", Enumerable.Range(0, 3).Select(i => new GameObject("star" + i)).ToArray());
+            Field<UnityEngine.UI.Text>(Template<AppCore.UIPveDropAwardItem>("Views/PVE/PFBPveDropAwardItem"), "_amount").gameObject.AddComponent<UIDropCoinText>().m_Ani.clip = new AnimationClip();
+        }
+
+        /// <summary>
+        /// Starts the level from its preview, as the player does, skipping the story lines shown before and at
+        /// the start of the fight, until its battle runs.
+        /// </summary>
+        private static PVEFightController StartLevel(string levelName)
+        {
+            // A fight another test left running is quit first, its view closed: a player plays one fight at a time
+            // (a PVP view whose fight never got its data throws as it closes, once it has let go of the fight).
+            if (FightManager.Instance.Controller != null)
+            {
+                try
+                {
+                    UIViewManager.HidView(LinePVPFightView.VIEW_NAME);
+                }
+                catch (System.NullReferenceException)
+                {
+                }
+                FightManager.Instance.Controller?.Quit();
+                Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null));
+            }
+            var preview = (UIPveLevelAwardPreviewView)UIViewManager.ShowView(UIPveLevelAwardPreviewView.VIEW_NAME);
+            preview.CustomAction(PVEChapterManager.Instance.GetLevelByName(levelName));
+            preview.OnClickStartFight();
+            Assert.True(TestHost.Pump(() =>
+            {
+                SkipStory();
+                return FightManager.Instance.Controller is PVEFightController c && c.StateId == PVEFightStateId.ChuZhiState;
+            }));
+            return (PVEFightController)FightManager.Instance.Controller;
+        }
+
+        private static void SkipStory()
+        {
+            var story = UnityEngine.Object.FindObjectOfType<UIStoryLineView>();
+            if (story != null && story.State == UIBaseView.ShowState.Show)
+                story.OnClickSkip();
+        }
+
+        private static void Click(LinePVEFightV2View view, ILineCell cell)
+        {
+            view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint).OnClick();
         }
 
         private static void CloseViews(params string[] names)
@@ -105,6 +159,79 @@ namespace Tests
             boost.OnClickUse(true);
             Assert.Equal(new[] { "UpgradeDeckProps" }, Field<System.Collections.Generic.List<string>>(preview, "_passiveSkillPropsList"));
             CloseViews(UIPveLevelAwardPreviewView.VIEW_NAME, UIChoosePVEMapView.VIEW_NAME);
+        }
+    
+        [Fact]
+        public void ALevelIsPlayedFromItsStoryThroughScoreComboAndBombToItsPassWithStarsAndRecord()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var ctrller = StartLevel("PVE1_1");
+            var view = UnityEngine.Object.FindObjectOfType<LinePVEFightV2View>();
+            var context = (PVEFightContext)ctrller.MyContext;
+            var target = context.TargetCellsCompleteCount.Values.Single();
+            Assert.Equal(new[] { "Story1_1Start", "Story1_1Middle" }, PlayerSettings.Instance.Settings.PlayedStoryLine.Intersect(new[] { "Story1_1Start", "Story1_1Middle" }).ToArray());
+
+            // Two cells of one card: the score, the combo and the target follow, and the score earns the bomb.
+            var cells = ctrller.MyLineGrid.Cast<ILineCell>().ToList();
+            var pair = cells.Where(c => c.CardDefineName == cells[0].CardDefineName).ToList();
+            Click(view, pair[0]);
+            Click(view, pair[1]);
+            Assert.True(TestHost.Pump(() => context.CanUseBomb));
+            Assert.Equal(20, context.Score);
+            Assert.Equal(1, context.MaxComboCount);
+            Assert.Equal(2, target.Count);
+
+            // The bomb on a cell takes off its pair: the board is clear and the targets reached, so the level passes.
+            var stars = player.TotalPVEStar - (player.PVELevelRecords.TryGetValue("PVE1_1", out var record) ? record.Star : 0);
+            var bomb = Field<PveBombGettingProgress>(view, "_pveBombGettingProgress");
+            bomb.OnClickBomb();
+            Click(view, cells.First(c => !pair.Contains(c)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIPVEPassLevelV2View") && player.LastPassedPVELevelName == "PVE1_1"));
+            Assert.Equal(4, target.Count);
+            var pass = UnityEngine.Object.FindObjectOfType<AppCore.UIPVEPassLevelV2View>();
+            Assert.True(TestHost.Pump(() => Field<UnityEngine.UI.ScrollRect>(pass, "_awardList").content.childCount > 0));
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null));
+            Assert.True(TestHost.Pump(() => { SkipStory(); return PlayerSettings.Instance.Settings.PlayedStoryLine.Contains("Story1_1End"); }));
+            Assert.Equal(3, player.PVELevelRecords["PVE1_1"].Star);
+            Assert.Equal("PVE1_2", player.LastPVELevelName);
+            Assert.Equal(stars + 3, player.TotalPVEStar);
+            CloseViews("UIPVEPassLevelV2View", LinePVEFightV2View.VIEW_NAME);
+        }
+
+        [Fact]
+        public void WhenTheTimeIsUpARebirthIsBoughtForDiamondsButNotWithoutThemAndDecliningFailsTheLevel()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var ctrller = StartLevel("PVE1_1");
+            var stars = player.TotalPVEStar;
+            TestHost.Server.GrantCurrency(player.UserId, 0, -player.Diamond);
+            Assert.True(TestHost.Pump(() => player.Diamond == 0));
+            TestHost.Server.EndPveFightTime(player.UserId);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIPVEBuyRebornDialogView.VIEW_NAME)));
+
+            // Without diamonds the rebirth is refused and offered still; with them it gives the time again.
+            var dialog = UnityEngine.Object.FindObjectOfType<UIPVEBuyRebornDialogView>();
+            dialog.OnClickBuy();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6)));
+            Assert.True(UIViewManager.ViewIsShow(UIPVEBuyRebornDialogView.VIEW_NAME));
+            TestHost.Server.GrantCurrency(player.UserId, 0, 10);
+            Assert.True(TestHost.Pump(() => player.Diamond == 10));
+            dialog.OnClickBuy();
+            Assert.True(TestHost.Pump(() => ctrller.StateId == PVEFightStateId.ChuZhiState && !UIViewManager.ViewIsShow(UIPVEBuyRebornDialogView.VIEW_NAME)));
+            Assert.Equal(0, player.Diamond);
+
+            // Declined, the level fails: the fail view shows the level and its score, and the record stays.
+            TestHost.Server.EndPveFightTime(player.UserId);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIPVEBuyRebornDialogView.VIEW_NAME)));
+            UnityEngine.Object.FindObjectOfType<UIPVEBuyRebornDialogView>().OnClickCancel();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIPVEFailToPassLevelView.VIEW_NAME) && FightManager.Instance.Controller == null));
+            var fail = UnityEngine.Object.FindObjectOfType<UIPVEFailToPassLevelView>();
+            Assert.Equal("第一章 1-1", Field<UnityEngine.UI.Text>(fail, "_title").text);
+            Assert.Equal("0", Field<UnityEngine.UI.Text>(fail, "_score").text);
+            Assert.Equal(stars, player.TotalPVEStar);
+            CloseViews(UIPVEFailToPassLevelView.VIEW_NAME, LinePVEFightV2View.VIEW_NAME);
         }
     }
 }

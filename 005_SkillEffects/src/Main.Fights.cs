@@ -29,5 +29,9 @@ public static partial class Main
         {
             UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
         }
+        else if (controller is PVEFightController)
+        {
+            UIViewManager.ShowView(LinePVEFightV2View.VIEW_NAME);
+        }
     }
 }

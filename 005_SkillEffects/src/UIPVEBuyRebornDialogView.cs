@@ -4,7 +4,7 @@ using Models.Msgs;
 
 /// <summary>
 /// Offered when a PVE fight runs out (BuyRebornCountdownState): buy a rebirth and play on, or
-/// give up; the view closes on the server's answer.
+/// give up; the view closes once the server takes the answer.
 /// </summary>
 public class UIPVEBuyRebornDialogView : UIBaseView
 {
@@ -35,6 +35,9 @@ public class UIPVEBuyRebornDialogView : UIBaseView
     private void OnPVEBuyRebornRsp(FightManager fightManager, PVEBuyRebornRspMsg msg)
     {
         HintUtility.ShowHintAtErrorCode(msg.ErrorCode);
-        Close();
+        if (msg.ErrorCode == 0)
+        {
+            Close();
+        }
     }
 }

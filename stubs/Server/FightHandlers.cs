@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Models;
+using Common;
 using Models.Msgs;
 
 namespace Server
@@ -57,7 +58,7 @@ namespace Server
                 var grid = LineGrid.Create();
                 grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new UnionIds { First = (union + 1) * 1000 });
                 data.LineGrids.Add(union, grid);
-                data.Contexts.Add(new PVPFightContext { UserId = userIds[union], Union = union, Nickname = _state.FindPlayer(userIds[union])?.NickName });
+                data.Contexts.Add(new PVPFightContext { UserId = userIds[union], Union = union, Nickname = _state.FindPlayer(userIds[union])?.NickName, PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>() });
             }
             foreach (var userId in userIds)
             {

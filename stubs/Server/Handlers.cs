@@ -19,6 +19,7 @@ namespace Server
             RegisterRoomHandlers();
             RegisterFightHandlers();
             RegisterRankHandlers();
+            RegisterPveHandlers();
         }
     }
 }
