@@ -233,5 +233,46 @@ namespace Tests
             Assert.Equal(stars, player.TotalPVEStar);
             CloseViews(UIPVEFailToPassLevelView.VIEW_NAME, LinePVEFightV2View.VIEW_NAME);
         }
+
+        [Fact]
+        public void AStartWithoutPowerIsRefusedAndTwoCellsOfDifferentCardsDoNotConnectTillTheFightIsQuit()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var power = TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power);
+            TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power = 0);
+            try
+            {
+                var preview = (UIPveLevelAwardPreviewView)UIViewManager.ShowView(UIPveLevelAwardPreviewView.VIEW_NAME);
+                preview.CustomAction(PVEChapterManager.Instance.GetLevelByName("PVE1_1"));
+                preview.OnClickStartFight();
+                Assert.True(TestHost.Pump(() => { SkipStory(); return HintUtility.LastHint == ErrorCode.ToString(1502); }));
+                Assert.False(FightManager.Instance.Controller is PVEFightController);
+                Assert.False(UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME));
+            }
+            finally
+            {
+                TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power = power);
+            }
+
+            var ctrller = StartLevel("PVE1_1");
+            var view = UnityEngine.Object.FindObjectOfType<LinePVEFightV2View>();
+            var cells = ctrller.MyLineGrid.Cast<ILineCell>().ToList();
+            int? code = null;
+            System.Action<IFightController, int> onConnect = (c, e) => code = e;
+            ctrller.OnConnectLineCell += onConnect;
+            Click(view, cells[0]);
+            Click(view, cells.First(c => c.CardDefineName != cells[0].CardDefineName));
+            Assert.True(TestHost.Pump(() => code != null));
+            ctrller.OnConnectLineCell -= onConnect;
+            Assert.Equal(15014, code);
+            Assert.Equal(0, ((PVEFightContext)ctrller.MyContext).Score);
+            Assert.DoesNotContain(cells, c => c.IsEmpty);
+
+            view.OnClickQuitFight();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null && !UIViewManager.ViewIsShow(LinePVEFightV2View.VIEW_NAME)));
+        }
     }
 }

@@ -5,13 +5,22 @@ using Models;
 
 /// <summary>
 /// The fight views open when a fight starts or is returned to: the view bound to the controller
-/// FightManager built for the map.
+/// FightManager built for the map; a refused start shows its hint.
 /// </summary>
 public static partial class Main
 {
     private static void StartFights()
     {
         var fights = Singleton<FightManager>.Instance;
+        // A start the server refuses (a PVE level's power, say) ends the wait with its hint.
+        fights.OnStartFight += (sender, errorCode, mapName) =>
+        {
+            if (errorCode != ErrorCode.Success)
+            {
+                Waiting.Hide();
+                HintUtility.ShowHintAtErrorCode(errorCode);
+            }
+        };
         fights.OnNotifyStartFight += sender => ShowFightView(sender.Controller);
         fights.OnReturnFight += (sender, errorCode) =>
         {
