@@ -6,13 +6,22 @@ using Models;
 /// <summary>
 /// The fight views open when a fight starts or is returned to (after each entry into the game,
 /// the player returns to the fight he is still in): the view bound to the controller FightManager
-/// built for the map.
+/// built for the map; a refused start shows its hint.
 /// </summary>
 public static partial class Main
 {
     private static void StartFights()
     {
         var fights = Singleton<FightManager>.Instance;
+        // A start the server refuses (a PVE level's power, say) ends the wait with its hint.
+        fights.OnStartFight += (sender, errorCode, mapName) =>
+        {
+            if (errorCode != ErrorCode.Success)
+            {
+                Waiting.Hide();
+                HintUtility.ShowHintAtErrorCode(errorCode);
+            }
+        };
         fights.OnNotifyStartFight += sender => ShowFightView(sender.Controller);
         fights.OnReturnFight += (sender, errorCode) =>
         {
@@ -44,6 +53,10 @@ public static partial class Main
             var view = controller.Map.GameMode == GameMode.Contest ? LineContestFightView.VIEW_NAME : LinePVPFightView.VIEW_NAME;
             UIViewManager.HidView(view);
             UIViewManager.ShowView(view);
+        }
+        else if (controller is PVEFightController)
+        {
+            UIViewManager.ShowView(LinePVEFightV2View.VIEW_NAME);
         }
     }
 }

@@ -21,6 +21,7 @@ namespace Server
             RegisterFightHandlers();
             RegisterRankHandlers();
             RegisterGuideHandlers();
+            RegisterPveHandlers();
         }
     }
 }
