@@ -103,9 +103,6 @@ namespace Tests
             typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
             Deepen(spectate);
-            // A skill's flying icon goes from the attacker's status to the target's.
-            foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
-                typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
         }
 
         private static void ReadyFightView(BasePvpFightView view)
@@ -119,6 +116,9 @@ namespace Tests
             typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
             Deepen(view.gameObject);
+            // A skill's flying icon goes from the attacker's status to the target's.
+            foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
+                typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
         }
 
         /// <summary>
