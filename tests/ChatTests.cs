@@ -180,16 +180,24 @@ namespace Tests
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
         }
 
-        [Fact]
-        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        /// <summary>
+        /// A room of mine (its view open) that the other player joined.
+        /// </summary>
+        private static void MakeRoomWith(OtherPlayer other)
         {
-            var me = TestHost.EnterGameAsGuest();
-            using var other = new OtherPlayer("chat-room");
             typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
             other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId) != null));
+        }
+
+        [Fact]
+        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-room");
+            MakeRoomWith(other);
 
             UnityEngine.Object.FindObjectOfType<UIRoomView>().OnClickChat();
             var view = UnityEngine.Object.FindObjectOfType<UIChatView>();
@@ -247,12 +255,9 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-fight");
-            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
-            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null));
-            other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
+            MakeRoomWith(other);
             other.Send(new MakeRoomMemberReadyReqMsg());
-            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId)?.State == RoomMemberState.Ready));
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId).State == RoomMemberState.Ready));
             var before = FightManager.Instance.Controller;
             Assert.Equal(0, RoomManager.Instance.StartFight());
             Assert.True(TestHost.Pump(() => FightManager.Instance.Controller != before && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
