@@ -221,6 +221,20 @@ namespace Tests
             view.Close();
         }
 
+        /// <summary>
+        /// The error code of the SendChatFailMsg that answers a send to the channel.
+        /// </summary>
+        private static int RefusedCode(IChatChannel channel, string text)
+        {
+            var failures = new List<int>();
+            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
+            ChatManager.Instance.OnSendFail += failed;
+            Assert.Equal(0, channel.SendMessage(text));
+            Assert.True(TestHost.Pump(() => failures.Count == 1));
+            ChatManager.Instance.OnSendFail -= failed;
+            return failures[0];
+        }
+
         [Fact]
         public void FamilyChatReachesTheFamilyAndIsRefusedWithoutOne()
         {
@@ -228,13 +242,7 @@ namespace Tests
             var family = Singleton<FamilyManager>.Instance;
             if (family.MyFamily != null && family.LeaveFamily() == 0)
                 Assert.True(TestHost.Pump(() => family.MyFamily == null));
-            var failures = new List<int>();
-            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
-            ChatManager.Instance.OnSendFail += failed;
-            Assert.Equal(0, FamilyChatChannel.Instance.SendMessage("hello family"));
-            Assert.True(TestHost.Pump(() => failures.Count == 1));
-            ChatManager.Instance.OnSendFail -= failed;
-            Assert.Equal(Server.ChatErrorCode.NotInFamily, failures[0]);
+            Assert.Equal(Server.ChatErrorCode.NotInFamily, RefusedCode(FamilyChatChannel.Instance, "hello family"));
 
             TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Diamond = 1000);
             Assert.Equal(0, family.CreateFamily("Ch" + me.UserId % 100000));
@@ -299,13 +307,7 @@ namespace Tests
             panel.UnInit(controller);
             UnityEngine.Object.Destroy(panel.gameObject);
             Assert.Equal(0, controller.Quit());
-            var failures = new List<int>();
-            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
-            ChatManager.Instance.OnSendFail += failed;
-            Assert.Equal(0, FightChatChannel.Instance.SendMessage("still there?"));
-            Assert.True(TestHost.Pump(() => failures.Count == 1));
-            ChatManager.Instance.OnSendFail -= failed;
-            Assert.Equal(Server.ChatErrorCode.NotInFight, failures[0]);
+            Assert.Equal(Server.ChatErrorCode.NotInFight, RefusedCode(FightChatChannel.Instance, "still there?"));
             if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
                 Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
         }
