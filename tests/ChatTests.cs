@@ -311,5 +311,38 @@ namespace Tests
             if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
                 Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
         }
+
+        [Fact]
+        public void AMessageIsLeftFromThePlayerInfoViewWithinTheSentTimesForThatPlayer()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("board-send-" + me.UserId);
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(other.UserId);
+            Assert.True(TestHost.Pump(() => Field<PlayerInfo>(info, "m_PlayerInfo")?.UserId == other.UserId));
+            var everyone = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").MaxMessageBoardEveryoneSentTimes;
+            for (var sent = 0; sent < everyone; sent++)
+            {
+                info.OnClickOfflineMessage();
+                var view = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+                if (sent > 0)
+                    Assert.Equal((everyone - sent).ToString(), view.m_labCount.text);
+                view.m_edtText.text = "hi badword";
+                view.OnClickSend();
+                Assert.Equal("hi *******", view.m_edtText.text);
+                Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME)));
+            }
+            Assert.Equal(everyone, TestHost.Server.WithState(s => TestHost.Server.ChatState.BoardOf(other.UserId).Count));
+
+            info.OnClickOfflineMessage();
+            var refused = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+            Assert.Equal("0", refused.m_labCount.text);
+            refused.m_edtText.text = "once more";
+            refused.OnClickSend();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardSentTimesUsedUp)));
+            Assert.True(UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME));
+            refused.Close();
+            info.Close();
+        }
     }
 }
