@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriends()
+        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriendsNorInvite()
         {
             using var other = new OtherPlayer();
             var view = ShowFriendView();
@@ -188,12 +188,20 @@ namespace Tests
             Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
             other.Send(new AddFriendReqMsg { FriendId = _meId });
             Assert.NotEqual(0, other.Got<AddFriendRspMsg>().ErrorCode);
+            var invites = new List<RoomInviteInfo>();
+            Action<RoomManager, RoomInviteInfo> invited = (m, info) => invites.Add(info);
+            RoomManager.Instance.OnNotifyInvitedBy += invited;
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            other.Send(new InviteRoomReqMsg { InvitedUserId = _meId, Union = -1, Index = -1 });
+            Assert.Equal(0, other.Got<InviteRoomRspMsg>().ErrorCode);
 
             view.OnClickRefreshBlackList(true);
             var row = Rows<UIBlockItem>(Field<ScrollRect>(view, "_listBlockView")).Single(r => r.Block.BlockId == other.UserId);
             Assert.Equal(other.NickName, row.Block.Info.NickName);
             row.OnClickRemove();
             Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            RoomManager.Instance.OnNotifyInvitedBy -= invited;
+            Assert.Empty(invites);
         }
 
         private static UIFriendItem Row(UIFriendView view, int friendId)
