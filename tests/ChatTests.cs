@@ -58,11 +58,24 @@ namespace Tests
             return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
         }
 
-        private static UIChatView OpenChat(UIChatView.ChatViewType type, long targetId)
+        /// <summary>
+        /// The chat view the lobby opens on the world channel.
+        /// </summary>
+        private static UIChatView OpenWorldChat()
         {
-            var view = (UIChatView)UIViewManager.ShowView(UIChatView.VIEW_NAME);
-            view.SetType(type, targetId);
-            return view;
+            UnityEngine.Object.FindObjectOfType<UILobbyView>().OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
+        }
+
+        /// <summary>
+        /// The chat view a player's info view opens on a private chat with him.
+        /// </summary>
+        private static UIChatView OpenChatWith(int userId)
+        {
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(userId);
+            info.OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
         }
 
         private static void Send(UIChatView view, string text)
@@ -76,7 +89,7 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-world");
-            var view = OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            var view = OpenWorldChat();
 
             Send(view, " ");
             Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
@@ -94,13 +107,13 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-private");
-            OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            OpenWorldChat();
             other.Send(new SendChatToPlayerMsg { ReceiverId = me.UserId, Content = "hello" });
             var session = PrivateChatChannel.Instance.GetSession(other.UserId);
             Assert.True(TestHost.Pump(() => session.UnreadMsgCount == 1));
             Assert.True(PrivateChatChannel.Instance.UnreadMsgCount >= 1);
 
-            var view = OpenChat(UIChatView.ChatViewType.cvtFriend, other.UserId);
+            var view = OpenChatWith(other.UserId);
             Assert.Equal(0, session.UnreadMsgCount);
             Assert.Equal(1, Field<ScrollRect>(view, "_messageList").content.childCount);
             Send(view, "hi back");
