@@ -272,12 +272,8 @@ namespace Tests
             Assert.True(TestHost.Pump(() => FriendOf(other.UserId).Intimacy == 150));
             Assert.Equal(150, other.Got<NotifyFriendIntimacyChangedMsg>().Intimacy);
 
-            var hinted = new List<int>();
-            Action<FriendManager, Friend> hint = (m, f) => hinted.Add(f.FriendId);
-            FriendManager.Instance.OnNotifyFriendOnlineHint += hint;
             other.Send(new EnterGameReqMsg());
-            Assert.True(TestHost.Pump(() => hinted.Contains(other.UserId) && FriendOf(other.UserId).Info.IsOnline));
-            FriendManager.Instance.OnNotifyFriendOnlineHint -= hint;
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
 
             var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
             if (intimacy.m_btnLevelItems.Length == 0)

@@ -101,6 +101,7 @@ public static partial class Main
         Singleton<ChatController>.Instance.Init();
         StartRooms();
         StartFights();
+        StartFriends();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
