@@ -150,7 +150,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheMessageBoardIsWrittenReadPinnedClearedAndLikedFromThePlayerSpace()
+        public void TheMessageBoardIsWrittenReadPinnedClearedPagedAndLikedFromThePlayerSpace()
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("board-" + me.UserId);
@@ -175,6 +175,11 @@ namespace Tests
             page.OnClickDeleteAll();
             Confirm();
             Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
+            var more = new UnityEngine.GameObject("More").AddComponent<UIOffineMessageMore>();
+            more.m_UserId = me.UserId;
+            more.OnClickMore();
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop));
+            UnityEngine.Object.Destroy(more.gameObject);
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
 
