@@ -58,11 +58,24 @@ namespace Tests
             return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
         }
 
-        private static UIChatView OpenChat(UIChatView.ChatViewType type, long targetId)
+        /// <summary>
+        /// The chat view the lobby opens on the world channel.
+        /// </summary>
+        private static UIChatView OpenWorldChat()
         {
-            var view = (UIChatView)UIViewManager.ShowView(UIChatView.VIEW_NAME);
-            view.SetType(type, targetId);
-            return view;
+            UnityEngine.Object.FindObjectOfType<UILobbyView>().OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
+        }
+
+        /// <summary>
+        /// The chat view a player's info view opens on a private chat with him.
+        /// </summary>
+        private static UIChatView OpenChatWith(int userId)
+        {
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(userId);
+            info.OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
         }
 
         private static void Send(UIChatView view, string text)
@@ -76,7 +89,7 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-world");
-            var view = OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            var view = OpenWorldChat();
 
             Send(view, " ");
             Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
@@ -94,13 +107,13 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-private");
-            OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            OpenWorldChat();
             other.Send(new SendChatToPlayerMsg { ReceiverId = me.UserId, Content = "hello" });
             var session = PrivateChatChannel.Instance.GetSession(other.UserId);
             Assert.True(TestHost.Pump(() => session.UnreadMsgCount == 1));
             Assert.True(PrivateChatChannel.Instance.UnreadMsgCount >= 1);
 
-            var view = OpenChat(UIChatView.ChatViewType.cvtFriend, other.UserId);
+            var view = OpenChatWith(other.UserId);
             Assert.Equal(0, session.UnreadMsgCount);
             Assert.Equal(1, Field<ScrollRect>(view, "_messageList").content.childCount);
             Send(view, "hi back");
@@ -138,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheMessageBoardIsWrittenReadPinnedClearedAndLikedFromThePlayerSpace()
+        public void TheMessageBoardIsWrittenReadPinnedClearedPagedAndLikedFromThePlayerSpace()
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("board-" + me.UserId);
@@ -163,6 +176,11 @@ namespace Tests
             page.OnClickDeleteAll();
             Confirm();
             Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
+            var more = new UnityEngine.GameObject("More").AddComponent<UIOffineMessageMore>();
+            more.m_UserId = me.UserId;
+            more.OnClickMore();
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop));
+            UnityEngine.Object.Destroy(more.gameObject);
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
 
@@ -181,16 +199,24 @@ namespace Tests
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
         }
 
-        [Fact]
-        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        /// <summary>
+        /// A room of mine (its view open) that the other player joined.
+        /// </summary>
+        private static void MakeRoomWith(OtherPlayer other)
         {
-            var me = TestHost.EnterGameAsGuest();
-            using var other = new OtherPlayer("chat-room");
             typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
             other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId) != null));
+        }
+
+        [Fact]
+        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-room");
+            MakeRoomWith(other);
 
             UnityEngine.Object.FindObjectOfType<UIRoomView>().OnClickChat();
             var view = UnityEngine.Object.FindObjectOfType<UIChatView>();
@@ -214,6 +240,20 @@ namespace Tests
             view.Close();
         }
 
+        /// <summary>
+        /// The error code of the SendChatFailMsg that answers a send to the channel.
+        /// </summary>
+        private static int RefusedCode(IChatChannel channel, string text)
+        {
+            var failures = new List<int>();
+            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
+            ChatManager.Instance.OnSendFail += failed;
+            Assert.Equal(0, channel.SendMessage(text));
+            Assert.True(TestHost.Pump(() => failures.Count == 1));
+            ChatManager.Instance.OnSendFail -= failed;
+            return failures[0];
+        }
+
         [Fact]
         public void FamilyChatReachesTheFamilyAndIsRefusedWithoutOne()
         {
@@ -221,13 +261,7 @@ namespace Tests
             var family = Singleton<FamilyManager>.Instance;
             if (family.MyFamily != null && family.LeaveFamily() == 0)
                 Assert.True(TestHost.Pump(() => family.MyFamily == null));
-            var failures = new List<int>();
-            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
-            ChatManager.Instance.OnSendFail += failed;
-            Assert.Equal(0, FamilyChatChannel.Instance.SendMessage("hello family"));
-            Assert.True(TestHost.Pump(() => failures.Count == 1));
-            ChatManager.Instance.OnSendFail -= failed;
-            Assert.Equal(Server.ChatErrorCode.NotInFamily, failures[0]);
+            Assert.Equal(Server.ChatErrorCode.NotInFamily, RefusedCode(FamilyChatChannel.Instance, "hello family"));
 
             TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Diamond = 1000);
             Assert.Equal(0, family.CreateFamily("Ch" + me.UserId % 100000));
@@ -248,12 +282,9 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-fight");
-            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
-            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null));
-            other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
+            MakeRoomWith(other);
             other.Send(new MakeRoomMemberReadyReqMsg());
-            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId)?.State == RoomMemberState.Ready));
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId).State == RoomMemberState.Ready));
             var before = FightManager.Instance.Controller;
             Assert.Equal(0, RoomManager.Instance.StartFight());
             Assert.True(TestHost.Pump(() => FightManager.Instance.Controller != before && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
@@ -295,15 +326,42 @@ namespace Tests
             panel.UnInit(controller);
             UnityEngine.Object.Destroy(panel.gameObject);
             Assert.Equal(0, controller.Quit());
-            var failures = new List<int>();
-            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
-            ChatManager.Instance.OnSendFail += failed;
-            Assert.Equal(0, FightChatChannel.Instance.SendMessage("still there?"));
-            Assert.True(TestHost.Pump(() => failures.Count == 1));
-            ChatManager.Instance.OnSendFail -= failed;
-            Assert.Equal(Server.ChatErrorCode.NotInFight, failures[0]);
+            Assert.Equal(Server.ChatErrorCode.NotInFight, RefusedCode(FightChatChannel.Instance, "still there?"));
             if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
                 Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+        }
+
+        [Fact]
+        public void AMessageIsLeftFromThePlayerInfoViewWithinTheSentTimesForThatPlayer()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("board-send-" + me.UserId);
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(other.UserId);
+            Assert.True(TestHost.Pump(() => Field<PlayerInfo>(info, "m_PlayerInfo")?.UserId == other.UserId));
+            var everyone = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").MaxMessageBoardEveryoneSentTimes;
+            for (var sent = 0; sent < everyone; sent++)
+            {
+                info.OnClickOfflineMessage();
+                var view = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+                if (sent > 0)
+                    Assert.Equal((everyone - sent).ToString(), view.m_labCount.text);
+                view.m_edtText.text = "hi badword";
+                view.OnClickSend();
+                Assert.Equal("hi *******", view.m_edtText.text);
+                Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME)));
+            }
+            Assert.Equal(everyone, TestHost.Server.WithState(s => TestHost.Server.ChatState.BoardOf(other.UserId).Count));
+
+            info.OnClickOfflineMessage();
+            var refused = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+            Assert.Equal("0", refused.m_labCount.text);
+            refused.m_edtText.text = "once more";
+            refused.OnClickSend();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardSentTimesUsedUp)));
+            Assert.True(UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME));
+            refused.Close();
+            info.Close();
         }
     }
 }

@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriends()
+        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriendsNorInvite()
         {
             using var other = new OtherPlayer();
             var view = ShowFriendView();
@@ -188,12 +188,20 @@ namespace Tests
             Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
             other.Send(new AddFriendReqMsg { FriendId = _meId });
             Assert.NotEqual(0, other.Got<AddFriendRspMsg>().ErrorCode);
+            var invites = new List<RoomInviteInfo>();
+            Action<RoomManager, RoomInviteInfo> invited = (m, info) => invites.Add(info);
+            RoomManager.Instance.OnNotifyInvitedBy += invited;
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            other.Send(new InviteRoomReqMsg { InvitedUserId = _meId, Union = -1, Index = -1 });
+            Assert.Equal(0, other.Got<InviteRoomRspMsg>().ErrorCode);
 
             view.OnClickRefreshBlackList(true);
             var row = Rows<UIBlockItem>(Field<ScrollRect>(view, "_listBlockView")).Single(r => r.Block.BlockId == other.UserId);
             Assert.Equal(other.NickName, row.Block.Info.NickName);
             row.OnClickRemove();
             Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            RoomManager.Instance.OnNotifyInvitedBy -= invited;
+            Assert.Empty(invites);
         }
 
         private static UIFriendItem Row(UIFriendView view, int friendId)
@@ -264,12 +272,8 @@ namespace Tests
             Assert.True(TestHost.Pump(() => FriendOf(other.UserId).Intimacy == 150));
             Assert.Equal(150, other.Got<NotifyFriendIntimacyChangedMsg>().Intimacy);
 
-            var hinted = new List<int>();
-            Action<FriendManager, Friend> hint = (m, f) => hinted.Add(f.FriendId);
-            FriendManager.Instance.OnNotifyFriendOnlineHint += hint;
             other.Send(new EnterGameReqMsg());
-            Assert.True(TestHost.Pump(() => hinted.Contains(other.UserId) && FriendOf(other.UserId).Info.IsOnline));
-            FriendManager.Instance.OnNotifyFriendOnlineHint -= hint;
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
 
             var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
             if (intimacy.m_btnLevelItems.Length == 0)

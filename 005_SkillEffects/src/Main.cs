@@ -102,6 +102,7 @@ public static partial class Main
         StartRooms();
         StartFights();
         StartContests();
+        StartFriends();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
