@@ -2,11 +2,9 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using Common;
-using Timer = Common.Timer;
 using AppCore;
 using System;
 using Models;
-using static Tool.CanvasHelper;
 
 /// <summary>
 /// Shows the player's power as text, a refill countdown and a fill fraction against the configured
