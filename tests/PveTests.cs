@@ -196,7 +196,12 @@ namespace Tests
             Assert.Equal(3, player.PVELevelRecords["PVE1_1"].Star);
             Assert.Equal("PVE1_2", player.LastPVELevelName);
             Assert.Equal(stars + 3, player.TotalPVEStar);
-            CloseViews("UIPVEPassLevelV2View", LinePVEFightV2View.VIEW_NAME);
+
+            // The next level's preview opens from the pass view.
+            pass.OnClickNextLevel();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow("UIPVEPassLevelV2View")));
+            Assert.Equal("第一章 1-2", Field<UnityEngine.UI.Text>(UnityEngine.Object.FindObjectOfType<UIPveLevelAwardPreviewView>(), "_title").text);
+            CloseViews(UIPveLevelAwardPreviewView.VIEW_NAME, LinePVEFightV2View.VIEW_NAME);
         }
 
         [Fact]
@@ -231,7 +236,12 @@ namespace Tests
             Assert.Equal("第一章 1-1", Field<UnityEngine.UI.Text>(fail, "_title").text);
             Assert.Equal("0", Field<UnityEngine.UI.Text>(fail, "_score").text);
             Assert.Equal(stars, player.TotalPVEStar);
-            CloseViews(UIPVEFailToPassLevelView.VIEW_NAME, LinePVEFightV2View.VIEW_NAME);
+
+            // Fighting again opens the level's preview once the fail view has closed.
+            fail.OnClickFightAgain();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIPveLevelAwardPreviewView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIPVEFailToPassLevelView.VIEW_NAME)));
+            Assert.Equal("第一章 1-1", Field<UnityEngine.UI.Text>(UnityEngine.Object.FindObjectOfType<UIPveLevelAwardPreviewView>(), "_title").text);
+            CloseViews(UIPveLevelAwardPreviewView.VIEW_NAME, LinePVEFightV2View.VIEW_NAME);
         }
 
         [Fact]
