@@ -48,7 +48,7 @@ namespace Tests
         /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
         /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
         /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
-        /// honour page's two tabs; the activity mission row's state sprites and colours and its take button's image; the
+        /// honour page's two tabs; the mission rows' state sprites and colours and their take button's image, and the mission view's daily page; the
         /// collection book's pages (one chapter: its start page and its award page).
         /// </summary>
         private static void ReadyPrefabs()
@@ -87,9 +87,14 @@ namespace Tests
             achievement.m_labDoneTime.transform.SetParent(done.transform);
             achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
             Children<Toggle>(Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView").m_HonourPage.m_togRoot.transform, 2);
-            var activeMission = Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem");
-            (activeMission.m_BGSprites, activeMission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
-            activeMission.m_btnTake.gameObject.AddComponent<Image>();
+            foreach (var mission in new[] { Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem"), Prefab<UIMissionItem>(UIMissionItem.RES_NAME) })
+            {
+                (mission.m_BGSprites, mission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
+                mission.m_btnTake.gameObject.AddComponent<Image>();
+            }
+            var missions = Prefab<UIMissionView>("Views/Mission/UIMissionView");
+            missions.m_Pages = Children<UIMissionPage>(missions, 1);
+            missions.m_Pages[0].m_Type = MissionType.Daily;
             var book = Prefab<UICollectImageView>("Views/CollectImage/UICollectImageView").m_CIP;
             (book.m_MinPage, book.m_MaxPage) = (1, 2);
         }
@@ -369,6 +374,28 @@ namespace Tests
                 TimeSpanExtensions.ToStringWithUnit(System.TimeSpan.FromSeconds(item.m_Buff.RemainingTime - late), true))).ToList();
             item.OnClick();
             Assert.Contains(HintUtility.LastHint, hints);
+        }
+
+            [Fact]
+        public void ADailyMissionIsTakenFromItsRowAndTheDailyResetNoticeRedrawsTheMissionViewAnew()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.ResetMissions(player.UserId, MissionResetMode.Daily);
+            TestHost.Server.AddMissionProgress(player.UserId, "DailyLogin", 1);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("DailyLogin", out var r) && r.State == MissionState.Finished && player.DailyMissionPoint == 0));
+
+            var view = (UIMissionView)UIViewManager.ShowView(UIMissionView.VIEW_NAME);
+            var page = view.m_Pages[0];
+            UIMissionItem Row() => page.m_ItemRoot.GetComponentsInChildren<UIMissionItem>().Single(i => i.m_Record.DefineName == "DailyLogin");
+            Row().OnClickTake();
+            Assert.True(TestHost.Pump(() => player.MissionRecords["DailyLogin"].State == MissionState.Taken && page.m_pointValue.text == "10"
+                && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+
+            TestHost.Server.ResetMissions(player.UserId, MissionResetMode.Daily);
+            Assert.True(TestHost.Pump(() => page.m_pointValue.text == "0"));
+            Assert.Equal((MissionState.Unlocked, Language.MissionStateUnlocked), (player.MissionRecords["DailyLogin"].State, Row().m_labState.text));
+            view.Close();
         }
     }
 }

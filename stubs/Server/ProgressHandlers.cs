@@ -133,6 +133,42 @@ namespace Server
         }
 
         /// <summary>
+        /// Test hook, the server's day (or week) reset: the missions of that ResetMode start again from their define's
+        /// state, the day's (week's) mission points and point awards too, and the player is told.
+        /// </summary>
+        public void ResetMissions(int userId, MissionResetMode mode)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                void Sync(IClientSyncObject target, string name, object value) => SendTo(userId, new ClientSyncUpdateMsg { SyncId = target.SyncId, PropertyName = name, Value = value, Index = -1 });
+                foreach (var record in player.MissionRecords.Values)
+                {
+                    var define = DefineOf("MissionDefines.json", record.DefineName);
+                    if ((string)define["ResetMode"] != mode.ToString())
+                        continue;
+                    (record.Progress, record.FinishTimes, record.State) = (0, 0, Enum.Parse<MissionState>((string)define["State"]));
+                    Sync(record, nameof(MissionRecord.Progress), 0);
+                    Sync(record, nameof(MissionRecord.FinishTimes), 0);
+                    Sync(record, nameof(MissionRecord.State), (int)record.State);
+                }
+                if (mode == MissionResetMode.Daily)
+                {
+                    (player.DailyMissionPoint, player.DailyMissionPointAwardStates) = (0, 0);
+                    Sync(player, nameof(Player.DailyMissionPoint), 0);
+                    Sync(player, nameof(Player.DailyMissionPointAwardStates), player.DailyMissionPointAwardStates);
+                }
+                else if (mode == MissionResetMode.Weekly)
+                {
+                    (player.WeeklyMissionPoint, player.WeeklyMissionPointAwardStates) = (0, 0);
+                    Sync(player, nameof(Player.WeeklyMissionPoint), 0);
+                    Sync(player, nameof(Player.WeeklyMissionPointAwardStates), player.WeeklyMissionPointAwardStates);
+                }
+                SendTo(userId, new NotifyMissionsResetMsg());
+            }
+        }
+
+        /// <summary>
         /// Test hook, as a server event would (an item's effect): the player gets a buff of BuffDefines for its Duration
         /// seconds; a buff held already gets its time again, or more on top while IsDurationOverlapped.
         /// </summary>
