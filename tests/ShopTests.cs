@@ -238,6 +238,29 @@ namespace Tests
             me.VipExpiredTimestamp = 0;
         }
 
+        /// <summary>
+        /// Runs body with the live config's control switch of that name on (the client asks for the config anew), then
+        /// puts the switches back.
+        /// </summary>
+        private static void WithSwitch(string name, Action body)
+        {
+            var live = Singleton<LiveController>.Instance;
+            var switches = TestHost.Server.ClientConfig.ControlSwitches;
+            TestHost.Server.ClientConfig.ControlSwitches = new System.Collections.Generic.Dictionary<string, bool> { [name] = true };
+            try
+            {
+                live.Request();
+                Assert.True(TestHost.Pump(() => live.ClientConfig.GetControlSwitchState(name)));
+                body();
+            }
+            finally
+            {
+                TestHost.Server.ClientConfig.ControlSwitches = switches;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.GetControlSwitchState(name));
+            }
+        }
+
         [Fact]
         public void TheRenewHintShowsUntilTheRenewViewIsOpenedThatDayAndItsRenewalIsGivenOnlyOnceConfirmed()
         {
@@ -247,32 +270,61 @@ namespace Tests
             var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
             badge.enabled = false;
             badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
-            var live = Singleton<LiveController>.Instance;
-            var switches = TestHost.Server.ClientConfig.ControlSwitches;
-            TestHost.Server.ClientConfig.ControlSwitches = new System.Collections.Generic.Dictionary<string, bool> { ["VIPRenewBtn"] = true };
             try
             {
-                live.Request();
-                Assert.True(TestHost.Pump(() => live.ClientConfig.GetControlSwitchState("VIPRenewBtn")));
-                Assert.False(TestHost.Pump(() => badge.enabled, 300));
-                TestHost.Server.AddHint(me.UserId, HintType.PlayerVipRenew);
-                Assert.True(TestHost.Pump(() => Main.InVIPRenewDay() && badge.enabled));
+                WithSwitch("VIPRenewBtn", () =>
+                {
+                    Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                    TestHost.Server.AddHint(me.UserId, HintType.PlayerVipRenew);
+                    Assert.True(TestHost.Pump(() => Main.InVIPRenewDay() && badge.enabled));
 
-                Main.ShowVIPRenew();
-                var view = UnityEngine.Object.FindObjectOfType<UIVIPRenewView>();
-                Assert.True(TestHost.Pump(() => !badge.enabled));
-                Assert.False(TestHost.Pump(() => badge.enabled, 300));
-                PayThenConfirm(me, "PlayerVipRenew30", view.OnClickBuy);
-                Assert.True(TestHost.Pump(() => me.IsValidVip && !UIViewManager.ViewIsShow(UIVIPRenewView.VIEW_NAME)));
+                    Main.ShowVIPRenew();
+                    var view = UnityEngine.Object.FindObjectOfType<UIVIPRenewView>();
+                    Assert.True(TestHost.Pump(() => !badge.enabled));
+                    Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                    PayThenConfirm(me, "PlayerVipRenew30", view.OnClickBuy);
+                    Assert.True(TestHost.Pump(() => me.IsValidVip && !UIViewManager.ViewIsShow(UIVIPRenewView.VIEW_NAME)));
+                });
             }
             finally
             {
                 UIViewManager.HidView(UIVIPRenewView.VIEW_NAME);
                 UnityEngine.Object.Destroy(badge.gameObject);
-                TestHost.Server.ClientConfig.ControlSwitches = switches;
-                live.Request();
-                TestHost.Pump(() => !live.ClientConfig.GetControlSwitchState("VIPRenewBtn"));
                 EndVip(me);
+            }
+        }
+
+        [Fact]
+        public void TheFirstPayHintShowsOnTheDaysPackUntilTheFirstPayViewIsOpenedAndThePackIsGivenOnlyOnceConfirmed()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var item = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIFirstPayItem.RES_NAME).GetComponent<UIFirstPayItem>();
+            item.m_sprsSaveBG = new UnityEngine.Sprite[2];
+            Assert.Equal(0, PlayerController.Instance.FinishGuide());
+            Assert.True(TestHost.Pump(() => me.FinishGuideForDay == 1));
+            var badge = new UnityEngine.GameObject("UIVIPFirstPayHint").AddComponent<Image>();
+            badge.enabled = false;
+            badge.gameObject.AddComponent<UIVIPFirstPayHint>().m_TimerInterval = 10;
+            try
+            {
+                Assert.False(TestHost.Pump(() => badge.enabled, 300));
+                WithSwitch("VIPFirstPayBtn", () =>
+                {
+                    Assert.True(TestHost.Pump(() => Main.InVIPFirstPayDay() && badge.enabled));
+                    Main.ShowVIPFirstPay();
+                    var view = UnityEngine.Object.FindObjectOfType<UIFirstPayView>();
+                    Assert.True(TestHost.Pump(() => !badge.enabled));
+                    var packs = view.m_ItemRoot.GetComponentsInChildren<UIFirstPayItem>();
+                    Assert.Equal(("FirstPayDay1", false), (packs.Single(p => p.m_Toggle.isOn).m_Define.Name, packs[1].m_Toggle.isOn));
+                    var diamonds = me.Diamond;
+                    PayThenConfirm(me, "FirstPayDay1", view.OnClickBuy);
+                    Assert.True(TestHost.Pump(() => me.Diamond == diamonds + 60 && !UIViewManager.ViewIsShow(UIFirstPayView.VIEW_NAME)));
+                });
+            }
+            finally
+            {
+                UIViewManager.HidView(UIFirstPayView.VIEW_NAME);
+                UnityEngine.Object.Destroy(badge.gameObject);
             }
         }
     }
