@@ -327,5 +327,25 @@ namespace Tests
                 UnityEngine.Object.Destroy(badge.gameObject);
             }
         }
+
+        [Fact]
+        public void PowerIsBoughtForDiamondsFromTheBuyPowerViewWhichStaysOpenWhenTheyAreShort()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Have(me, 0, 10);
+            var power = me.Power;
+            var view = Show<UIBuyPowerView>(UIBuyPowerView.VIEW_NAME);
+            Assert.Equal(("10", "5"), (view.m_labPrice.text, view.m_labAmount.text));
+            view.OnClickOK();
+            Assert.True(TestHost.Pump(() => me.Power == power + 5 && me.Diamond == 0 && !UIViewManager.ViewIsShow(UIBuyPowerView.VIEW_NAME)));
+            Assert.Equal(Language.BuyPowerSucess, HintUtility.LastHint);
+
+            view = Show<UIBuyPowerView>(UIBuyPowerView.VIEW_NAME);
+            view.OnClickOK();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6) && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            Assert.True(UIViewManager.ViewIsShow(UIBuyPowerView.VIEW_NAME));
+            Assert.Equal(power + 5, me.Power);
+            view.Close();
+        }
     }
 }
