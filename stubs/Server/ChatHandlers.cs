@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Models;
 using Models.Msgs;
-using Newtonsoft.Json.Linq;
-using ToolGood.Words;
 
 namespace Server
 {
@@ -39,15 +37,6 @@ namespace Server
             message.Sender.CopyFrom(sender);
             foreach (var userId in receivers.ToList())
                 SendTo(userId, new ReceiveChatMessageMsg { Message = message });
-        }
-
-        private string MaskIllegalWords(string text)
-        {
-            if (!_settings.ClientConfig.EnabledCheckingIllegalWord || !(Config.Get("IllegalKeywords.json") is JArray words))
-                return text;
-            var search = new IllegalWordsSearch();
-            search.SetKeywords(words.Select(w => (string)w).ToList());
-            return search.Replace(text, '*');
         }
     }
 }

@@ -6,6 +6,7 @@ using MessagePack;
 using Models;
 using Models.Msgs;
 using Newtonsoft.Json.Linq;
+using ToolGood.Words;
 
 namespace Server
 {
@@ -182,14 +183,20 @@ namespace Server
         }
 
         /// <summary>
-        /// True when the text holds a word of Config/IllegalKeywords.json while EnabledCheckingIllegalWord is on.
+        /// The search over Config/IllegalKeywords.json while EnabledCheckingIllegalWord is on; null while it is off.
         /// </summary>
-        private bool HasIllegalWord(string text)
+        private IllegalWordsSearch IllegalWords()
         {
-            return _settings.ClientConfig.EnabledCheckingIllegalWord && Config.Get("IllegalKeywords.json") is JArray words
-                && words.Any(w => w.Type == JTokenType.String && ((string)w).Length > 0
-                                  && text.IndexOf((string)w, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (!_settings.ClientConfig.EnabledCheckingIllegalWord || !(Config.Get("IllegalKeywords.json") is JArray words))
+                return null;
+            var search = new IllegalWordsSearch();
+            search.SetKeywords(words.Select(w => (string)w).ToList());
+            return search;
         }
+
+        private bool HasIllegalWord(string text) => IllegalWords()?.ContainsAny(text) == true;
+
+        private string MaskIllegalWords(string text) => IllegalWords()?.Replace(text, '*') ?? text;
 
         private void HandleModifySex(Session session, ModifySexReqMsg req)
         {
