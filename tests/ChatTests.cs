@@ -6,7 +6,6 @@ using AppCore;
 using Common;
 using Models;
 using Models.Msgs;
-using Network;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,42 +15,9 @@ namespace Tests
     public class ChatTests
     {
         /// <summary>
-        /// A second player on its own connection: registered as a guest, logged in and entered; it keeps the chat
-        /// messages the server sends it.
+        /// The chat messages the other player received.
         /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            public readonly List<ChatMessage> Received = new List<ChatMessage>();
-            public int UserId;
-
-            public OtherPlayer(string name)
-            {
-                var entered = false;
-                _service.OnHandlePackage += (s, package) =>
-                {
-                    if (package.MessageType == typeof(ReceiveChatMessageMsg))
-                        Received.Add(package.GetMessage<ReceiveChatMessageMsg>().Message);
-                    else if (package.MessageType == typeof(RegistRspMsg))
-                        s.Send(new LoginReqMsg { AccountType = AccountType.Default, Account = name, Password = name });
-                    else if (package.MessageType == typeof(LoginRspMsg))
-                        s.Send(new EnterGameReqMsg());
-                    else if (package.MessageType == typeof(EnterGameRspMsg))
-                        entered = true;
-                };
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect(Singleton<LiveController>.Instance.ClientConfig.AgentUrls[0]);
-                Assert.True(TestHost.Pump(() => connected));
-                _service.Send(new RegistReqMsg { Account = name, Password = name, Device = name });
-                Assert.True(TestHost.Pump(() => entered));
-                UserId = TestHost.Server.WithState(state => state.AccountsByName[name].UserId);
-            }
-
-            public void Send<T>(T message) where T : struct => _service.Send(message);
-
-            public void Dispose() => _service.Disconnect();
-        }
+        private static List<ChatMessage> Chats(OtherPlayer other) => other.Received.OfType<ReceiveChatMessageMsg>().Select(m => m.Message).ToList();
 
         private static T Field<T>(object view, string name) where T : class
         {
@@ -95,8 +61,8 @@ namespace Tests
             Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
 
             Send(view, "hi badword");
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
-            Assert.Equal(("hi *******", ChatType.World, me.UserId), (other.Received[0].Content, other.Received[0].ChatType, other.Received[0].Sender.UserId));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
+            Assert.Equal(("hi *******", ChatType.World, me.UserId), (Chats(other)[0].Content, Chats(other)[0].ChatType, Chats(other)[0].Sender.UserId));
             Assert.Equal("hi *******", WorldChatChannel.Instance.Messages.Last().Content);
             Assert.Equal(string.Empty, Field<InputField>(view, "_input").text);
             Assert.True(Field<ScrollRect>(view, "_messageList").content.childCount > 0);
@@ -117,8 +83,8 @@ namespace Tests
             Assert.Equal(0, session.UnreadMsgCount);
             Assert.Equal(1, Field<ScrollRect>(view, "_messageList").content.childCount);
             Send(view, "hi back");
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1));
-            Assert.Equal(("hi back", ChatType.Player), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1));
+            Assert.Equal(("hi back", ChatType.Player), (Chats(other)[0].Content, Chats(other)[0].ChatType));
             Assert.Equal("hi back", session.LatestMessage.Content);
 
             view.SetType(UIChatView.ChatViewType.cvtFriend, 999999);
@@ -204,7 +170,7 @@ namespace Tests
         /// </summary>
         private static void MakeRoomWith(OtherPlayer other)
         {
-            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            RoomTests.WireRoomView();
             Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
             other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
@@ -221,13 +187,13 @@ namespace Tests
             UnityEngine.Object.FindObjectOfType<UIRoomView>().OnClickChat();
             var view = UnityEngine.Object.FindObjectOfType<UIChatView>();
             Send(view, "room badword");
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && RoomChatChannel.Instance.Messages.LastOrDefault()?.Sender.UserId == me.UserId));
-            Assert.Equal(("room *******", ChatType.Room), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && RoomChatChannel.Instance.Messages.LastOrDefault()?.Sender.UserId == me.UserId));
+            Assert.Equal(("room *******", ChatType.Room), (Chats(other)[0].Content, Chats(other)[0].ChatType));
 
             Singleton<BlockManager>.Instance.AddBlock(other.UserId);
             Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
             other.Send(new SendChatToRoomMsg { Content = "from a blocked player" });
-            Assert.True(TestHost.Pump(() => other.Received.Count == 2));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 2));
             Send(view, "after");
             Assert.True(TestHost.Pump(() => RoomChatChannel.Instance.Messages.LastOrDefault()?.Content == "after"));
             Assert.DoesNotContain(RoomChatChannel.Instance.Messages, m => m.Sender.UserId == other.UserId);
@@ -300,9 +266,9 @@ namespace Tests
             SetField(selector, "phrases", new[] { phrase });
             selector.OnClickPhrase(0);
             var messages = Field<ScrollRect>(panel, "msgScrollView").content;
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && messages.childCount == 1));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && messages.childCount == 1));
             Assert.False(hint.activeSelf);
-            Assert.Equal(("good game", ChatType.Fight), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.Equal(("good game", ChatType.Fight), (Chats(other)[0].Content, Chats(other)[0].ChatType));
             Assert.Equal(me.NickName + "\u00A0:\u00A0good\u00A0game", messages.GetChild(0).GetComponent<Text>().text);
 
             var popup = Field<EmojiPopupFrame>(panel, "emojiPopupFrame");
@@ -320,8 +286,8 @@ namespace Tests
             Assert.True(emojiButton.isOn);
             emojis[0].OnClick();
             Assert.False(emojiButton.isOn);
-            Assert.True(TestHost.Pump(() => other.Received.Count == 2 && messages.childCount == 2));
-            Assert.Equal("[/cry]", other.Received[1].Content);
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 2 && messages.childCount == 2));
+            Assert.Equal("[/cry]", Chats(other)[1].Content);
 
             panel.UnInit(controller);
             UnityEngine.Object.Destroy(panel.gameObject);

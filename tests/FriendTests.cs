@@ -7,7 +7,6 @@ using AppCore.Common;
 using Common;
 using Models;
 using Models.Msgs;
-using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,51 +17,6 @@ namespace Tests
     public class FriendTests
     {
         private readonly Player _me = TestHost.EnterGameAsGuest();
-
-        /// <summary>
-        /// The other side of a friend request: a second connection, logged in as a player the server made.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            private readonly List<object> _received = new List<object>();
-            public readonly string NickName = "F" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            public readonly int UserId;
-
-            public OtherPlayer()
-            {
-                UserId = TestHost.Server.AddPlayer(NickName);
-                var account = TestHost.Server.WithState(s => s.FindAccount(UserId).Name);
-                var getMessage = typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage));
-                _service.OnHandlePackage += (s, package) => _received.Add(getMessage.MakeGenericMethod(package.MessageType).Invoke(package, null));
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
-                Assert.True(TestHost.Pump(() => connected));
-                Send(new LoginReqMsg { AccountType = AccountType.Default, Account = account, Password = string.Empty });
-                Assert.Equal(0, Got<LoginRspMsg>().ErrorCode);
-            }
-
-            public void Send<T>(T message) where T : struct => Assert.True(_service.Send(message));
-
-            /// <summary>
-            /// Waits for the first message of that type that matches.
-            /// </summary>
-            public T Got<T>(Func<T, bool> match = null) where T : struct
-            {
-                T found = default;
-                Assert.True(TestHost.Pump(() =>
-                {
-                    var hit = _received.OfType<T>().Where(m => match == null || match(m)).Take(1).ToList();
-                    if (hit.Count > 0)
-                        found = hit[0];
-                    return hit.Count > 0;
-                }), "no " + typeof(T).Name);
-                return found;
-            }
-
-            public void Dispose() => _service.Disconnect();
-        }
 
         private static T Field<T>(object view, string name) where T : class
         {
@@ -223,7 +177,7 @@ namespace Tests
 
             other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
             var roomId = other.Got<AddRoomRspMsg>().Room.Id;
-            typeof(RoomTests).GetMethod("WireRoomView", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            RoomTests.WireRoomView();
             Row(view, other.UserId).OnClickTrack();
             Assert.True(TestHost.Pump(() => codes.Count == 2 && RoomManager.Instance.Room?.Id == roomId));
             FriendManager.Instance.OnTrackFriend -= tracked;

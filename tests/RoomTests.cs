@@ -6,7 +6,6 @@ using AppCore;
 using Common;
 using Models;
 using Models.Msgs;
-using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -30,46 +29,6 @@ namespace Tests
                 TestHost.Pump(() => FightMatchManager.Instance.Round == null);
         }
 
-        /// <summary>
-        /// A second player on its own connection (registered, logged in, entered), keeping the types of the
-        /// messages the server sends it and the invitation it got.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            public readonly List<Type> Received = new List<Type>();
-            public RoomInviteInfo Invite;
-            public int UserId;
-
-            public OtherPlayer(string name)
-            {
-                var entered = false;
-                _service.OnHandlePackage += (s, package) =>
-                {
-                    Received.Add(package.MessageType);
-                    if (package.MessageType == typeof(NotifyInvitedByRoomMsg))
-                        Invite = package.GetMessage<NotifyInvitedByRoomMsg>().Info;
-                    else if (package.MessageType == typeof(RegistRspMsg))
-                        s.Send(new LoginReqMsg { AccountType = AccountType.Default, Account = name, Password = name });
-                    else if (package.MessageType == typeof(LoginRspMsg))
-                        s.Send(new EnterGameReqMsg());
-                    else if (package.MessageType == typeof(EnterGameRspMsg))
-                        entered = true;
-                };
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect(Singleton<LiveController>.Instance.ClientConfig.AgentUrls[0]);
-                Assert.True(TestHost.Pump(() => connected));
-                _service.Send(new RegistReqMsg { Account = name, Password = name, Device = name });
-                Assert.True(TestHost.Pump(() => entered));
-                UserId = TestHost.Server.WithState(state => state.AccountsByName[name].UserId);
-            }
-
-            public void Send<T>(T message) where T : struct => _service.Send(message);
-
-            public void Dispose() => _service.Disconnect();
-        }
-
         private static T Child<T>(Component parent, string name) where T : Component
         {
             var go = new GameObject(name);
@@ -82,7 +41,7 @@ namespace Tests
         /// components): a toggle named after each scheme, a toggle for each props option, a page of seats for each
         /// scheme.
         /// </summary>
-        private static void WireRoomView()
+        internal static void WireRoomView()
         {
             var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIRoomView").GetComponent<UIRoomView>();
             if (template.m_Pages.Length == 0)
@@ -160,7 +119,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => started == 0));
 
                 seat.OnClickKick();
-                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId) == null && other.Received.Contains(typeof(NotifyLeaveRoomMsg))));
+                Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId) == null && other.Received.OfType<NotifyLeaveRoomMsg>().Any()));
                 Assert.Equal(1, rooms.Room.JoinedMemberCount);
             }
             finally
@@ -198,7 +157,7 @@ namespace Tests
                 using (var other = new OtherPlayer("match-guest"))
                 {
                     other.Send(new StartFightQuickMatchReqMsg { MapName = "FunSolo" });
-                    Assert.True(TestHost.Pump(() => notices.Contains("changed") && notices.Contains("success") && other.Received.Contains(typeof(NotifyFightMatchSuccessMsg))));
+                    Assert.True(TestHost.Pump(() => notices.Contains("changed") && notices.Contains("success") && other.Received.OfType<NotifyFightMatchSuccessMsg>().Any()));
                 }
                 Assert.Null(match.Round);
                 choose.Close();
@@ -233,7 +192,7 @@ namespace Tests
                 other.Send(new InviteRoomReqMsg { InvitedUserId = me.UserId, Union = -1, Index = -1 });
                 Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
                 UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickCancel();
-                Assert.True(TestHost.Pump(() => other.Received.Contains(typeof(NotifyRejectedInviteByRoomMsg))));
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyRejectedInviteByRoomMsg>().Any()));
 
                 other.Send(new InviteRoomReqMsg { InvitedUserId = me.UserId, Union = 3, Index = 0 });
                 Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
