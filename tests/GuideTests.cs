@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
 using Models.Msgs;
@@ -106,6 +107,31 @@ namespace Tests
         }
 
         /// <summary>
+        /// A fresh player's choice starts the guide fight in its own view, which refuses quitting; skipping it ends
+        /// the fight as a win, completes the disguise guide and leaves for taking the default role.
+        /// </summary>
+        [Fact]
+        public void GuideFightStartsAndIsSkipped()
+        {
+            TestHost.EnterGameAsGuest();
+            var choice = (UISetOldHandGuideView)UIViewManager.ShowView(UISetOldHandGuideView.VIEW_NAME);
+            choice.OnClickFresh();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME)));
+            Assert.IsType<AppCore.Controllers.GuidePVPFightController>(FightManager.Instance.Controller);
+
+            Object.FindObjectOfType<UIGuideFightView>().OnClickQuitFight();
+            Assert.Equal(Language.QuitGuideFightHint, HintUtility.LastHint);
+            Assert.True(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+
+            new SkipGuideFight().Skip(GuideManager.Instance, default);
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null && UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME)));
+            Assert.False(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+            Assert.True(GuideManager.Instance.GuideIsComplete("Default_Disguise0"));
+            UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
+            UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+        }
+
+        /// <summary>
         /// The notice board shows the live config's notices, one tab each, the first at once; a tab with no notice
         /// leaves the text.
         /// </summary>
@@ -113,11 +139,7 @@ namespace Tests
         public void NoticeBoardShowsTheConfigNotices()
         {
             TestHost.EnterGameAsGuest();
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
-            if (template.m_togPage.Length == 0)
-                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Toggle>(template, "tog" + i)).ToArray();
-            foreach (var tog in template.m_togPage.Where(t => t.GetComponentInChildren<Text>(true) == null))
-                Child<Text>(tog, "lab");
+            ReadyNoticeBoard();
             Object.FindObjectOfType<UILobbyView>().OnClickNotice();
             var board = Object.FindObjectOfType<UINoticeBoardView>();
             var notices = LiveController.Instance.ClientConfig.GameNotices;
@@ -130,6 +152,44 @@ namespace Tests
             board.OnTog2Change(true);
             Assert.Equal(notices[1].Content, board.m_Text.text);
             UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// A game notice the player has not seen opens the notice board when he enters the game, once.
+        /// </summary>
+        [Fact]
+        public void ANewGameNoticeOpensTheBoardOnce()
+        {
+            TestHost.EnterGameAsGuest();
+            ReadyNoticeBoard();
+            LiveController.Instance.ClientConfig.GameNoticeId = PlayerPrefs.GetInt("GameNoticeId") + 1;
+            var players = PlayerController.Instance;
+            var entered = 0;
+            System.Action<PlayerController, int> onEnter = (sender, code) => entered++;
+            players.OnEnterGame += onEnter;
+            try
+            {
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 1 && UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME)));
+                UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 2));
+                Assert.False(UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME));
+            }
+            finally
+            {
+                players.OnEnterGame -= onEnter;
+            }
+        }
+
+        /// <summary>
+        /// The notice board's five tabs, a label each.
+        /// </summary>
+        private static void ReadyNoticeBoard()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
+            if (template.m_togPage.Length == 0)
+                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Text>(Child<Toggle>(template, "tog" + i), "lab").transform.parent.GetComponent<Toggle>()).ToArray();
         }
 
         /// <summary>
@@ -299,10 +359,10 @@ namespace Tests
 
         /// <summary>
         /// The survey button shows while its mission is finished, its award taken or not, and hides before; a click
-        /// opens the live config's survey and marks it read.
+        /// opens the live config's survey and marks it read. The lobby's group button opens the live config's group.
         /// </summary>
         [Fact]
-        public void SurveyButtonFollowsItsMission()
+        public void SurveyAndGroupLinksOpen()
         {
             var player = TestHost.EnterGameAsGuest();
             var go = new GameObject("btnSurvey");
@@ -325,6 +385,11 @@ namespace Tests
                 survey.OnClickSurvey();
                 Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
                 Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+
+                var lobby = Object.FindObjectOfType<UILobbyView>();
+                Assert.True(((Button)Field(lobby, typeof(UILobbyView), "_btnQQ")).gameObject.activeSelf);
+                lobby.OnClickQQ();
+                Assert.Equal(LiveController.Instance.ClientConfig.JoinQQGroupUrl, EngineHost.OpenedUrls[^1]);
             }
             finally
             {

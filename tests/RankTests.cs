@@ -52,7 +52,7 @@ namespace Tests
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
         /// registration's poll interval; the icons of a contest result row's first three places (by place); the
-        /// contest fight view's parts, as the PVP fight view's.
+        /// fight views' parts (the contest fight view's with the others').
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -78,7 +78,6 @@ namespace Tests
             typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
             FightTests.ReadyPrefabs();
-            FightTests.ReadyFightView(Prefab<LineContestFightView>("Views/Fight/" + LineContestFightView.VIEW_NAME));
         }
 
         [Fact]
@@ -373,7 +372,7 @@ namespace Tests
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
             var contests = RegisterForContest(player);
-            var others = Enumerable.Range(0, 4).Select(i => new FamilyTests.OtherPlayer()).ToList();
+            var others = Enumerable.Range(0, 4).Select(i => new OtherPlayer()).ToList();
             var finished = 0;
             System.Action<ContestManager> onFinished = m => finished++;
             contests.OnNotifyRoundFinished += onFinished;
@@ -382,8 +381,10 @@ namespace Tests
                 foreach (var other in others)
                 {
                     TestHost.Server.AddContestPresent(other.UserId, 1);
-                    other.Ask<GetContestPresentRspMsg>(new GetContestPresentReqMsg());
-                    Assert.Equal(0, other.Ask<RegisterContestRspMsg>(new RegisterContestReqMsg { DefineName = "Contest1" }).ErrorCode);
+                    other.Send(new GetContestPresentReqMsg());
+                    other.Got<GetContestPresentRspMsg>();
+                    other.Send(new RegisterContestReqMsg { DefineName = "Contest1" });
+                    Assert.Equal(0, other.Got<RegisterContestRspMsg>().ErrorCode);
                 }
                 TestHost.Server.ReadyContest("Contest1", 30);
                 TestHost.Server.StartContest("Contest1");

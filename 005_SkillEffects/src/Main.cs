@@ -102,6 +102,7 @@ public static partial class Main
         StartRooms();
         StartContests();
         StartFights();
+        StartFriends();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
@@ -292,6 +293,12 @@ public static partial class Main
         else
         {
             UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+            // A game notice not shown yet (or one always shown) opens the notice board over the lobby.
+            if (Singleton<LiveController>.Instance.CheckShowGameNotice())
+            {
+                UIViewManager.ShowView(UINoticeBoardView.VIEW_NAME);
+                Singleton<LiveController>.Instance.EnsureShowGameNotice();
+            }
         }
     }
 

@@ -19,6 +19,11 @@ namespace Server
 
         private long _lastFightId;
 
+        /// <summary>
+        /// How long a reshuffled board takes no move.
+        /// </summary>
+        private const long ChongLieJinShouDurationMs = 3000;
+
         private void RegisterFightHandlers()
         {
             FightMembersOf = userId => _fights.TryGetValue(userId, out var fight) ? fight.UserIds.ToList() : null;
@@ -43,7 +48,21 @@ namespace Server
                 _fights.TryGetValue(session.UserId, out var fight);
                 session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
             });
+            // A board left with no pair that links is reshuffled, and its players' moves wait for the reshuffle.
+            On<ReportStalemateMsg>((session, req) =>
+            {
+                if (!_fights.TryGetValue(session.UserId, out var fight) || !fight.Battling || !fight.Data.LineGrids.TryGetValue(req.Union, out var grid) || !grid.IsStalemate())
+                    return;
+                var exchanges = new List<LineCellPositionExchangeInfo>();
+                Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
+                grid.OnCellsExchangePos += onExchange;
+                grid.ChongLiePVP();
+                grid.OnCellsExchangePos -= onExchange;
+                SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
+                SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
+            });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
+            On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
             On<QuitFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
@@ -109,6 +128,15 @@ namespace Server
                     Nickname = _state.FindPlayer(userIds[union - 1])?.NickName,
                     PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
                 });
+                // A props map gives each player its additional skills, to be fired once.
+                if (map.Value<bool>("IsPropsMode"))
+                {
+                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>())
+                    {
+                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[union - 1], DefineName = defineName, MaxCanFireCount = 1 };
+                        fight.Data.Contexts[union - 1].PropsSkillsStatus.Add(skill.SyncId, skill);
+                    }
+                }
             }
             foreach (var userId in userIds)
             {
@@ -166,34 +194,99 @@ namespace Server
             start.Injure();
             end.Injure();
             grid.ConnectLineCells(session.UserId, start, end);
-            context.ErasedCellsCount += 2;
-            foreach (var cell in new[] { start, end })
+            CellsHit(fight, context, new[] { start, end });
+            SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
+            if (grid.DestroyableCellsCount == 0)
+                BoardCleared(fight, context);
+        }
+
+        /// <summary>
+        /// A skill fired at pairs of the player's own cells (the bomb): each cell is destroyed.
+        /// </summary>
+        private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
+        {
+            _fights.TryGetValue(session.UserId, out var fight);
+            var context = fight?.ContextOf(session.UserId);
+            PropsSkillStatus skill = null;
+            context?.PropsSkillsStatus.TryGetValue(req.SkillEntityId, out skill);
+            ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
+            var cells = req.CellsId?.SelectMany(pair => new[] { grid?.GetCell(pair.StartCellId), grid?.GetCell(pair.EndCellId) }).ToList();
+            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
+                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp
+                : cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked) ? FightErrorCode.CellNotChoosable : 0;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+
+            skill.FiredCount++;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
+            foreach (var cell in cells)
+                cell.Injure(cell.HP, true);
+            CellsHit(fight, context, cells);
+            SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            if (grid.DestroyableCellsCount == 0)
+                BoardCleared(fight, context);
+        }
+
+        /// <summary>
+        /// Tells the fight's players the cells' new HP and state and what the player has erased.
+        /// </summary>
+        private void CellsHit(Fight fight, PVPFightContext context, IList<ILineCell> cells)
+        {
+            foreach (var cell in cells)
             {
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.HP), Value = cell.HP, Index = -1 });
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = cell.Id, PropertyName = nameof(ILineCell.State), Value = (int)cell.State, Index = -1 });
             }
+            context.ErasedCellsCount += cells.Count(c => c.IsEmpty);
             SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.ErasedCellsCount), Value = context.ErasedCellsCount, Index = -1 });
-            SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
-            if (grid.DestroyableCellsCount == 0)
-                Settle(fight, context.Union);
         }
 
         /// <summary>
         /// Ends the battle for everyone: the union that won (-1: none), each player's result in the settle notice of
         /// the map's mode. The players stay in the fight until they quit it.
         /// </summary>
+        /// <summary>
+        /// A props fight ends with the first board cleared. A race (no props) settles each player who clears his board
+        /// (the first one wins), who may watch the others, and ends when no board is left to clear.
+        /// </summary>
+        private void BoardCleared(Fight fight, PVPFightContext context)
+        {
+            if (fight.Map.Value<bool>("IsPropsMode"))
+            {
+                Settle(fight, context.Union);
+                return;
+            }
+            fight.ClearedUnions.Add(context.Union);
+            context.CompletedBattle = true;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.CompletedBattle), Value = true, Index = -1 });
+            if (fight.Data.Contexts.All(c => fight.ClearedUnions.Contains(c.Union) || fight.Escaped.Contains(c.UserId)))
+                Settle(fight, fight.ClearedUnions[0]);
+            else
+                SendSettle(fight, fight.ClearedUnions[0], context.UserId);
+        }
+
         private void Settle(Fight fight, int winnerUnion)
         {
             fight.Data.StateId = PVPFightStateId.BattleSettleState;
-            var spent = DateTime.UtcNow - fight.StartTime;
             foreach (var context in fight.Data.Contexts)
             {
-                context.CompletedBattle = context.Union == winnerUnion;
+                context.CompletedBattle = context.CompletedBattle || context.Union == winnerUnion;
                 context.BattleEnded = true;
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.CompletedBattle), Value = context.CompletedBattle, Index = -1 });
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.BattleEnded), Value = true, Index = -1 });
             }
             SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
+            SendSettle(fight, winnerUnion, 0);
+        }
+
+        /// <summary>
+        /// The settle notice of the map's mode, for one player (targetUserId) or, with 0, for all at the battle's end.
+        /// </summary>
+        private void SendSettle(Fight fight, int winnerUnion, int targetUserId)
+        {
+            var spent = DateTime.UtcNow - fight.StartTime;
+            var ended = fight.Ended;
 
             var results = fight.Data.Contexts.Select(c =>
             {
@@ -222,7 +315,7 @@ namespace Server
                 case "Fun":
                     SendToFight(fight, new NotifyFunModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = Rows<FunModeSettleInfo>(),
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = Rows<FunModeSettleInfo>(),
                     });
                     break;
                 case "Competition":
@@ -233,13 +326,26 @@ namespace Server
                     }).ToList();
                     SendToFight(fight, new NotifyCompetitionModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = rows,
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = rows,
                     });
+                    break;
+                case "PvpGuide":
+                    SendToFight(fight, new NotifyGuideFightSettleMsg
+                    {
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true,
+                    });
+                    // A guide fight has no result view to quit it from: its player leaves with the settle.
+                    foreach (var userId in fight.UserIds)
+                    {
+                        _fights.Remove(userId);
+                        SendTo(userId, new NotifyQuitFightMsg { MapName = fight.MapName });
+                    }
+                    fight.UserIds.Clear();
                     break;
                 default:
                     SendToFight(fight, new NotifyRoomModeSettleMsg
                     {
-                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = true, Results = results,
+                        WinnerUnion = winnerUnion, SpentTime = spent, FightId = fight.Id, MapName = fight.MapName, BattleEnded = ended, TargetUserId = targetUserId, Results = results,
                     });
                     break;
             }

@@ -14,6 +14,8 @@ namespace Server
         public const int CellNotChoosable = 15013;
         /// <summary>Two cells that are no pair or have no path of at most two turns.</summary>
         public const int CannotConnect = 15014;
+        /// <summary>A skill the player has not, or has fired as often as it may.</summary>
+        public const int SkillUsedUp = 1108;
     }
 
     /// <summary>
@@ -28,6 +30,8 @@ namespace Server
         public PVPRestoreFightSyncData Data { get; set; }
         public DateTime StartTime { get; set; }
         public HashSet<int> Escaped { get; } = new HashSet<int>();
+        /// <summary>The unions whose board is cleared, first first (a race's).</summary>
+        public List<int> ClearedUnions { get; } = new List<int>();
         /// <summary>The players still in it (the result view's close takes them out).</summary>
         public HashSet<int> UserIds { get; } = new HashSet<int>();
 

@@ -20,6 +20,8 @@ namespace Server
             RegisterRoomHandlers();
             RegisterFightHandlers();
             RegisterRankHandlers();
+            RegisterGuideHandlers();
+            RegisterPveHandlers();
         }
     }
 }
