@@ -156,7 +156,8 @@ namespace Tests
         private static bool _vipPrefabsReady;
 
         /// <summary>
-        /// What the VIP shop's prefab holds beyond its root component: its two page toggles.
+        /// What the VIP prefabs hold beyond their root components: the VIP shop's two page toggles, the VIP view's two
+        /// privilege slots.
         /// </summary>
         internal static void ReadyVipPrefabs()
         {
@@ -166,6 +167,13 @@ namespace Tests
             var shop = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPShopView").GetComponent<UIVIPShopView>();
             foreach (var page in new[] { UIVIPShopView.PAGE_VIP, UIVIPShopView.PAGE_FAMILY_VIP })
                 new UnityEngine.GameObject(page).AddComponent<Toggle>().transform.SetParent(shop.m_TypeToggleRoot.transform);
+            var vip = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPView").GetComponent<UIVIPView>();
+            vip.m_Privileges = Enumerable.Range(0, 2).Select(i =>
+            {
+                var privilege = new UnityEngine.GameObject("privilege" + i).AddComponent<UIVIPPrivilege>();
+                privilege.transform.SetParent(vip.transform);
+                return privilege;
+            }).ToArray();
         }
 
         /// <summary>
@@ -194,21 +202,28 @@ namespace Tests
         }
 
         [Fact]
-        public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsDailyAndWeeklyGiftsAreTaken()
+        public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsPrivilegeUsedAndItsDailyAndWeeklyGiftsTaken()
         {
             var me = TestHost.EnterGameAsGuest();
             ReadyVipPrefabs();
             Have(me, 0, 0);
             Assert.False(me.IsValidVip);
             var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
+            var badge = new UnityEngine.GameObject("UIVIPHint").AddComponent<Image>();
+            badge.gameObject.AddComponent<UIVIPHint>().m_TimerInterval = 10;
             try
             {
+                Assert.Equal(Language.NotBuyVIP, view.m_Privileges[0].m_labBtnText.text);
                 view.OnClickTakeDayAward();
                 Assert.Equal(Language.CanNotBuyVIPHint, HintUtility.LastHint);
 
                 view.OnClickBuy();
                 BuyFromVipShop(me, "PlayerVip30");
-                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable));
+                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable && badge.enabled));
+                Assert.Equal(Language.Use, view.m_Privileges[0].m_labBtnText.text);
+                view.m_Privileges[0].OnClick();
+                Assert.True(UIViewManager.ViewIsShow(UISetHeadIconView.VIEW_NAME));
+                UIViewManager.HidView(UISetHeadIconView.VIEW_NAME);
 
                 view.OnClickTakeDayAward();
                 Assert.True(TestHost.Pump(() => me.Diamond == 10 && !me.HasVipDailyAward && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
@@ -219,11 +234,12 @@ namespace Tests
 
                 var bombs = me.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
                 view.OnClickTakeWeekAward();
-                Assert.True(TestHost.Pump(() => me.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && !me.HasVipWeeklyAward));
+                Assert.True(TestHost.Pump(() => me.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && !me.HasVipWeeklyAward && !badge.enabled));
             }
             finally
             {
                 UIViewManager.HidView(UIAwardView.VIEW_NAME);
+                UnityEngine.Object.Destroy(badge.gameObject);
                 view.Close();
                 EndVip(me);
             }

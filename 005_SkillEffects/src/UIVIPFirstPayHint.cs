@@ -30,6 +30,8 @@ public class UIVIPFirstPayHint : MonoBehaviour
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        // The exit handler that would destroy the timer is gone with this object, so the timer goes now.
+        m_Timer?.Destroy();
     }
 
     /// <summary>

@@ -27,6 +27,8 @@ public class UIVIPHint : MonoBehaviour
     private void OnDestroy()
     {
         Singleton<App>.Instance.OnBeforeExit -= OnBeforeExit;
+        // The exit handler that would destroy the timer is gone with this object, so the timer goes now.
+        m_Timer?.Destroy();
     }
 
     private void OnBeforeExit(App obj)
