@@ -297,7 +297,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheOwnerBuysFamilyVipFromTheFamilyPageWhichOpensOnlyOnceConfirmedWithItsSystemMessageAndLog()
+        public void TheOwnerBuysFamilyVipFromTheFamilyPageWhichOpensOnlyOnceConfirmedThenRunsOutEachWithItsSystemMessageAndLog()
         {
             var family = OwnFamily();
             var me = TestHost.EnterGameAsGuest();
@@ -305,6 +305,9 @@ namespace Tests
             (int Id, string Name, int Days)? opened = null;
             Action<FamilyManager, int, string, int> onOpened = (m, id, name, days) => opened = (id, name, days);
             Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip += onOpened;
+            var expired = false;
+            Action<FamilyManager> onExpired = m => expired = true;
+            Singleton<FamilyManager>.Instance.OnSystemMessageFamilyVipExpired += onExpired;
             var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
             try
             {
@@ -321,10 +324,18 @@ namespace Tests
                 view.Close();
                 view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
                 Assert.Equal(Language.BuyAgainVIP, view.m_FamilyPage.m_labBtnVip.text);
+
+                TestHost.Server.ExpireFamilyVip(family.FamilyId);
+                Assert.True(TestHost.Pump(() => expired && !family.IsValidVip && family.VipExpiredNotified
+                    && family.FamilyLogs.Values.Any(l => l.Content == "The family VIP has expired")));
+                view.Close();
+                view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
+                Assert.Equal((Language.VIPTimeOut, Language.BuyNowVIP), (view.m_FamilyPage.m_labVIPTime.text, view.m_FamilyPage.m_labBtnVip.text));
             }
             finally
             {
                 Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip -= onOpened;
+                Singleton<FamilyManager>.Instance.OnSystemMessageFamilyVipExpired -= onExpired;
                 view.Close();
             }
         }

@@ -477,6 +477,21 @@ namespace Server
         }
 
         /// <summary>
+        /// Test hook, as the server's clock would: the family's VIP runs out now, the members get the change and, as on
+        /// entering the game, the expiry notice.
+        /// </summary>
+        public void ExpireFamilyVip(long familyId)
+        {
+            lock (_lock)
+            {
+                var family = _families.Find(familyId);
+                family.VipExpiredTimestamp = UnixTimestamp.Now;
+                SendToFamily(family, new ClientSyncUpdateMsg { SyncId = family.SyncId, PropertyName = nameof(Family.VipExpiredTimestamp), Value = family.VipExpiredTimestamp, Index = -1 });
+                NotifyFamilyVipExpired(_state.FindPlayer(family.OwnerId));
+            }
+        }
+
+        /// <summary>
         /// On entering the game: a family VIP that has run out is told to the members once.
         /// </summary>
         private void NotifyFamilyVipExpired(Player player)
