@@ -263,7 +263,7 @@ namespace Tests
         }
 
             [Fact]
-        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementAndAnotherPlayersMedalsAreShown()
+        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementWhichThePageCountsAndAnotherPlayersMedalsAreShown()
         {
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
@@ -288,6 +288,19 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIAchivChildView.VIEW_NAME);
             Object.Destroy(main.gameObject);
+
+            var tabs = new GameObject("Tabs").AddComponent<ToggleGroup>();
+            var pageObject = new GameObject("AchivPage");
+            pageObject.SetActive(false);
+            var page = pageObject.AddComponent<UIAchivPage>();
+            page.m_DefaultToggle.transform.SetParent(tabs.transform);
+            page.m_DefaultToggle.group = tabs;
+            pageObject.SetActive(true);
+            Assert.Equal(("1/2", 2), (page.m_labCount.text, page.m_ItemRoot.transform.childCount));
+            page.OnClickDone(true);
+            Assert.Equal(0, page.m_ItemRoot.transform.childCount);
+            Object.Destroy(pageObject);
+            Object.Destroy(tabs.gameObject);
 
             using (var other = new FamilyTests.OtherPlayer())
             {
