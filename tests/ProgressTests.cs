@@ -203,23 +203,24 @@ namespace Tests
             TestHost.Server.GrantCurrency(player.UserId, 100, 80 - diamonds);
             Assert.True(TestHost.Pump(() => player.Diamond == 80));
             var card = player.PropsCards["ZhaDanCard"];
+            var start = card.FragmentCount;
             var slot = (UISlotCardView)UIViewManager.ShowView(UISlotCardView.VIEW_NAME);
             for (var draw = 1; draw <= 4; draw++)
             {
                 slot.OnClickLingTong();
                 UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-                Assert.True(TestHost.Pump(() => card.FragmentCount == 3 * draw && player.Diamond == 80 - 20 * draw && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
+                Assert.True(TestHost.Pump(() => card.FragmentCount == start + 3 * draw && player.Diamond == 80 - 20 * draw && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
             }
             slot.OnClickLingTong();
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
             Assert.Equal(ErrorCode.ToString(6), HintUtility.LastHint);
-            Assert.False(TestHost.Pump(() => card.FragmentCount != 12, 300));
+            Assert.False(TestHost.Pump(() => card.FragmentCount != start + 12, 300));
             UIViewManager.HidView(UISlotCardView.VIEW_NAME);
 
             var info = (UICardInfoView)UIViewManager.ShowView(UICardInfoView.VIEW_NAME);
             info.Refresh(card);
             info.OnClickUp();
-            Assert.True(TestHost.Pump(() => card.Level == 1 && card.FragmentCount == 2 && card.IsOwned));
+            Assert.True(TestHost.Pump(() => card.Level == 1 && card.FragmentCount == start + 2 && card.IsOwned));
             info.Refresh(card);
             info.OnClickUse();
             var wear = (UICardWearView)UIViewManager.GetInstance().GetView(UICardWearView.VIEW_NAME);
@@ -409,6 +410,30 @@ namespace Tests
             Assert.True(TestHost.Pump(() => page.m_pointValue.text == "0"));
             Assert.Equal((MissionState.Unlocked, Language.MissionStateUnlocked), (player.MissionRecords["DailyLogin"].State, Row().m_labState.text));
             view.Close();
+        }
+
+            [Fact]
+        public void TheChasePackageIsDrawnFreeOnceThenCostsCoinsThatAreCheckedBeforeTheDraw()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.GrantCurrency(player.UserId, -ServerCoin(player), 0);
+            Assert.True(TestHost.Pump(() => player.Coin == 0 && player.ChaseFreeDrawTimes == 1));
+            int Fragments() => player.PropsCards.Values.Sum(c => c.FragmentCount);
+            var fragments = Fragments();
+
+            var slot = (UISlotCardView)UIViewManager.ShowView(UISlotCardView.VIEW_NAME);
+            slot.OnClickZhuDian();
+            Assert.False(UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME));
+            Assert.True(TestHost.Pump(() => Fragments() == fragments + 1 && player.ChaseFreeDrawTimes == 0 && player.InChaseFreeDrawCd
+                && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIFragmentAwardView.VIEW_NAME);
+
+            slot.OnClickZhuDian();
+            Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.Equal(ErrorCode.ToString(19), HintUtility.LastHint);
+            Assert.False(TestHost.Pump(() => Fragments() != fragments + 1, 300));
+            UIViewManager.HidView(UISlotCardView.VIEW_NAME);
         }
     }
 }

@@ -66,11 +66,12 @@ namespace Server
         }
 
         /// <summary>
-        /// A new player's cards: one locked card (level 0, no fragments) of each PropsCardDefines entry, and three
-        /// empty suits, the first one current.
+        /// A new player's cards: one locked card (level 0, no fragments) of each PropsCardDefines entry, three
+        /// empty suits, the first one current, and the chase package's free draws (Misc.MaxChaseFreeDrawTimes).
         /// </summary>
         private void AddStartingCards(Player player)
         {
+            player.ChaseFreeDrawTimes = Config.MiscInt("MaxChaseFreeDrawTimes", 0);
             foreach (var card in (Config.Get("PropsCardDefines.json") as JObject)?.Properties() ?? Enumerable.Empty<JProperty>())
                 player.PropsCards.Add(card.Name, new PropsCard { SyncId = _state.NewSyncId(), UserId = player.UserId, DefineName = card.Name });
             for (var i = 0; i < 3; i++)
