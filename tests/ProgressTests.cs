@@ -100,13 +100,16 @@ namespace Tests
         }
 
         [Fact]
-        public void MailIsReadItsAttachmentTakenOnceAndMailsDeleted()
+        public void MailIsHintedReadItsAttachmentTakenOnceAndMailsDeleted()
         {
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
+            var hint = new GameObject("UINewMailHint").AddComponent<UINewMailHint>();
+            hint.m_TimerInterval = 10;
+            var badge = Field<Image>(hint, "mailBtnHint");
             var giftId = TestHost.Server.AddMail(player.UserId, "Gift", "For you", "Coin100Award");
             var noteId = TestHost.Server.AddMail(player.UserId, "Note", "Hello");
-            Assert.True(TestHost.Pump(() => player.Mails.ContainsKey(giftId) && player.Mails.ContainsKey(noteId)));
+            Assert.True(TestHost.Pump(() => player.Mails.ContainsKey(giftId) && player.Mails.ContainsKey(noteId) && badge.enabled));
             var coin = ServerCoin(player);
 
             var view = (UIMailView)UIViewManager.ShowView(UIMailView.VIEW_NAME);
@@ -127,6 +130,8 @@ namespace Tests
             view.OnClickDelete();
             Assert.True(TestHost.Pump(() => !player.Mails.ContainsKey(giftId) && !player.Mails.ContainsKey(noteId)));
             Assert.DoesNotContain(list.content.GetComponentsInChildren<UIMailTitleItem>(), item => item.Mail.MailId == giftId);
+            Assert.True(TestHost.Pump(() => !badge.enabled));
+            Object.Destroy(hint.gameObject);
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMailView.VIEW_NAME);
         }

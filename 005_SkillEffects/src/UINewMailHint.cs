@@ -29,6 +29,8 @@ public class UINewMailHint : MonoBehaviour
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        // The exit handler that would destroy the timer is gone with this object, so the timer goes now.
+        m_Timer?.Destroy();
     }
 
     void OnTick(ITimer obj)
