@@ -297,17 +297,11 @@ namespace Tests
         }
 
         [Fact]
-        public void TheOwnerBuysFamilyVipFromTheFamilyPageWhichOpensOnlyOnceConfirmedThenRunsOutEachWithItsSystemMessageAndLog()
+        public void TheOwnerBuysFamilyVipFromTheFamilyPageWhichOpensOnlyOnceConfirmedThenRunsOutEachWithItsSystemMessageHintAndLog()
         {
             var family = OwnFamily();
             var me = TestHost.EnterGameAsGuest();
             ShopTests.ReadyVipPrefabs();
-            (int Id, string Name, int Days)? opened = null;
-            Action<FamilyManager, int, string, int> onOpened = (m, id, name, days) => opened = (id, name, days);
-            Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip += onOpened;
-            var expired = false;
-            Action<FamilyManager> onExpired = m => expired = true;
-            Singleton<FamilyManager>.Instance.OnSystemMessageFamilyVipExpired += onExpired;
             var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
             try
             {
@@ -316,8 +310,7 @@ namespace Tests
                 var vip = UnityEngine.Object.FindObjectOfType<UIVIPView>();
                 vip.OnClickBuyFamilyVIP();
                 ShopTests.BuyFromVipShop(me, "FamilyVip30");
-                Assert.True(TestHost.Pump(() => family.IsValidVip && opened != null && family.FamilyLogs.Count == 2));
-                Assert.Equal((me.UserId, me.NickName, 30), opened);
+                Assert.True(TestHost.Pump(() => family.IsValidVip && HintUtility.LastHint == string.Format(Language.FamilyMemberOpenFamilyVip, me.NickName, 30) && family.FamilyLogs.Count == 2));
                 Assert.Contains(family.FamilyLogs.Values, l => l.Content == me.NickName + " opened the family VIP for 30 days");
                 vip.Close();
 
@@ -326,7 +319,7 @@ namespace Tests
                 Assert.Equal(Language.BuyAgainVIP, view.m_FamilyPage.m_labBtnVip.text);
 
                 TestHost.Server.ExpireFamilyVip(family.FamilyId);
-                Assert.True(TestHost.Pump(() => expired && !family.IsValidVip && family.VipExpiredNotified
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.FamilyVipExpired && !family.IsValidVip && family.VipExpiredNotified
                     && family.FamilyLogs.Values.Any(l => l.Content == "The family VIP has expired")));
                 view.Close();
                 view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
@@ -334,8 +327,6 @@ namespace Tests
             }
             finally
             {
-                Singleton<FamilyManager>.Instance.OnSystemMessageOpenFamilyVip -= onOpened;
-                Singleton<FamilyManager>.Instance.OnSystemMessageFamilyVipExpired -= onExpired;
                 view.Close();
             }
         }

@@ -103,6 +103,7 @@ public static partial class Main
         StartContests();
         StartFights();
         StartFriends();
+        StartFamily();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
