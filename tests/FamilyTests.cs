@@ -18,39 +18,6 @@ namespace Tests
     {
         private static int _names;
 
-        /// <summary>
-        /// Another player on his own connection, registered and named through the server's account handlers.
-        /// </summary>
-        internal class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            public readonly List<object> Received = new List<object>();
-            public int UserId;
-
-            public OtherPlayer()
-            {
-                var name = "fam" + Environment.ProcessId % 10000 + "x" + ++_names;
-                _service.OnHandlePackage += (s, p) => Received.Add(typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage)).MakeGenericMethod(p.MessageType).Invoke(p, null));
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
-                Assert.True(TestHost.Pump(() => connected));
-                Assert.Equal(0, Ask<RegistRspMsg>(new RegistReqMsg { Account = name, Password = "pw", Device = "d" }).ErrorCode);
-                Assert.Equal(0, Ask<LoginRspMsg>(new LoginReqMsg { Account = name, Password = "pw", Device = "d" }).ErrorCode);
-                UserId = Ask<CreatePlayerRspMsg>(new CreatePlayerReqMsg { NickName = name }).Player.UserId;
-            }
-
-            public TRsp Ask<TRsp>(object request)
-            {
-                Received.Clear();
-                Assert.True(_service.Send((dynamic)request));
-                Assert.True(TestHost.Pump(() => Received.OfType<TRsp>().Any()));
-                return Received.OfType<TRsp>().First();
-            }
-
-            public void Dispose() => _service.Disconnect();
-        }
-
         private static T Field<T>(object target, string name) where T : class
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;

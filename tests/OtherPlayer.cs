@@ -64,6 +64,15 @@ namespace Tests
             return found;
         }
 
+        /// <summary>
+        /// Sends the request and waits for the first answer of that type.
+        /// </summary>
+        public TRsp Ask<TRsp>(dynamic request) where TRsp : struct
+        {
+            Assert.True(_service.Send(request));
+            return Got<TRsp>();
+        }
+
         public void Dispose() => _service.Disconnect();
     }
 }

@@ -308,7 +308,7 @@ namespace Tests
             Object.Destroy(pageObject);
             Object.Destroy(tabs.gameObject);
 
-            using (var other = new FamilyTests.OtherPlayer())
+            using (var other = new OtherPlayer())
             {
                 TestHost.Server.FinishAchievement(other.UserId, "AchievementGrid1Top3");
                 var space = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
