@@ -79,8 +79,8 @@ namespace Tests
 
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers, the spectators' small boards, the skill icon's way and
-        /// the parts nested deeper than placeholders.
+        /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
+        /// graphic, the skill icon's way and the parts nested deeper than placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -111,6 +111,11 @@ namespace Tests
             typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
             Deepen(spectate);
+            foreach (var path in new[] { "Views/Fight/" + UI.View.FightReplayView.VIEW_NAME, "Views/Items/OthersCheckerboard" })
+                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
+            var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
+            playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
             // A skill's flying icon goes from the attacker's status to the target's.
             foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
                 typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
@@ -151,6 +156,15 @@ namespace Tests
         {
             ItemOf(view, start).OnClick();
             ItemOf(view, end).OnClick();
+        }
+
+        private static void ClearMyBoard(LinePVPFightView view)
+        {
+            foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
+            {
+                Connect(view, pair[0], pair[1]);
+                Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
+            }
         }
 
         [Fact]
@@ -221,11 +235,7 @@ namespace Tests
             var view = StartFight(other);
             try
             {
-                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
-                {
-                    Connect(view, pair[0], pair[1]);
-                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
-                }
+                ClearMyBoard(view);
                 var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
                 Assert.False(UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME));
                 Assert.True(result.IsWinner);
@@ -383,11 +393,7 @@ namespace Tests
             var view = StartFight(other, "RoomRace");
             try
             {
-                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
-                {
-                    Connect(view, pair[0], pair[1]);
-                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
-                }
+                ClearMyBoard(view);
                 var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
                 Assert.True(result.IsWinner);
                 Assert.False(Controller.MyContext.BattleEnded);
@@ -408,6 +414,41 @@ namespace Tests
             }
             finally
             {
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void AFinishedFightIsReplayedFromItsResultsFasterSlowerPausedAndToItsEnd()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                ClearMyBoard(view);
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                result.OnClickCheckVideo();
+                var replay = ShownView<UI.View.FightReplayView>(UI.View.FightReplayView.VIEW_NAME);
+                var speed = (Text)typeof(UI.View.FightReplayView).GetField("playMultiple", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(replay);
+                Assert.True(TestHost.Pump(() => speed.text == "x1"));
+                replay.OnClickIncSpeed();
+                Assert.Equal("x2", speed.text);
+                replay.OnClickDecSpeed();
+                replay.OnClickDecSpeed();
+                Assert.Equal("x1", speed.text);
+
+                Assert.True(TestHost.Pump(() => replay.FightContexts.Count == 2));
+                replay.OnPlayBtnClick(false);
+                replay.OnPlayBtnClick(true);
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.BattleReplayCompelete));
+                var myBoards = replay.CellCheckerboards.Where(b => b.FightContext.UserId == PlayerManager.MyUserId).ToList();
+                Assert.Equal(2, myBoards.Count);
+                Assert.All(myBoards, b => Assert.DoesNotContain(b.CellCtrller.Items, i => i.gameObject.activeSelf));
+                replay.Close();
+            }
+            finally
+            {
+                UIViewManager.HidView(UI.View.FightReplayView.VIEW_NAME);
                 LeaveFight();
             }
         }

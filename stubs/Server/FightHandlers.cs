@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using MessagePack;
 using Models;
 using Models.Interface;
 using Models.Msgs;
@@ -16,6 +17,11 @@ namespace Server
         /// Each player's fight (the same object for all its players).
         /// </summary>
         private readonly Dictionary<int, Fight> _fights = new Dictionary<int, Fight>();
+
+        /// <summary>
+        /// Every fight by its id, for its replay.
+        /// </summary>
+        private readonly Dictionary<long, Fight> _replays = new Dictionary<long, Fight>();
 
         private long _lastFightId;
 
@@ -60,6 +66,16 @@ namespace Server
                 grid.OnCellsExchangePos -= onExchange;
                 SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
                 SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
+            });
+            On<GetFightReplayDataReqMsg>((session, req) =>
+            {
+                var found = _replays.TryGetValue(req.FightId, out var fight);
+                session.Send(new GetFightReplayDataRspMsg
+                {
+                    ErrorCode = found ? 0 : FightErrorCode.ReplayNotFound,
+                    FightId = req.FightId,
+                    Data = found ? MessagePackSerializer.Serialize(fight.Replay) : null,
+                });
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
@@ -138,6 +154,14 @@ namespace Server
                     }
                 }
             }
+            // The replay starts from a copy of the boards and players as they are now.
+            fight.Record(new ReplayRecord
+            {
+                RecordType = ReplayRecordType.PlayerEnterGame,
+                LineGrids = MessagePackSerializer.Deserialize<SortedList<int, LineGrid>>(MessagePackSerializer.Serialize(fight.Data.LineGrids)),
+                PVPFightContexts = MessagePackSerializer.Deserialize<List<PVPFightContext>>(MessagePackSerializer.Serialize(fight.Data.Contexts)),
+            });
+            _replays[fight.Id] = fight;
             foreach (var userId in userIds)
             {
                 _fights[userId] = fight;
@@ -196,6 +220,11 @@ namespace Server
             grid.ConnectLineCells(session.UserId, start, end);
             CellsHit(fight, context, new[] { start, end });
             SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
+            fight.Record(new ReplayRecord
+            {
+                RecordType = ReplayRecordType.ConnectLineCell,
+                ConnectLineCellRecord = new ConnectCellRecord { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id },
+            });
             if (grid.DestroyableCellsCount == 0)
                 BoardCleared(fight, context);
         }
@@ -224,6 +253,8 @@ namespace Server
                 cell.Injure(cell.HP, true);
             CellsHit(fight, context, cells);
             SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            foreach (var cell in cells)
+                fight.Record(new ReplayRecord { RecordType = ReplayRecordType.CellDestroyed, GridCellDestroyedInfo = new GridCellDestroyedRecord { LineGridId = grid.Id, DestroyedCellId = cell.Id } });
             if (grid.DestroyableCellsCount == 0)
                 BoardCleared(fight, context);
         }
@@ -277,6 +308,7 @@ namespace Server
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.BattleEnded), Value = true, Index = -1 });
             }
             SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
+            fight.Record(new ReplayRecord { RecordType = ReplayRecordType.BattleOver });
             SendSettle(fight, winnerUnion, 0);
         }
 

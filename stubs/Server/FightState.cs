@@ -16,6 +16,7 @@ namespace Server
         public const int CannotConnect = 15014;
         /// <summary>A skill the player has not, or has fired as often as it may.</summary>
         public const int SkillUsedUp = 1108;
+        public const int ReplayNotFound = 906;
     }
 
     /// <summary>
@@ -34,6 +35,20 @@ namespace Server
         public List<int> ClearedUnions { get; } = new List<int>();
         /// <summary>The players still in it (the result view's close takes them out).</summary>
         public HashSet<int> UserIds { get; } = new HashSet<int>();
+
+        /// <summary>What happened, for its replay.</summary>
+        public List<ReplayRecord> Replay { get; } = new List<ReplayRecord>();
+
+        /// <summary>
+        /// Records what happened now (its sequence: the ticks since the start).
+        /// </summary>
+        public void Record(ReplayRecord record)
+        {
+            record.Sequence = (DateTime.UtcNow - StartTime).Ticks;
+            record.Mode = Map["GameMode"].ToObject<GameMode>();
+            record.GameType = GameType.PVP;
+            Replay.Add(record);
+        }
 
         public bool Ended => Data.StateId == PVPFightStateId.BattleSettleState;
 
