@@ -452,5 +452,27 @@ namespace Tests
                 LeaveFight();
             }
         }
+
+        [Fact]
+        public void WhoClearsHisBoardFirstInARankedFightWinsItsDivisionExp()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other, "Competition1");
+            try
+            {
+                ClearMyBoard(view);
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                Assert.True(result.IsCompetitionMode);
+                var settle = ShownView<CompetitionModeSettleView>(CompetitionModeSettleView.VIEW_NAME);
+                var exp = (Text)typeof(CompetitionModeSettleView).GetField("exp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settle);
+                Assert.Equal(Language.StarLevelExp + "+30", exp.text);
+                settle.Close();
+            }
+            finally
+            {
+                UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
     }
 }

@@ -353,7 +353,9 @@ namespace Server
                 case "Competition":
                     var rows = Rows<CompetitionModeSettleInfo>().Select(r =>
                     {
+                        // A ranked fight's score is the division exp it wins or loses.
                         r.DivisionExp = _state.FindPlayer(r.UserId)?.DivisionExp ?? 0;
+                        r.Score = r.Union == winnerUnion ? fight.Map.Value<int>("WinnerExp") : -fight.Map.Value<int>("LoserExp");
                         return r;
                     }).ToList();
                     SendToFight(fight, new NotifyCompetitionModeSettleMsg
