@@ -105,7 +105,8 @@ namespace Tests
                 container.transform.SetParent(row.transform);
                 ((Component)typeof(FightRecordBaseItem).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<FightRecordBaseItem>())).transform.SetParent(container.transform);
             }
-            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
+            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME,
+                TeamModeFightRecordItem.RES_PATH, "Views/Fight/" + TeamModeFightResultView.VIEW_NAME })
                 Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
             var spectate = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UISpectateView.VIEW_NAME);
             typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
@@ -471,6 +472,33 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ATeamClearingItsSharedBoardWinsForBothItsPlayers()
+        {
+            using var mate = new OtherPlayer();
+            using var foe1 = new OtherPlayer();
+            using var foe2 = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("Room2V2", PlayerManager.MyUserId, mate.UserId, foe1.UserId, foe2.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                Assert.Equal(Controller.MyContext.Union, Controller.Contexts[mate.UserId].Union);
+                Assert.Equal(2, Controller.LineGrids.Count);
+                ClearMyBoard(UnityEngine.Object.FindObjectOfType<LinePVPFightView>());
+                var result = ShownView<TeamModeFightResultView>(TeamModeFightResultView.VIEW_NAME);
+                Assert.True(result.IsWinner);
+                var winners = (Transform)typeof(TeamModeFightResultView).GetField("winnersRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
+                Assert.Equal(new[] { PlayerManager.MyUserId, mate.UserId }.OrderBy(id => id), winners.GetComponentsInChildren<TeamModeFightRecordItem>(true).Select(r => r.UserId).OrderBy(id => id));
+                Assert.True(TestHost.Pump(() => mate.Received.OfType<NotifyRoomModeSettleMsg>().Any(m => m.WinnerUnion == Controller.MyContext.Union)));
+            }
+            finally
+            {
+                UIViewManager.HidView(TeamModeFightResultView.VIEW_NAME);
                 LeaveFight();
             }
         }

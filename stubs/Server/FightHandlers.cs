@@ -108,7 +108,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Starts the fight of these players on the map's first grid, one union each.
+        /// Starts the fight of these players on the map's first grid, one union each (a team each on a team map).
         /// </summary>
         private void StartFight(string mapName, IList<int> userIds)
         {
@@ -129,28 +129,35 @@ namespace Server
                     Contexts = new List<PVPFightContext>(),
                 },
             };
-            // Unions count from 1, as the fight views' team marks do.
-            for (var union = 1; union <= userIds.Count; union++)
+            // Unions count from 1, as the fight views' team marks do; a team map's players fill its scheme's teams in
+            // turn, a team sharing one board.
+            var perTeam = map.Value<bool>("IsTeamMode") ? SchemeOf(map.Value<string>("RoomScheme"))?.Value<int>("MemberCountPerTeam") ?? 1 : 1;
+            for (var i = 0; i < userIds.Count; i++)
             {
-                var grid = LineGrid.Create();
-                grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new SyncIds(_state));
-                Deal(grid, map);
-                fight.Data.LineGrids.Add(union, grid);
-                fight.Data.Contexts.Add(new PVPFightContext
+                var union = i / perTeam + 1;
+                if (!fight.Data.LineGrids.ContainsKey(union))
+                {
+                    var grid = LineGrid.Create();
+                    grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new SyncIds(_state));
+                    Deal(grid, map);
+                    fight.Data.LineGrids.Add(union, grid);
+                }
+                var context = new PVPFightContext
                 {
                     SyncId = _state.NewSyncId(),
-                    UserId = userIds[union - 1],
+                    UserId = userIds[i],
                     Union = union,
-                    Nickname = _state.FindPlayer(userIds[union - 1])?.NickName,
+                    Nickname = _state.FindPlayer(userIds[i])?.NickName,
                     PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
-                });
+                };
+                fight.Data.Contexts.Add(context);
                 // A props map gives each player its additional skills, to be fired once.
                 if (map.Value<bool>("IsPropsMode"))
                 {
                     foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>())
                     {
-                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[union - 1], DefineName = defineName, MaxCanFireCount = 1 };
-                        fight.Data.Contexts[union - 1].PropsSkillsStatus.Add(skill.SyncId, skill);
+                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[i], DefineName = defineName, MaxCanFireCount = 1 };
+                        context.PropsSkillsStatus.Add(skill.SyncId, skill);
                     }
                 }
             }
