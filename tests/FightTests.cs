@@ -52,11 +52,18 @@ namespace Tests
             public void Dispose() => _service.Disconnect();
         }
 
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var part = new GameObject(name);
+            part.transform.SetParent(parent.transform);
+            return part.AddComponent<T>();
+        }
+
         private static IFightController Controller => FightManager.Instance.Controller;
 
         /// <summary>
-        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, and the
-        /// sprite lists blank sprites.
+        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, the sprite
+        /// lists blank sprites and the name lists a blank name.
         /// </summary>
         private static void Deepen(GameObject template)
         {
@@ -66,6 +73,8 @@ namespace Tests
                 {
                     if (field.FieldType == typeof(Sprite[]) && ((Sprite[])field.GetValue(component))?.Length == 0)
                         field.SetValue(component, new Sprite[4]);
+                    else if (field.FieldType == typeof(string[]) && ((string[])field.GetValue(component))?.Length == 0)
+                        field.SetValue(component, new[] { string.Empty });
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
                         && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
                     {
@@ -80,7 +89,8 @@ namespace Tests
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
         /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
-        /// graphic, the skill icon's way and the parts nested deeper than placeholders.
+        /// graphic, the last stand's skills panel and players, the skill icon's way and the parts nested deeper than
+        /// placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -117,6 +127,13 @@ namespace Tests
             var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
             playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
+            var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
+            if (panel.GetValue(lastStand) == null)
+                panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
+            var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
+            typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
+            Deepen(lastStand.gameObject);
             // A skill's flying icon goes from the attacker's status to the target's.
             foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
                 typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
@@ -132,7 +149,7 @@ namespace Tests
                 Controller.Quit();
                 Assert.True(TestHost.Pump(() => Controller == null));
             }
-            var views = new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME, UISpectateView.VIEW_NAME };
+            var views = new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME, UISpectateView.VIEW_NAME, LineLastStandFightView.VIEW_NAME };
             foreach (var name in views)
                 UIViewManager.HidView(name);
             Assert.True(TestHost.Pump(() => !views.Any(UIViewManager.ViewIsShow)));
@@ -499,6 +516,29 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(TeamModeFightResultView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ALastStandFightOpensItsViewAndAPlayerChangesHisAttackMode()
+        {
+            using var other = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                var view = ShownView<LineLastStandFightView>(LineLastStandFightView.VIEW_NAME);
+                var modes = (AttackModePnl)typeof(LineLastStandFightView).GetField("_attackModePnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                var me = (LastStandModeFightContext)Controller.MyContext;
+                Assert.Equal(LastStandAttackMode.Random, me.AttackMode);
+                modes.OnClickAttackMode((int)LastStandAttackMode.Hunt);
+                Assert.True(TestHost.Pump(() => me.AttackMode == LastStandAttackMode.Hunt));
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandAttackModeChangedMsg>().Any(m => m.UserId == me.UserId && m.AttackMode == LastStandAttackMode.Hunt)));
+            }
+            finally
+            {
                 LeaveFight();
             }
         }

@@ -28,10 +28,13 @@ public abstract class BasePropsItem : MonoBehaviour
 
     public void PlayerSoundEffect() => this.effectSound.Play(this.Skill.Define.HitSound);
 
+    /// <summary>
+    /// The button leaves the panel: its hint is hidden (the panel still reads its skill as it
+    /// removes it; the next SetSkill replaces it).
+    /// </summary>
     public void Clear()
     {
         this.ShowChooseTargetHint(false);
-        this.Skill = null;
     }
 
     public void OnClick()

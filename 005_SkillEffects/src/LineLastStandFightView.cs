@@ -359,7 +359,7 @@ public class LineLastStandFightView : BaseLineFightView
     {
         this._remainSeconds = -1;
         this.endCountdownText.enabled = false;
-        if (newStateId != FightState.WaitingFight)
+        if (newStateId != PVPFightStateId.WaitClientReportStandbyState)
         {
             Waiting.Hide();
         }
@@ -368,10 +368,10 @@ public class LineLastStandFightView : BaseLineFightView
         this.fightReadyCountdown.Stop();
         switch (newStateId)
         {
-            case FightState.WaitingBattle:
+            case PVPFightStateId.ReadyBattleState:
                 this.fightReadyCountdown.StartCount(controller.RemainingTime);
                 break;
-            case FightState.StartBattle:
+            case PVPFightStateId.RelaxedBattlingState:
                 this.endCountdownText.enabled = true;
                 this.endCountdownText.text = string.Empty;
                 // Toggling Active off and then on restarts the timer even if it was already
@@ -380,20 +380,20 @@ public class LineLastStandFightView : BaseLineFightView
                 this._countDownTimer.Active = true;
                 // FightStart runs only on a real WaitingBattle→StartBattle transition. The initial
                 // sync from OnReady passes the same old and new state, so it does not fire this.
-                if (oldStateId == FightState.WaitingBattle)
+                if (oldStateId == PVPFightStateId.ReadyBattleState)
                 {
                     this.FightStart(controller);
                 }
                 break;
-            case FightState.SeriousBattling:
-            case FightState.WaitDianDiao:
+            case PVPFightStateId.SeriousBattlingState:
+            case PVPFightStateId.LastStandSpawnState:
                 this.endCountdownText.enabled = true;
                 this.endCountdownText.text = string.Empty;
                 this._countDownTimer.Active = false;
                 this._countDownTimer.Active = true;
                 // The hint shows once, on leaving StartBattle, and only outside props mode. The
                 // duration is in ms; for example 30000 shows as 30.
-                if (!controller.Map.IsPropsMode && oldStateId == FightState.StartBattle)
+                if (!controller.Map.IsPropsMode && oldStateId == PVPFightStateId.RelaxedBattlingState)
                 {
                     PVPFightContext lstFightContext = controller.FirstCompletedBattlePlayer as PVPFightContext;
                     HintUtility.ShowHint(lstFightContext == null
@@ -401,11 +401,11 @@ public class LineLastStandFightView : BaseLineFightView
                         : string.Format(Language.FirstCompleteBattleHint1, lstFightContext.Nickname, controller.SeriousBattleStateDuration / 1000L));
                 }
                 break;
-            case FightState.FightEnd:
+            case PVPFightStateId.BattleendState:
                 this._countDownTimer.Active = false;
                 UISound.GetInstance().PlayOneShot(this.endSound);
                 break;
-            case FightState.QuitFight:
+            case PVPFightStateId.BattleSettleState:
                 break;
         }
     }
@@ -444,7 +444,7 @@ public class LineLastStandFightView : BaseLineFightView
                 IFightContext fightContext = tmpFightContext;
                 if (userId == PlayerManager.MyUserId)
                 {
-                    this.myCheckerboard.Init(fightContext, ctrller.MyLineGridFrontBuff, true, false, GameType.Normal);
+                    this.myCheckerboard.Init(fightContext, ctrller.MyLineGridFrontBuff, true, false, GameType.PVP);
                     this.myCheckerboard.OnClickCellItemEvent += this.OnClickCellItem;
                     this.CellCheckerboards.Add(fightContext.UserId, this.myCheckerboard);
                 }
@@ -461,7 +461,7 @@ public class LineLastStandFightView : BaseLineFightView
                 {
                     if (userId == PlayerManager.MyUserId)
                     {
-                        this.myCheckerboard.Init(fightContext, lineGrid, true, false, GameType.Normal);
+                        this.myCheckerboard.Init(fightContext, lineGrid, true, false, GameType.PVP);
                         this.myCheckerboard.OnClickCellItemEvent += this.OnClickCellItem;
                         this.CellCheckerboards.Add(fightContext.UserId, this.myCheckerboard);
                     }

@@ -40,5 +40,10 @@ public static partial class Main
             UIViewManager.HidView(LinePVPFightView.VIEW_NAME);
             UIViewManager.ShowView(LinePVPFightView.VIEW_NAME);
         }
+        else if (controller is LastStandFightController)
+        {
+            UIViewManager.HidView(LineLastStandFightView.VIEW_NAME);
+            UIViewManager.ShowView(LineLastStandFightView.VIEW_NAME);
+        }
     }
 }

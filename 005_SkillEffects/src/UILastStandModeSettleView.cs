@@ -6,6 +6,7 @@ using Models;
 using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
+using UI.View;
 
 /// <summary>
 /// Personal result for last-stand mode: rank, kills, cleared cells, combo, score breakdown and a
@@ -71,7 +72,7 @@ public class UILastStandModeSettleView : BaseFightResultView
         if (RoomManager.Instance.Room == null)
         {
             // 匹配
-            var map = MapSelector.Instance.Select(GameMode.LAST_STAND_MODE, "LastStand", PropsModeOption.Fixed);
+            var map = MapSelector.Instance.Select(GameMode.LastStand, "LastStand", PropsModeOption.Have);
             int ret = FightMatchManager.Instance.StartQuickMatch(map.Name);
             HintUtility.ShowHintAtErrorCode(ret);
             // The waiting overlay is shown only when the match request returned 0.

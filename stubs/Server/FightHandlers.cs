@@ -36,8 +36,26 @@ namespace Server
             // The client reports ready once its fight view listens: it is sent the fight's state.
             On<ReportReadyMsg>((session, req) =>
             {
-                if (_fights.TryGetValue(session.UserId, out var fight))
+                if (!_fights.TryGetValue(session.UserId, out var fight))
+                    return;
+                if (fight.IsLastStand)
+                {
+                    session.Send(new LastStandModeRestoreSyncDataMsg
+                    {
+                        Data = new LastStandModeRestoreFightSyncData
+                        {
+                            StateId = fight.Data.StateId,
+                            RemainingTime = fight.Data.RemainingTime,
+                            LineGridName = fight.Data.LineGridName,
+                            LineGrids = fight.Data.LineGrids,
+                            Contexts = fight.Data.Contexts.Cast<LastStandModeFightContext>().ToList(),
+                        },
+                    });
+                }
+                else
+                {
                     session.Send(new PVPRestoreSyncDataMsg { Data = fight.Data });
+                }
             });
             // Standby once the board is up: the battle begins.
             On<ReportStandbyMsg>((session, req) =>
@@ -76,6 +94,17 @@ namespace Server
                     FightId = req.FightId,
                     Data = found ? MessagePackSerializer.Serialize(fight.Replay) : null,
                 });
+            });
+            // A last stand's player picks whom his attacks go to; every player is told.
+            On<LastStandChangeAttackModeReqMsg>((session, req) =>
+            {
+                _fights.TryGetValue(session.UserId, out var fight);
+                var context = fight?.ContextOf(session.UserId) as LastStandModeFightContext;
+                session.Send(new LastStandChangeAttackModeRspMsg { ErrorCode = context != null ? 0 : FightErrorCode.NotInFight, AttackMode = req.AttackMode });
+                if (context == null)
+                    return;
+                context.AttackMode = req.AttackMode;
+                SendToFight(fight, new NotifyLastStandAttackModeChangedMsg { UserId = session.UserId, AttackMode = req.AttackMode });
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
@@ -142,14 +171,15 @@ namespace Server
                     Deal(grid, map);
                     fight.Data.LineGrids.Add(union, grid);
                 }
-                var context = new PVPFightContext
-                {
-                    SyncId = _state.NewSyncId(),
-                    UserId = userIds[i],
-                    Union = union,
-                    Nickname = _state.FindPlayer(userIds[i])?.NickName,
-                    PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
-                };
+                // A last stand's player starts attacking at random, no one defeated yet.
+                var context = fight.IsLastStand
+                    ? new LastStandModeFightContext { AttackMode = LastStandAttackMode.Random, AttackTargetsUnion = new List<int>(), DefeatedUnionsId = new List<int>() }
+                    : new PVPFightContext();
+                context.SyncId = _state.NewSyncId();
+                context.UserId = userIds[i];
+                context.Union = union;
+                context.Nickname = _state.FindPlayer(userIds[i])?.NickName;
+                context.PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>();
                 fight.Data.Contexts.Add(context);
                 // A props map gives each player its additional skills, to be fired once.
                 if (map.Value<bool>("IsPropsMode"))

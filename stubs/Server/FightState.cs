@@ -50,6 +50,8 @@ namespace Server
             Replay.Add(record);
         }
 
+        public bool IsLastStand => Map.Value<string>("GameMode") == nameof(GameMode.LastStand);
+
         public bool Ended => Data.StateId == PVPFightStateId.BattleSettleState;
 
         public bool Battling => Data.StateId == PVPFightStateId.RelaxedBattlingState || Data.StateId == PVPFightStateId.SeriousBattlingState;
