@@ -168,15 +168,15 @@ namespace Tests
 
         private static List<ILineCell> LiveCells => ((IEnumerable<ILineCell>)Controller.MyLineGrid).Where(c => !c.IsEmpty).ToList();
 
-        private static CellItem ItemOf(LinePVPFightView view, ILineCell cell) => view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
+        private static CellItem ItemOf(BaseLineFightView view, ILineCell cell) => view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
 
-        private static void Connect(LinePVPFightView view, ILineCell start, ILineCell end)
+        private static void Connect(BaseLineFightView view, ILineCell start, ILineCell end)
         {
             ItemOf(view, start).OnClick();
             ItemOf(view, end).OnClick();
         }
 
-        private static void ClearMyBoard(LinePVPFightView view)
+        private static void ClearMyBoard(BaseLineFightView view)
         {
             foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
             {
@@ -521,7 +521,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ALastStandFightOpensItsViewAndAPlayerChangesHisAttackMode()
+        public void ALastStandFightOpensItsViewAPlayerChangesHisAttackModeAndWinsWithHisBoardCleared()
         {
             using var other = new OtherPlayer();
             LeaveFight();
@@ -536,9 +536,18 @@ namespace Tests
                 modes.OnClickAttackMode((int)LastStandAttackMode.Hunt);
                 Assert.True(TestHost.Pump(() => me.AttackMode == LastStandAttackMode.Hunt));
                 Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandAttackModeChangedMsg>().Any(m => m.UserId == me.UserId && m.AttackMode == LastStandAttackMode.Hunt)));
+
+                ClearMyBoard(view);
+                var settle = ShownView<UILastStandModeSettleView>(UILastStandModeSettleView.VIEW_NAME);
+                var title = (Text)typeof(UILastStandModeSettleView).GetField("_winTitle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settle);
+                Assert.Equal(string.Format(Language.YourRankIs, 1), title.text);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandSettleMsg>().Any(m => m.UserId == other.UserId && !m.IsWin)));
+                settle.Close();
             }
             finally
             {
+                UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
+                UIViewManager.HidView(UILastStandModeSettleView.VIEW_NAME);
                 LeaveFight();
             }
         }

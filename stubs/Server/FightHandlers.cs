@@ -346,7 +346,25 @@ namespace Server
             }
             SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
             fight.Record(new ReplayRecord { RecordType = ReplayRecordType.BattleOver });
-            SendSettle(fight, winnerUnion, 0);
+            if (!fight.IsLastStand)
+            {
+                SendSettle(fight, winnerUnion, 0);
+                return;
+            }
+            // A last stand settles each player with his own result, the fight's replay included.
+            var replay = MessagePackSerializer.Serialize(fight.Replay);
+            foreach (var context in fight.Data.Contexts.Cast<LastStandModeFightContext>())
+            {
+                var won = context.Union == winnerUnion;
+                SendTo(context.UserId, new NotifyLastStandSettleMsg
+                {
+                    FightId = fight.Id, UserId = context.UserId, Ranking = won ? 1 : 2, IsWin = won,
+                    RankScore = won ? fight.Map.Value<int>("WinnerExp") : -fight.Map.Value<int>("LoserExp"),
+                    EraseScore = context.ErasedCellsCount, EraseCellCount = context.ErasedCellsCount, MaxCombo = context.MaxComboCount,
+                    DivisionExp = _state.FindPlayer(context.UserId)?.DivisionExp ?? 0, DefeatedUnionsId = context.DefeatedUnionsId,
+                    ReplayData = replay, PlayerInfo = InfoOf(context.UserId),
+                });
+            }
         }
 
         /// <summary>
