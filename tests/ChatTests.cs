@@ -6,7 +6,6 @@ using AppCore;
 using Common;
 using Models;
 using Models.Msgs;
-using Network;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,53 +15,33 @@ namespace Tests
     public class ChatTests
     {
         /// <summary>
-        /// A second player on its own connection: registered as a guest, logged in and entered; it keeps the chat
-        /// messages the server sends it.
+        /// The chat messages the other player received.
         /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            public readonly List<ChatMessage> Received = new List<ChatMessage>();
-            public int UserId;
-
-            public OtherPlayer(string name)
-            {
-                var entered = false;
-                _service.OnHandlePackage += (s, package) =>
-                {
-                    if (package.MessageType == typeof(ReceiveChatMessageMsg))
-                        Received.Add(package.GetMessage<ReceiveChatMessageMsg>().Message);
-                    else if (package.MessageType == typeof(RegistRspMsg))
-                        s.Send(new LoginReqMsg { AccountType = AccountType.Default, Account = name, Password = name });
-                    else if (package.MessageType == typeof(LoginRspMsg))
-                        s.Send(new EnterGameReqMsg());
-                    else if (package.MessageType == typeof(EnterGameRspMsg))
-                        entered = true;
-                };
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect(Singleton<LiveController>.Instance.ClientConfig.AgentUrls[0]);
-                Assert.True(TestHost.Pump(() => connected));
-                _service.Send(new RegistReqMsg { Account = name, Password = name, Device = name });
-                Assert.True(TestHost.Pump(() => entered));
-                UserId = TestHost.Server.WithState(state => state.AccountsByName[name].UserId);
-            }
-
-            public void Send<T>(T message) where T : struct => _service.Send(message);
-
-            public void Dispose() => _service.Disconnect();
-        }
+        private static List<ChatMessage> Chats(OtherPlayer other) => other.Received.OfType<ReceiveChatMessageMsg>().Select(m => m.Message).ToList();
 
         private static T Field<T>(object view, string name) where T : class
         {
             return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view) as T;
         }
 
-        private static UIChatView OpenChat(UIChatView.ChatViewType type, long targetId)
+        /// <summary>
+        /// The chat view the lobby opens on the world channel.
+        /// </summary>
+        private static UIChatView OpenWorldChat()
         {
-            var view = (UIChatView)UIViewManager.ShowView(UIChatView.VIEW_NAME);
-            view.SetType(type, targetId);
-            return view;
+            UnityEngine.Object.FindObjectOfType<UILobbyView>().OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
+        }
+
+        /// <summary>
+        /// The chat view a player's info view opens on a private chat with him.
+        /// </summary>
+        private static UIChatView OpenChatWith(int userId)
+        {
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(userId);
+            info.OnClickChat();
+            return UnityEngine.Object.FindObjectOfType<UIChatView>();
         }
 
         private static void Send(UIChatView view, string text)
@@ -76,14 +55,14 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-world");
-            var view = OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            var view = OpenWorldChat();
 
             Send(view, " ");
             Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
 
             Send(view, "hi badword");
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
-            Assert.Equal(("hi *******", ChatType.World, me.UserId), (other.Received[0].Content, other.Received[0].ChatType, other.Received[0].Sender.UserId));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
+            Assert.Equal(("hi *******", ChatType.World, me.UserId), (Chats(other)[0].Content, Chats(other)[0].ChatType, Chats(other)[0].Sender.UserId));
             Assert.Equal("hi *******", WorldChatChannel.Instance.Messages.Last().Content);
             Assert.Equal(string.Empty, Field<InputField>(view, "_input").text);
             Assert.True(Field<ScrollRect>(view, "_messageList").content.childCount > 0);
@@ -94,23 +73,261 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             using var other = new OtherPlayer("chat-private");
-            OpenChat(UIChatView.ChatViewType.cvtWorld, 0);
+            OpenWorldChat();
             other.Send(new SendChatToPlayerMsg { ReceiverId = me.UserId, Content = "hello" });
             var session = PrivateChatChannel.Instance.GetSession(other.UserId);
             Assert.True(TestHost.Pump(() => session.UnreadMsgCount == 1));
             Assert.True(PrivateChatChannel.Instance.UnreadMsgCount >= 1);
 
-            var view = OpenChat(UIChatView.ChatViewType.cvtFriend, other.UserId);
+            var view = OpenChatWith(other.UserId);
             Assert.Equal(0, session.UnreadMsgCount);
             Assert.Equal(1, Field<ScrollRect>(view, "_messageList").content.childCount);
             Send(view, "hi back");
-            Assert.True(TestHost.Pump(() => other.Received.Count == 1));
-            Assert.Equal(("hi back", ChatType.Player), (other.Received[0].Content, other.Received[0].ChatType));
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1));
+            Assert.Equal(("hi back", ChatType.Player), (Chats(other)[0].Content, Chats(other)[0].ChatType));
             Assert.Equal("hi back", session.LatestMessage.Content);
 
             view.SetType(UIChatView.ChatViewType.cvtFriend, 999999);
             Send(view, "anyone?");
             Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(901)));
+        }
+
+        private static void Confirm()
+        {
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+        }
+
+        private static List<UIOfflineMessageItem> BoardRows(UIOfflineMessagePage page)
+        {
+            var root = page.m_ItemRoot.transform;
+            return Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).GetComponent<UIOfflineMessageItem>()).ToList();
+        }
+
+        private static UIOfflineMessagePage OpenBoard(int userId)
+        {
+            var row = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIOfflineMessageItem.RES_NAME).GetComponent<UIOfflineMessageItem>();
+            if (row.m_sprLikes.Length < 2)
+                row.m_sprLikes = new[] { UnityEngine.Sprite.Create(null, default, default), UnityEngine.Sprite.Create(null, default, default) };
+            ProfileTests.ReadySpacePrefabs();
+            var view = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
+            view.QueryInfo(userId);
+            view.OnClickOfflinePage(true);
+            return view.m_OfflineMessagePage;
+        }
+
+        [Fact]
+        public void TheMessageBoardIsWrittenReadPinnedClearedPagedAndLikedFromThePlayerSpace()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("board-" + me.UserId);
+            int BoardCount(int userId) => TestHost.Server.WithState(s => TestHost.Server.ChatState.BoardOf(userId).Count);
+            other.Send(new MessageBoardSendReqMsg { ReceiverId = me.UserId, Content = "hello badword" });
+            Assert.True(TestHost.Pump(() => BoardCount(me.UserId) == 1));
+
+            var page = OpenBoard(me.UserId);
+            page.m_edtText.text = "my own note";
+            page.OnClickSend();
+            var board = Singleton<MessageBoard>.Instance;
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 2));
+            Assert.Equal(new[] { "my own note", "hello *******" }, board.ReceivedItems.Select(i => i.Content));
+            var latest = board.ReceivedItems[0].Id;
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => TestHost.Server.ChatState.ReadItemIds.TryGetValue(me.UserId, out var read) && read == latest)));
+
+            BoardRows(page).Single(r => r.m_Item.UserId == other.UserId).OnClickTop();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems[0].UserId == other.UserId && board.ReceivedItems[0].IsTop));
+            BoardRows(page).Single(r => r.m_Item.UserId == me.UserId).OnClickDelete();
+            Confirm();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 1 && BoardRows(page).Count == 1));
+            page.OnClickDeleteAll();
+            Confirm();
+            Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
+            var more = new UnityEngine.GameObject("More").AddComponent<UIOffineMessageMore>();
+            more.m_UserId = me.UserId;
+            more.OnClickMore();
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop));
+            UnityEngine.Object.Destroy(more.gameObject);
+            UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
+
+            page = OpenBoard(other.UserId);
+            page.m_edtText.text = "hi badword";
+            page.OnClickSend();
+            Assert.Equal("hi *******", page.m_edtText.text);
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1));
+            Assert.Equal("hi *******", board.OtherReceivedItems[0].Content);
+            Assert.Equal(1, me.MessageBoardLimits[other.UserId].SentTimes);
+            BoardRows(page)[0].OnClickLike();
+            Assert.True(TestHost.Pump(() => board.OtherReceivedItems[0].HasLiked && BoardRows(page)[0].m_labLike.text == "1"));
+            BoardRows(page)[0].OnClickLike();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardCannotLike)));
+            UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// A room of mine (its view open) that the other player joined.
+        /// </summary>
+        private static void MakeRoomWith(OtherPlayer other)
+        {
+            RoomTests.WireRoomView();
+            Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
+            other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId) != null));
+        }
+
+        [Fact]
+        public void RoomChatFromTheRoomViewDropsABlockedSenderAndIsRefusedOutsideARoom()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-room");
+            MakeRoomWith(other);
+
+            UnityEngine.Object.FindObjectOfType<UIRoomView>().OnClickChat();
+            var view = UnityEngine.Object.FindObjectOfType<UIChatView>();
+            Send(view, "room badword");
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && RoomChatChannel.Instance.Messages.LastOrDefault()?.Sender.UserId == me.UserId));
+            Assert.Equal(("room *******", ChatType.Room), (Chats(other)[0].Content, Chats(other)[0].ChatType));
+
+            Singleton<BlockManager>.Instance.AddBlock(other.UserId);
+            Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            other.Send(new SendChatToRoomMsg { Content = "from a blocked player" });
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 2));
+            Send(view, "after");
+            Assert.True(TestHost.Pump(() => RoomChatChannel.Instance.Messages.LastOrDefault()?.Content == "after"));
+            Assert.DoesNotContain(RoomChatChannel.Instance.Messages, m => m.Sender.UserId == other.UserId);
+            Singleton<BlockManager>.Instance.RemoveBlock(other.UserId);
+
+            Assert.Equal(0, RoomManager.Instance.LeaveRoom());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+            Send(view, "anyone?");
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.NotInRoom)));
+            view.Close();
+        }
+
+        /// <summary>
+        /// The error code of the SendChatFailMsg that answers a send to the channel.
+        /// </summary>
+        private static int RefusedCode(IChatChannel channel, string text)
+        {
+            var failures = new List<int>();
+            Action<ChatManager, int> failed = (m, code) => failures.Add(code);
+            ChatManager.Instance.OnSendFail += failed;
+            Assert.Equal(0, channel.SendMessage(text));
+            Assert.True(TestHost.Pump(() => failures.Count == 1));
+            ChatManager.Instance.OnSendFail -= failed;
+            return failures[0];
+        }
+
+        [Fact]
+        public void FamilyChatReachesTheFamilyAndIsRefusedWithoutOne()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var family = Singleton<FamilyManager>.Instance;
+            if (family.MyFamily != null && family.LeaveFamily() == 0)
+                Assert.True(TestHost.Pump(() => family.MyFamily == null));
+            Assert.Equal(Server.ChatErrorCode.NotInFamily, RefusedCode(FamilyChatChannel.Instance, "hello family"));
+
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Diamond = 1000);
+            Assert.Equal(0, family.CreateFamily("Ch" + me.UserId % 100000));
+            Assert.True(TestHost.Pump(() => family.MyFamily != null));
+            Assert.Equal(0, FamilyChatChannel.Instance.SendMessage("family badword"));
+            Assert.True(TestHost.Pump(() => FamilyChatChannel.Instance.Messages.LastOrDefault()?.Content == "family *******"));
+            Assert.Equal(0, family.LeaveFamily());
+            Assert.True(TestHost.Pump(() => family.MyFamily == null));
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        }
+
+        [Fact]
+        public void FightChatSendsAPhraseAndAnEmojiFromTheFightsChatPanel()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("chat-fight");
+            MakeRoomWith(other);
+            other.Send(new MakeRoomMemberReadyReqMsg());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room.GetMemberByUserId(other.UserId).State == RoomMemberState.Ready));
+            var before = FightManager.Instance.Controller;
+            Assert.Equal(0, RoomManager.Instance.StartFight());
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller != before && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+            // The panel the fight view starts once its fight is ready.
+            var controller = FightManager.Instance.Controller;
+            var panel = new UnityEngine.GameObject("FightChatPnl").AddComponent<FightChatPnl>();
+            panel.Init(controller);
+            var selector = Field<ChatPhrasesSelector>(panel, "chatPhrasesSelector");
+            var hint = Field<UnityEngine.GameObject>(Field<FightChatThumbFrame>(panel, "_fightChatThumbFrame"), "hint");
+
+            var phrase = new UnityEngine.GameObject("Phrase").AddComponent<Text>();
+            phrase.text = "good game";
+            SetField(selector, "phrases", new[] { phrase });
+            selector.OnClickPhrase(0);
+            var messages = Field<ScrollRect>(panel, "msgScrollView").content;
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && messages.childCount == 1));
+            Assert.False(hint.activeSelf);
+            Assert.Equal(("good game", ChatType.Fight), (Chats(other)[0].Content, Chats(other)[0].ChatType));
+            Assert.Equal(me.NickName + "\u00A0:\u00A0good\u00A0game", messages.GetChild(0).GetComponent<Text>().text);
+
+            var popup = Field<EmojiPopupFrame>(panel, "emojiPopupFrame");
+            var emojis = new[] { "Emoji2", "NoSuchEmoji" }.Select(name =>
+            {
+                var item = new UnityEngine.GameObject(name).AddComponent<EmojiItem>();
+                item.transform.SetParent(popup.transform);
+                SetField(item, "emojiName", name);
+                return item;
+            }).ToList();
+            popup.SetItems();
+            var emojiButton = Field<Toggle>(panel, "_emojiBtn");
+            emojiButton.isOn = true;
+            emojis[1].OnClick();
+            Assert.True(emojiButton.isOn);
+            emojis[0].OnClick();
+            Assert.False(emojiButton.isOn);
+            Assert.True(TestHost.Pump(() => Chats(other).Count == 2 && messages.childCount == 2));
+            Assert.Equal("[/cry]", Chats(other)[1].Content);
+
+            panel.UnInit(controller);
+            UnityEngine.Object.Destroy(panel.gameObject);
+            Assert.Equal(0, controller.Quit());
+            Assert.Equal(Server.ChatErrorCode.NotInFight, RefusedCode(FightChatChannel.Instance, "still there?"));
+            if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)
+                Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+        }
+
+        [Fact]
+        public void AMessageIsLeftFromThePlayerInfoViewWithinTheSentTimesForThatPlayer()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            using var other = new OtherPlayer("board-send-" + me.UserId);
+            var info = (UIPlayerInfoView)UIViewManager.ShowView(UIPlayerInfoView.VIEW_NAME);
+            info.Refresh(other.UserId);
+            Assert.True(TestHost.Pump(() => Field<PlayerInfo>(info, "m_PlayerInfo")?.UserId == other.UserId));
+            var everyone = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").MaxMessageBoardEveryoneSentTimes;
+            for (var sent = 0; sent < everyone; sent++)
+            {
+                info.OnClickOfflineMessage();
+                var view = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+                if (sent > 0)
+                    Assert.Equal((everyone - sent).ToString(), view.m_labCount.text);
+                view.m_edtText.text = "hi badword";
+                view.OnClickSend();
+                Assert.Equal("hi *******", view.m_edtText.text);
+                Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME)));
+            }
+            Assert.Equal(everyone, TestHost.Server.WithState(s => TestHost.Server.ChatState.BoardOf(other.UserId).Count));
+
+            info.OnClickOfflineMessage();
+            var refused = UnityEngine.Object.FindObjectOfType<UIOfflineMessageSendView>();
+            Assert.Equal("0", refused.m_labCount.text);
+            refused.m_edtText.text = "once more";
+            refused.OnClickSend();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardSentTimesUsedUp)));
+            Assert.True(UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME));
+            refused.Close();
+            info.Close();
         }
     }
 }

@@ -94,19 +94,11 @@ namespace Tests
         /// </summary>
         internal static void ReadyPrefabs()
         {
-            var view = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/UILinePVPFightView").GetComponent<LinePVPFightView>();
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(view) == null)
-                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
-            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
-            Deepen(view.gameObject);
+            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME })
+                ReadyFightView(AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<BasePvpFightView>());
             // A row's buttons sit in containers of their own (the row hides those).
             var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);
             foreach (var name in new[] { "giveLikeBtn", "addFriendBtn", "reportCheaterBtn" })
@@ -128,12 +120,26 @@ namespace Tests
                 .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
             playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
             var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
+            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
             if (panel.GetValue(lastStand) == null)
                 panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
             var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
             typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
             Deepen(lastStand.gameObject);
+        }
+
+        private static void ReadyFightView(BasePvpFightView view)
+        {
+            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (panel.GetValue(view) == null)
+                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
+            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
+            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
+            Deepen(view.gameObject);
             // A skill's flying icon goes from the attacker's status to the target's.
             foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
                 typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });

@@ -7,7 +7,6 @@ using AppCore.Common;
 using Common;
 using Models;
 using Models.Msgs;
-using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,51 +17,6 @@ namespace Tests
     public class FriendTests
     {
         private readonly Player _me = TestHost.EnterGameAsGuest();
-
-        /// <summary>
-        /// The other side of a friend request: a second connection, logged in as a player the server made.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            private readonly List<object> _received = new List<object>();
-            public readonly string NickName = "F" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            public readonly int UserId;
-
-            public OtherPlayer()
-            {
-                UserId = TestHost.Server.AddPlayer(NickName);
-                var account = TestHost.Server.WithState(s => s.FindAccount(UserId).Name);
-                var getMessage = typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage));
-                _service.OnHandlePackage += (s, package) => _received.Add(getMessage.MakeGenericMethod(package.MessageType).Invoke(package, null));
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
-                Assert.True(TestHost.Pump(() => connected));
-                Send(new LoginReqMsg { AccountType = AccountType.Default, Account = account, Password = string.Empty });
-                Assert.Equal(0, Got<LoginRspMsg>().ErrorCode);
-            }
-
-            public void Send<T>(T message) where T : struct => Assert.True(_service.Send(message));
-
-            /// <summary>
-            /// Waits for the first message of that type that matches.
-            /// </summary>
-            public T Got<T>(Func<T, bool> match = null) where T : struct
-            {
-                T found = default;
-                Assert.True(TestHost.Pump(() =>
-                {
-                    var hit = _received.OfType<T>().Where(m => match == null || match(m)).Take(1).ToList();
-                    if (hit.Count > 0)
-                        found = hit[0];
-                    return hit.Count > 0;
-                }), "no " + typeof(T).Name);
-                return found;
-            }
-
-            public void Dispose() => _service.Disconnect();
-        }
 
         private static T Field<T>(object view, string name) where T : class
         {
@@ -180,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriends()
+        public void ABlockedPlayerIsListedUnblockedFromItsRowAndCannotAskToBeFriendsNorInvite()
         {
             using var other = new OtherPlayer();
             var view = ShowFriendView();
@@ -188,12 +142,110 @@ namespace Tests
             Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
             other.Send(new AddFriendReqMsg { FriendId = _meId });
             Assert.NotEqual(0, other.Got<AddFriendRspMsg>().ErrorCode);
+            var invites = new List<RoomInviteInfo>();
+            Action<RoomManager, RoomInviteInfo> invited = (m, info) => invites.Add(info);
+            RoomManager.Instance.OnNotifyInvitedBy += invited;
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            other.Send(new InviteRoomReqMsg { InvitedUserId = _meId, Union = -1, Index = -1 });
+            Assert.Equal(0, other.Got<InviteRoomRspMsg>().ErrorCode);
 
             view.OnClickRefreshBlackList(true);
             var row = Rows<UIBlockItem>(Field<ScrollRect>(view, "_listBlockView")).Single(r => r.Block.BlockId == other.UserId);
             Assert.Equal(other.NickName, row.Block.Info.NickName);
             row.OnClickRemove();
             Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other.UserId)));
+            RoomManager.Instance.OnNotifyInvitedBy -= invited;
+            Assert.Empty(invites);
+        }
+
+        private static UIFriendItem Row(UIFriendView view, int friendId)
+        {
+            return Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == friendId);
+        }
+
+        [Fact]
+        public void AFriendIsFollowedIntoHisRoomFromHisRow()
+        {
+            using var other = new OtherPlayer();
+            var view = BecomeFriends(other);
+            var codes = new List<int>();
+            Action<FriendManager, int, Friend> tracked = (m, code, f) => codes.Add(code);
+            FriendManager.Instance.OnTrackFriend += tracked;
+            Row(view, other.UserId).OnClickTrack();
+            Assert.True(TestHost.Pump(() => codes.Count == 1));
+            Assert.Equal(Server.SocialErrorCode.FriendNotInRoom, codes[0]);
+
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            var roomId = other.Got<AddRoomRspMsg>().Room.Id;
+            RoomTests.WireRoomView();
+            Row(view, other.UserId).OnClickTrack();
+            Assert.True(TestHost.Pump(() => codes.Count == 2 && RoomManager.Instance.Room?.Id == roomId));
+            FriendManager.Instance.OnTrackFriend -= tracked;
+            Assert.Equal(0, codes[1]);
+            Assert.Equal(0, RoomManager.Instance.LeaveRoom());
+            Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
+        }
+
+        [Fact]
+        public void RelationsAreMadeAcceptedRemovedAndRejectedWithTheirNotices()
+        {
+            using var other = new OtherPlayer();
+            BecomeFriends(other);
+            var friend = FriendOf(other.UserId);
+            var codes = new List<int>();
+            Action<FriendManager, int, Friend> made = (m, code, f) => codes.Add(code);
+            FriendManager.Instance.OnMakeFriendRelation += made;
+            Assert.Equal(0, FriendManager.Instance.MakeFriendRelation(other.UserId, FriendRelation.Friend));
+            Assert.True(TestHost.Pump(() => codes.Count == 1));
+            FriendManager.Instance.OnMakeFriendRelation -= made;
+            Assert.Equal(Server.SocialErrorCode.RelationRefused, codes[0]);
+
+            FriendManager.Instance.MakeFriendRelation(other.UserId, FriendRelation.Lover);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.RequestMake));
+            Assert.Equal(FriendRelationState.ExpectMake, other.Got<NotifyMakeFriendRelationByMsg>().RelationState);
+            other.Send(new AcceptFriendRelationReqMsg { FriendId = _meId });
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Normal));
+            Assert.Equal(FriendRelation.Lover, friend.Relation);
+            FriendManager.Instance.RemoveFriendRelation(other.UserId);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Undefined));
+            other.Got<NotifyRemovedFriendRelationByMsg>();
+
+            other.Send(new MakeFriendRelationReqMsg { FriendId = _meId, Relation = FriendRelation.Brother });
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.ExpectMake && friend.Relation == FriendRelation.Brother));
+            FriendManager.Instance.RejectFriendRelation(other.UserId);
+            Assert.True(TestHost.Pump(() => friend.RelationState == FriendRelationState.Undefined));
+            other.Got<NotifyRejectedFriendRelationByMsg>();
+        }
+
+        [Fact]
+        public void IntimacyAndOnlineStateReachTheFriendLiveAndTheLevelShowsInTheIntimacyView()
+        {
+            using var other = new OtherPlayer();
+            var view = BecomeFriends(other);
+            TestHost.Server.AddFriendIntimacy(_meId, other.UserId, 150);
+            Assert.True(TestHost.Pump(() => FriendOf(other.UserId).Intimacy == 150));
+            Assert.Equal(150, other.Got<NotifyFriendIntimacyChangedMsg>().Intimacy);
+
+            other.Send(new EnterGameReqMsg());
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
+
+            var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
+            if (intimacy.m_btnLevelItems.Length == 0)
+            {
+                intimacy.m_btnLevelItems = Enumerable.Range(0, 3).Select(i => new GameObject("Level" + i).AddComponent<Toggle>()).ToArray();
+                foreach (var toggle in intimacy.m_btnLevelItems)
+                    toggle.gameObject.AddComponent<UISilderHandle>();
+                intimacy.m_labLevelCount = Enumerable.Range(0, 3).Select(i => new GameObject("Count" + i).AddComponent<Text>()).ToArray();
+            }
+            Field<UIIntimacyButton>(Row(view, other.UserId), "m_IntimacyButton").OnClick();
+            var levels = Singleton<IntimacyLevelManager>.Instance.Table;
+            Assert.Equal((levels[1].Title, "150", 0.5f, true), (intimacy.m_labTitle.text, intimacy.m_labCount.text, intimacy.m_Slider.value, intimacy.m_btnLevelItems[1].isOn));
+            intimacy.OnClickLevelChange2(true);
+            Assert.Equal(levels[2].Help, intimacy.m_labDescript.text);
+            intimacy.Close();
+
+            other.Dispose();
+            Assert.True(TestHost.Pump(() => !FriendOf(other.UserId).Info.IsOnline && !Field<GameObject>(Row(view, other.UserId), "m_OnlineMark").activeSelf));
         }
     }
 }

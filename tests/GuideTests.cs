@@ -1,8 +1,13 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using AppCore;
+using AppCore.Controllers;
 using Common;
 using Models;
+using Models.Msgs;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -99,6 +104,309 @@ namespace Tests
             UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
             PlayerSettings.Instance.Settings.IsOldHand = false;
             PlayerSettings.Instance.Save();
+        }
+
+        /// <summary>
+        /// A fresh player's choice starts the guide fight in its own view, which refuses quitting; skipping it ends
+        /// the fight as a win, completes the disguise guide and leaves for taking the default role.
+        /// </summary>
+        [Fact]
+        public void GuideFightStartsAndIsSkipped()
+        {
+            TestHost.EnterGameAsGuest();
+            var choice = (UISetOldHandGuideView)UIViewManager.ShowView(UISetOldHandGuideView.VIEW_NAME);
+            choice.OnClickFresh();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME)));
+            Assert.IsType<AppCore.Controllers.GuidePVPFightController>(FightManager.Instance.Controller);
+
+            Object.FindObjectOfType<UIGuideFightView>().OnClickQuitFight();
+            Assert.Equal(Language.QuitGuideFightHint, HintUtility.LastHint);
+            Assert.True(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+
+            new SkipGuideFight().Skip(GuideManager.Instance, default);
+            Assert.True(TestHost.Pump(() => FightManager.Instance.Controller == null && UIViewManager.ViewIsShow(UITakeDefaultRoleView.VIEW_NAME)));
+            Assert.False(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
+            Assert.True(GuideManager.Instance.GuideIsComplete("Default_Disguise0"));
+            UIViewManager.HidView(UITakeDefaultRoleView.VIEW_NAME);
+            UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The notice board shows the live config's notices, one tab each, the first at once; a tab with no notice
+        /// leaves the text.
+        /// </summary>
+        [Fact]
+        public void NoticeBoardShowsTheConfigNotices()
+        {
+            TestHost.EnterGameAsGuest();
+            ReadyNoticeBoard();
+            Object.FindObjectOfType<UILobbyView>().OnClickNotice();
+            var board = Object.FindObjectOfType<UINoticeBoardView>();
+            var notices = LiveController.Instance.ClientConfig.GameNotices;
+            Assert.Equal(notices[0].Content, board.m_Text.text);
+            Assert.Equal(notices[1].Title, board.m_togPage[1].GetComponentInChildren<Text>().text);
+            Assert.False(board.m_togPage[2].gameObject.activeSelf);
+
+            board.OnTog1Change(true);
+            Assert.Equal(notices[1].Content, board.m_Text.text);
+            board.OnTog2Change(true);
+            Assert.Equal(notices[1].Content, board.m_Text.text);
+            UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// A game notice the player has not seen opens the notice board when he enters the game, once.
+        /// </summary>
+        [Fact]
+        public void ANewGameNoticeOpensTheBoardOnce()
+        {
+            TestHost.EnterGameAsGuest();
+            ReadyNoticeBoard();
+            LiveController.Instance.ClientConfig.GameNoticeId = PlayerPrefs.GetInt("GameNoticeId") + 1;
+            var players = PlayerController.Instance;
+            var entered = 0;
+            System.Action<PlayerController, int> onEnter = (sender, code) => entered++;
+            players.OnEnterGame += onEnter;
+            try
+            {
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 1 && UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME)));
+                UIViewManager.HidView(UINoticeBoardView.VIEW_NAME);
+                Assert.Equal(0, players.EnterGame(players.ServerName));
+                Assert.True(TestHost.Pump(() => entered == 2));
+                Assert.False(UIViewManager.ViewIsShow(UINoticeBoardView.VIEW_NAME));
+            }
+            finally
+            {
+                players.OnEnterGame -= onEnter;
+            }
+        }
+
+        /// <summary>
+        /// The notice board's five tabs, a label each.
+        /// </summary>
+        private static void ReadyNoticeBoard()
+        {
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
+            if (template.m_togPage.Length == 0)
+                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Text>(Child<Toggle>(template, "tog" + i), "lab").transform.parent.GetComponent<Toggle>()).ToArray();
+        }
+
+        /// <summary>
+        /// World broadcasts scroll across the broadcast view one after the other, in the order they came; the view
+        /// closes after the last.
+        /// </summary>
+        [Fact]
+        public void WorldBroadcastsScrollInTurn()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UISystemBroadcastView").GetComponent<UIGameNoticeShowView>();
+            var item = Field(template, typeof(UIBasePoolView<UIGameNoticeItem>), "_template");
+            typeof(UIGameNoticeItem).GetField("speed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(item, 60000f);
+            var shown = new List<string>();
+            System.Action<UIGameNoticeItem> onComplete = item => shown.Add(((Text)Field(item, typeof(UIGameNoticeItem), "_textUI")).text);
+            UIGameNoticeItem.OnComplete += onComplete;
+            try
+            {
+                TestHost.Server.NotifyAll(new ReceiveWorldNotificationMsg { Type = WorldNotificationType.System, Content = "Maintenance at noon" });
+                TestHost.Server.NotifyAll(new ReceiveWorldNotificationMsg { Type = WorldNotificationType.Game, Content = "A contest begins" });
+                Assert.True(TestHost.Pump(() => shown.Count == 2 && !UIViewManager.ViewIsShow(UIGameNoticeShowView.VIEW_NAME)));
+            }
+            finally
+            {
+                UIGameNoticeItem.OnComplete -= onComplete;
+            }
+            Assert.Equal(new[] { "Maintenance at noon", "A contest begins" }, shown);
+        }
+
+        /// <summary>
+        /// A switched button shows only while the live config's switch of its name is on.
+        /// </summary>
+        [Fact]
+        public void SwitchButtonMaskFollowsTheConfigSwitch()
+        {
+            TestHost.EnterGameAsGuest();
+            var config = LiveController.Instance.ClientConfig;
+            var switches = config.ControlSwitches;
+            var button = new GameObject("btnShare");
+            button.SetActive(false);
+            typeof(SwitchButtonMask).GetField("switchName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(button.AddComponent<SwitchButtonMask>(), SwitchNames.ShareBtn);
+            try
+            {
+                config.ControlSwitches = new Dictionary<string, bool> { ["ShareBtn"] = false };
+                button.SetActive(true);
+                Assert.False(button.activeSelf);
+                config.ControlSwitches["ShareBtn"] = true;
+                button.SetActive(true);
+                Assert.True(button.activeSelf);
+            }
+            finally
+            {
+                config.ControlSwitches = switches;
+                Object.Destroy(button);
+            }
+        }
+
+        /// <summary>
+        /// The share view makes the player's invite link and copies it at once.
+        /// </summary>
+        [Fact]
+        public void ShareViewCopiesTheInviteLink()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var view = (UIShareView)UIViewManager.ShowView(UIShareView.VIEW_NAME);
+            Assert.Equal(view.m_labURL.text, GUIUtility.systemCopyBuffer);
+            Assert.Equal(Language.ShareUrlCopySuccesss, HintUtility.LastHint);
+            var code = System.Web.HttpUtility.ParseQueryString(new System.Uri(view.m_labURL.text).Query)["code"];
+            Assert.True(ShareCode.FromString(System.Web.HttpUtility.UrlEncode(code), out var shareCode));
+            Assert.Equal(player.UserId, shareCode.SharerId);
+            UIViewManager.HidView(UIShareView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The share button opens the screenshot crop with the share text and the invite link's QR code; sharing
+        /// saves the cropped picture for the share sheet.
+        /// </summary>
+        [Fact]
+        public void ShareButtonCropsTheScreenWithTheQRCode()
+        {
+            TestHost.EnterGameAsGuest();
+            var path = Application.persistentDataPath + "/screenshot.jpg";
+            System.IO.File.Delete(path);
+            new GameObject("btnShare").AddComponent<ShareButton>().OnClick();
+            var view = Object.FindObjectOfType<UICropScreenView>();
+            Assert.True(UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME));
+            Assert.Equal(Language.ShareContent, view.m_labShareText.text);
+            var qr = ((Image)Field(view, typeof(UICropScreenView), "_imgQRCode")).sprite.texture;
+            var rgb = qr.GetPixels32().SelectMany(p => new[] { p.r, p.g, p.b }).ToArray();
+            var decoded = new ZXing.BarcodeReaderGeneric().Decode(new ZXing.RGBLuminanceSource(rgb, qr.width, qr.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24));
+            Assert.StartsWith("https://127.0.0.1/download?code=", decoded.Text);
+
+            view.OnClickShare();
+            Assert.True(System.IO.File.Exists(path));
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The division share view shows itself for a moment, opens the crop with its text, then closes.
+        /// </summary>
+        [Fact]
+        public void DivisionShareOpensTheCropThenCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            UIViewManager.ShowView(UIDivisionShareView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIDivisionShareView.VIEW_NAME)));
+            Assert.Equal(Language.ShareDivisionContent, Object.FindObjectOfType<UICropScreenView>().m_labShareText.text);
+            UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// Advice and bug reports go to the game with their reason: an empty text sends nothing, an answer closes the
+        /// view with thanks.
+        /// </summary>
+        [Fact]
+        public void AdviceAndBugReportsAreSent()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var advice = (UIAdviceView)UIViewManager.ShowView(UIAdviceView.VIEW_NAME);
+            var sent = TestHost.Server.Complaints.Count;
+            advice.OnClickCommit();
+            Assert.False(UIViewManager.ViewIsShow("PFBWaitingView"));
+            var input = (InputField)Field(advice, typeof(UIAdviceView), "inputField");
+            input.text = "More maps please";
+            advice.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIAdviceView.VIEW_NAME)));
+            Assert.Equal(Language.ThankYouForReport, HintUtility.LastHint);
+            var complaint = TestHost.Server.Complaints[sent];
+            Assert.Equal((player.UserId, ComplainReason.Advice, "More maps please"), (complaint.UserId, complaint.Reason, complaint.Remark));
+
+            var report = (UI.View.UIBugReportView)UIViewManager.ShowView(UI.View.UIBugReportView.VIEW_NAME);
+            ((Toggle)Field(report, typeof(UI.View.UIBugReportView), "match")).isOn = true;
+            ((InputField)Field(report, typeof(UI.View.UIBugReportView), "inputField")).text = "Matching takes long";
+            report.OnClickCommit();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UI.View.UIBugReportView.VIEW_NAME)));
+            Assert.Equal(ComplainReason.FightMatch, TestHost.Server.Complaints[sent + 1].Reason);
+        }
+
+        /// <summary>
+        /// The video dialog plays the live config's video once it is prepared.
+        /// </summary>
+        [Fact]
+        public void VideoDialogPlaysTheConfigVideo()
+        {
+            TestHost.EnterGameAsGuest();
+            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UIVideoDialogView").GetComponent<UIVideoDialogView>();
+            template.m_VP.source = UnityEngine.Video.VideoSource.Url;
+            UIVideoDialogView.ShowVideoDialog("Bombs", "bomb.mp4");
+            var view = Object.FindObjectOfType<UIVideoDialogView>();
+            Assert.Equal(LiveController.Instance.ClientConfig.VideoUrl + "bomb.mp4", view.m_VP.url);
+            Assert.True(TestHost.Pump(() => view.m_VP.isPlaying));
+            UIViewManager.HidView(UIVideoDialogView.VIEW_NAME);
+        }
+
+        /// <summary>
+        /// The effect overlay runs its action once open and closes itself after the time given.
+        /// </summary>
+        [Fact]
+        public void EffectOverlayRunsItsActionAndCloses()
+        {
+            TestHost.EnterGameAsGuest();
+            var ran = false;
+            UIEffectSceneView.Show(() => ran = true, 0.5f);
+            Assert.True(TestHost.Pump(() => ran));
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIEffectSceneView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// The survey button shows while its mission is finished, its award taken or not, and hides before; a click
+        /// opens the live config's survey and marks it read. The lobby's group button opens the live config's group.
+        /// </summary>
+        [Fact]
+        public void SurveyAndGroupLinksOpen()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            var go = new GameObject("btnSurvey");
+            go.SetActive(false);
+            var survey = go.AddComponent<SurveyButton>();
+            typeof(SurveyButton).GetField("m_missionName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(survey, "WeeklyFight");
+            var button = ((Selectable)Field(survey, typeof(SurveyButton), "m_Button")).gameObject;
+            go.SetActive(true);
+            try
+            {
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("WeeklyFight") && !button.activeSelf));
+                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Finished && button.activeSelf));
+                Assert.Equal(0, MissionManager.Instance.TakeMissionAward("WeeklyFight"));
+                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Taken));
+                TestHost.Pump(() => false, 700);
+                Assert.True(button.activeSelf);
+
+                survey.OnClickSurvey();
+                Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+                Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+
+                var lobby = Object.FindObjectOfType<UILobbyView>();
+                Assert.True(((Button)Field(lobby, typeof(UILobbyView), "_btnQQ")).gameObject.activeSelf);
+                lobby.OnClickQQ();
+                Assert.Equal(LiveController.Instance.ClientConfig.JoinQQGroupUrl, EngineHost.OpenedUrls[^1]);
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
+
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent.transform);
+            return go.AddComponent<T>();
+        }
+
+        private static object Field(object owner, System.Type type, string name)
+        {
+            return type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
     }
 }

@@ -47,7 +47,9 @@ namespace Tests
         /// sign-in view's seven day cells and two accumulated-award boxes (each with its two icons); the bag's two tabs;
         /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
         /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
-        /// the box view's four box slots.
+        /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
+        /// honour page's two tabs; the mission rows' state sprites and colours and their take button's image, and the mission view's daily page; the
+        /// collection book's pages (one chapter: its start page and its award page).
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -78,6 +80,23 @@ namespace Tests
             Prefab<UICardWearView>("Views/Card/UICardWearView").m_CarryBag.m_CardCarryModel = UICardCarryBag.ECardCarryModel.ccmWear;
             var boxes = Prefab<UIBoxView>("Views/Box/UIBoxView");
             boxes.m_BoxItems = Children<UIBoxItem>(boxes, 4);
+            var achievement = Prefab<UIAchivChildItem>("Views/Achiev/PFBAchiveChildItem");
+            var done = new GameObject("pnlDone");
+            done.transform.SetParent(new GameObject("pnlDoneGroup").transform);
+            done.transform.parent.SetParent(achievement.transform);
+            achievement.m_labDoneTime.transform.SetParent(done.transform);
+            achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
+            ProfileTests.ReadySpacePrefabs();
+            foreach (var mission in new[] { Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem"), Prefab<UIMissionItem>(UIMissionItem.RES_NAME) })
+            {
+                (mission.m_BGSprites, mission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
+                mission.m_btnTake.gameObject.AddComponent<Image>();
+            }
+            var missions = Prefab<UIMissionView>("Views/Mission/UIMissionView");
+            missions.m_Pages = Children<UIMissionPage>(missions, 1);
+            missions.m_Pages[0].m_Type = MissionType.Daily;
+            var book = Prefab<UICollectImageView>("Views/CollectImage/UICollectImageView").m_CIP;
+            (book.m_MinPage, book.m_MaxPage) = (1, 2);
         }
 
         [Fact]
@@ -241,6 +260,142 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIFragmentAwardView.VIEW_NAME);
             UIViewManager.HidView(UIBoxView.VIEW_NAME);
+        }
+
+            [Fact]
+        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementAndAnotherPlayersMedalsAreShown()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var records = player.AchievementRecords;
+            TestHost.Server.FinishAchievement(player.UserId, "AchievementPVE1_2");
+            Assert.True(TestHost.Pump(() => records["AchievementPVE1_2"].State == AchievementState.Finished));
+            var coin = ServerCoin(player);
+            var bombs = player.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
+
+            var main = new GameObject("AchivItem").AddComponent<UIAchivItem>();
+            main.Refresh(records["AchievementPVE"].Define);
+            main.OnClick();
+            var view = (UIAchivChildView)UIViewManager.GetInstance().GetView(UIAchivChildView.VIEW_NAME);
+            UIAchivChildItem Child(string name) => view.m_ChildRoot.GetComponentsInChildren<UIAchivChildItem>().Single(i => i.m_labName.text == records[name].Define.DisplayName);
+            Child("AchievementPVE1_2").m_Awards[1].OnClick();
+            Assert.True(TestHost.Pump(() => records["AchievementPVE1_2"].State == AchievementState.Taken && player.Coin == coin + 100
+                && player.GetPropsRecord("ZhaDanProps")?.Count == bombs + 1 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            Child("AchievementPVE1_2").m_Awards[0].OnClick();
+            Assert.True(UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME));
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100, 300));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UIAchivChildView.VIEW_NAME);
+            Object.Destroy(main.gameObject);
+
+            using (var other = new FamilyTests.OtherPlayer())
+            {
+                TestHost.Server.FinishAchievement(other.UserId, "AchievementGrid1Top3");
+                var space = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
+                space.QueryInfo(other.UserId);
+                space.OnClickHonour(true);
+                Assert.True(TestHost.Pump(() => AchievementManager.Instance.UserId == other.UserId && space.m_HonourPage.m_ItemRoot.transform.childCount == 1));
+                Assert.Equal("1/4", space.m_HonourPage.m_labCount.text);
+                Assert.False(space.m_HonourPage.m_togRoot.activeSelf);
+                space.Close();
+            }
+        }
+
+            [Fact]
+        public void TheActivityViewListsTheOpenActivitiesAndTakesAFinishedActivityMissionOnce()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.AddMissionProgress(player.UserId, "ActivityNewbieLogin", 1);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("ActivityNewbieLogin", out var r) && r.State == MissionState.Finished));
+            var coin = ServerCoin(player);
+
+            var view = (UIActiveView)UIViewManager.ShowView(UIActiveView.VIEW_NAME);
+            var listed = view.m_ActiveRoot.GetComponentsInChildren<UIActiveItem>().Select(i => i.m_Define.Name).ToList();
+            Assert.Equal("ActivityNewbie", listed[0]);
+            Assert.DoesNotContain("ActivitySpring", listed);
+            Assert.Equal(view.m_ActiveRoot.GetComponentInChildren<UIActiveItem>().m_Define.OpenDescription, view.m_labTime.text);
+            view.m_MissionRoot.GetComponentsInChildren<UIMissionItem>().Single().OnClickTake();
+            Assert.True(TestHost.Pump(() => player.MissionRecords["ActivityNewbieLogin"].State == MissionState.Taken && player.Coin == coin + 100
+                && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            var row = view.m_MissionRoot.GetComponentsInChildren<UIMissionItem>().Single();
+            Assert.Equal(Language.MissionStateTaken, row.m_labState.text);
+            row.OnClickTake();
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100 || UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME), 300));
+            view.Close();
+        }
+
+            [Fact]
+        public void AChapterCoversAwardIsOnlyShownUntilAllItsPiecesAreThenTakenOnceFromTheCollectionBook()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var cover = player.ChapterCovers["ChapterCover1"];
+            TestHost.Server.AddChapterElement(player.UserId, "ChapterElement1_1");
+            Assert.True(TestHost.Pump(() => cover.Progress == 1 && player.ChapterElements.ContainsKey("ChapterElement1_1")));
+
+            ((UICollectImageStartView)UIViewManager.ShowView(UICollectImageStartView.VIEW_NAME)).OnClickStart();
+            var book = ((UICollectImageView)UIViewManager.GetInstance().GetView(UICollectImageView.VIEW_NAME)).m_CIP;
+            book.m_Book.OnFlip.AddListener(book.OnFlipEnd);
+            Assert.False(book.m_pnlAward.activeSelf);
+            book.OnClickNext();
+            Assert.True(TestHost.Pump(() => book.m_Book.CurrentPaper == 2 && book.m_pnlAward.activeSelf));
+            Assert.Equal("1/2", book.m_labProcess.text);
+            book.OnClickTakeAward();
+            Assert.True(UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+
+            TestHost.Server.AddChapterElement(player.UserId, "ChapterElement1_2");
+            Assert.True(TestHost.Pump(() => cover.State == ChapterCoverState.Finished));
+            var (coin, diamond) = TestHost.Server.WithState(s => (s.FindPlayer(player.UserId).Coin, s.FindPlayer(player.UserId).Diamond));
+            book.OnClickTakeAward();
+            Assert.True(TestHost.Pump(() => cover.State == ChapterCoverState.Taken && player.Coin == coin + 100 && player.Diamond == diamond + 10
+                && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            book.OnClickTakeAward();
+            Assert.False(TestHost.Pump(() => player.Coin != coin + 100, 300));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UICollectImageView.VIEW_NAME);
+        }
+
+            [Fact]
+        public void ABuffTheServerGivesShowsInTheLobbysBufferPanelWithItsTimeLeft()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            // The lobby opens anew, so its panel follows the player's buffs as they are now (a new login replaced them).
+            UIViewManager.HidView(UILobbyView.VIEW_NAME);
+            var panel = Field<UIBufferPlane>(UIViewManager.ShowView(UILobbyView.VIEW_NAME), "m_BufferPanel");
+            TestHost.Server.AddBuff(player.UserId, "LuoPanBuff");
+            Assert.True(TestHost.Pump(() => player.Buffs.ContainsKey("LuoPanBuff") && panel.m_ItemRoot.transform.childCount == 1));
+            var item = panel.m_ItemRoot.GetComponentInChildren<UIBufferItem>();
+            Assert.Same(player.Buffs["LuoPanBuff"], item.m_Buff);
+            var hints = Enumerable.Range(0, 3).Select(late => string.Format(Language.BufferHint, item.m_Buff.Define.DisplayName,
+                TimeSpanExtensions.ToStringWithUnit(System.TimeSpan.FromSeconds(item.m_Buff.RemainingTime - late), true))).ToList();
+            item.OnClick();
+            Assert.Contains(HintUtility.LastHint, hints);
+        }
+
+            [Fact]
+        public void ADailyMissionIsTakenFromItsRowAndTheDailyResetNoticeRedrawsTheMissionViewAnew()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.ResetMissions(player.UserId, MissionResetMode.Daily);
+            TestHost.Server.AddMissionProgress(player.UserId, "DailyLogin", 1);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("DailyLogin", out var r) && r.State == MissionState.Finished && player.DailyMissionPoint == 0));
+
+            var view = (UIMissionView)UIViewManager.ShowView(UIMissionView.VIEW_NAME);
+            var page = view.m_Pages[0];
+            UIMissionItem Row() => page.m_ItemRoot.GetComponentsInChildren<UIMissionItem>().Single(i => i.m_Record.DefineName == "DailyLogin");
+            Row().OnClickTake();
+            Assert.True(TestHost.Pump(() => player.MissionRecords["DailyLogin"].State == MissionState.Taken && page.m_pointValue.text == "10"
+                && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+
+            TestHost.Server.ResetMissions(player.UserId, MissionResetMode.Daily);
+            Assert.True(TestHost.Pump(() => page.m_pointValue.text == "0"));
+            Assert.Equal((MissionState.Unlocked, Language.MissionStateUnlocked), (player.MissionRecords["DailyLogin"].State, Row().m_labState.text));
+            view.Close();
         }
     }
 }

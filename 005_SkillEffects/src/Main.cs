@@ -101,6 +101,8 @@ public static partial class Main
         Singleton<ChatController>.Instance.Init();
         StartRooms();
         StartFights();
+        StartContests();
+        StartFriends();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
@@ -109,6 +111,7 @@ public static partial class Main
         Singleton<AuthController>.Instance.OnAuthenticateRealName += OnAuthenticateRealName;
         Singleton<AuthController>.Instance.OnAntiAddictionWarning += OnAntiAddictionWarning;
         Singleton<PlayerController>.Instance.OnEnterGame += OnEnterGame;
+        Singleton<PlayerController>.Instance.OnReceiveWorldNotification += OnReceiveWorldNotification;
 
         Connect();
 
@@ -133,6 +136,9 @@ public static partial class Main
         root.AddComponent<GraphicRaycaster>();
         var viewManager = root.AddComponent<UIViewManager>();
         viewManager._Canvas = canvas;
+
+        // The scene's camera: the screenshot crop renders it, the video dialog plays on it.
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
 
         UIViewManager.GetInstance().Init();
         // The mask is off until a view closes.
@@ -287,7 +293,22 @@ public static partial class Main
         else
         {
             UIViewManager.ShowView(UILobbyView.VIEW_NAME);
+            // A game notice not shown yet (or one always shown) opens the notice board over the lobby.
+            if (Singleton<LiveController>.Instance.CheckShowGameNotice())
+            {
+                UIViewManager.ShowView(UINoticeBoardView.VIEW_NAME);
+                Singleton<LiveController>.Instance.EnsureShowGameNotice();
+            }
         }
+    }
+
+    /// <summary>
+    /// A world broadcast scrolls across the broadcast view; those coming meanwhile wait their turn there.
+    /// </summary>
+    private static void OnReceiveWorldNotification(PlayerController sender, WorldNotificationType type, string content, System.DateTime addTime)
+    {
+        var view = UIViewManager.ShowView(UIGameNoticeShowView.VIEW_NAME) as UIGameNoticeShowView;
+        view?.OnNotice(type, content);
     }
 
     /// <summary>

@@ -12,6 +12,7 @@ namespace Server
             RegisterPlayerHandlers();
             RegisterProgressHandlers();
             RegisterChatHandlers();
+            RegisterMessageBoardHandlers();
             RegisterProfileHandlers();
             RegisterShopHandlers();
             RegisterFamilyHandlers();
@@ -19,6 +20,8 @@ namespace Server
             RegisterRoomHandlers();
             RegisterFightHandlers();
             RegisterRankHandlers();
+            RegisterGuideHandlers();
+            RegisterPveHandlers();
         }
     }
 }

@@ -6,6 +6,7 @@ using MessagePack;
 using Models;
 using Models.Msgs;
 using Newtonsoft.Json.Linq;
+using ToolGood.Words;
 
 namespace Server
 {
@@ -66,7 +67,7 @@ namespace Server
                 Settings = string.Empty,
                 Signature = string.Empty,
                 City = string.Empty,
-                LastPVELevelName = string.Empty,
+                LastPVELevelName = FirstPveLevelName(),
                 LastPassedPVELevelName = string.Empty,
                 SubscriptedGoods = string.Empty,
                 Coin = _settings.NewPlayerCoin,
@@ -87,6 +88,7 @@ namespace Server
             if (!string.IsNullOrEmpty(player.LineCellFace))
                 player.Disguises.Add(player.LineCellFace, NewDisguise(player, player.LineCellFace, DisguiseType.LineCellFace, string.Empty));
             AddStartingCards(player);
+            AddStartingProgress(player);
             // The missions whose progress the client reports itself are watched from the start.
             foreach (var mission in ((JObject)Config.Get("MissionDefines.json")).Properties().Where(m => (string)m.Value["AddProgressType"] != nameof(AddProgressType.None)))
                 player.MissionRecords.Add(mission.Name, new MissionRecord { SyncId = _state.NewSyncId(), UserId = account.UserId, DefineName = mission.Name, State = Enum.Parse<MissionState>((string)mission.Value["State"]) });
@@ -181,14 +183,20 @@ namespace Server
         }
 
         /// <summary>
-        /// True when the text holds a word of Config/IllegalKeywords.json while EnabledCheckingIllegalWord is on.
+        /// The search over Config/IllegalKeywords.json while EnabledCheckingIllegalWord is on; null while it is off.
         /// </summary>
-        private bool HasIllegalWord(string text)
+        private IllegalWordsSearch IllegalWords()
         {
-            return _settings.ClientConfig.EnabledCheckingIllegalWord && Config.Get("IllegalKeywords.json") is JArray words
-                && words.Any(w => w.Type == JTokenType.String && ((string)w).Length > 0
-                                  && text.IndexOf((string)w, StringComparison.OrdinalIgnoreCase) >= 0);
+            if (!_settings.ClientConfig.EnabledCheckingIllegalWord || !(Config.Get("IllegalKeywords.json") is JArray words))
+                return null;
+            var search = new IllegalWordsSearch();
+            search.SetKeywords(words.Select(w => (string)w).ToList());
+            return search;
         }
+
+        private bool HasIllegalWord(string text) => IllegalWords()?.ContainsAny(text) == true;
+
+        private string MaskIllegalWords(string text) => IllegalWords()?.Replace(text, '*') ?? text;
 
         private void HandleModifySex(Session session, ModifySexReqMsg req)
         {
