@@ -557,5 +557,28 @@ namespace Tests
                 LeaveFight();
             }
         }
+
+        [Fact]
+        public void ALastStandPlayerWhoLeavesIsOutAndTheFightChatSaysSo()
+        {
+            using var other = new OtherPlayer();
+            using var leaver = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId, leaver.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                var gone = (LastStandModeFightContext)Controller.Contexts[leaver.UserId];
+                var said = Singleton<FightChatChannel>.Instance.Messages.Count;
+                leaver.Send(new QuitFightReqMsg());
+                Assert.True(TestHost.Pump(() => gone.Out));
+                Assert.Equal(string.Format(Language.LastStandSystemChatMsg1, gone.Nickname), Singleton<FightChatChannel>.Instance.Messages.Skip(said).Single().Content);
+                Assert.True(UIViewManager.ViewIsShow(LineLastStandFightView.VIEW_NAME));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
     }
 }

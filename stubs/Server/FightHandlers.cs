@@ -121,6 +121,12 @@ namespace Server
                     return;
                 // A player who leaves a running fight escapes it; the last union left wins.
                 fight.Escaped.Add(session.UserId);
+                // A last stand's player who leaves is out, beaten by no one.
+                if (fight.ContextOf(session.UserId) is LastStandModeFightContext outPlayer)
+                {
+                    outPlayer.Out = true;
+                    SendToFight(fight, new NotifyPlayerOutMsg { UserId = session.UserId, CompleteTime = DateTime.UtcNow, Attackers = new List<int>() });
+                }
                 var unions = fight.Data.Contexts.Where(c => !fight.Escaped.Contains(c.UserId)).Select(c => c.Union).Distinct().ToList();
                 if (unions.Count <= 1)
                     Settle(fight, unions.Count == 1 ? unions[0] : -1);
