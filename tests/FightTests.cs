@@ -580,5 +580,33 @@ namespace Tests
                 LeaveFight();
             }
         }
+
+        [Fact]
+        public void WithAdvancePresentOnAConnectionShowsAtOnceAndTheServerConfirmsIt()
+        {
+            var live = Singleton<LiveController>.Instance;
+            TestHost.Server.ClientConfig.EnabledAdvancePresent = true;
+            live.Request();
+            Assert.True(TestHost.Pump(() => live.ClientConfig.EnabledAdvancePresent));
+            using var other = new OtherPlayer();
+            try
+            {
+                var view = StartFight(other);
+                Assert.Same(Controller.MyLineGridFrontBuff, view.MyCheckerboard.LineGrid);
+                var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
+                var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).ToList();
+                Connect(view, pair[0], pair[1]);
+                Assert.False(ItemOf(view, pair[0]).gameObject.activeSelf);
+                Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.True(TestHost.Pump(() => Controller.MyLineGrid.DestroyedCellsCount == 2));
+            }
+            finally
+            {
+                LeaveFight();
+                TestHost.Server.ClientConfig.EnabledAdvancePresent = false;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.EnabledAdvancePresent);
+            }
+        }
     }
 }
