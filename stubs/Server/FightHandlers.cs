@@ -66,11 +66,12 @@ namespace Server
                     SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId, RemainingTime = fight.Data.RemainingTime });
                 }
             });
-            // Back in the game, a player returns to the fight he has not left.
+            // Back in the game, a player returns to the fight he has not left while it runs.
             On<ReturnFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
-                session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
+                var running = fight != null && !fight.Ended;
+                session.Send(new ReturnFightRspMsg { ErrorCode = running ? 0 : FightErrorCode.NotInFight, MapName = running ? fight.MapName : null });
             });
             // A board left with no pair that links is reshuffled, and its players' moves wait for the reshuffle.
             On<ReportStalemateMsg>((session, req) =>
