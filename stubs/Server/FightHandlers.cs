@@ -135,7 +135,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Test hook: starts the fight of these players on the map, as a room's start or a match does.
+        /// Test hook: starts the fight of these players on the map, as a room's start does.
         /// </summary>
         public void StartFight(string mapName, params int[] userIds)
         {
