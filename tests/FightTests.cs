@@ -359,13 +359,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwice()
+        public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwiceAndTheCompassShowsAPair()
         {
             using var other = new OtherPlayer();
             var view = StartFight(other);
             try
             {
-                var skill = Controller.MyPropsSkills.Values.Single();
+                var skill = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ZhaDanSkill>().Single();
                 var panel = (PVPPropsOperationPnl)typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
                 var button = panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == skill);
                 var answers = new List<int>();
@@ -383,6 +383,12 @@ namespace Tests
                 Assert.Equal(1108, answers[1]);
                 Assert.Equal(ErrorCode.ToString(1108), HintUtility.LastHint);
                 Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+
+                // The compass shows a pair that links.
+                var compass = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.LuoPanSkill>().Single();
+                panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == compass).OnClick();
+                Assert.True(TestHost.Pump(() => compass.Corners.Count >= 2));
+                Assert.Equal(1, compass.SkillData.FiredCount);
             }
             finally
             {

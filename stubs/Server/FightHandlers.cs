@@ -109,6 +109,7 @@ namespace Server
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
+            On<FireSkillReqMsg>(HandleFireSkill);
             On<QuitFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
@@ -188,10 +189,10 @@ namespace Server
                 context.Nickname = _state.FindPlayer(userIds[i])?.NickName;
                 context.PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>();
                 fight.Data.Contexts.Add(context);
-                // A props map gives each player its additional skills, to be fired once.
+                // A props map gives each player its additional and assist skills, to be fired once.
                 if (map.Value<bool>("IsPropsMode"))
                 {
-                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>())
+                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>().Concat(map["AssistSkills"].ToObject<string[]>()))
                     {
                         var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[i], DefineName = defineName, MaxCanFireCount = 1 };
                         context.PropsSkillsStatus.Add(skill.SyncId, skill);
@@ -274,25 +275,53 @@ namespace Server
         }
 
         /// <summary>
+        /// A skill fired at no target (the compass shows its player a pair that links): every player is told.
+        /// </summary>
+        private void HandleFireSkill(Session session, FireSkillReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+            SkillFired(fight, skill);
+            SendToFight(fight, new NotifyFireSkillMsg { SkillEntityId = skill.SyncId, Cells = new List<long>() });
+        }
+
+        /// <summary>
+        /// The player's fight and skill, and whether he may fire it now.
+        /// </summary>
+        private (Fight, PropsSkillStatus, int) SkillOf(Session session, long skillEntityId)
+        {
+            _fights.TryGetValue(session.UserId, out var fight);
+            PropsSkillStatus skill = null;
+            fight?.ContextOf(session.UserId)?.PropsSkillsStatus.TryGetValue(skillEntityId, out skill);
+            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
+                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp : 0;
+            return (fight, skill, code);
+        }
+
+        private void SkillFired(Fight fight, PropsSkillStatus skill)
+        {
+            skill.FiredCount++;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
+        }
+
+        /// <summary>
         /// A skill fired at pairs of the player's own cells (the bomb): each cell is destroyed.
         /// </summary>
         private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
         {
-            _fights.TryGetValue(session.UserId, out var fight);
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
             var context = fight?.ContextOf(session.UserId);
-            PropsSkillStatus skill = null;
-            context?.PropsSkillsStatus.TryGetValue(req.SkillEntityId, out skill);
             ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
             var cells = req.CellsId?.SelectMany(pair => new[] { grid?.GetCell(pair.StartCellId), grid?.GetCell(pair.EndCellId) }).ToList();
-            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
-                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp
-                : cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked) ? FightErrorCode.CellNotChoosable : 0;
+            if (code == 0 && (cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked)))
+                code = FightErrorCode.CellNotChoosable;
             session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
             if (code != 0)
                 return;
 
-            skill.FiredCount++;
-            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
+            SkillFired(fight, skill);
             foreach (var cell in cells)
                 cell.Injure(cell.HP, true);
             CellsHit(fight, context, cells);
