@@ -97,7 +97,7 @@ namespace Tests
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME })
+            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME, "Views/Fight/" + LineContestFightView.VIEW_NAME })
                 ReadyFightView(AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<BasePvpFightView>());
             // A row's buttons sit in containers of their own (the row hides those).
             var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);

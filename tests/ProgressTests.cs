@@ -100,13 +100,16 @@ namespace Tests
         }
 
         [Fact]
-        public void MailIsReadItsAttachmentTakenOnceAndMailsDeleted()
+        public void MailIsHintedReadItsAttachmentTakenOnceAndMailsDeleted()
         {
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
+            var hint = new GameObject("UINewMailHint").AddComponent<UINewMailHint>();
+            hint.m_TimerInterval = 10;
+            var badge = Field<Image>(hint, "mailBtnHint");
             var giftId = TestHost.Server.AddMail(player.UserId, "Gift", "For you", "Coin100Award");
             var noteId = TestHost.Server.AddMail(player.UserId, "Note", "Hello");
-            Assert.True(TestHost.Pump(() => player.Mails.ContainsKey(giftId) && player.Mails.ContainsKey(noteId)));
+            Assert.True(TestHost.Pump(() => player.Mails.ContainsKey(giftId) && player.Mails.ContainsKey(noteId) && badge.enabled));
             var coin = ServerCoin(player);
 
             var view = (UIMailView)UIViewManager.ShowView(UIMailView.VIEW_NAME);
@@ -127,6 +130,8 @@ namespace Tests
             view.OnClickDelete();
             Assert.True(TestHost.Pump(() => !player.Mails.ContainsKey(giftId) && !player.Mails.ContainsKey(noteId)));
             Assert.DoesNotContain(list.content.GetComponentsInChildren<UIMailTitleItem>(), item => item.Mail.MailId == giftId);
+            Assert.True(TestHost.Pump(() => !badge.enabled));
+            Object.Destroy(hint.gameObject);
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMailView.VIEW_NAME);
         }
@@ -203,23 +208,24 @@ namespace Tests
             TestHost.Server.GrantCurrency(player.UserId, 100, 80 - diamonds);
             Assert.True(TestHost.Pump(() => player.Diamond == 80));
             var card = player.PropsCards["ZhaDanCard"];
+            var start = card.FragmentCount;
             var slot = (UISlotCardView)UIViewManager.ShowView(UISlotCardView.VIEW_NAME);
             for (var draw = 1; draw <= 4; draw++)
             {
                 slot.OnClickLingTong();
                 UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-                Assert.True(TestHost.Pump(() => card.FragmentCount == 3 * draw && player.Diamond == 80 - 20 * draw && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
+                Assert.True(TestHost.Pump(() => card.FragmentCount == start + 3 * draw && player.Diamond == 80 - 20 * draw && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
             }
             slot.OnClickLingTong();
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
             Assert.Equal(ErrorCode.ToString(6), HintUtility.LastHint);
-            Assert.False(TestHost.Pump(() => card.FragmentCount != 12, 300));
+            Assert.False(TestHost.Pump(() => card.FragmentCount != start + 12, 300));
             UIViewManager.HidView(UISlotCardView.VIEW_NAME);
 
             var info = (UICardInfoView)UIViewManager.ShowView(UICardInfoView.VIEW_NAME);
             info.Refresh(card);
             info.OnClickUp();
-            Assert.True(TestHost.Pump(() => card.Level == 1 && card.FragmentCount == 2 && card.IsOwned));
+            Assert.True(TestHost.Pump(() => card.Level == 1 && card.FragmentCount == start + 2 && card.IsOwned));
             info.Refresh(card);
             info.OnClickUse();
             var wear = (UICardWearView)UIViewManager.GetInstance().GetView(UICardWearView.VIEW_NAME);
@@ -263,7 +269,7 @@ namespace Tests
         }
 
             [Fact]
-        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementAndAnotherPlayersMedalsAreShown()
+        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementWhichThePageCountsAndAnotherPlayersMedalsAreShown()
         {
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
@@ -288,6 +294,19 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIAchivChildView.VIEW_NAME);
             Object.Destroy(main.gameObject);
+
+            var tabs = new GameObject("Tabs").AddComponent<ToggleGroup>();
+            var pageObject = new GameObject("AchivPage");
+            pageObject.SetActive(false);
+            var page = pageObject.AddComponent<UIAchivPage>();
+            page.m_DefaultToggle.transform.SetParent(tabs.transform);
+            page.m_DefaultToggle.group = tabs;
+            pageObject.SetActive(true);
+            Assert.Equal(("1/2", 2), (page.m_labCount.text, page.m_ItemRoot.transform.childCount));
+            page.OnClickDone(true);
+            Assert.Equal(0, page.m_ItemRoot.transform.childCount);
+            Object.Destroy(pageObject);
+            Object.Destroy(tabs.gameObject);
 
             using (var other = new FamilyTests.OtherPlayer())
             {
@@ -396,6 +415,30 @@ namespace Tests
             Assert.True(TestHost.Pump(() => page.m_pointValue.text == "0"));
             Assert.Equal((MissionState.Unlocked, Language.MissionStateUnlocked), (player.MissionRecords["DailyLogin"].State, Row().m_labState.text));
             view.Close();
+        }
+
+            [Fact]
+        public void TheChasePackageIsDrawnFreeOnceThenCostsCoinsThatAreCheckedBeforeTheDraw()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            TestHost.Server.GrantCurrency(player.UserId, -ServerCoin(player), 0);
+            Assert.True(TestHost.Pump(() => player.Coin == 0 && player.ChaseFreeDrawTimes == 1));
+            int Fragments() => player.PropsCards.Values.Sum(c => c.FragmentCount);
+            var fragments = Fragments();
+
+            var slot = (UISlotCardView)UIViewManager.ShowView(UISlotCardView.VIEW_NAME);
+            slot.OnClickZhuDian();
+            Assert.False(UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME));
+            Assert.True(TestHost.Pump(() => Fragments() == fragments + 1 && player.ChaseFreeDrawTimes == 0 && player.InChaseFreeDrawCd
+                && UIViewManager.ViewIsShow(UIFragmentAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIFragmentAwardView.VIEW_NAME);
+
+            slot.OnClickZhuDian();
+            Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.Equal(ErrorCode.ToString(19), HintUtility.LastHint);
+            Assert.False(TestHost.Pump(() => Fragments() != fragments + 1, 300));
+            UIViewManager.HidView(UISlotCardView.VIEW_NAME);
         }
     }
 }

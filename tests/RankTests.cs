@@ -4,6 +4,7 @@ using AppCore;
 using AppCore.Controllers;
 using Common;
 using Models;
+using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using UI.View;
@@ -50,7 +51,8 @@ namespace Tests
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval; the icons of a contest result row's first three places (by place).
+        /// registration's poll interval; the icons of a contest result row's first three places (by place); the
+        /// fight views' parts (the contest fight view's with the others').
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -75,6 +77,7 @@ namespace Tests
             Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
             typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
+            FightTests.ReadyPrefabs();
         }
 
         [Fact]
@@ -313,7 +316,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => contests.RegisteredContest.State == ContestState.Started));
         }
 
-        [Fact(Skip = "The contest fight runs through the PVP fight view, whose board and player statuses are not ready on this branch yet (PVP fights work).")]
+        [Fact]
         public void AContestRoundIsFoughtInItsViewAndSettledTillTheContestIsOverOrThePlayerObsoleted()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -322,14 +325,24 @@ namespace Tests
             TestHost.Server.ReadyContest("Contest1", 30);
             TestHost.Server.StartContest("Contest1");
             TestHost.Server.StartContestRound("Contest1");
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
             Assert.IsType<TraditionalPVPFightController>(FightManager.Instance.Controller);
             Assert.Equal((1, 500, 1, 1000), (contests.RoundNumber, contests.ObsoleteScore, contests.MyRank.Place, contests.MyRank.Score));
             Assert.Single(Object.FindObjectOfType<LineContestFightView>().GetComponentsInChildren<ContestShortRankingItem>(true));
 
+            // Entering the game again, as a reconnect does, restores the contest with its round and ranks and
+            // returns to its fight.
+            var (registered, controller) = (contests.RegisteredContest, FightManager.Instance.Controller);
+            var players = Singleton<PlayerController>.Instance;
+            Assert.Equal(0, players.EnterGame(players.ServerName));
+            Assert.True(TestHost.Pump(() => contests.RegisteredContest != registered && UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)
+                && FightManager.Instance.Controller != controller && FightManager.Instance.Controller?.MyContext != null));
+            Assert.Equal((1, 1, 1000), (contests.RoundNumber, contests.Ranks.Count, contests.MyRank.Score));
+
             // Alone in the contest, the round's one fight is the final: the contest is over after it.
             TestHost.Server.SettleContestFight((player.UserId, 200));
-            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && !UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.Null(FightManager.Instance.Controller);
             var result = Object.FindObjectOfType<ContestFightResultView>();
             var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
             Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
@@ -343,7 +356,7 @@ namespace Tests
             TestHost.Server.ReadyContest("Contest1", 30);
             TestHost.Server.StartContest("Contest1");
             TestHost.Server.StartContestRound("Contest1");
-            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
             TestHost.Server.SettleContestFight((player.UserId, -600));
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
             Assert.Equal((true, 400), (contests.IsObsoleted, contests.MyRank.Score));
@@ -351,6 +364,56 @@ namespace Tests
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIContestRegistView.VIEW_NAME) && !UIViewManager.ViewIsShow(ContestObsoletedView.VIEW_NAME)));
             Assert.Equal(Language.ContestRegist, Object.FindObjectOfType<UIContestRegistView>().m_labBtn.text);
             UIViewManager.HidView(UIContestRegistView.VIEW_NAME);
+        }
+
+        [Fact]
+        public void ARoundFinishesWithItsLastFightAndTheNextRoundClosesTheResult()
+        {
+            var player = TestHost.EnterGameAsGuest();
+            ReadyPrefabs();
+            var contests = RegisterForContest(player);
+            var others = Enumerable.Range(0, 4).Select(i => new OtherPlayer()).ToList();
+            var finished = 0;
+            System.Action<ContestManager> onFinished = m => finished++;
+            contests.OnNotifyRoundFinished += onFinished;
+            try
+            {
+                foreach (var other in others)
+                {
+                    TestHost.Server.AddContestPresent(other.UserId, 1);
+                    other.Send(new GetContestPresentReqMsg());
+                    other.Got<GetContestPresentRspMsg>();
+                    other.Send(new RegisterContestReqMsg { DefineName = "Contest1" });
+                    Assert.Equal(0, other.Got<RegisterContestRspMsg>().ErrorCode);
+                }
+                TestHost.Server.ReadyContest("Contest1", 30);
+                TestHost.Server.StartContest("Contest1");
+                // Five players: a fight of four (mine) and one of the fifth.
+                TestHost.Server.StartContestRound("Contest1");
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
+                Assert.Equal(5, contests.Ranks.Count);
+
+                TestHost.Server.SettleContestFight((player.UserId, 200));
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && contests.PendingFightCount == 1));
+                Assert.Equal(0, finished);
+                TestHost.Server.SettleContestFight((others[3].UserId, 100));
+                Assert.True(TestHost.Pump(() => finished == 1));
+                Assert.Equal((false, false, 1), (contests.IsOver, contests.IsObsoleted, contests.MyRank.Place));
+                Assert.True(UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME));
+
+                TestHost.Server.StartContestRound("Contest1");
+                Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && contests.RoundNumber == 2
+                    && UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME) && FightManager.Instance.Controller?.MyContext != null));
+                TestHost.Server.SettleContestFight((player.UserId, 0));
+                TestHost.Server.SettleContestFight((others[3].UserId, 0));
+                Assert.True(TestHost.Pump(() => finished == 2));
+                UIViewManager.HidView(ContestFightResultView.VIEW_NAME);
+            }
+            finally
+            {
+                contests.OnNotifyRoundFinished -= onFinished;
+                others.ForEach(o => o.Dispose());
+            }
         }
 
         [Fact]

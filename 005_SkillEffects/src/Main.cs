@@ -100,9 +100,10 @@ public static partial class Main
         Singleton<ReportAddMissionProgressController>.Instance.Init();
         Singleton<ChatController>.Instance.Init();
         StartRooms();
-        StartFights();
         StartContests();
+        StartFights();
         StartFriends();
+        StartFamily();
 
         var net = Singleton<NetClientServiceManager>.Instance;
         net.OnConnected += OnConnected;
