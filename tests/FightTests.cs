@@ -52,11 +52,18 @@ namespace Tests
             public void Dispose() => _service.Disconnect();
         }
 
+        private static T Child<T>(Component parent, string name) where T : Component
+        {
+            var part = new GameObject(name);
+            part.transform.SetParent(parent.transform);
+            return part.AddComponent<T>();
+        }
+
         private static IFightController Controller => FightManager.Instance.Controller;
 
         /// <summary>
-        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, and the
-        /// sprite lists blank sprites.
+        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, the sprite
+        /// lists blank sprites and the name lists a blank name.
         /// </summary>
         private static void Deepen(GameObject template)
         {
@@ -66,6 +73,8 @@ namespace Tests
                 {
                     if (field.FieldType == typeof(Sprite[]) && ((Sprite[])field.GetValue(component))?.Length == 0)
                         field.SetValue(component, new Sprite[4]);
+                    else if (field.FieldType == typeof(string[]) && ((string[])field.GetValue(component))?.Length == 0)
+                        field.SetValue(component, new[] { string.Empty });
                     else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
                         && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
                     {
@@ -79,8 +88,9 @@ namespace Tests
 
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers, the spectators' small boards, the skill icon's way and
-        /// the parts nested deeper than placeholders.
+        /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
+        /// graphic, the last stand's skills panel and players, the skill icon's way and the parts nested deeper than
+        /// placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -97,12 +107,26 @@ namespace Tests
                 container.transform.SetParent(row.transform);
                 ((Component)typeof(FightRecordBaseItem).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<FightRecordBaseItem>())).transform.SetParent(container.transform);
             }
-            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME })
+            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME,
+                TeamModeFightRecordItem.RES_PATH, "Views/Fight/" + TeamModeFightResultView.VIEW_NAME })
                 Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
             var spectate = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UISpectateView.VIEW_NAME);
             typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
             Deepen(spectate);
+            foreach (var path in new[] { "Views/Fight/" + UI.View.FightReplayView.VIEW_NAME, "Views/Items/OthersCheckerboard" })
+                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
+            var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
+            playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
+            var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
+            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (panel.GetValue(lastStand) == null)
+                panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
+            var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
+            typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
+            Deepen(lastStand.gameObject);
         }
 
         private static void ReadyFightView(BasePvpFightView view)
@@ -131,7 +155,7 @@ namespace Tests
                 Controller.Quit();
                 Assert.True(TestHost.Pump(() => Controller == null));
             }
-            var views = new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME, UISpectateView.VIEW_NAME };
+            var views = new[] { LinePVPFightView.VIEW_NAME, SoloModeFightResultView.VIEW_NAME, UISpectateView.VIEW_NAME, LineLastStandFightView.VIEW_NAME };
             foreach (var name in views)
                 UIViewManager.HidView(name);
             Assert.True(TestHost.Pump(() => !views.Any(UIViewManager.ViewIsShow)));
@@ -150,12 +174,21 @@ namespace Tests
 
         private static List<ILineCell> LiveCells => ((IEnumerable<ILineCell>)Controller.MyLineGrid).Where(c => !c.IsEmpty).ToList();
 
-        private static CellItem ItemOf(LinePVPFightView view, ILineCell cell) => view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
+        private static CellItem ItemOf(BaseLineFightView view, ILineCell cell) => view.MyCheckerboard.CellCtrller.GetCellItemUI(cell.LinePoint);
 
-        private static void Connect(LinePVPFightView view, ILineCell start, ILineCell end)
+        private static void Connect(BaseLineFightView view, ILineCell start, ILineCell end)
         {
             ItemOf(view, start).OnClick();
             ItemOf(view, end).OnClick();
+        }
+
+        private static void ClearMyBoard(BaseLineFightView view)
+        {
+            foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
+            {
+                Connect(view, pair[0], pair[1]);
+                Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
+            }
         }
 
         [Fact]
@@ -226,11 +259,7 @@ namespace Tests
             var view = StartFight(other);
             try
             {
-                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
-                {
-                    Connect(view, pair[0], pair[1]);
-                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
-                }
+                ClearMyBoard(view);
                 var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
                 Assert.False(UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME));
                 Assert.True(result.IsWinner);
@@ -330,13 +359,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwice()
+        public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwiceAndTheCompassShowsAPair()
         {
             using var other = new OtherPlayer();
             var view = StartFight(other);
             try
             {
-                var skill = Controller.MyPropsSkills.Values.Single();
+                var skill = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ZhaDanSkill>().Single();
                 var panel = (PVPPropsOperationPnl)typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
                 var button = panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == skill);
                 var answers = new List<int>();
@@ -354,6 +383,12 @@ namespace Tests
                 Assert.Equal(1108, answers[1]);
                 Assert.Equal(ErrorCode.ToString(1108), HintUtility.LastHint);
                 Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+
+                // The compass shows a pair that links.
+                var compass = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.LuoPanSkill>().Single();
+                panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == compass).OnClick();
+                Assert.True(TestHost.Pump(() => compass.Corners.Count >= 2));
+                Assert.Equal(1, compass.SkillData.FiredCount);
             }
             finally
             {
@@ -388,11 +423,7 @@ namespace Tests
             var view = StartFight(other, "RoomRace");
             try
             {
-                foreach (var pair in LiveCells.GroupBy(c => c.CardDefineName).Select(g => g.ToList()))
-                {
-                    Connect(view, pair[0], pair[1]);
-                    Assert.True(TestHost.Pump(() => pair[1].IsEmpty));
-                }
+                ClearMyBoard(view);
                 var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
                 Assert.True(result.IsWinner);
                 Assert.False(Controller.MyContext.BattleEnded);
@@ -414,6 +445,173 @@ namespace Tests
             finally
             {
                 LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void AFinishedFightIsReplayedFromItsResultsFasterSlowerPausedAndToItsEnd()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            try
+            {
+                ClearMyBoard(view);
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                result.OnClickCheckVideo();
+                var replay = ShownView<UI.View.FightReplayView>(UI.View.FightReplayView.VIEW_NAME);
+                var speed = (Text)typeof(UI.View.FightReplayView).GetField("playMultiple", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(replay);
+                Assert.True(TestHost.Pump(() => speed.text == "x1"));
+                replay.OnClickIncSpeed();
+                Assert.Equal("x2", speed.text);
+                replay.OnClickDecSpeed();
+                replay.OnClickDecSpeed();
+                Assert.Equal("x1", speed.text);
+
+                Assert.True(TestHost.Pump(() => replay.FightContexts.Count == 2));
+                replay.OnPlayBtnClick(false);
+                replay.OnPlayBtnClick(true);
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.BattleReplayCompelete));
+                var myBoards = replay.CellCheckerboards.Where(b => b.FightContext.UserId == PlayerManager.MyUserId).ToList();
+                Assert.Equal(2, myBoards.Count);
+                Assert.All(myBoards, b => Assert.DoesNotContain(b.CellCtrller.Items, i => i.gameObject.activeSelf));
+                replay.Close();
+            }
+            finally
+            {
+                UIViewManager.HidView(UI.View.FightReplayView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void WhoClearsHisBoardFirstInARankedFightWinsItsDivisionExp()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other, "Competition1");
+            try
+            {
+                ClearMyBoard(view);
+                var result = ShownView<SoloModeFightResultView>(SoloModeFightResultView.VIEW_NAME);
+                Assert.True(result.IsCompetitionMode);
+                var settle = ShownView<CompetitionModeSettleView>(CompetitionModeSettleView.VIEW_NAME);
+                var exp = (Text)typeof(CompetitionModeSettleView).GetField("exp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settle);
+                Assert.Equal(Language.StarLevelExp + "+30", exp.text);
+                settle.Close();
+            }
+            finally
+            {
+                UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ATeamClearingItsSharedBoardWinsForBothItsPlayers()
+        {
+            using var mate = new OtherPlayer();
+            using var foe1 = new OtherPlayer();
+            using var foe2 = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("Room2V2", PlayerManager.MyUserId, mate.UserId, foe1.UserId, foe2.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                Assert.Equal(Controller.MyContext.Union, Controller.Contexts[mate.UserId].Union);
+                Assert.Equal(2, Controller.LineGrids.Count);
+                ClearMyBoard(UnityEngine.Object.FindObjectOfType<LinePVPFightView>());
+                var result = ShownView<TeamModeFightResultView>(TeamModeFightResultView.VIEW_NAME);
+                Assert.True(result.IsWinner);
+                var winners = (Transform)typeof(TeamModeFightResultView).GetField("winnersRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
+                Assert.Equal(new[] { PlayerManager.MyUserId, mate.UserId }.OrderBy(id => id), winners.GetComponentsInChildren<TeamModeFightRecordItem>(true).Select(r => r.UserId).OrderBy(id => id));
+                Assert.True(TestHost.Pump(() => mate.Received.OfType<NotifyRoomModeSettleMsg>().Any(m => m.WinnerUnion == Controller.MyContext.Union)));
+            }
+            finally
+            {
+                UIViewManager.HidView(TeamModeFightResultView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ALastStandFightOpensItsViewAPlayerChangesHisAttackModeAndWinsWithHisBoardCleared()
+        {
+            using var other = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                var view = ShownView<LineLastStandFightView>(LineLastStandFightView.VIEW_NAME);
+                var modes = (AttackModePnl)typeof(LineLastStandFightView).GetField("_attackModePnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+                var me = (LastStandModeFightContext)Controller.MyContext;
+                Assert.Equal(LastStandAttackMode.Random, me.AttackMode);
+                modes.OnClickAttackMode((int)LastStandAttackMode.Hunt);
+                Assert.True(TestHost.Pump(() => me.AttackMode == LastStandAttackMode.Hunt));
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandAttackModeChangedMsg>().Any(m => m.UserId == me.UserId && m.AttackMode == LastStandAttackMode.Hunt)));
+
+                ClearMyBoard(view);
+                var settle = ShownView<UILastStandModeSettleView>(UILastStandModeSettleView.VIEW_NAME);
+                var title = (Text)typeof(UILastStandModeSettleView).GetField("_winTitle", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(settle);
+                Assert.Equal(string.Format(Language.YourRankIs, 1), title.text);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandSettleMsg>().Any(m => m.UserId == other.UserId && !m.IsWin)));
+                settle.Close();
+            }
+            finally
+            {
+                UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
+                UIViewManager.HidView(UILastStandModeSettleView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ALastStandPlayerWhoLeavesIsOutAndTheFightChatSaysSo()
+        {
+            using var other = new OtherPlayer();
+            using var leaver = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId, leaver.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                var gone = (LastStandModeFightContext)Controller.Contexts[leaver.UserId];
+                var said = Singleton<FightChatChannel>.Instance.Messages.Count;
+                leaver.Send(new QuitFightReqMsg());
+                Assert.True(TestHost.Pump(() => gone.Out));
+                Assert.Equal(string.Format(Language.LastStandSystemChatMsg1, gone.Nickname), Singleton<FightChatChannel>.Instance.Messages.Skip(said).Single().Content);
+                Assert.True(UIViewManager.ViewIsShow(LineLastStandFightView.VIEW_NAME));
+            }
+            finally
+            {
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void WithAdvancePresentOnAConnectionShowsAtOnceAndTheServerConfirmsIt()
+        {
+            var live = Singleton<LiveController>.Instance;
+            TestHost.Server.ClientConfig.EnabledAdvancePresent = true;
+            live.Request();
+            Assert.True(TestHost.Pump(() => live.ClientConfig.EnabledAdvancePresent));
+            using var other = new OtherPlayer();
+            try
+            {
+                var view = StartFight(other);
+                Assert.Same(Controller.MyLineGridFrontBuff, view.MyCheckerboard.LineGrid);
+                var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
+                var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).ToList();
+                Connect(view, pair[0], pair[1]);
+                Assert.False(ItemOf(view, pair[0]).gameObject.activeSelf);
+                Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.True(TestHost.Pump(() => Controller.MyLineGrid.DestroyedCellsCount == 2));
+            }
+            finally
+            {
+                LeaveFight();
+                TestHost.Server.ClientConfig.EnabledAdvancePresent = false;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.EnabledAdvancePresent);
             }
         }
     }

@@ -58,5 +58,10 @@ public static partial class Main
         {
             UIViewManager.ShowView(LinePVEFightV2View.VIEW_NAME);
         }
+        else if (controller is LastStandFightController)
+        {
+            UIViewManager.HidView(LineLastStandFightView.VIEW_NAME);
+            UIViewManager.ShowView(LineLastStandFightView.VIEW_NAME);
+        }
     }
 }

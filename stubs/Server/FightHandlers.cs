@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common;
+using MessagePack;
 using Models;
 using Models.Interface;
 using Models.Msgs;
@@ -17,6 +18,11 @@ namespace Server
         /// </summary>
         private readonly Dictionary<int, Fight> _fights = new Dictionary<int, Fight>();
 
+        /// <summary>
+        /// Every fight by its id, for its replay.
+        /// </summary>
+        private readonly Dictionary<long, Fight> _replays = new Dictionary<long, Fight>();
+
         private long _lastFightId;
 
         /// <summary>
@@ -30,8 +36,26 @@ namespace Server
             // The client reports ready once its fight view listens: it is sent the fight's state.
             On<ReportReadyMsg>((session, req) =>
             {
-                if (_fights.TryGetValue(session.UserId, out var fight))
+                if (!_fights.TryGetValue(session.UserId, out var fight))
+                    return;
+                if (fight.IsLastStand)
+                {
+                    session.Send(new LastStandModeRestoreSyncDataMsg
+                    {
+                        Data = new LastStandModeRestoreFightSyncData
+                        {
+                            StateId = fight.Data.StateId,
+                            RemainingTime = fight.Data.RemainingTime,
+                            LineGridName = fight.Data.LineGridName,
+                            LineGrids = fight.Data.LineGrids,
+                            Contexts = fight.Data.Contexts.Cast<LastStandModeFightContext>().ToList(),
+                        },
+                    });
+                }
+                else
+                {
                     session.Send(new PVPRestoreSyncDataMsg { Data = fight.Data });
+                }
             });
             // Standby once the board is up: the battle begins.
             On<ReportStandbyMsg>((session, req) =>
@@ -42,11 +66,12 @@ namespace Server
                     SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId, RemainingTime = fight.Data.RemainingTime });
                 }
             });
-            // Back in the game, a player returns to the fight he has not left.
+            // Back in the game, a player returns to the fight he has not left while it runs.
             On<ReturnFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
-                session.Send(new ReturnFightRspMsg { ErrorCode = fight != null ? 0 : FightErrorCode.NotInFight, MapName = fight?.MapName });
+                var running = fight != null && !fight.Ended;
+                session.Send(new ReturnFightRspMsg { ErrorCode = running ? 0 : FightErrorCode.NotInFight, MapName = running ? fight.MapName : null });
             });
             // A board left with no pair that links is reshuffled, and its players' moves wait for the reshuffle.
             On<ReportStalemateMsg>((session, req) =>
@@ -61,8 +86,30 @@ namespace Server
                 SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
                 SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
             });
+            On<GetFightReplayDataReqMsg>((session, req) =>
+            {
+                var found = _replays.TryGetValue(req.FightId, out var fight);
+                session.Send(new GetFightReplayDataRspMsg
+                {
+                    ErrorCode = found ? 0 : FightErrorCode.ReplayNotFound,
+                    FightId = req.FightId,
+                    Data = found ? MessagePackSerializer.Serialize(fight.Replay) : null,
+                });
+            });
+            // A last stand's player picks whom his attacks go to; every player is told.
+            On<LastStandChangeAttackModeReqMsg>((session, req) =>
+            {
+                _fights.TryGetValue(session.UserId, out var fight);
+                var context = fight?.ContextOf(session.UserId) as LastStandModeFightContext;
+                session.Send(new LastStandChangeAttackModeRspMsg { ErrorCode = context != null ? 0 : FightErrorCode.NotInFight, AttackMode = req.AttackMode });
+                if (context == null)
+                    return;
+                context.AttackMode = req.AttackMode;
+                SendToFight(fight, new NotifyLastStandAttackModeChangedMsg { UserId = session.UserId, AttackMode = req.AttackMode });
+            });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
+            On<FireSkillReqMsg>(HandleFireSkill);
             On<QuitFightReqMsg>((session, req) =>
             {
                 _fights.TryGetValue(session.UserId, out var fight);
@@ -76,6 +123,12 @@ namespace Server
                     return;
                 // A player who leaves a running fight escapes it; the last union left wins.
                 fight.Escaped.Add(session.UserId);
+                // A last stand's player who leaves is out, beaten by no one.
+                if (fight.ContextOf(session.UserId) is LastStandModeFightContext outPlayer)
+                {
+                    outPlayer.Out = true;
+                    SendToFight(fight, new NotifyPlayerOutMsg { UserId = session.UserId, CompleteTime = DateTime.UtcNow, Attackers = new List<int>() });
+                }
                 var unions = fight.Data.Contexts.Where(c => !fight.Escaped.Contains(c.UserId)).Select(c => c.Union).Distinct().ToList();
                 if (unions.Count <= 1)
                     Settle(fight, unions.Count == 1 ? unions[0] : -1);
@@ -83,7 +136,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Test hook: starts the fight of these players on the map, as a room's start or a match does.
+        /// Test hook: starts the fight of these players on the map, as a room's start does.
         /// </summary>
         public void StartFight(string mapName, params int[] userIds)
         {
@@ -92,7 +145,7 @@ namespace Server
         }
 
         /// <summary>
-        /// Starts the fight of these players on the map's first grid, one union each.
+        /// Starts the fight of these players on the map's first grid, one union each (a team each on a team map).
         /// </summary>
         private void StartFight(string mapName, IList<int> userIds)
         {
@@ -113,31 +166,47 @@ namespace Server
                     Contexts = new List<PVPFightContext>(),
                 },
             };
-            // Unions count from 1, as the fight views' team marks do.
-            for (var union = 1; union <= userIds.Count; union++)
+            // Unions count from 1, as the fight views' team marks do; a team map's players fill its scheme's teams in
+            // turn, a team sharing one board.
+            var perTeam = map.Value<bool>("IsTeamMode") ? SchemeOf(map.Value<string>("RoomScheme"))?.Value<int>("MemberCountPerTeam") ?? 1 : 1;
+            for (var i = 0; i < userIds.Count; i++)
             {
-                var grid = LineGrid.Create();
-                grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new SyncIds(_state));
-                Deal(grid, map);
-                fight.Data.LineGrids.Add(union, grid);
-                fight.Data.Contexts.Add(new PVPFightContext
+                var union = i / perTeam + 1;
+                if (!fight.Data.LineGrids.ContainsKey(union))
                 {
-                    SyncId = _state.NewSyncId(),
-                    UserId = userIds[union - 1],
-                    Union = union,
-                    Nickname = _state.FindPlayer(userIds[union - 1])?.NickName,
-                    PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>(),
-                });
-                // A props map gives each player its additional skills, to be fired once.
+                    var grid = LineGrid.Create();
+                    grid.Init(Config.Get(gridName + ".json").ToObject<LineGridConfig>(), new SyncIds(_state));
+                    Deal(grid, map);
+                    fight.Data.LineGrids.Add(union, grid);
+                }
+                // A last stand's player starts attacking at random, no one defeated yet.
+                var context = fight.IsLastStand
+                    ? new LastStandModeFightContext { AttackMode = LastStandAttackMode.Random, AttackTargetsUnion = new List<int>(), DefeatedUnionsId = new List<int>() }
+                    : new PVPFightContext();
+                context.SyncId = _state.NewSyncId();
+                context.UserId = userIds[i];
+                context.Union = union;
+                context.Nickname = _state.FindPlayer(userIds[i])?.NickName;
+                context.PropsSkillsStatus = new LongKeySyncDictionary<PropsSkillStatus>();
+                fight.Data.Contexts.Add(context);
+                // A props map gives each player its additional and assist skills, to be fired once.
                 if (map.Value<bool>("IsPropsMode"))
                 {
-                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>())
+                    foreach (var defineName in map["AdditionalSkills"].ToObject<string[]>().Concat(map["AssistSkills"].ToObject<string[]>()))
                     {
-                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[union - 1], DefineName = defineName, MaxCanFireCount = 1 };
-                        fight.Data.Contexts[union - 1].PropsSkillsStatus.Add(skill.SyncId, skill);
+                        var skill = new PropsSkillStatus { SyncId = _state.NewSyncId(), UserId = userIds[i], DefineName = defineName, MaxCanFireCount = 1 };
+                        context.PropsSkillsStatus.Add(skill.SyncId, skill);
                     }
                 }
             }
+            // The replay starts from a copy of the boards and players as they are now.
+            fight.Record(new ReplayRecord
+            {
+                RecordType = ReplayRecordType.PlayerEnterGame,
+                LineGrids = MessagePackSerializer.Deserialize<SortedList<int, LineGrid>>(MessagePackSerializer.Serialize(fight.Data.LineGrids)),
+                PVPFightContexts = MessagePackSerializer.Deserialize<List<PVPFightContext>>(MessagePackSerializer.Serialize(fight.Data.Contexts)),
+            });
+            _replays[fight.Id] = fight;
             foreach (var userId in userIds)
             {
                 _fights[userId] = fight;
@@ -196,8 +265,45 @@ namespace Server
             grid.ConnectLineCells(session.UserId, start, end);
             CellsHit(fight, context, new[] { start, end });
             SendToFight(fight, new NotifyConnectLineCellMsg { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id });
+            fight.Record(new ReplayRecord
+            {
+                RecordType = ReplayRecordType.ConnectLineCell,
+                ConnectLineCellRecord = new ConnectCellRecord { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id },
+            });
             if (grid.DestroyableCellsCount == 0)
                 BoardCleared(fight, context);
+        }
+
+        /// <summary>
+        /// A skill fired at no target (the compass shows its player a pair that links): every player is told.
+        /// </summary>
+        private void HandleFireSkill(Session session, FireSkillReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+            SkillFired(fight, skill);
+            SendToFight(fight, new NotifyFireSkillMsg { SkillEntityId = skill.SyncId, Cells = new List<long>() });
+        }
+
+        /// <summary>
+        /// The player's fight and skill, and whether he may fire it now.
+        /// </summary>
+        private (Fight, PropsSkillStatus, int) SkillOf(Session session, long skillEntityId)
+        {
+            _fights.TryGetValue(session.UserId, out var fight);
+            PropsSkillStatus skill = null;
+            fight?.ContextOf(session.UserId)?.PropsSkillsStatus.TryGetValue(skillEntityId, out skill);
+            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
+                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp : 0;
+            return (fight, skill, code);
+        }
+
+        private void SkillFired(Fight fight, PropsSkillStatus skill)
+        {
+            skill.FiredCount++;
+            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
         }
 
         /// <summary>
@@ -205,25 +311,23 @@ namespace Server
         /// </summary>
         private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
         {
-            _fights.TryGetValue(session.UserId, out var fight);
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
             var context = fight?.ContextOf(session.UserId);
-            PropsSkillStatus skill = null;
-            context?.PropsSkillsStatus.TryGetValue(req.SkillEntityId, out skill);
             ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
             var cells = req.CellsId?.SelectMany(pair => new[] { grid?.GetCell(pair.StartCellId), grid?.GetCell(pair.EndCellId) }).ToList();
-            var code = fight == null || !fight.Battling ? FightErrorCode.NotInFight
-                : skill == null || skill.FiredCount >= skill.MaxCanFireCount ? FightErrorCode.SkillUsedUp
-                : cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked) ? FightErrorCode.CellNotChoosable : 0;
+            if (code == 0 && (cells == null || cells.Count == 0 || cells.Any(c => c == null || !c.CanBeAttacked)))
+                code = FightErrorCode.CellNotChoosable;
             session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
             if (code != 0)
                 return;
 
-            skill.FiredCount++;
-            SendToFight(fight, new ClientSyncUpdateMsg { SyncId = skill.SyncId, PropertyName = nameof(PropsSkillStatus.FiredCount), Value = skill.FiredCount, Index = -1 });
+            SkillFired(fight, skill);
             foreach (var cell in cells)
                 cell.Injure(cell.HP, true);
             CellsHit(fight, context, cells);
             SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            foreach (var cell in cells)
+                fight.Record(new ReplayRecord { RecordType = ReplayRecordType.CellDestroyed, GridCellDestroyedInfo = new GridCellDestroyedRecord { LineGridId = grid.Id, DestroyedCellId = cell.Id } });
             if (grid.DestroyableCellsCount == 0)
                 BoardCleared(fight, context);
         }
@@ -277,7 +381,26 @@ namespace Server
                 SendToFight(fight, new ClientSyncUpdateMsg { SyncId = context.SyncId, PropertyName = nameof(PVPFightContext.BattleEnded), Value = true, Index = -1 });
             }
             SendToFight(fight, new NotifyStateChangedMsg { StateId = fight.Data.StateId });
-            SendSettle(fight, winnerUnion, 0);
+            fight.Record(new ReplayRecord { RecordType = ReplayRecordType.BattleOver });
+            if (!fight.IsLastStand)
+            {
+                SendSettle(fight, winnerUnion, 0);
+                return;
+            }
+            // A last stand settles each player with his own result, the fight's replay included.
+            var replay = MessagePackSerializer.Serialize(fight.Replay);
+            foreach (var context in fight.Data.Contexts.Cast<LastStandModeFightContext>())
+            {
+                var won = context.Union == winnerUnion;
+                SendTo(context.UserId, new NotifyLastStandSettleMsg
+                {
+                    FightId = fight.Id, UserId = context.UserId, Ranking = won ? 1 : 2, IsWin = won,
+                    RankScore = won ? fight.Map.Value<int>("WinnerExp") : -fight.Map.Value<int>("LoserExp"),
+                    EraseScore = context.ErasedCellsCount, EraseCellCount = context.ErasedCellsCount, MaxCombo = context.MaxComboCount,
+                    DivisionExp = _state.FindPlayer(context.UserId)?.DivisionExp ?? 0, DefeatedUnionsId = context.DefeatedUnionsId,
+                    ReplayData = replay, PlayerInfo = InfoOf(context.UserId),
+                });
+            }
         }
 
         /// <summary>
@@ -321,7 +444,9 @@ namespace Server
                 case "Competition":
                     var rows = Rows<CompetitionModeSettleInfo>().Select(r =>
                     {
+                        // A ranked fight's score is the division exp it wins or loses.
                         r.DivisionExp = _state.FindPlayer(r.UserId)?.DivisionExp ?? 0;
+                        r.Score = r.Union == winnerUnion ? fight.Map.Value<int>("WinnerExp") : -fight.Map.Value<int>("LoserExp");
                         return r;
                     }).ToList();
                     SendToFight(fight, new NotifyCompetitionModeSettleMsg
