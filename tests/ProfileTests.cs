@@ -302,6 +302,62 @@ namespace Tests
         }
 
         [Fact]
+        public void SoundMusicAndQualityAreSavedFromEitherSettingView()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var mission = me.MissionRecords["SideGuideSetting"];
+            var firstOpen = mission.State == MissionState.Unlocked;
+            var view = Show<UISettingView>(UISettingView.VIEW_NAME);
+            var mini = Show<UIMiniSettingView>(UIMiniSettingView.VIEW_NAME);
+            try
+            {
+                Assert.True(Field<UnityEngine.UI.Toggle>(view, "m_music").isOn);
+                view.OnMusicValueChange(false);
+                mini.OnSoundValueChange(false);
+                mini.OnQualityChange(false);
+                Assert.Equal((0f, 0f, 0), (UnityEngine.PlayerPrefs.GetFloat("MusicVolume"), UnityEngine.PlayerPrefs.GetFloat("SoundVolume"), UnityEngine.PlayerPrefs.GetInt("QualityLevel")));
+                Assert.False(CustomConfig.RealtimeShadow);
+                Assert.False(Field<UnityEngine.UI.Toggle>(mini, "m_music").isOn);
+                Assert.False(Field<UnityEngine.UI.Toggle>(view, "m_sound").isOn);
+                Assert.False(Field<UnityEngine.UI.Toggle>(view, "m_quality").isOn);
+            }
+            finally
+            {
+                view.OnMusicValueChange(true);
+                view.OnSoundValueChange(true);
+                view.OnQualityChange(true);
+                mini.Close();
+            }
+            Assert.True(CustomConfig.RealtimeShadow);
+            view.Close();
+            if (firstOpen)
+            {
+                // Opening the view finished its side-guide mission, which the guide's test finishes the same way.
+                Assert.True(TestHost.Pump(() => mission.State == MissionState.Finished));
+                TestHost.Server.WithState(s => { var record = s.FindPlayer(me.UserId).MissionRecords["SideGuideSetting"]; record.State = MissionState.Unlocked; return record.Progress = 0; });
+                TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = mission.SyncId, PropertyName = nameof(MissionRecord.Progress), Value = 0, Index = -1 });
+                TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = mission.SyncId, PropertyName = nameof(MissionRecord.State), Value = (int)MissionState.Unlocked, Index = -1 });
+                Assert.True(TestHost.Pump(() => mission.State == MissionState.Unlocked));
+            }
+        }
+
+        [Fact]
+        public void TheClientSettingsBlobIsSavedOnTheServerAndAHintRemoved()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var survey = new UnityEngine.GameObject("Survey").AddComponent<SurveyButton>();
+            survey.OnClickSurvey();
+            UnityEngine.Object.Destroy(survey.gameObject);
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Settings).Contains("\"ReadSurvey\":true")));
+            Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+
+            TestHost.Server.GiveHint(me.UserId, HintType.VipUpLevel);
+            Assert.True(TestHost.Pump(() => me.Hints.ContainsKey((int)HintType.VipUpLevel)));
+            Assert.Equal(0, Singleton<AppCore.Controllers.PlayerController>.Instance.RemoveHint(HintType.VipUpLevel));
+            Assert.True(TestHost.Pump(() => !me.Hints.ContainsKey((int)HintType.VipUpLevel)));
+        }
+
+        [Fact]
         public void ModifyingTheInfoChangesNicknameSignatureSexAndAge()
         {
             var me = TestHost.EnterGameAsGuest();

@@ -151,6 +151,23 @@ namespace Server
             }
         }
 
+        /// <summary>
+        /// Gives a player a hint of that type (keyed by the type), synced to his sessions (for tests and tools).
+        /// </summary>
+        public void GiveHint(int userId, HintType type)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                var hint = new Hint { SyncId = _state.NewSyncId(), UserId = userId, Type = type };
+                player.Hints[(int)type] = hint;
+                SendTo(userId, new ClientSyncIntKeyDictionaryAddMsg
+                {
+                    SyncId = player.SyncId, PropertyName = nameof(Player.Hints), Key = (int)type, ObjectBytes = MessagePackSerializer.Serialize(hint),
+                });
+            }
+        }
+
         private void RegisterProfileHandlers()
         {
             On<GetPlayerInfoReqMsg>(HandleGetPlayerInfo);
