@@ -101,8 +101,18 @@ namespace Tests
             Assert.True(TestHost.Pump(() => space.m_InfoHome.m_labNickName.text == name));
             Assert.False(space.m_InfoHome.m_edtMem.interactable);
             Assert.Equal("1", space.m_InfoHome.m_btnLike.m_labCount.text);
+            TestHost.Server.WithState(s => s.FindPlayer(other).AchievementRecords["AchievementPVE"] = new AchievementRecord
+            {
+                SyncId = s.NewSyncId(), UserId = other, DefineName = "AchievementPVE", State = AchievementState.Finished,
+            });
             space.OnClickHonour(true);
-            Assert.True(TestHost.Pump(() => space.m_HonourPage.m_labCount.text.Contains("/")));
+            var honours = space.m_HonourPage;
+            Assert.True(TestHost.Pump(() => honours.m_labCount.text == "1/1"));
+            var honour = honours.m_ItemRoot.transform.GetChild(0).GetComponent<UIHonourItem>();
+            honour.OnClick();
+            var honourInfo = UnityEngine.Object.FindObjectOfType<UIHonourItemInfoView>();
+            Assert.Equal("闯关达人", honourInfo.m_labName.text);
+            honourInfo.Close();
             space.Close();
         }
 
@@ -355,6 +365,14 @@ namespace Tests
             Assert.True(TestHost.Pump(() => me.Hints.ContainsKey((int)HintType.VipUpLevel)));
             Assert.Equal(0, Singleton<AppCore.Controllers.PlayerController>.Instance.RemoveHint(HintType.VipUpLevel));
             Assert.True(TestHost.Pump(() => !me.Hints.ContainsKey((int)HintType.VipUpLevel)));
+        }
+
+        [Fact]
+        public void AnOperationIsReportedToTheServersLog()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Assert.Equal(0, Singleton<AppCore.Controllers.PlayerController>.Instance.ReportOperation(OperationLogReason.EnterBattle, "from the lobby"));
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => s.OperationReports.Any(r => r.UserId == me.UserId && r.Reason == OperationLogReason.EnterBattle && r.Remark == "from the lobby"))));
         }
 
         [Fact]
