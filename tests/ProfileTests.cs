@@ -376,6 +376,29 @@ namespace Tests
         }
 
         [Fact]
+        public void AFreeRenameIsTakenBeforeAnyDiamonds()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).FreeModifyTimesOfNickName = 1);
+            TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = me.SyncId, PropertyName = nameof(Player.FreeModifyTimesOfNickName), Value = 1, Index = -1 });
+            Assert.True(TestHost.Pump(() => me.FreeModifyTimesOfNickName == 1));
+            var prefab = Prefab<UIModifyPlayerInfoView>("Views/PlayerSpace/UIModifyPlayerInfoView");
+            if (prefab.m_togsSex.Length == 0)
+                prefab.m_togsSex = new[] { NewToggle(), NewToggle() };
+            var view = Show<UIModifyPlayerInfoView>(UIModifyPlayerInfoView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => view.m_labModifyCount.text == string.Format(Language.FreeModifyNameCount, 1)));
+            var diamond = me.Diamond;
+            var name = "Free" + me.UserId;
+            view.m_edtNickname.text = name;
+            view.OnClickModifyNickname();
+            Confirm();
+            Assert.True(TestHost.Pump(() => me.NickName == name && me.FreeModifyTimesOfNickName == 0));
+            Assert.Equal(diamond, me.Diamond);
+            Assert.True(TestHost.Pump(() => view.m_labModifyCount.text == string.Format(Language.ModifyNameCost, 50)));
+            view.Close();
+        }
+
+        [Fact]
         public void ModifyingTheInfoChangesNicknameSignatureSexAndAge()
         {
             var me = TestHost.EnterGameAsGuest();
