@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the player profile handlers (info, age, signature, settings, hints, likes, complaints, recommended players, head icon and frame, disguises, photos).
+// Stand-in for the game's servers: the player profile handlers (info, age, signature, settings, hints, likes, complaints, recommended players, head icon and frame, disguises, photos) and the image upload and download endpoints.
 using System;
 using System.Collections.Generic;
 using System.IO;
