@@ -101,8 +101,18 @@ namespace Tests
             Assert.True(TestHost.Pump(() => space.m_InfoHome.m_labNickName.text == name));
             Assert.False(space.m_InfoHome.m_edtMem.interactable);
             Assert.Equal("1", space.m_InfoHome.m_btnLike.m_labCount.text);
+            TestHost.Server.WithState(s => s.FindPlayer(other).AchievementRecords["AchievementPVE"] = new AchievementRecord
+            {
+                SyncId = s.NewSyncId(), UserId = other, DefineName = "AchievementPVE", State = AchievementState.Finished,
+            });
             space.OnClickHonour(true);
-            Assert.True(TestHost.Pump(() => space.m_HonourPage.m_labCount.text.Contains("/")));
+            var honours = space.m_HonourPage;
+            Assert.True(TestHost.Pump(() => honours.m_labCount.text == "1/1"));
+            var honour = honours.m_ItemRoot.transform.GetChild(0).GetComponent<UIHonourItem>();
+            honour.OnClick();
+            var honourInfo = UnityEngine.Object.FindObjectOfType<UIHonourItemInfoView>();
+            Assert.Equal("闯关达人", honourInfo.m_labName.text);
+            honourInfo.Close();
             space.Close();
         }
 
@@ -299,6 +309,93 @@ namespace Tests
             {
                 UnityEngine.Object.Destroy(camera.gameObject);
             }
+        }
+
+        [Fact]
+        public void SoundMusicAndQualityAreSavedFromEitherSettingView()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var mission = me.MissionRecords["SideGuideSetting"];
+            var firstOpen = mission.State == MissionState.Unlocked;
+            var view = Show<UISettingView>(UISettingView.VIEW_NAME);
+            var mini = Show<UIMiniSettingView>(UIMiniSettingView.VIEW_NAME);
+            try
+            {
+                Assert.True(Field<UnityEngine.UI.Toggle>(view, "m_music").isOn);
+                view.OnMusicValueChange(false);
+                mini.OnSoundValueChange(false);
+                mini.OnQualityChange(false);
+                Assert.Equal((0f, 0f, 0), (UnityEngine.PlayerPrefs.GetFloat("MusicVolume"), UnityEngine.PlayerPrefs.GetFloat("SoundVolume"), UnityEngine.PlayerPrefs.GetInt("QualityLevel")));
+                Assert.False(CustomConfig.RealtimeShadow);
+                Assert.False(Field<UnityEngine.UI.Toggle>(mini, "m_music").isOn);
+                Assert.False(Field<UnityEngine.UI.Toggle>(view, "m_sound").isOn);
+                Assert.False(Field<UnityEngine.UI.Toggle>(view, "m_quality").isOn);
+            }
+            finally
+            {
+                view.OnMusicValueChange(true);
+                view.OnSoundValueChange(true);
+                view.OnQualityChange(true);
+                mini.Close();
+            }
+            Assert.True(CustomConfig.RealtimeShadow);
+            view.Close();
+            if (firstOpen)
+            {
+                // Opening the view finished its side-guide mission, which the guide's test finishes the same way.
+                Assert.True(TestHost.Pump(() => mission.State == MissionState.Finished));
+                TestHost.Server.WithState(s => { var record = s.FindPlayer(me.UserId).MissionRecords["SideGuideSetting"]; record.State = MissionState.Unlocked; return record.Progress = 0; });
+                TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = mission.SyncId, PropertyName = nameof(MissionRecord.Progress), Value = 0, Index = -1 });
+                TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = mission.SyncId, PropertyName = nameof(MissionRecord.State), Value = (int)MissionState.Unlocked, Index = -1 });
+                Assert.True(TestHost.Pump(() => mission.State == MissionState.Unlocked));
+            }
+        }
+
+        [Fact]
+        public void TheClientSettingsBlobIsSavedOnTheServerAndAHintRemoved()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var survey = new UnityEngine.GameObject("Survey").AddComponent<SurveyButton>();
+            survey.OnClickSurvey();
+            UnityEngine.Object.Destroy(survey.gameObject);
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Settings).Contains("\"ReadSurvey\":true")));
+            Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+
+            TestHost.Server.GiveHint(me.UserId, HintType.VipUpLevel);
+            Assert.True(TestHost.Pump(() => me.Hints.ContainsKey((int)HintType.VipUpLevel)));
+            Assert.Equal(0, Singleton<AppCore.Controllers.PlayerController>.Instance.RemoveHint(HintType.VipUpLevel));
+            Assert.True(TestHost.Pump(() => !me.Hints.ContainsKey((int)HintType.VipUpLevel)));
+        }
+
+        [Fact]
+        public void AnOperationIsReportedToTheServersLog()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            Assert.Equal(0, Singleton<AppCore.Controllers.PlayerController>.Instance.ReportOperation(OperationLogReason.EnterBattle, "from the lobby"));
+            Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => s.OperationReports.Any(r => r.UserId == me.UserId && r.Reason == OperationLogReason.EnterBattle && r.Remark == "from the lobby"))));
+        }
+
+        [Fact]
+        public void AFreeRenameIsTakenBeforeAnyDiamonds()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).FreeModifyTimesOfNickName = 1);
+            TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = me.SyncId, PropertyName = nameof(Player.FreeModifyTimesOfNickName), Value = 1, Index = -1 });
+            Assert.True(TestHost.Pump(() => me.FreeModifyTimesOfNickName == 1));
+            var prefab = Prefab<UIModifyPlayerInfoView>("Views/PlayerSpace/UIModifyPlayerInfoView");
+            if (prefab.m_togsSex.Length == 0)
+                prefab.m_togsSex = new[] { NewToggle(), NewToggle() };
+            var view = Show<UIModifyPlayerInfoView>(UIModifyPlayerInfoView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => view.m_labModifyCount.text == string.Format(Language.FreeModifyNameCount, 1)));
+            var diamond = me.Diamond;
+            var name = "Free" + me.UserId;
+            view.m_edtNickname.text = name;
+            view.OnClickModifyNickname();
+            Confirm();
+            Assert.True(TestHost.Pump(() => me.NickName == name && me.FreeModifyTimesOfNickName == 0));
+            Assert.Equal(diamond, me.Diamond);
+            Assert.True(TestHost.Pump(() => view.m_labModifyCount.text == string.Format(Language.ModifyNameCost, 50)));
+            view.Close();
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the player profile handlers (info, age, signature, settings, hints, likes, complaints, recommended players, head icon and frame, disguises, photos).
+// Stand-in for the game's servers: the player profile handlers (info, age, signature, settings, hints, likes, complaints, recommended players, head icon and frame, disguises, photos) and the image upload and download endpoints.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -148,6 +148,23 @@ namespace Server
                         SendTo(player.UserId, new ClientSyncUpdateMsg { SyncId = photo.SyncId, PropertyName = nameof(Photo.ImageState), Value = (int)photo.ImageState, Index = -1 });
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Gives a player a hint of that type (keyed by the type), synced to his sessions (for tests and tools).
+        /// </summary>
+        public void GiveHint(int userId, HintType type)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                var hint = new Hint { SyncId = _state.NewSyncId(), UserId = userId, Type = type };
+                player.Hints[(int)type] = hint;
+                SendTo(userId, new ClientSyncIntKeyDictionaryAddMsg
+                {
+                    SyncId = player.SyncId, PropertyName = nameof(Player.Hints), Key = (int)type, ObjectBytes = MessagePackSerializer.Serialize(hint),
+                });
             }
         }
 
