@@ -107,8 +107,9 @@ namespace Tests
             });
             space.OnClickHonour(true);
             var honours = space.m_HonourPage;
-            Assert.True(TestHost.Pump(() => honours.m_labCount.text == "1/1"));
-            var honour = honours.m_ItemRoot.transform.GetChild(0).GetComponent<UIHonourItem>();
+            UIHonourItem honour = null;
+            Assert.True(TestHost.Pump(() => (honour = honours.m_ItemRoot.GetComponentsInChildren<UIHonourItem>().SingleOrDefault(i => i.m_labName.text == "闯关达人")) != null));
+            Assert.Equal("1/4", honours.m_labCount.text);
             honour.OnClick();
             var honourInfo = UnityEngine.Object.FindObjectOfType<UIHonourItemInfoView>();
             Assert.Equal("闯关达人", honourInfo.m_labName.text);

@@ -341,13 +341,12 @@ namespace Tests
 
             // Alone in the contest, the round's one fight is the final: the contest is over after it.
             TestHost.Server.SettleContestFight((player.UserId, 200));
-            Assert.True(TestHost.Pump(() => contests.IsOver && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && !UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => contests.IsOver && contests.RegisteredContest == null && UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME) && !UIViewManager.ViewIsShow(LineContestFightView.VIEW_NAME)));
             Assert.Null(FightManager.Instance.Controller);
             var result = Object.FindObjectOfType<ContestFightResultView>();
             var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
             Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
             Assert.Equal((1200, 0, false), (contests.MyRank.Score, contests.PendingFightCount, contests.IsObsoleted));
-            Assert.Null(contests.RegisteredContest);
             result.OnClickBackToLobby();
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));
 

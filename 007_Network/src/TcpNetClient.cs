@@ -79,31 +79,34 @@ namespace Network
         {
             try
             {
-                if (_sendQueue != null)
+                // The receive task and the caller may both disconnect, even from within the
+                // cancel below: each field is taken once, and only the one that takes it closes it.
+                var sendQueue = _sendQueue;
+                if (sendQueue != null)
                 {
-                    _sendQueue.WaitComplete();
+                    sendQueue.WaitComplete();
                     _sendQueue = null;
                 }
 
-                if (_source != null)
+                var source = Interlocked.Exchange(ref _source, null);
+                if (source != null)
                 {
-                    _source.Cancel();
-                    _source.Dispose();
-                    _source = null;
+                    source.Cancel();
+                    source.Dispose();
                 }
 
-                if (_stream != null)
+                var stream = Interlocked.Exchange(ref _stream, null);
+                if (stream != null)
                 {
-                    _stream.Close();
-                    _stream = null;
+                    stream.Close();
                 }
             }
             finally
             {
-                if (_tcpClient != null)
+                var tcpClient = Interlocked.Exchange(ref _tcpClient, null);
+                if (tcpClient != null)
                 {
-                    _tcpClient.Close();
-                    _tcpClient = null;
+                    tcpClient.Close();
                     OnDisconnected?.Invoke(this);
                 }
             }
