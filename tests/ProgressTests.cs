@@ -175,6 +175,18 @@ namespace Tests
             Assert.False(TestHost.Pump(() => player.GetAccSignedinAwardState(0), 500));
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UISignedinView.VIEW_NAME);
+
+            // Signed in on the box's third day, the box gives its award once.
+            TestHost.Server.WithState(s => s.FindPlayer(player.UserId).SignedinDays = 3);
+            TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.SignedinDays), Index = -1, Value = 3 });
+            Assert.True(TestHost.Pump(() => player.SignedinDays == 3));
+            var coin = player.Coin;
+            view = (UISignedinView)UIViewManager.ShowView(UISignedinView.VIEW_NAME);
+            TestHost.Pump(() => false, 200);
+            view.m_Boxes[0].OnClick();
+            Assert.True(TestHost.Pump(() => player.GetAccSignedinAwardState(0) && player.Coin == coin + 100 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UISignedinView.VIEW_NAME);
         }
             [Fact]
         public void ABagItemIsUsedUpToTheCountHeld()
