@@ -353,6 +353,32 @@ namespace Tests
         }
 
         [Fact]
+        public void LoggingOutFromTheSettingViewShowsTheLoginViewAndForgetsThePassword()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var auth = Singleton<AppCore.Controllers.AuthController>.Instance;
+            var (account, password) = (auth.Account, auth.Password);
+            var firstOpen = me.MissionRecords["SideGuideSetting"].State == MissionState.Unlocked;
+            var view = Show<UISettingView>(UISettingView.VIEW_NAME);
+            if (firstOpen)
+                Assert.True(TestHost.Pump(() => me.MissionRecords["SideGuideSetting"].State == MissionState.Finished));
+            view.OnClickLogout();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UILoginView.VIEW_NAME) && Singleton<Network.NetClientServiceManager>.Instance.Connected));
+            Assert.False(auth.IsLogined);
+            Assert.False(UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME) || UIViewManager.ViewIsShow(UISettingView.VIEW_NAME));
+            Assert.Equal((account, ""), (auth.Account, auth.Password));
+            Assert.Equal((account, ""), (UnityEngine.PlayerPrefs.GetString("Account"), UnityEngine.PlayerPrefs.GetString("Password")));
+
+            // Opening the view finished its side-guide mission, which the guide's test finishes the same way.
+            if (firstOpen)
+                TestHost.Server.WithState(s => { var record = s.FindPlayer(me.UserId).MissionRecords["SideGuideSetting"]; record.State = MissionState.Unlocked; return record.Progress = 0; });
+            Assert.Equal(0, Singleton<PlatformManager>.Instance.CurrentPlatform.Login(auth.AccountType, account, password));
+            Assert.True(TestHost.Pump(() => auth.IsLogined && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
+            Assert.Equal(me.UserId, Singleton<PlayerManager>.Instance.MyPlayer.UserId);
+            Assert.Equal(MissionState.Unlocked, Singleton<PlayerManager>.Instance.MyPlayer.MissionRecords["SideGuideSetting"].State);
+        }
+
+        [Fact]
         public void TheClientSettingsBlobIsSavedOnTheServerAndAHintRemoved()
         {
             var me = TestHost.EnterGameAsGuest();
