@@ -219,8 +219,7 @@ namespace Tests
 
                 view.OnClickBuy();
                 BuyFromVipShop(me, "PlayerVip30");
-                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable && badge.enabled));
-                Assert.Equal(Language.Use, view.m_Privileges[0].m_labBtnText.text);
+                Assert.True(TestHost.Pump(() => me.IsValidVip && me.HasVipDailyAward && view.m_btnDayAward.interactable && view.m_Privileges[0].m_labBtnText.text == Language.Use && badge.enabled));
                 view.m_Privileges[0].OnClick();
                 Assert.True(UIViewManager.ViewIsShow(UISetHeadIconView.VIEW_NAME));
                 UIViewManager.HidView(UISetHeadIconView.VIEW_NAME);
