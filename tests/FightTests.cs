@@ -140,9 +140,14 @@ namespace Tests
             typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
             Deepen(view.gameObject);
-            // A skill's flying icon goes from the attacker's status to the target's.
+            // A skill's flying icon goes from the attacker's status to the target's; its lasting effects show on the target's.
             foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
+            {
                 typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
+                // A status lists its player's lasting skill effects, an item each.
+                var durations = typeof(FightPlayerStatus).GetField("_skillEffectDurationList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
+                typeof(UISkillEffectDurationList).GetField("_itemResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(durations, "Views/Items/UISkillEffectDurationItem");
+            }
         }
 
         /// <summary>
@@ -392,6 +397,72 @@ namespace Tests
             }
             finally
             {
+                LeaveFight();
+            }
+        }
+
+        private static BasePropsOperationPnl PanelOf(BaseLineFightView view) =>
+            (BasePropsOperationPnl)typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
+
+        private static BasePropsItem ButtonOf(BaseLineFightView view, AppCore.PropsSkills.BasePropsSkill skill) =>
+            PanelOf(view).GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == skill);
+
+        [Fact]
+        public void AHammerFiredAtACellDestroysItAndItsPartnerAndACannonAtTheEmptiedCellIsRefused()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            var answers = new List<int>();
+            Action<IFightController, int, AppCore.PropsSkills.BasePropsSkill> onFire = (c, code, s) => answers.Add(code);
+            Controller.OnFirePropsSkillRsp += onFire;
+            try
+            {
+                var hammer = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ChuiZiSkill>().Single();
+                var target = LiveCells[0];
+                ButtonOf(view, hammer).OnClick();
+                ItemOf(view, target).OnClick();
+                Assert.True(TestHost.Pump(() => answers.Count == 1 && target.IsEmpty && Controller.MyLineGrid.DestroyedCellsCount == 2 && hammer.SkillData.FiredCount == 1));
+                Assert.Equal(0, answers[0]);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyFireSkillToCellMsg>()
+                    .Any(m => m.SkillEntityId == hammer.Id && m.CellId == target.Id && m.Cells.Count == 2 && m.Cells.Contains(target.Id))));
+
+                var cannon = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ShiZiPaoSkill>().Single();
+                ButtonOf(view, cannon).OnClick();
+                ItemOf(view, target).OnClick();
+                Assert.True(TestHost.Pump(() => answers.Count == 2));
+                Assert.Equal(15013, answers[1]);
+                Assert.Equal(ErrorCode.ToString(15013), HintUtility.LastHint);
+                Assert.Equal(0, cannon.SkillData.FiredCount);
+                Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+            }
+            finally
+            {
+                Controller.OnFirePropsSkillRsp -= onFire;
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void AFreezeFiredAtTheOtherPlayerShowsHisStatusForItsDurationAndHeIsTold()
+        {
+            using var other = new OtherPlayer();
+            var view = StartFight(other);
+            var statuses = new List<(int UserId, SkillsEffects.EffectDuration.ISkillEffectDuration Duration)>();
+            Action<SkillsEffects.EffectDuration.EffectDurationManager, int, SkillsEffects.EffectDuration.ISkillEffectDuration> onStatus = (m, userId, d) => statuses.Add((userId, d));
+            view.EffectDurationManager.OnAddSkillEffectDuration += onStatus;
+            try
+            {
+                var freeze = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.DongJieSkill>().Single();
+                ButtonOf(view, freeze).OnClick();
+                PanelOf(view).OnClickPlayer(other.UserId);
+                Assert.True(TestHost.Pump(() => statuses.Count == 1 && freeze.SkillData.FiredCount == 1));
+                Assert.Equal(other.UserId, statuses[0].UserId);
+                Assert.InRange(statuses[0].Duration.GetDuration(), 1, freeze.Define.Duration);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyFireSkillToPlayerMsg>().Any(m => m.SkillEntityId == freeze.Id && m.TargetUserId == other.UserId)));
+            }
+            finally
+            {
+                view.EffectDurationManager.OnAddSkillEffectDuration -= onStatus;
                 LeaveFight();
             }
         }

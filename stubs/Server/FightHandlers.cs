@@ -109,6 +109,8 @@ namespace Server
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
+            On<FireSkillToCellReqMsg>(HandleFireSkillToCell);
+            On<FireSkillToPlayerReqMsg>(HandleFireSkillToPlayer);
             On<FireSkillReqMsg>(HandleFireSkill);
             On<QuitFightReqMsg>((session, req) =>
             {
@@ -322,10 +324,61 @@ namespace Server
                 return;
 
             SkillFired(fight, skill);
+            DestroyCells(fight, context, grid, cells, () => SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() }));
+        }
+
+        /// <summary>
+        /// A skill fired at one of the player's own cells (the hammer, the cross cannon, the dynamite, the magic
+        /// stick): the cell and the partners the line-grid rules find for it, as many pairs as the skill's define
+        /// says, are destroyed.
+        /// </summary>
+        private void HandleFireSkillToCell(Session session, FireSkillToCellReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            var context = fight?.ContextOf(session.UserId);
+            ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
+            var target = grid?.GetCell(req.CellId);
+            var pairs = new List<LineCellPair>();
+            if (code == 0 && (target == null || !target.CanBeAttacked
+                || !grid.RandomTargetDestroyableCellPair(target, pairs, SkillDefineOf(skill).Value<int>("CellPairCount"))))
+                code = FightErrorCode.CellNotChoosable;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+
+            SkillFired(fight, skill);
+            var cells = pairs.SelectMany(p => new[] { p.StartCell, p.EndCell }).ToList();
+            DestroyCells(fight, context, grid, cells, () => SendToFight(fight, new NotifyFireSkillToCellMsg { SkillEntityId = skill.SyncId, CellId = req.CellId, Cells = cells.Select(c => c.Id).ToList() }));
+        }
+
+        /// <summary>
+        /// A skill fired at a player of the fight (freeze, blindfold, obstacle): its effect is the target's status
+        /// for the define's duration, which each client shows; every player is told.
+        /// </summary>
+        private void HandleFireSkillToPlayer(Session session, FireSkillToPlayerReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            if (code == 0 && fight.ContextOf(req.TargetUserId) == null)
+                code = FightErrorCode.NotInFight;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+            SkillFired(fight, skill);
+            SendToFight(fight, new NotifyFireSkillToPlayerMsg { SkillEntityId = skill.SyncId, TargetUserId = req.TargetUserId, Cells = new List<long>() });
+        }
+
+        private JObject SkillDefineOf(PropsSkillStatus skill) => (JObject)Config.Get("PropsSkillDefines.json")[skill.DefineName];
+
+        /// <summary>
+        /// Destroys the player's cells, tells the fight's players (notify: the skill's own notice) and records it;
+        /// a cleared board wins.
+        /// </summary>
+        private void DestroyCells(Fight fight, PVPFightContext context, ILineGrid grid, IList<ILineCell> cells, Action notify)
+        {
             foreach (var cell in cells)
                 cell.Injure(cell.HP, true);
             CellsHit(fight, context, cells);
-            SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            notify();
             foreach (var cell in cells)
                 fight.Record(new ReplayRecord { RecordType = ReplayRecordType.CellDestroyed, GridCellDestroyedInfo = new GridCellDestroyedRecord { LineGridId = grid.Id, DestroyedCellId = cell.Id } });
             if (grid.DestroyableCellsCount == 0)
