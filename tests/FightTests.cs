@@ -394,6 +394,13 @@ namespace Tests
                 panel.GetComponentsInChildren<BasePropsItem>().Single(i => i.Skill == compass).OnClick();
                 Assert.True(TestHost.Pump(() => compass.Corners.Count >= 2));
                 Assert.Equal(1, compass.SkillData.FiredCount);
+                // So does the compass needle, the pair staying on the board; the reshuffle reshuffles it.
+                var needle = Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ZhiNanZhenSkill>().Single();
+                ButtonOf(view, needle).OnClick();
+                Assert.True(TestHost.Pump(() => needle.Corners.Count >= 2 && needle.SkillData.FiredCount == 1));
+                Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
+                ButtonOf(view, Controller.MyPropsSkills.Values.OfType<AppCore.PropsSkills.ChongLieSkill>().Single()).OnClick();
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyGridBatchCellPosExchangeMsg>().Any(m => m.LineGridId == Controller.MyLineGrid.Id)));
             }
             finally
             {

@@ -78,12 +78,7 @@ namespace Server
             {
                 if (!_fights.TryGetValue(session.UserId, out var fight) || !fight.Battling || !fight.Data.LineGrids.TryGetValue(req.Union, out var grid) || !grid.IsStalemate())
                     return;
-                var exchanges = new List<LineCellPositionExchangeInfo>();
-                Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
-                grid.OnCellsExchangePos += onExchange;
-                grid.ChongLiePVP();
-                grid.OnCellsExchangePos -= onExchange;
-                SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
+                Reshuffle(fight, grid);
                 SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
             });
             On<GetFightReplayDataReqMsg>((session, req) =>
@@ -286,7 +281,23 @@ namespace Server
             if (code != 0)
                 return;
             SkillFired(fight, skill);
+            // The reshuffle skill reshuffles its player's board by the line-grid rules, as a stalemate does.
+            if (SkillDefineOf(skill).Value<string>("EntityType") == "ChongLieSkill")
+                Reshuffle(fight, fight.Data.LineGrids[fight.ContextOf(session.UserId).Union]);
             SendToFight(fight, new NotifyFireSkillMsg { SkillEntityId = skill.SyncId, Cells = new List<long>() });
+        }
+
+        /// <summary>
+        /// Reshuffles the board's cells; every player is told where they went.
+        /// </summary>
+        private void Reshuffle(Fight fight, LineGrid grid)
+        {
+            var exchanges = new List<LineCellPositionExchangeInfo>();
+            Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
+            grid.OnCellsExchangePos += onExchange;
+            grid.ChongLiePVP();
+            grid.OnCellsExchangePos -= onExchange;
+            SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
         }
 
         /// <summary>
@@ -309,7 +320,8 @@ namespace Server
         }
 
         /// <summary>
-        /// A skill fired at pairs of the player's own cells (the bomb): each cell is destroyed.
+        /// A skill fired at pairs of the player's own cells: an attack's (the bomb) are destroyed, an assist's (the
+        /// compass needle) only shown to every player.
         /// </summary>
         private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
         {
@@ -324,7 +336,11 @@ namespace Server
                 return;
 
             SkillFired(fight, skill);
-            DestroyCells(fight, context, grid, cells, () => SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() }));
+            var notify = new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() };
+            if (SkillDefineOf(skill).Value<string>("Category") == nameof(LastStandSkillCategory.Assist))
+                SendToFight(fight, notify);
+            else
+                DestroyCells(fight, context, grid, cells, () => SendToFight(fight, notify));
         }
 
         /// <summary>
