@@ -368,8 +368,8 @@ namespace Server
         }
 
         /// <summary>
-        /// A skill fired at a player of the fight (freeze, blindfold, obstacle): its effect is the target's status
-        /// for the define's duration, which each client shows; every player is told.
+        /// A skill fired at a player of the fight (freeze, blindfold, obstacle): every player is told, each client
+        /// showing its effect on the target (freeze and blindfold: a status for the define's duration).
         /// </summary>
         private void HandleFireSkillToPlayer(Session session, FireSkillToPlayerReqMsg req)
         {
