@@ -78,12 +78,7 @@ namespace Server
             {
                 if (!_fights.TryGetValue(session.UserId, out var fight) || !fight.Battling || !fight.Data.LineGrids.TryGetValue(req.Union, out var grid) || !grid.IsStalemate())
                     return;
-                var exchanges = new List<LineCellPositionExchangeInfo>();
-                Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
-                grid.OnCellsExchangePos += onExchange;
-                grid.ChongLiePVP();
-                grid.OnCellsExchangePos -= onExchange;
-                SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
+                Reshuffle(fight, grid);
                 SendToFight(fight, new NotifyStalemateChongLieMsg { Union = req.Union, ChongLieJinShouDurationMs = ChongLieJinShouDurationMs });
             });
             On<GetFightReplayDataReqMsg>((session, req) =>
@@ -109,6 +104,8 @@ namespace Server
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
+            On<FireSkillToCellReqMsg>(HandleFireSkillToCell);
+            On<FireSkillToPlayerReqMsg>(HandleFireSkillToPlayer);
             On<FireSkillReqMsg>(HandleFireSkill);
             On<QuitFightReqMsg>((session, req) =>
             {
@@ -284,7 +281,23 @@ namespace Server
             if (code != 0)
                 return;
             SkillFired(fight, skill);
+            // The reshuffle skill reshuffles its player's board by the line-grid rules, as a stalemate does.
+            if (SkillDefineOf(skill).Value<string>("EntityType") == "ChongLieSkill")
+                Reshuffle(fight, fight.Data.LineGrids[fight.ContextOf(session.UserId).Union]);
             SendToFight(fight, new NotifyFireSkillMsg { SkillEntityId = skill.SyncId, Cells = new List<long>() });
+        }
+
+        /// <summary>
+        /// Reshuffles the board's cells; every player is told where they went.
+        /// </summary>
+        private void Reshuffle(Fight fight, LineGrid grid)
+        {
+            var exchanges = new List<LineCellPositionExchangeInfo>();
+            Action<ILineGrid, List<LineCellPositionExchangeInfo>> onExchange = (g, infos) => exchanges.AddRange(infos);
+            grid.OnCellsExchangePos += onExchange;
+            grid.ChongLiePVP();
+            grid.OnCellsExchangePos -= onExchange;
+            SendToFight(fight, new NotifyGridBatchCellPosExchangeMsg { LineGridId = grid.Id, BatchExchange = exchanges });
         }
 
         /// <summary>
@@ -307,7 +320,8 @@ namespace Server
         }
 
         /// <summary>
-        /// A skill fired at pairs of the player's own cells (the bomb): each cell is destroyed.
+        /// A skill fired at pairs of the player's own cells: an attack's (the bomb) are destroyed, an assist's (the
+        /// compass needle) only shown to every player.
         /// </summary>
         private void HandleFireSkillToCells(Session session, FireSkillToCellsReqMsg req)
         {
@@ -322,10 +336,65 @@ namespace Server
                 return;
 
             SkillFired(fight, skill);
+            var notify = new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() };
+            if (SkillDefineOf(skill).Value<string>("Category") == nameof(LastStandSkillCategory.Assist))
+                SendToFight(fight, notify);
+            else
+                DestroyCells(fight, context, grid, cells, () => SendToFight(fight, notify));
+        }
+
+        /// <summary>
+        /// A skill fired at one of the player's own cells (the hammer, the cross cannon, the dynamite, the magic
+        /// stick): the cell and the partners the line-grid rules find for it, as many pairs as the skill's define
+        /// says, are destroyed.
+        /// </summary>
+        private void HandleFireSkillToCell(Session session, FireSkillToCellReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            var context = fight?.ContextOf(session.UserId);
+            ILineGrid grid = context != null ? fight.Data.LineGrids[context.Union] : null;
+            var target = grid?.GetCell(req.CellId);
+            var pairs = new List<LineCellPair>();
+            if (code == 0 && (target == null || !target.CanBeAttacked
+                || !grid.RandomTargetDestroyableCellPair(target, pairs, SkillDefineOf(skill).Value<int>("CellPairCount"))))
+                code = FightErrorCode.CellNotChoosable;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+
+            SkillFired(fight, skill);
+            var cells = pairs.SelectMany(p => new[] { p.StartCell, p.EndCell }).ToList();
+            DestroyCells(fight, context, grid, cells, () => SendToFight(fight, new NotifyFireSkillToCellMsg { SkillEntityId = skill.SyncId, CellId = req.CellId, Cells = cells.Select(c => c.Id).ToList() }));
+        }
+
+        /// <summary>
+        /// A skill fired at a player of the fight (freeze, blindfold, obstacle): every player is told, each client
+        /// showing its effect on the target (freeze and blindfold: a status for the define's duration).
+        /// </summary>
+        private void HandleFireSkillToPlayer(Session session, FireSkillToPlayerReqMsg req)
+        {
+            var (fight, skill, code) = SkillOf(session, req.SkillEntityId);
+            if (code == 0 && fight.ContextOf(req.TargetUserId) == null)
+                code = FightErrorCode.NotInFight;
+            session.Send(new FireSkillRspMsg { ErrorCode = code, SkillEntityId = req.SkillEntityId });
+            if (code != 0)
+                return;
+            SkillFired(fight, skill);
+            SendToFight(fight, new NotifyFireSkillToPlayerMsg { SkillEntityId = skill.SyncId, TargetUserId = req.TargetUserId, Cells = new List<long>() });
+        }
+
+        private JObject SkillDefineOf(PropsSkillStatus skill) => (JObject)Config.Get("PropsSkillDefines.json")[skill.DefineName];
+
+        /// <summary>
+        /// Destroys the player's cells, tells the fight's players (notify: the skill's own notice) and records it;
+        /// a cleared board wins.
+        /// </summary>
+        private void DestroyCells(Fight fight, PVPFightContext context, ILineGrid grid, IList<ILineCell> cells, Action notify)
+        {
             foreach (var cell in cells)
                 cell.Injure(cell.HP, true);
             CellsHit(fight, context, cells);
-            SendToFight(fight, new NotifyFireSkillToCellsMsg { SkillEntityId = skill.SyncId, Cells = cells.Select(c => c.Id).ToList() });
+            notify();
             foreach (var cell in cells)
                 fight.Record(new ReplayRecord { RecordType = ReplayRecordType.CellDestroyed, GridCellDestroyedInfo = new GridCellDestroyedRecord { LineGridId = grid.Id, DestroyedCellId = cell.Id } });
             if (grid.DestroyableCellsCount == 0)
