@@ -692,5 +692,39 @@ namespace Tests
                 TestHost.Pump(() => !live.ClientConfig.EnabledAdvancePresent);
             }
         }
+
+        [Fact]
+        public void WithAdvancePresentARefusedConnectionIsRolledBack()
+        {
+            var live = Singleton<LiveController>.Instance;
+            TestHost.Server.ClientConfig.EnabledAdvancePresent = true;
+            live.Request();
+            Assert.True(TestHost.Pump(() => live.ClientConfig.EnabledAdvancePresent));
+            using var other = new OtherPlayer();
+            try
+            {
+                var view = StartFight(other);
+                var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
+                var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).Take(2).ToList();
+                // The server alone takes the pair's start away: it refuses a connection the client predicts.
+                TestHost.Server.ForbidCell(PlayerManager.MyUserId, pair[0].Id);
+                var refused = 0;
+                Controller.OnConnectLineCell += (sender, code) => refused += code != ErrorCode.Success ? 1 : 0;
+                Connect(view, pair[0], pair[1]);
+                Assert.True(pair[0].IsEmpty && pair[1].IsEmpty);
+                Assert.False(ItemOf(view, pair[0]).gameObject.activeSelf);
+                Assert.True(TestHost.Pump(() => refused == 1));
+                Assert.False(pair[0].IsEmpty || pair[1].IsEmpty);
+                Assert.Equal(Controller.MyLineGrid.GetCell(pair[0].Id).HP, pair[0].HP);
+                Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
+            }
+            finally
+            {
+                LeaveFight();
+                TestHost.Server.ClientConfig.EnabledAdvancePresent = false;
+                live.Request();
+                TestHost.Pump(() => !live.ClientConfig.EnabledAdvancePresent);
+            }
+        }
     }
 }

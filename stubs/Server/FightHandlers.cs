@@ -142,6 +142,16 @@ namespace Server
         }
 
         /// <summary>
+        /// Test hook: the cell of the player's board may no longer be chosen on the server, and no one is told (the
+        /// player's connection of it is refused).
+        /// </summary>
+        public void ForbidCell(int userId, long cellId)
+        {
+            lock (_lock)
+                _fights[userId].Data.LineGrids[_fights[userId].ContextOf(userId).Union].GetCell(cellId).ForbidChosen = true;
+        }
+
+        /// <summary>
         /// Starts the fight of these players on the map's first grid, one union each (a team each on a team map).
         /// </summary>
         private void StartFight(string mapName, IList<int> userIds)
