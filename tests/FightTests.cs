@@ -717,6 +717,7 @@ namespace Tests
                 Assert.False(pair[0].IsEmpty || pair[1].IsEmpty);
                 Assert.Equal(Controller.MyLineGrid.GetCell(pair[0].Id).HP, pair[0].HP);
                 Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.True(ItemOf(view, pair[0]).gameObject.activeSelf && ItemOf(view, pair[1]).gameObject.activeSelf);
             }
             finally
             {

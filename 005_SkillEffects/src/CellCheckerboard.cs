@@ -42,6 +42,7 @@ public class CellCheckerboard : MonoBehaviour
         if (ctrller != null)
         {
             ctrller.OnNotifyConnectLineCell += this.OnNotifyConnectLineCell;
+            ctrller.OnConnectLineCell += this.OnConnectLineCell;
         }
     }
 
@@ -54,6 +55,7 @@ public class CellCheckerboard : MonoBehaviour
         if (ctrller != null)
         {
             ctrller.OnNotifyConnectLineCell -= this.OnNotifyConnectLineCell;
+            ctrller.OnConnectLineCell -= this.OnConnectLineCell;
         }
         foreach (var item in this.CellCtrller.Items)
         {
@@ -126,6 +128,21 @@ public class CellCheckerboard : MonoBehaviour
         var start = this._selected;
         this._selected = null;
         HintUtility.ShowHintAtErrorCode(Singleton<FightManager>.Instance.Controller.ConnectLineCell(start.CellData, item.CellData));
+    }
+
+    /// <summary>
+    /// My connection the server refused is rolled back: on my board the cells it took off show again,
+    /// as the synced grid has them.
+    /// </summary>
+    private void OnConnectLineCell(IFightController ctrller, int errorCode)
+    {
+        if (errorCode != ErrorCode.Success && this.FightContext.UserId == PlayerManager.MyUserId)
+        {
+            foreach (var item in this.CellCtrller.Items)
+            {
+                item.gameObject.SetActive(!ctrller.MyLineGrid.GetCell(item.CellData.Id).IsEmpty);
+            }
+        }
     }
 
     private void OnNotifyConnectLineCell(IFightController ctrller, int union, int operatorId, List<LinePoint> path, ILineCell startCell, ILineCell endCell)
