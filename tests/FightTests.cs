@@ -127,6 +127,11 @@ namespace Tests
             typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
             Deepen(lastStand.gameObject);
+            // My attack targets are shown by a line each, from my status to the target's.
+            typeof(LastStandPlayerStatusManager).GetField("_attackIndicators", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, Child<Image>((Component)lastStandPlayers, "indicators").transform);
+            typeof(LastStandPlayerStatusManager).GetField("_attackIndicatorResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, "Views/Fight/LastStandAttackIndicator");
+            foreach (var status in lastStand.GetComponentsInChildren<LastStandPlayerStatus>(true))
+                typeof(LastStandPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
         }
 
         private static void ReadyFightView(BasePvpFightView view)
@@ -638,6 +643,38 @@ namespace Tests
             {
                 UIViewManager.HidView(CompetitionModeSettleView.VIEW_NAME);
                 UIViewManager.HidView(UILastStandModeSettleView.VIEW_NAME);
+                LeaveFight();
+            }
+        }
+
+        [Fact]
+        public void ALastStandHuntIsEnabledOnTimeAndAComboLaunchesAnAttackAtMyTargets()
+        {
+            using var other = new OtherPlayer();
+            LeaveFight();
+            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId);
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            try
+            {
+                var view = ShownView<LineLastStandFightView>(LineLastStandFightView.VIEW_NAME);
+                var lastStand = (LastStandFightController)Controller;
+                var me = (LastStandModeFightContext)Controller.MyContext;
+                Assert.Equal(new[] { Controller.Contexts[other.UserId].Union }, me.AttackTargetsUnion);
+                TestHost.Server.AdvanceFightClock(me.UserId, TimeSpan.FromSeconds(Controller.Map.EnableHuntTimeSeconds));
+                Assert.True(TestHost.Pump(() => me.HuntEnabled && other.Received.OfType<NotifyEnableHuntMsg>().Any()));
+
+                List<int> attacked = null;
+                Action<LastStandFightController, int, List<int>> onAttack = (c, attacker, targets) => attacked = attacker == me.UserId ? targets : attacked;
+                lastStand.OnNotifyLastStandLaunchAttack += onAttack;
+                var pair = LiveCells.GroupBy(c => c.CardDefineName).First().ToList();
+                Connect(view, pair[0], pair[1]);
+                Assert.True(TestHost.Pump(() => attacked != null));
+                lastStand.OnNotifyLastStandLaunchAttack -= onAttack;
+                Assert.Equal(me.AttackTargetsUnion, attacked);
+                Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandLaunchAttackMsg>().Any(m => m.UserId == me.UserId && m.AttackTargetUnions.SequenceEqual(me.AttackTargetsUnion))));
+            }
+            finally
+            {
                 LeaveFight();
             }
         }

@@ -101,6 +101,7 @@ namespace Server
                     return;
                 context.AttackMode = req.AttackMode;
                 SendToFight(fight, new NotifyLastStandAttackModeChangedMsg { UserId = session.UserId, AttackMode = req.AttackMode });
+                Retarget(fight, context);
             });
             On<ConnectLineCellReqMsg>(HandleConnectLineCell);
             On<FireSkillToCellsReqMsg>(HandleFireSkillToCells);
@@ -125,6 +126,9 @@ namespace Server
                 {
                     outPlayer.Out = true;
                     SendToFight(fight, new NotifyPlayerOutMsg { UserId = session.UserId, CompleteTime = DateTime.UtcNow, Attackers = new List<int>() });
+                    // Whoever targeted him targets anew.
+                    foreach (var attacker in fight.Data.Contexts.Cast<LastStandModeFightContext>().Where(c => !c.Out && c.AttackTargetsUnion.Contains(outPlayer.Union)).ToList())
+                        Retarget(fight, attacker);
                 }
                 var unions = fight.Data.Contexts.Where(c => !fight.Escaped.Contains(c.UserId)).Select(c => c.Union).Distinct().ToList();
                 if (unions.Count <= 1)
@@ -149,6 +153,62 @@ namespace Server
         {
             lock (_lock)
                 _fights[userId].Data.LineGrids[_fights[userId].ContextOf(userId).Union].GetCell(cellId).ForbidChosen = true;
+        }
+
+        /// <summary>
+        /// Test hook: the player's fight has run this much longer (the hunt is enabled once it has run long enough).
+        /// </summary>
+        public void AdvanceFightClock(int userId, TimeSpan by)
+        {
+            lock (_lock)
+            {
+                _fights[userId].StartTime -= by;
+                CheckHunt(_fights[userId]);
+            }
+        }
+
+        /// <summary>
+        /// A last stand's hunt is enabled for everyone once the fight has run the map's EnableHuntTimeSeconds.
+        /// </summary>
+        private void CheckHunt(Fight fight)
+        {
+            var contexts = fight.Data.Contexts.Cast<LastStandModeFightContext>().ToList();
+            if (!fight.Battling || contexts[0].HuntEnabled || DateTime.UtcNow - fight.StartTime < TimeSpan.FromSeconds(fight.Map.Value<int>("EnableHuntTimeSeconds")))
+                return;
+            contexts.ForEach(c => c.HuntEnabled = true);
+            SendToFight(fight, new NotifyEnableHuntMsg());
+        }
+
+        /// <summary>
+        /// A last stand player's attack targets by his attack mode: at random, one union still in other than his own.
+        /// How the other modes choose is not in the client's code: they target no one.
+        /// </summary>
+        private static List<int> TargetsOf(Fight fight, LastStandModeFightContext attacker)
+        {
+            var others = fight.Data.Contexts.Cast<LastStandModeFightContext>().Where(c => !c.Out && c.Union != attacker.Union).Select(c => c.Union).Distinct().ToList();
+            return attacker.AttackMode == LastStandAttackMode.Random && others.Count > 0 ? new List<int> { others[new Random().Next(others.Count)] } : new List<int>();
+        }
+
+        private void Retarget(Fight fight, LastStandModeFightContext attacker)
+        {
+            attacker.AttackTargetsUnion = TargetsOf(fight, attacker);
+            SendToFight(fight, new NotifyLastStandAttackTargetsChangedMsg { UserId = attacker.UserId, AttackTargetUnions = attacker.AttackTargetsUnion });
+        }
+
+        /// <summary>
+        /// A last stand player's connection counts in his combo (connections each within the map's
+        /// ComboCountDownSecond of the last): at LastStandFirstAttackCombo, and every LastStandAttackComboInterval more,
+        /// he launches an attack at his targets.
+        /// </summary>
+        private void LastStandConnected(Fight fight, LastStandModeFightContext attacker)
+        {
+            var now = DateTime.UtcNow;
+            attacker.ComboCount = now <= attacker.ComboDeadline ? attacker.ComboCount + 1 : 1;
+            attacker.ComboDeadline = now.AddSeconds(fight.Map.Value<int>("ComboCountDownSecond"));
+            var first = fight.Map.Value<int>("LastStandFirstAttackCombo");
+            if (attacker.ComboCount >= first && (attacker.ComboCount - first) % fight.Map.Value<int>("LastStandAttackComboInterval") == 0 && attacker.AttackTargetsUnion.Count > 0)
+                SendToFight(fight, new NotifyLastStandLaunchAttackMsg { UserId = attacker.UserId, AttackTargetUnions = attacker.AttackTargetsUnion });
+            CheckHunt(fight);
         }
 
         /// <summary>
@@ -206,6 +266,9 @@ namespace Server
                     }
                 }
             }
+            if (fight.IsLastStand)
+                foreach (var context in fight.Data.Contexts.Cast<LastStandModeFightContext>())
+                    context.AttackTargetsUnion = TargetsOf(fight, context);
             // The replay starts from a copy of the boards and players as they are now.
             fight.Record(new ReplayRecord
             {
@@ -277,6 +340,8 @@ namespace Server
                 RecordType = ReplayRecordType.ConnectLineCell,
                 ConnectLineCellRecord = new ConnectCellRecord { OperatorId = session.UserId, Union = context.Union, Path = path, StartCellId = start.Id, EndCellId = end.Id },
             });
+            if (context is LastStandModeFightContext attacker)
+                LastStandConnected(fight, attacker);
             if (grid.DestroyableCellsCount == 0)
                 BoardCleared(fight, context);
         }
