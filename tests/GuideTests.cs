@@ -311,7 +311,7 @@ namespace Tests
             var advice = (UIAdviceView)UIViewManager.ShowView(UIAdviceView.VIEW_NAME);
             var sent = TestHost.Server.Complaints.Count;
             advice.OnClickCommit();
-            Assert.False(UIViewManager.ViewIsShow("PFBWaitingView"));
+            Assert.False(TestHost.Pump(() => TestHost.Server.Complaints.Count > sent, 300));
             var input = (InputField)Field(advice, typeof(UIAdviceView), "inputField");
             input.text = "More maps please";
             advice.OnClickCommit();
