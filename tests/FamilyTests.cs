@@ -10,6 +10,7 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -21,13 +22,6 @@ namespace Tests
         private static T Field<T>(object target, string name) where T : class
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;
-        }
-
-        private static T Child<T>(Component parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go.AddComponent<T>();
         }
 
         private static bool _prefabsReady;

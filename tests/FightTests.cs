@@ -12,6 +12,7 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -23,41 +24,6 @@ namespace Tests
     {
         private readonly Player _me = TestHost.EnterGameAsGuest();
         private static bool _prefabsReady;
-
-        /// <summary>
-        /// The other fighter, on his own connection: logged in as a player the server made, keeping what the
-        /// server sends him.
-        /// </summary>
-        private sealed class OtherPlayer : IDisposable
-        {
-            private readonly INetClientService _service = NetClientServiceFactory.Create("tcp");
-            public readonly List<object> Received = new List<object>();
-            public readonly int UserId = TestHost.Server.AddPlayer("P" + Guid.NewGuid().ToString("N").Substring(0, 8));
-
-            public OtherPlayer()
-            {
-                var account = TestHost.Server.WithState(s => s.FindAccount(UserId).Name);
-                var getMessage = typeof(NetPackage).GetMethod(nameof(NetPackage.GetMessage));
-                _service.OnHandlePackage += (s, package) => Received.Add(getMessage.MakeGenericMethod(package.MessageType).Invoke(package, null));
-                var connected = false;
-                _service.OnConnected += s => connected = true;
-                _service.Connect($"tcp://127.0.0.1:{TestHost.Server.GamePort}");
-                Assert.True(TestHost.Pump(() => connected));
-                Send(new LoginReqMsg { AccountType = AccountType.Default, Account = account, Password = string.Empty });
-                Assert.True(TestHost.Pump(() => Received.OfType<LoginRspMsg>().Any()));
-            }
-
-            public void Send<T>(T message) where T : struct => Assert.True(_service.Send(message));
-
-            public void Dispose() => _service.Disconnect();
-        }
-
-        private static T Child<T>(Component parent, string name) where T : Component
-        {
-            var part = new GameObject(name);
-            part.transform.SetParent(parent.transform);
-            return part.AddComponent<T>();
-        }
 
         private static IFightController Controller => FightManager.Instance.Controller;
 
@@ -176,10 +142,18 @@ namespace Tests
         /// </summary>
         private static LinePVPFightView StartFight(OtherPlayer other, string mapName = "Room1V1")
         {
-            LeaveFight();
-            TestHost.Server.StartFight(mapName, PlayerManager.MyUserId, other.UserId);
-            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            Battle(mapName, other);
             return UnityEngine.Object.FindObjectOfType<LinePVPFightView>();
+        }
+
+        /// <summary>
+        /// Any fight left is quit, then the server starts one of me and the others on the map, until it battles.
+        /// </summary>
+        private static void Battle(string mapName, params OtherPlayer[] others)
+        {
+            LeaveFight();
+            TestHost.Server.StartFight(mapName, others.Select(o => o.UserId).Prepend(PlayerManager.MyUserId).ToArray());
+            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
         }
 
         private static List<ILineCell> LiveCells => ((IEnumerable<ILineCell>)Controller.MyLineGrid).Where(c => !c.IsEmpty).ToList();
@@ -594,9 +568,7 @@ namespace Tests
             using var mate = new OtherPlayer();
             using var foe1 = new OtherPlayer();
             using var foe2 = new OtherPlayer();
-            LeaveFight();
-            TestHost.Server.StartFight("Room2V2", PlayerManager.MyUserId, mate.UserId, foe1.UserId, foe2.UserId);
-            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            Battle("Room2V2", mate, foe1, foe2);
             try
             {
                 Assert.Equal(Controller.MyContext.Union, Controller.Contexts[mate.UserId].Union);
@@ -619,9 +591,7 @@ namespace Tests
         public void ALastStandFightOpensItsViewAPlayerChangesHisAttackModeAndWinsWithHisBoardCleared()
         {
             using var other = new OtherPlayer();
-            LeaveFight();
-            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId);
-            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            Battle("LastStandSolo", other);
             try
             {
                 var view = ShownView<LineLastStandFightView>(LineLastStandFightView.VIEW_NAME);
@@ -651,9 +621,7 @@ namespace Tests
         public void ALastStandHuntIsEnabledOnTimeAndAComboLaunchesAnAttackAtMyTargets()
         {
             using var other = new OtherPlayer();
-            LeaveFight();
-            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId);
-            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            Battle("LastStandSolo", other);
             try
             {
                 var view = ShownView<LineLastStandFightView>(LineLastStandFightView.VIEW_NAME);
@@ -684,9 +652,7 @@ namespace Tests
         {
             using var other = new OtherPlayer();
             using var leaver = new OtherPlayer();
-            LeaveFight();
-            TestHost.Server.StartFight("LastStandSolo", PlayerManager.MyUserId, other.UserId, leaver.UserId);
-            Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            Battle("LastStandSolo", other, leaver);
             try
             {
                 var gone = (LastStandModeFightContext)Controller.Contexts[leaver.UserId];

@@ -9,6 +9,7 @@ using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -395,13 +396,6 @@ namespace Tests
             {
                 Object.Destroy(go);
             }
-        }
-
-        private static T Child<T>(Component parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go.AddComponent<T>();
         }
 
         private static object Field(object owner, System.Type type, string name)

@@ -3,6 +3,7 @@ using AppCore;
 using Common;
 using Models;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -15,14 +16,6 @@ namespace Tests
             return (T)UIViewManager.ShowView(viewName);
         }
 
-        /// <summary>
-        /// What the editor wires into a view's prefab and the text prefab cannot say (arrays, child toggles).
-        /// </summary>
-        private static T Prefab<T>(string path) where T : UIBaseView
-        {
-            return AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(path).GetComponent<T>();
-        }
-
         private static UnityEngine.UI.Toggle NewToggle()
         {
             return new UnityEngine.GameObject("Toggle").AddComponent<UnityEngine.UI.Toggle>();
@@ -32,13 +25,6 @@ namespace Tests
         {
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(ConfirmDialogView.VIEW_NAME)));
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-        }
-
-        private static T Child<T>(UnityEngine.Component parent, string name) where T : UnityEngine.Component
-        {
-            var go = new UnityEngine.GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go.AddComponent<T>();
         }
 
         private static void Set(object target, string field, object value)

@@ -6,6 +6,7 @@ using Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -18,21 +19,6 @@ namespace Tests
         private static T Field<T>(object view, string name) where T : class
         {
             return view.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(view) as T;
-        }
-
-        private static T Prefab<T>(string path) where T : Component
-        {
-            return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
-        }
-
-        private static T[] Children<T>(Component parent, int count) where T : Component
-        {
-            return Enumerable.Range(0, count).Select(i =>
-            {
-                var go = new GameObject(typeof(T).Name + i);
-                go.transform.SetParent(parent.transform);
-                return go.AddComponent<T>();
-            }).ToArray();
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using Models;
 using Models.Interface;
 using UnityEngine;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -26,11 +27,6 @@ namespace Tests
             target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
         }
 
-        private static T Template<T>(string path) where T : Component
-        {
-            return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
-        }
-
         private static bool _prefabsReady;
 
         /// <summary>
@@ -42,27 +38,27 @@ namespace Tests
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            var section = Template<UILittleChapterItem>("Views/PVE/PFBChapter1");
+            var section = Prefab<UILittleChapterItem>("Views/PVE/PFBChapter1");
             SetField(section, "_maxLevelIndex", 2);
             SetField(section, "_sp", new Sprite[2]);
-            Template<UIChoosePVEChapterView>("Views/PVE/UIChoosePVEChapterView").m_Items = new[] { new GameObject("chapter").AddComponent<PVEChapterItem>() };
-            var map = Template<UIChoosePVEMapView>("Views/PVE/UIChoosePVEMapView");
+            Prefab<UIChoosePVEChapterView>("Views/PVE/UIChoosePVEChapterView").m_Items = new[] { new GameObject("chapter").AddComponent<PVEChapterItem>() };
+            var map = Prefab<UIChoosePVEMapView>("Views/PVE/UIChoosePVEMapView");
             SetField(map._UiChoosePveLevel, "_pveMapItems", Enumerable.Range(0, 3).Select(i => new GameObject("level" + i).AddComponent<PVEMapItem>()).ToArray());
-            var preview = Template<UIPveLevelAwardPreviewView>("Views/PVE/UIPveLevelAwardPreviewView");
+            var preview = Prefab<UIPveLevelAwardPreviewView>("Views/PVE/UIPveLevelAwardPreviewView");
             SetField(preview, "_dropItemResPath", "Views/PVE/PFBPVEDropItem");
             SetField(preview, "_propsItemResPath", "Views/PVE/PFBPassiveSkillPropsItem");
-            var buy = Template<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
+            var buy = Prefab<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
             SetField(buy, "_goodsCategory", "PvePassiveProps");
             SetField(buy, "_goodsItemResPath", "Views/PVE/PFBPassiveSkillPropsGoodsItem");
-            var fight = Template<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
+            var fight = Prefab<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
             SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
             SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
             SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
             SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
-            var pass = Template<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
+            var pass = Prefab<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
             SetField(pass, "_awardItemResPath", "Views/PVE/PFBPveDropAwardItem");
             SetField(pass, "_stars", Enumerable.Range(0, 3).Select(i => new GameObject("star" + i)).ToArray());
-            Field<UnityEngine.UI.Text>(Template<AppCore.UIPveDropAwardItem>("Views/PVE/PFBPveDropAwardItem"), "_amount").gameObject.AddComponent<UIDropCoinText>().m_Ani.clip = new AnimationClip();
+            Field<UnityEngine.UI.Text>(Prefab<AppCore.UIPveDropAwardItem>("Views/PVE/PFBPveDropAwardItem"), "_amount").gameObject.AddComponent<UIDropCoinText>().m_Ani.clip = new AnimationClip();
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UI.View;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -29,21 +30,6 @@ namespace Tests
                 TestHost.Server.EndContest(contests.RegisteredContest.DefineName);
                 TestHost.Pump(() => contests.RegisteredContest == null);
             }
-        }
-
-        private static T Prefab<T>(string path) where T : Component
-        {
-            return AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<T>();
-        }
-
-        private static T[] Children<T>(Component parent, int count) where T : Component
-        {
-            return Enumerable.Range(0, count).Select(i =>
-            {
-                var go = new GameObject(typeof(T).Name + i);
-                go.transform.SetParent(parent.transform);
-                return go.AddComponent<T>();
-            }).ToArray();
         }
 
         private static bool _prefabsReady;

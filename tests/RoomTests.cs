@@ -9,6 +9,7 @@ using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -27,13 +28,6 @@ namespace Tests
                 TestHost.Pump(() => RoomManager.Instance.Room == null);
             if (FightMatchManager.Instance.Round != null && FightMatchManager.Instance.StopMatch() == 0)
                 TestHost.Pump(() => FightMatchManager.Instance.Round == null);
-        }
-
-        private static T Child<T>(Component parent, string name) where T : Component
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go.AddComponent<T>();
         }
 
         /// <summary>
