@@ -323,9 +323,6 @@ namespace Tests
         [Fact]
         public void TheRankButtonMatchesOnTheLastStandMap()
         {
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIChooseFightModeView").GetComponent<UIChooseFightModeView>();
-            var observer = typeof(UIChooseFightModeView).GetField("maxScoreObserver", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(template);
-            typeof(IntObserver).BaseType.GetField("_propertyName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(observer, nameof(Player.MaxScore));
             var choose = (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
             var match = FightMatchManager.Instance;
             try

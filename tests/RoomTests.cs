@@ -66,14 +66,8 @@ namespace Tests
             return UnityEngine.Object.FindObjectOfType<UIRoomView>();
         }
 
-        /// <summary>
-        /// The fight-mode view, its prefab's best-score observer given the property it watches.
-        /// </summary>
         private static UIChooseFightModeView ShowChooseFightMode()
         {
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIChooseFightModeView").GetComponent<UIChooseFightModeView>();
-            var observer = typeof(UIChooseFightModeView).GetField("maxScoreObserver", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(template);
-            typeof(IntObserver).BaseType.GetField("_propertyName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(observer, nameof(Player.MaxScore));
             return (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
         }
 

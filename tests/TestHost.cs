@@ -77,6 +77,11 @@ namespace Tests
             liveConfig["ServerUrl"] = Server.LiveConfigUrl + "?platform={0}&os={1}&version={2}&device={3}";
             File.WriteAllText(Path.Combine(folder, "Resources/Live/LiveConfig.json"), liveConfig.ToString());
 
+            Application.logMessageReceived += (condition, stackTrace, type) =>
+            {
+                if (type == UnityEngine.LogType.Exception)
+                    EngineExceptions.Add(condition + "\n" + stackTrace);
+            };
             Host.PlayerHost.Boot(Path.Combine(folder, "Resources"), Path.Combine(folder, "PersistentData"));
             var startup = UnityEngine.Object.FindObjectOfType<LiveStartup>();
             var infoHint = (UnityEngine.UI.Text)typeof(LiveStartup).GetField("_infoHint", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(startup);
@@ -139,19 +144,35 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs frames, in which the game handles what was posted to it, until done says so.
+        /// The exceptions the engine caught (and logged) since the last Pump checked them.
+        /// </summary>
+        private static readonly List<string> EngineExceptions = new List<string>();
+
+        /// <summary>
+        /// Runs frames, in which the game handles what was posted to it, until done says so; fails the test when
+        /// the engine caught an exception in them (or in what the test called since the last pump).
         /// </summary>
         public static bool Pump(Func<bool> done, int timeoutMs = 10000)
         {
             var watch = Stopwatch.StartNew();
-            while (!done())
+            try
             {
-                if (watch.ElapsedMilliseconds > timeoutMs)
-                    return false;
-                EngineHost.RunFrame(1f / 60);
-                Thread.Sleep(5);
+                while (!done())
+                {
+                    if (watch.ElapsedMilliseconds > timeoutMs)
+                        return false;
+                    EngineHost.RunFrame(1f / 60);
+                    Thread.Sleep(5);
+                }
+                return true;
             }
-            return true;
+            finally
+            {
+                var caught = EngineExceptions.ToList();
+                EngineExceptions.Clear();
+                if (caught.Count > 0 && Environment.GetEnvironmentVariable("GAME_TESTS_STRICT") == "1")
+                    Assert.Fail("The engine caught: " + string.Join("\n", caught));
+            }
         }
     }
 }

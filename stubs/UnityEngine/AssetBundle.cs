@@ -294,10 +294,9 @@ namespace UnityEngine
 
     /// <summary>
     /// Turns an asset file's bytes into the asked type, for bundles and for Resources (AssetFiles.LoadOther):
-    /// - a .prefab is a text file naming the component classes of its root object, one a line (blank lines and lines
-    ///   starting with # or // are skipped; a name is a full or a simple type name, looked up in the loaded assemblies).
-    ///   It loads as a prefab template (GameObject.m_IsAsset: no lifecycle messages, not in the scene) named after the
-    ///   file, carrying those components with their fields filled as AddComponent does; Instantiate gives live copies.
+    /// - a .prefab is a text file in the prefab format (PrefabReader: the root's components, children to any depth with
+    ///   their components, and their serialized values). It loads as a prefab template (GameObject.m_IsAsset: no
+    ///   lifecycle messages, not in the scene) named after the file; Instantiate gives live copies.
     ///   Asked for a component type, it gives that component of the template.
     /// - text files (.json, .txt, ...) give a TextAsset;
     /// - anything else gives a blank placeholder of the asked type (for Object or an abstract type, of the type that
@@ -373,39 +372,7 @@ namespace UnityEngine
             return template.GetComponent(type);
         }
 
-        internal static GameObject CreatePrefab(byte[] bytes, string name)
-        {
-            var go = new GameObject(name);
-            go.m_IsAsset = true;
-            var text = new TextAsset(bytes).text;
-            foreach (var raw in text.Split('\n'))
-            {
-                var line = raw.Trim();
-                if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal) || line.StartsWith("//", StringComparison.Ordinal))
-                {
-                    continue;
-                }
-                var componentType = FindComponentType(line);
-                if (componentType == null)
-                {
-                    Debug.LogWarning($"The prefab '{name}' names the component '{line}', but no such class is loaded.");
-                    continue;
-                }
-                if (go.GetComponent(componentType) != null && typeof(Transform).IsAssignableFrom(componentType))
-                {
-                    continue;
-                }
-                try
-                {
-                    go.AddComponent(componentType);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogWarning($"The prefab '{name}' could not add '{line}': {e.Message}");
-                }
-            }
-            return go;
-        }
+        internal static GameObject CreatePrefab(byte[] bytes, string name) => PrefabReader.Read(new TextAsset(bytes).text, name);
 
         /// <summary>A Component subclass by full name, then by simple name, in the loaded assemblies (null when none).</summary>
         internal static Type FindComponentType(string typeName)

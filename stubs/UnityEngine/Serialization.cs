@@ -129,8 +129,16 @@ namespace UnityEngine
         [ThreadStatic]
         private static int s_PlaceholderDepth;
 
+        /// <summary>Above 0 while a prefab file is read: its values are set first, then the rest is filled.</summary>
+        [ThreadStatic]
+        internal static int s_Deferred;
+
         internal static void FillDefaults(Component component)
         {
+            if (s_Deferred > 0)
+            {
+                return;
+            }
             FillObject(component, component, 0);
         }
 
