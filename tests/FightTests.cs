@@ -340,6 +340,29 @@ namespace Tests
         }
 
         [Fact]
+        public void AFunQuickMatchOfTwoPlayersEndsInAFightOnFunSolo()
+        {
+            LeaveFight();
+            var choose = (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
+            using var other = new OtherPlayer();
+            try
+            {
+                choose.OnClickQuick();
+                Assert.True(TestHost.Pump(() => FightMatchManager.Instance.Round != null));
+                other.Send(new StartFightQuickMatchReqMsg { MapName = "FunSolo" });
+                Assert.True(TestHost.Pump(() => Controller?.MyContext != null && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+                Assert.Equal("FunSolo", Controller.Map.Name);
+                Assert.Null(FightMatchManager.Instance.Round);
+                Assert.Equal("FunSolo", other.Got<NotifyStartFightMsg>().MapName);
+            }
+            finally
+            {
+                choose.Close();
+                LeaveFight();
+            }
+        }
+
+        [Fact]
         public void ABombFiredFromTheSkillsPanelDestroysAPairOnceAndNotTwiceAndTheCompassShowsAPair()
         {
             using var other = new OtherPlayer();

@@ -118,15 +118,13 @@ namespace Tests
         }
 
         [Fact]
-        public void MatchingStartsStopsSucceedsAndFailsWithItsNotices()
+        public void MatchingStartsStopsAndFailsWithItsNotices()
         {
             TestHost.EnterGameAsGuest();
             var match = FightMatchManager.Instance;
             var notices = new List<string>();
-            Action<FightMatchManager> onStop = m => notices.Add("stop"), onChanged = m => notices.Add("changed"), onSuccess = m => notices.Add("success"), onFail = m => notices.Add("fail");
+            Action<FightMatchManager> onStop = m => notices.Add("stop"), onFail = m => notices.Add("fail");
             match.OnNotifyStopMatch += onStop;
-            match.OnNotifyRoundChanged += onChanged;
-            match.OnNotifyMatchSuccess += onSuccess;
             match.OnNotifyMatchFail += onFail;
             try
             {
@@ -139,15 +137,6 @@ namespace Tests
                 Assert.Equal("FunSolo", match.Round.MapName);
                 match.StopMatch();
                 Assert.True(TestHost.Pump(() => match.Round == null && notices.Contains("stop")));
-
-                choose.OnClickQuick();
-                Assert.True(TestHost.Pump(() => match.Round != null));
-                using (var other = new OtherPlayer("match-guest"))
-                {
-                    other.Send(new StartFightQuickMatchReqMsg { MapName = "FunSolo" });
-                    Assert.True(TestHost.Pump(() => notices.Contains("changed") && notices.Contains("success") && other.Received.OfType<NotifyFightMatchSuccessMsg>().Any()));
-                }
-                Assert.Null(match.Round);
                 choose.Close();
 
                 // A fun room matches as a whole; its owner leaving ends the match in a fail.
@@ -162,8 +151,6 @@ namespace Tests
             finally
             {
                 match.OnNotifyStopMatch -= onStop;
-                match.OnNotifyRoundChanged -= onChanged;
-                match.OnNotifyMatchSuccess -= onSuccess;
                 match.OnNotifyMatchFail -= onFail;
             }
         }

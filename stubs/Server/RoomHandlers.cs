@@ -404,7 +404,7 @@ namespace Server
 
         /// <summary>
         /// Tells the round's players (but the one whose answer carried the round) that it changed, and ends it in a
-        /// success once it is full (the fight that follows is the fight handlers').
+        /// success once it is full: the fight handlers start its fight on its map, team after team.
         /// </summary>
         private void MatchChanged(FightMatchRound round, int answeredUserId)
         {
@@ -418,6 +418,7 @@ namespace Server
                 _rooms.Matching.Remove(userId);
                 SendTo(userId, new NotifyFightMatchSuccessMsg());
             }
+            StartFight(round.MapName, MembersOf(round).ToList());
         }
 
         /// <summary>
