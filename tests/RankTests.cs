@@ -209,13 +209,13 @@ namespace Tests
             var left = -1;
             contests.OnUnregisterContest = (m, code) => left = code;
             contests.UnregisterContest();
-            Assert.True(TestHost.Pump(() => left == 1302));
+            Assert.True(TestHost.Pump(() => left == 1402));
             contests.OnUnregisterContest = null;
             // A registration is restored only where there is one (the client restores into an empty registration).
             var restored = -1;
             contests.OnResotreContest = (m, code) => restored = code;
             Assert.Equal(0, contests.ResotreRegisteredContest());
-            Assert.True(TestHost.Pump(() => restored == 1302));
+            Assert.True(TestHost.Pump(() => restored == 1402));
             contests.OnResotreContest = null;
             Assert.Null(contests.RegisteredContest);
 

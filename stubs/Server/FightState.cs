@@ -16,7 +16,7 @@ namespace Server
         public const int CannotConnect = 15014;
         /// <summary>A skill the player has not, or has fired as often as it may.</summary>
         public const int SkillUsedUp = 1108;
-        public const int ReplayNotFound = 906;
+        public const int ReplayNotFound = 908;
     }
 
     /// <summary>

@@ -9,10 +9,10 @@ namespace Server
     /// </summary>
     public static class ContestErrorCode
     {
-        public const int AlreadyRegistered = 1301;
-        public const int NotRegistered = 1302;
+        public const int AlreadyRegistered = 1401;
+        public const int NotRegistered = 1402;
         /// <summary>No contest of that define is taking registrations.</summary>
-        public const int NotRegistering = 1303;
+        public const int NotRegistering = 1403;
     }
 
     /// <summary>

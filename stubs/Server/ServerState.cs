@@ -9,8 +9,8 @@ using Newtonsoft.Json.Linq;
 namespace Server
 {
     /// <summary>
-    /// Error codes the stand-in answers. 10 and 18 are the client's own (Models.ErrorCode, with texts in
-    /// Config/ErrorCode.json); 103 is what 005 Login.OnRegister reads as "the account exists".
+    /// Error codes the stand-in answers, each with its text in Config/ErrorCode.json. 6, 10 and 18 are the client's own
+    /// (PlayerCurrencyHelperImpl, Models.ErrorCode); 103 is what 005 Login.OnRegister reads as "the account exists".
     /// </summary>
     public static class ServerErrorCode
     {
@@ -40,7 +40,8 @@ namespace Server
         /// <summary>The request needs the player: EnterGame first.</summary>
         public const int NotInGame = 111;
         public const int RoleAlreadyTaken = 112;
-        public const int NotEnoughDiamond = 113;
+        /// <summary>The client's own code for too few diamonds (PlayerCurrencyHelperImpl).</summary>
+        public const int NotEnoughDiamond = 6;
         /// <summary>A third-party account type: no platform SDK checks it here.</summary>
         public const int UnsupportedAccountType = 114;
         /// <summary>BindMobile is for guest accounts, RebindMobile for the others.</summary>
