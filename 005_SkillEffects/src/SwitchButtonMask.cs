@@ -9,6 +9,12 @@ public class SwitchButtonMask : MonoBehaviour
     public static bool Check(SwitchNames Name)
     {
 
+        // This switch always counts as on, without asking the client config.
+        if (Name == SwitchNames.switch_twk_xdc3)
+        {
+            return true;
+        }
+
         return LiveController.Instance.ClientConfig.GetControlSwitchState(Name.ToString());
     }
     void OnEnable()

@@ -33,4 +33,8 @@ public enum SwitchNames
     /// 强更公告
     /// </summary>
     ForceGameNotice=7,
+    /// <summary>
+    /// Always on: SwitchButtonMask.Check answers true without asking the client config.
+    /// </summary>
+    switch_twk_xdc3=8,
 }
