@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace Common
 {
-    public partial class IntKeySyncDictionary<TValue> : SyncDictionary<int, TValue>, IIntKeySyncDictionary
+    public class IntKeySyncDictionary<TValue> : SyncDictionary<int, TValue>, IIntKeySyncDictionary
         where TValue : INotifyPropertyChanged
     {
         public Action<IIntKeySyncDictionary, int, object> OnAdd { get; set; }

@@ -7,7 +7,7 @@ namespace Common
     /// changes come from each stored value's PropertyChanged for as long as the value stays in the
     /// dictionary.
     /// </summary>
-    public partial class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary
+    public class LongKeySyncDictionary<TValue> : SyncDictionary<long, TValue>, ILongKeySyncDictionary
         where TValue : System.ComponentModel.INotifyPropertyChanged
     {
         public Action<ILongKeySyncDictionary, long, object> OnAdd { get; set; }
