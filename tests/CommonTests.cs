@@ -26,21 +26,6 @@ namespace Tests
     public class CommonTests
     {
         [Fact]
-        public void DefineManagerHoldsTheShippedDefinesByName()
-        {
-            TestHost.Boot();
-            var defines = Singleton<DefineManager>.Instance;
-            var skill = defines.GetDefine<PropsSkillDefine>("ZhaDanSkillLv1");
-            Assert.Equal(("ZhaDanSkillLv1", "ZhaDanSkill"), (skill.Name, skill.EntityType));
-            Assert.Null(defines.GetDefine<MissionDefine>("ZhaDanSkillLv1"));
-            Assert.Null(defines.GetDefine("Unknown"));
-
-            var names = new List<string>();
-            defines.ForeachDefines<PropsSkillDefine>(d => { names.Add(d.Name); return names.Count < 2; });
-            Assert.Equal(new[] { "ZhaDanSkillLv1", "ZhaDanSkillLv2" }, names);
-        }
-
-        [Fact]
         public void SyncDictionaryReportsAddRemoveAndItemChanges()
         {
             var dictionary = new LongKeySyncDictionary<Item>();

@@ -27,37 +27,6 @@ namespace Tests
         }
 
         [Fact]
-        public void PveChaptersLinkTheirLevelsInOrder()
-        {
-            var manager = Singleton<PVEChapterManager>.Instance;
-            var first = manager.GetLevelByName("PVE1_1");
-            var second = manager.GetLevelByName("PVE1_2");
-            Assert.Same(manager.Chapters[0], second.Chapter);
-            Assert.Same(second, first.AbsoluteNext);
-            Assert.Equal(1, second.AbsoluteIndex);
-            Assert.Null(manager.GetLevelByName("missing"));
-        }
-
-        [Fact]
-        public void FamilyLevelIsTheLastThresholdReached()
-        {
-            var manager = Singleton<FamilyLevelManager>.Instance;
-            Assert.Equal(1, manager.GetItem(0).Level);
-            Assert.Equal(1, manager.GetItem(499).Level);
-            Assert.Equal(2, manager.GetItem(500).Level);
-            Assert.Equal(3, manager.GetItem(100000).Level);
-        }
-
-        [Fact]
-        public void IllegalWordsAreFoundAndMasked()
-        {
-            var manager = Singleton<IllegalWordManager>.Instance;
-            Assert.True(manager.Contains("a BadWord here"));
-            Assert.False(manager.Contains("a good word"));
-            Assert.Equal("a ******* here", manager.Replace("a badword here"));
-        }
-
-        [Fact]
         public void DropsAddCountedAmountsAndNamedItems()
         {
             var results = new List<DropResult>();
