@@ -289,15 +289,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// The division share view shows itself for a moment, opens the crop with its text, then closes.
+        /// The division share view shows itself for a moment, opens the crop with its text, then closes; the crop saves
+        /// its screenshot into the phone's pictures.
         /// </summary>
         [Fact]
-        public void DivisionShareOpensTheCropThenCloses()
+        public void DivisionShareOpensTheCropThenClosesAndTheCropSavesToThePictures()
         {
             TestHost.EnterGameAsGuest();
+            var saved = System.IO.Path.Combine(EngineHost.PicturesPath, "screenshot.jpg");
+            System.IO.File.Delete(saved);
             UIViewManager.ShowView(UIDivisionShareView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIDivisionShareView.VIEW_NAME)));
-            Assert.Equal(Language.ShareDivisionContent, Object.FindObjectOfType<UICropScreenView>().m_labShareText.text);
+            var crop = Object.FindObjectOfType<UICropScreenView>();
+            Assert.Equal(Language.ShareDivisionContent, crop.m_labShareText.text);
+            crop.OnClickSave();
+            Assert.True(System.IO.File.Exists(saved));
             UIViewManager.HidView(UICropScreenView.VIEW_NAME);
         }
 

@@ -178,8 +178,9 @@ namespace Tests
         private static int _pictures;
 
         /// <summary>
-        /// Opens the player's own album and adds a new picture from its add slot, the way the platform's picture
-        /// picker answers the slot; the photo the server made of the uploaded image.
+        /// Opens the player's own album and adds a new picture from its add slot, his best score raised meanwhile to
+        /// what adding needs: the phone's picker picks the picture put in its pictures folder; the photo the server
+        /// made of the uploaded image.
         /// </summary>
         private static Photo AddPhoto(UIPlayerSpaceView space, Player me)
         {
@@ -190,10 +191,15 @@ namespace Tests
             var slot = page.m_ItemRoot.transform.GetChild(0).GetComponent<UIPhotoItem>();
             var picture = new UnityEngine.Texture2D(4, 3);
             picture.SetPixel(0, 0, new UnityEngine.Color(++_pictures / 255f, 0, 0));
+            System.IO.File.WriteAllBytes(System.IO.Path.Combine(UnityEngine.EngineHost.PicturesPath, "picture" + _pictures + ".png"), picture.EncodeToPNG());
             var ids = me.Photos.Keys.ToList();
-            typeof(UIPhotoItem).GetMethod("OnReadIPictureBytesEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(slot, new object[] { true, picture.EncodeToPNG() });
+            var score = me.MaxScore;
+            TestHost.Server.SetMaxScore(me.UserId, 1000);
+            Assert.True(TestHost.Pump(() => me.MaxScore == 1000));
+            slot.OnClickAdd();
             Assert.True(TestHost.Pump(() => me.Photos.Count > ids.Count && page.m_ItemRoot.transform.childCount == 1 + me.Photos.Count));
+            TestHost.Server.SetMaxScore(me.UserId, score);
+            Assert.True(TestHost.Pump(() => me.MaxScore == score));
             return me.Photos.Values.Single(p => !ids.Contains(p.Id));
         }
 

@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>
-/// The picker is created on first use of this class, for the running platform.
+/// The picker is created on first use of this class and is always the Android implementation.
 /// </summary>
 public static class PicturePickerHelper
 {
@@ -13,35 +12,7 @@ public static class PicturePickerHelper
 
     static PicturePickerHelper()
     {
-        // Only Android and iOS have a native picker; elsewhere every pick fails at once.
-        switch (Application.platform)
-        {
-            case RuntimePlatform.Android:
-                PicturePicker = new AndroidPicturePicker();
-                break;
-            case RuntimePlatform.IPhonePlayer:
-                PicturePicker = new IOSPicturePicker();
-                break;
-            default:
-                PicturePicker = new UnsupportedPicturePicker();
-                break;
-        }
-    }
-
-    /// <summary>
-    /// No picture source here: a pick reports a failed read with no bytes.
-    /// </summary>
-    private class UnsupportedPicturePicker : IPicturePicker
-    {
-        public event Action<bool, byte[]> OnReadIPictureBytesEvent;
-
-        public event Action OnCancelEvent;
-
-        public void PickPicture()
-        {
-            Debug.LogWarning(string.Format("No picture picker on {0}", Application.platform));
-            OnReadIPictureBytesEvent?.Invoke(false, null);
-        }
+        PicturePicker = new AndroidPicturePicker();
     }
 
     /// <summary>

@@ -18,6 +18,8 @@ namespace Host
         {
             EngineHost.ResourcesPath = resourcesPath;
             EngineHost.PersistentDataPath = persistentDataPath;
+            // The phone's pictures folder sits beside the persistent data.
+            EngineHost.PicturesPath = Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(persistentDataPath), "Pictures")).FullName;
             EngineHost.Platform = OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer;
 
             var methods = new[] { typeof(AppCore.App).Assembly, typeof(LiveStartup).Assembly }

@@ -74,6 +74,19 @@ namespace Server
         }
 
         /// <summary>
+        /// Sets a player's best score, synced to its sessions (for tests and tools).
+        /// </summary>
+        public void SetMaxScore(int userId, int maxScore)
+        {
+            lock (_lock)
+            {
+                var player = _state.FindPlayer(userId);
+                player.MaxScore = maxScore;
+                SyncPlayer(player, nameof(Player.MaxScore), maxScore);
+            }
+        }
+
+        /// <summary>
         /// Gives a player a disguise he lacks (a role in its default fashion), synced to his sessions (for tests and tools).
         /// </summary>
         public void GiveDisguise(int userId, string defineName)

@@ -7,6 +7,7 @@
 //                                         pending Destroy calls. No real time passes unless the host waits.
 //   EngineHost.ResourcesPath              the folder Resources.Load reads (the player's Resources folder)
 //   EngineHost.PersistentDataPath         Application.persistentDataPath (PlayerPrefs.json lives there)
+//   EngineHost.PicturesPath               the phone's pictures folder: its activity (Android.cs) picks photos from it, saves images into it
 //   EngineHost.DataPath / StreamingAssetsPath, Platform, Version, Identifier: what Application reports
 //   EngineHost.QuitRequested              set by Application.Quit; the next frame end (or RunFrame) shuts down
 //   EngineHost.Shutdown()                 OnApplicationQuit, Application.quitting, then destroys every object; HasQuit
@@ -48,6 +49,7 @@ namespace UnityEngine
             set => s_PersistentDataPath = value;
         }
 
+        public static string PicturesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Pictures");
         public static string DataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
         public static string StreamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.WindowsPlayer;
