@@ -427,14 +427,15 @@ namespace Tests
             var view = Show<UIModifyPlayerInfoView>(UIModifyPlayerInfoView.VIEW_NAME);
             var name = "New" + me.UserId;
             view.m_edtNickname.text = name;
-            if (me.FreeModifyTimesOfNickName == 0 && me.Diamond < 50)
-            {
-                view.OnClickModifyNickname();
-                Confirm();
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ServerErrorCode.NotEnoughDiamond)));
-                TestHost.Server.GiveDiamonds(me.UserId, 50);
-                Assert.True(TestHost.Pump(() => me.Diamond >= 50));
-            }
+            // No free rename left and too few diamonds: the rename is refused.
+            TestHost.Server.WithState(s => s.FindPlayer(me.UserId).FreeModifyTimesOfNickName = 0);
+            TestHost.Server.GrantCurrency(me.UserId, 0, -me.Diamond);
+            Assert.True(TestHost.Pump(() => me.Diamond == 0));
+            view.OnClickModifyNickname();
+            Confirm();
+            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ServerErrorCode.NotEnoughDiamond)));
+            TestHost.Server.GiveDiamonds(me.UserId, 50);
+            Assert.True(TestHost.Pump(() => me.Diamond >= 50));
             var diamond = me.Diamond;
             view.OnClickModifyNickname();
             Confirm();
