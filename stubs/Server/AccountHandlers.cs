@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the account and session handlers (SMS code, regist, login, token, ping, real name, mobile binding, password).
+// Stand-in for the game's servers: the account and session handlers (SMS code, regist, login and the QQ game hall's login, token, ping, real name, mobile binding, password).
 using System;
 using System.Linq;
 using Common;
@@ -10,6 +10,9 @@ namespace Server
 {
     public partial class GameServerHost
     {
+        /// <summary>005 PlatformId.QQGameHall.</summary>
+        private const int QQGameHallPlatformId = 1;
+
         private readonly ServerState _state = new ServerState();
         private GameConfig _gameConfig;
 
@@ -151,10 +154,23 @@ namespace Server
             if (req.AccountType != AccountType.Default)
                 return ServerErrorCode.UnsupportedAccountType;
             var name = (req.Account ?? string.Empty).Trim();
+            // The QQ game hall's login: the openid as account, no password, the hall's key as the raw request.
+            var hall = req.PlatformId == QQGameHallPlatformId;
+            if (hall && string.IsNullOrEmpty(req.RawRequst))
+                return ServerErrorCode.InvalidArgument;
+            if (hall && name.Length > 0 && !_state.AccountsByName.ContainsKey(name))
+            {
+                var made = _state.AddAccount(name, string.Empty);
+                made.PlatformId = req.PlatformId;
+                made.IsHallAccount = true;
+            }
             if (name.Length == 0 || !_state.AccountsByName.TryGetValue(name, out account))
                 return ServerErrorCode.AccountNotFound;
+            // A hall account signs in only through the hall, the others only with their password.
+            if (hall != account.IsHallAccount)
+                return ServerErrorCode.WrongPassword;
             // The client sends MD5 hex texts, in lower case from the login panel and upper case from the bind view.
-            if (!string.Equals(account.Password, req.Password, StringComparison.OrdinalIgnoreCase))
+            if (!hall && !string.Equals(account.Password, req.Password, StringComparison.OrdinalIgnoreCase))
                 return ServerErrorCode.WrongPassword;
 
             if (IsLimitedMinor(account, req.EnabledAntiAddiction))

@@ -60,6 +60,8 @@ namespace Server
         public bool IsGuest { get; set; }
         public bool IsThirdGuest { get; set; }
         public int PlatformId { get; set; }
+        /// <summary>Made by the QQ game hall's login (the openid as name, no password).</summary>
+        public bool IsHallAccount { get; set; }
         public string Device { get; set; }
         public int SharerId { get; set; }
         /// <summary>"86_13800000000" once a mobile number is registered or bound.</summary>
