@@ -1,10 +1,9 @@
-// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass: this player is not Android; the phone's activity (UnityPlayer.currentActivity) takes its analytics calls (PhoneAnalytics), any other Java object or call throws a clear exception.
+// Stand-in for Unity's AndroidJavaObject and AndroidJavaClass: the one Java object here is the phone's activity (com.unity3d.player.UnityPlayer's currentActivity), which answers the calls the game makes of it; any other Java class, object or call throws a clear exception.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Java objects exist only in an Android player; every constructor but the activity's throws NotSupportedException.</summary>
+    /// <summary>Java objects exist only in an Android player: but the activity, every constructor and call throws NotSupportedException.</summary>
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args)
@@ -22,31 +21,17 @@ namespace UnityEngine
                 $"AndroidJavaObject '{className}' needs an Android player; this player runs as {Application.platform}.");
         }
 
-        public void Call(string methodName, params object[] args)
-        {
-            if (!PhoneAnalytics.Take(methodName, args))
-                throw NotAndroid(methodName);
-        }
-
+        public virtual void Call(string methodName, params object[] args) => throw NotAndroid(methodName);
         public T Call<T>(string methodName, params object[] args) => throw NotAndroid(methodName);
         public void CallStatic(string methodName, params object[] args) => throw NotAndroid(methodName);
         public T CallStatic<T>(string methodName, params object[] args) => throw NotAndroid(methodName);
         public T Get<T>(string fieldName) => throw NotAndroid(fieldName);
-        public T GetStatic<T>(string fieldName) => PhoneAnalytics.Activity(this, fieldName) is T activity ? activity : throw NotAndroid(fieldName);
+        public virtual T GetStatic<T>(string fieldName) => throw NotAndroid(fieldName);
         public void Set<T>(string fieldName, T val) => throw NotAndroid(fieldName);
         public void SetStatic<T>(string fieldName, T val) => throw NotAndroid(fieldName);
 
         public void Dispose()
         {
-        }
-    }
-
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass(string className)
-        {
-            if (className != PhoneAnalytics.UnityPlayer)
-                throw NotAndroid(className);
         }
     }
 
@@ -56,15 +41,7 @@ namespace UnityEngine
     /// </summary>
     public static class PhoneAnalytics
     {
-        internal const string UnityPlayer = "com.unity3d.player.UnityPlayer";
-
-        public static List<string> Calls { get; } = new List<string>();
-
-        /// <summary>UnityPlayer's static currentActivity; null for any other field.</summary>
-        internal static AndroidJavaObject Activity(AndroidJavaObject owner, string fieldName)
-        {
-            return owner is AndroidJavaClass && fieldName == "currentActivity" ? new AndroidJavaObject() : null;
-        }
+        public static System.Collections.Generic.List<string> Calls { get; } = new System.Collections.Generic.List<string>();
 
         internal static bool Take(string methodName, object[] args)
         {
@@ -74,6 +51,30 @@ namespace UnityEngine
             Calls.Add(call);
             Debug.Log("Phone analytics: " + call);
             return true;
+        }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        private const string UnityPlayer = "com.unity3d.player.UnityPlayer";
+
+        public AndroidJavaClass(string className)
+        {
+            if (className != UnityPlayer)
+                throw NotAndroid(className);
+        }
+
+        public override T GetStatic<T>(string fieldName) => fieldName == "currentActivity" ? (T)(object)new AndroidActivity() : throw NotAndroid(fieldName);
+    }
+
+    /// <summary>The phone's activity, its methods by name: PhoneAnalytics takes its calls first.</summary>
+    internal sealed class AndroidActivity : AndroidJavaObject
+    {
+        public override void Call(string methodName, params object[] args)
+        {
+            if (PhoneAnalytics.Take(methodName, args))
+                return;
+            throw NotAndroid(methodName);
         }
     }
 }
