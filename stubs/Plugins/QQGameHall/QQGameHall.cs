@@ -38,21 +38,17 @@ namespace IGG.SDK
         }
     }
 
-    /// <summary>The connection to the hall that started the game; it only notes that it is open.</summary>
+    /// <summary>The connection to the hall that started the game; here it is only logged.</summary>
     public static class QQGameHall
     {
-        /// <summary>The ProcPara the connection was opened with; null while closed.</summary>
-        public static string ProcPara { get; private set; }
-
         public static void Init(string procPara)
         {
-            ProcPara = procPara;
             UnityEngine.Debug.Log("QQ game hall: connected (PROCPARA=" + procPara + ")");
         }
 
         public static void Uninit()
         {
-            ProcPara = null;
+            UnityEngine.Debug.Log("QQ game hall: disconnected");
         }
     }
 }
