@@ -37,6 +37,25 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// The phone's analytics SDK (TouTiao's), reached through the activity: it takes `init` and each `reportEvent...`
+    /// call, keeps them in Calls (as "name(arg, arg...)") for the host to read and writes them to the log.
+    /// </summary>
+    public static class PhoneAnalytics
+    {
+        public static System.Collections.Generic.List<string> Calls { get; } = new System.Collections.Generic.List<string>();
+
+        internal static bool Take(string methodName, object[] args)
+        {
+            if (methodName != "init" && !methodName.StartsWith("reportEvent", StringComparison.Ordinal))
+                return false;
+            var call = methodName + "(" + string.Join(", ", args) + ")";
+            Calls.Add(call);
+            Debug.Log("Phone analytics: " + call);
+            return true;
+        }
+    }
+
     public class AndroidJavaClass : AndroidJavaObject
     {
         private const string UnityPlayer = "com.unity3d.player.UnityPlayer";
@@ -53,7 +72,8 @@ namespace UnityEngine
     /// <summary>
     /// The phone's activity, its methods by name. takePhoto answers AndroidNative's handler as the phone's
     /// UnitySendMessage does, with the newest image of EngineHost.PicturesPath (Result 1, its bytes in base 64), or
-    /// Result 2 (failed) when there is none; saveImage(path, mime) copies the file into that folder.
+    /// Result 2 (failed) when there is none; saveImage(path, mime) copies the file into that folder. PhoneAnalytics
+    /// takes its calls first.
     /// </summary>
     internal sealed class AndroidActivity : AndroidJavaObject
     {
@@ -61,6 +81,8 @@ namespace UnityEngine
 
         public override void Call(string methodName, params object[] args)
         {
+            if (PhoneAnalytics.Take(methodName, args))
+                return;
             switch (methodName)
             {
                 case "takePhoto":
