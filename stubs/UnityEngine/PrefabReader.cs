@@ -14,6 +14,8 @@ namespace UnityEngine
     ///   ComponentName        a component on the current object (the root until a child line)
     ///   .field = value       a field or property of the component above (of the GameObject before any component line:
     ///                        `.active = false`); `.a.b = v` sets b of the value or component in a (made blank when null)
+    ///   .event += Path:Method   a listener set in the editor: the method (public or not) of the first component of that
+    ///                        object that has it, called when the UnityEvent is invoked (Instantiate points it at the copy)
     ///   > Name               a child of the root; `>> Name` a child of the last `>` one, and so on
     /// Values: numbers, true/false, "text", an enum member's name, #RRGGBB or #RRGGBBAA, (x, y) (x, y, z) (x, y, z, w),
     /// a path to an object of this prefab (`Name/Child`, `.` the root: that object, or its component of the field's
@@ -31,6 +33,7 @@ namespace UnityEngine
             public string Path;
             public string Value;
             public int Line;
+            public bool Add;
         }
 
         internal static GameObject Read(string text, string name)
@@ -73,7 +76,8 @@ namespace UnityEngine
                             Warn(name, i, $"'{line}' has no '='");
                             continue;
                         }
-                        assignments.Add(new Assignment { Target = target, Owner = current, Path = line.Substring(1, eq - 1).Trim(), Value = line.Substring(eq + 1).Trim(), Line = i });
+                        bool add = line[eq - 1] == '+';
+                        assignments.Add(new Assignment { Target = target, Owner = current, Path = line.Substring(1, eq - (add ? 2 : 1)).Trim(), Value = line.Substring(eq + 1).Trim(), Line = i, Add = add });
                     }
                     else
                     {
@@ -97,7 +101,7 @@ namespace UnityEngine
                 {
                     try
                     {
-                        Set(a.Target, a.Path.Split('.'), 0, a.Value, root, a.Owner);
+                        Set(a.Target, a.Path.Split('.'), 0, a.Value, root, a.Owner, a.Add);
                     }
                     catch (Exception e)
                     {
@@ -125,7 +129,7 @@ namespace UnityEngine
         }
 
         /// <summary>Sets path[index..] of target; a value-type member in the way is written back.</summary>
-        private static void Set(object target, string[] path, int index, string text, GameObject root, GameObject owner)
+        private static void Set(object target, string[] path, int index, string text, GameObject root, GameObject owner, bool add)
         {
             if (target is GameObject go && path.Length == 1 && path[0] == "active")
             {
@@ -136,7 +140,12 @@ namespace UnityEngine
                 ?? throw new MissingMemberException(target.GetType().Name, path[index]);
             var type = member is FieldInfo f ? f.FieldType : ((PropertyInfo)member).PropertyType;
             object value;
-            if (index == path.Length - 1)
+            if (index == path.Length - 1 && add)
+            {
+                value = Get(member, target) ?? SerializationRules.CreateInstance(type);
+                ((Events.UnityEventBase)value).m_PersistentCalls.Add(Listener(text, root));
+            }
+            else if (index == path.Length - 1)
             {
                 value = Parse(type, text, path[index], root, owner);
             }
@@ -147,7 +156,7 @@ namespace UnityEngine
                 {
                     value = typeof(Object).IsAssignableFrom(type) ? Blank(type, path[index], owner) : SerializationRules.CreateInstance(type);
                 }
-                Set(value, path, index + 1, text, root, owner);
+                Set(value, path, index + 1, text, root, owner, add);
             }
             if (member is FieldInfo field)
             {
@@ -157,6 +166,24 @@ namespace UnityEngine
             {
                 ((PropertyInfo)member).SetValue(target, value);
             }
+        }
+
+        /// <summary>`Path:Method`: the first component of that object with a method of that name.</summary>
+        private static KeyValuePair<Object, MethodInfo> Listener(string text, GameObject root)
+        {
+            int colon = text.LastIndexOf(':');
+            var path = text.Substring(0, colon).Trim();
+            var name = text.Substring(colon + 1).Trim();
+            var found = path == "." ? root.transform : root.transform.Find(path) ?? throw new FormatException($"no object '{path}' in the prefab");
+            foreach (var component in found.GetComponents<Component>())
+            {
+                var method = component.GetType().GetMethod(name, Flags);
+                if (method != null)
+                {
+                    return new KeyValuePair<Object, MethodInfo>(component, method);
+                }
+            }
+            throw new FormatException($"no component of '{path}' has a method '{name}'");
         }
 
         private static FieldInfo FindField(Type type, string name)

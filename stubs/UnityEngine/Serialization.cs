@@ -338,6 +338,17 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>A new event with the persistent listeners of the original, pointed at the copies (run-time ones are not copied).</summary>
+        internal static UnityEventBase CopyEvent(UnityEventBase unityEvent, Dictionary<Object, Object> map)
+        {
+            var copied = (UnityEventBase)SerializationRules.CreateInstance(unityEvent.GetType());
+            foreach (var call in unityEvent.m_PersistentCalls)
+            {
+                copied.m_PersistentCalls.Add(new KeyValuePair<Object, MethodInfo>(map.TryGetValue(call.Key, out var target) ? target : call.Key, call.Value));
+            }
+            return copied;
+        }
+
         private static void CopyFields(object source, object target, Dictionary<Object, Object> map)
         {
             foreach (var field in SerializationRules.SerializedFields(source.GetType()))
@@ -356,8 +367,8 @@ namespace UnityEngine
                     return map.TryGetValue(obj, out var mapped) ? mapped : obj;
                 case string _:
                     return value;
-                case UnityEventBase _:
-                    return SerializationRules.CreateInstance(value.GetType());
+                case UnityEventBase unityEvent:
+                    return CopyEvent(unityEvent, map);
             }
             var type = value.GetType();
             if (type.IsPrimitive || type.IsEnum)
@@ -440,8 +451,8 @@ namespace UnityEngine
                     return value;
                 case Delegate _:
                     return null;
-                case UnityEventBase _:
-                    return SerializationRules.CreateInstance(value.GetType());
+                case UnityEventBase unityEvent:
+                    return Cloner.CopyEvent(unityEvent, map);
             }
             var type = value.GetType();
             if (type.IsValueType || depth > 8)
