@@ -262,7 +262,6 @@ namespace Tests
         {
             var family = OwnFamily();
             var me = TestHost.EnterGameAsGuest();
-            ShopTests.ReadyVipPrefabs();
             var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
             try
             {

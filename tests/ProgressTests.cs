@@ -6,7 +6,6 @@ using Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -26,70 +25,10 @@ namespace Tests
         /// </summary>
         private static int ServerCoin(Player player) => TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Coin);
 
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the views' prefabs hold beyond their root components: the mail detail's award item path; the
-        /// sign-in view's seven day cells and two accumulated-award boxes (each with its two icons); the bag's two tabs;
-        /// the card cell's two fill bars and its name label; the draw view's three packages (costs indexed by package
-        /// type); the card view's name label, use-button image and its sprites; the wear view's carry bag in wear mode;
-        /// the box view's four box slots; the child achievement's done time two levels down and its two award slots; the
-        /// honour page's two tabs; the mission rows' state sprites and colours and their take button's image, and the mission view's daily page; the
-        /// collection book's pages (one chapter: its start page and its award page).
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            typeof(UIMailDetailPanel).GetField("_awardItemPath", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(Prefab<UIMailView>("Views/Mail/UIMailView").m_DetailPanel, "Views/Common/PFBAwardItem");
-            var signedin = Prefab<UISignedinView>("Views/Signedin/UISignedinView");
-            signedin.m_Items = Children<UISignedinItem>(signedin, 7);
-            signedin.m_Boxes = Children<UISignedinBox>(signedin, 2);
-            foreach (var box in signedin.m_Boxes)
-            {
-                box.gameObject.AddComponent<UISilderHandle>();
-                (box.m_Sprites, box.m_sprsBing) = (new Sprite[2], new Sprite[2]);
-            }
-            Children<Toggle>(Prefab<UIBagView>("Views/Bag/UIBagView").m_togRoot.transform, 2);
-            var cardItem = Prefab<UICardItem>("Views/Card/PFBCardItem");
-            cardItem.m_sprFillBars = new Sprite[2];
-            cardItem.m_labName.gameObject.AddComponent<UICardName>();
-            var slot = Prefab<UISlotCardView>("Views/Card/UISlotCardView");
-            (slot.m_Costs, slot.m_PropCounts) = (Children<UISlotCost>(slot, 4), Children<PropCountLabel>(slot, 3));
-            (slot.m_imgSmallIcons, slot.m_slotBtnCards, slot.m_Effects) = (Children<Image>(slot, 3), Children<Image>(slot, 3).Select(i => i.gameObject).ToArray(), Children<Image>(slot, 3).Select(i => i.gameObject).ToArray());
-            var info = Prefab<UICardInfoView>("Views/Card/UICardInfoView");
-            info.m_labName.gameObject.AddComponent<UICardName>();
-            info.m_spUseBtnSprites = new Sprite[2];
-            info.m_btnUse.gameObject.AddComponent<Image>();
-            Prefab<UICardWearView>("Views/Card/UICardWearView").m_CarryBag.m_CardCarryModel = UICardCarryBag.ECardCarryModel.ccmWear;
-            var boxes = Prefab<UIBoxView>("Views/Box/UIBoxView");
-            boxes.m_BoxItems = Children<UIBoxItem>(boxes, 4);
-            var achievement = Prefab<UIAchivChildItem>("Views/Achiev/PFBAchiveChildItem");
-            var done = new GameObject("pnlDone");
-            done.transform.SetParent(new GameObject("pnlDoneGroup").transform);
-            done.transform.parent.SetParent(achievement.transform);
-            achievement.m_labDoneTime.transform.SetParent(done.transform);
-            achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
-            ProfileTests.ReadySpacePrefabs();
-            foreach (var mission in new[] { Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem"), Prefab<UIMissionItem>(UIMissionItem.RES_NAME) })
-            {
-                (mission.m_BGSprites, mission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
-                mission.m_btnTake.gameObject.AddComponent<Image>();
-            }
-            var missions = Prefab<UIMissionView>("Views/Mission/UIMissionView");
-            missions.m_Pages = Children<UIMissionPage>(missions, 1);
-            missions.m_Pages[0].m_Type = MissionType.Daily;
-            var book = Prefab<UICollectImageView>("Views/CollectImage/UICollectImageView").m_CIP;
-            (book.m_MinPage, book.m_MaxPage) = (1, 2);
-        }
-
         [Fact]
         public void MailIsHintedReadItsAttachmentTakenOnceAndMailsDeleted()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var hint = new GameObject("UINewMailHint").AddComponent<UINewMailHint>();
             hint.m_TimerInterval = 10;
             var badge = Field<Image>(hint, "mailBtnHint");
@@ -136,12 +75,10 @@ namespace Tests
             view.OnClickTakeAllDayPoint();
             Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
 
-            var chest = new GameObject("Chest").AddComponent<UIMissionAward>();
-            chest.Refresh(MissionManager.Instance.DailyMissionPointAwards[0], 0, MissionType.Daily, MissionManager.Instance.TotalDailyMissionPoint);
-            Assert.True(chest.CanTake());
+            var chest = view.m_Pages[0].m_btnAwards[0];
+            Assert.True(chest.CanTake() && chest.m_btnTake.interactable);
             chest.OnClickTake();
-            Assert.True(TestHost.Pump(() => player.Coin == coin + 200 && !chest.CanTake()));
-            Object.Destroy(chest.gameObject);
+            Assert.True(TestHost.Pump(() => player.Coin == coin + 200 && !chest.CanTake() && !chest.m_btnTake.interactable));
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMissionView.VIEW_NAME);
         }
@@ -149,7 +86,6 @@ namespace Tests
         public void OpeningSignInTakesTodaysAwardAndAnUnreachedBoxOnlyShowsItsAwards()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var today = SignedinManager.Instance.Today;
             var days = player.SignedinDays;
             var view = (UISignedinView)UIViewManager.ShowView(UISignedinView.VIEW_NAME);
@@ -178,7 +114,6 @@ namespace Tests
         public void ABagItemIsUsedUpToTheCountHeld()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             TestHost.Server.AddProps(player.UserId, "FireworkProps", 2);
             Assert.True(TestHost.Pump(() => player.GetPropsRecord("FireworkProps")?.Count == 2));
             var record = player.GetPropsRecord("FireworkProps");
@@ -201,7 +136,6 @@ namespace Tests
         public void CardFragmentsAreDrawnForDiamondsComposedWornTakenOffAndTheSuitChosen()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var diamonds = TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Diamond);
             TestHost.Server.GrantCurrency(player.UserId, 100, 80 - diamonds);
             Assert.True(TestHost.Pump(() => player.Diamond == 80));
@@ -241,7 +175,6 @@ namespace Tests
         public void ABoxIsUnlockedThenOpenedAtOnceForItsDiamondsButNotWithout()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             TestHost.Server.GrantCurrency(player.UserId, 0, -TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Diamond));
             var id = TestHost.Server.AddBox(player.UserId, "WoodBox");
             Assert.True(TestHost.Pump(() => player.Boxes.ContainsKey(id) && player.Diamond == 0));
@@ -267,19 +200,21 @@ namespace Tests
         }
 
             [Fact]
-        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementWhichThePageCountsAndAnotherPlayersMedalsAreShown()
+        public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementWhichTheMissionViewsAchievementPageCounts()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var records = player.AchievementRecords;
             TestHost.Server.FinishAchievement(player.UserId, "AchievementPVE1_2");
             Assert.True(TestHost.Pump(() => records["AchievementPVE1_2"].State == AchievementState.Finished));
             var coin = ServerCoin(player);
             var bombs = player.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
 
-            var main = new GameObject("AchivItem").AddComponent<UIAchivItem>();
-            main.Refresh(records["AchievementPVE"].Define);
-            main.OnClick();
+            // The mission view's achievement tab shows the page, which counts the child achievements obtained.
+            var missions = (UIMissionView)UIViewManager.ShowView(UIMissionView.VIEW_NAME);
+            var page = missions.GetComponentInChildren<UIAchivPage>(true);
+            page.GetComponentInParent<UITogglePage>(true).Toggle.isOn = true;
+            Assert.Equal(("1/2", 2), (page.m_labCount.text, page.m_ItemRoot.transform.childCount));
+            page.m_ItemRoot.GetComponentsInChildren<UIAchivItem>().Single(i => i.m_labName.text == records["AchievementPVE"].Define.DisplayName).OnClick();
             var view = (UIAchivChildView)UIViewManager.GetInstance().GetView(UIAchivChildView.VIEW_NAME);
             UIAchivChildItem Child(string name) => view.m_ChildRoot.GetComponentsInChildren<UIAchivChildItem>().Single(i => i.m_labName.text == records[name].Define.DisplayName);
             Child("AchievementPVE1_2").m_Awards[1].OnClick();
@@ -291,21 +226,16 @@ namespace Tests
             Assert.False(TestHost.Pump(() => player.Coin != coin + 100, 300));
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIAchivChildView.VIEW_NAME);
-            Object.Destroy(main.gameObject);
-
-            var tabs = new GameObject("Tabs").AddComponent<ToggleGroup>();
-            var pageObject = new GameObject("AchivPage");
-            pageObject.SetActive(false);
-            var page = pageObject.AddComponent<UIAchivPage>();
-            page.m_DefaultToggle.transform.SetParent(tabs.transform);
-            page.m_DefaultToggle.group = tabs;
-            pageObject.SetActive(true);
-            Assert.Equal(("1/2", 2), (page.m_labCount.text, page.m_ItemRoot.transform.childCount));
             page.OnClickDone(true);
             Assert.Equal(0, page.m_ItemRoot.transform.childCount);
-            Object.Destroy(pageObject);
-            Object.Destroy(tabs.gameObject);
+            missions.Close();
+        }
 
+            [Fact]
+        public void AnotherPlayersMedalsAreShownInTheirSpace()
+        {
+            TestHost.EnterGameAsGuest();
+            ProfileTests.ReadySpacePrefabs();
             using (var other = new OtherPlayer())
             {
                 TestHost.Server.FinishAchievement(other.UserId, "AchievementGrid1Top3");
@@ -323,7 +253,6 @@ namespace Tests
         public void TheActivityViewListsTheOpenActivitiesAndTakesAFinishedActivityMissionOnce()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             TestHost.Server.AddMissionProgress(player.UserId, "ActivityNewbieLogin", 1);
             Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("ActivityNewbieLogin", out var r) && r.State == MissionState.Finished));
             var coin = ServerCoin(player);
@@ -347,7 +276,6 @@ namespace Tests
         public void AChapterCoversAwardIsOnlyShownUntilAllItsPiecesAreThenTakenOnceFromTheCollectionBook()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var cover = player.ChapterCovers["ChapterCover1"];
             TestHost.Server.AddChapterElement(player.UserId, "ChapterElement1_1");
             Assert.True(TestHost.Pump(() => cover.Progress == 1 && player.ChapterElements.ContainsKey("ChapterElement1_1")));
@@ -397,7 +325,6 @@ namespace Tests
         public void ADailyMissionIsTakenFromItsRowAndTheDailyResetNoticeRedrawsTheMissionViewAnew()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             TestHost.Server.ResetMissions(player.UserId, MissionResetMode.Daily);
             TestHost.Server.AddMissionProgress(player.UserId, "DailyLogin", 1);
             Assert.True(TestHost.Pump(() => player.MissionRecords.TryGetValue("DailyLogin", out var r) && r.State == MissionState.Finished && player.DailyMissionPoint == 0));
@@ -419,7 +346,6 @@ namespace Tests
         public void TheChasePackageIsDrawnFreeOnceThenCostsCoinsThatAreCheckedBeforeTheDraw()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             TestHost.Server.GrantCurrency(player.UserId, -ServerCoin(player), 0);
             Assert.True(TestHost.Pump(() => player.Coin == 0 && player.ChaseFreeDrawTimes == 1));
             int Fragments() => player.PropsCards.Values.Sum(c => c.FragmentCount);

@@ -153,29 +153,6 @@ namespace Tests
             }
         }
 
-        private static bool _vipPrefabsReady;
-
-        /// <summary>
-        /// What the VIP prefabs hold beyond their root components: the VIP shop's two page toggles, the VIP view's two
-        /// privilege slots.
-        /// </summary>
-        internal static void ReadyVipPrefabs()
-        {
-            if (_vipPrefabsReady)
-                return;
-            _vipPrefabsReady = true;
-            var shop = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPShopView").GetComponent<UIVIPShopView>();
-            foreach (var page in new[] { UIVIPShopView.PAGE_VIP, UIVIPShopView.PAGE_FAMILY_VIP })
-                new UnityEngine.GameObject(page).AddComponent<Toggle>().transform.SetParent(shop.m_TypeToggleRoot.transform);
-            var vip = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPView").GetComponent<UIVIPView>();
-            vip.m_Privileges = Enumerable.Range(0, 2).Select(i =>
-            {
-                var privilege = new UnityEngine.GameObject("privilege" + i).AddComponent<UIVIPPrivilege>();
-                privilege.transform.SetParent(vip.transform);
-                return privilege;
-            }).ToArray();
-        }
-
         /// <summary>
         /// The VIP shop's chosen goods are bought: the money order is made and stays unpaid until the test confirms it.
         /// </summary>
@@ -205,7 +182,6 @@ namespace Tests
         public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsPrivilegeUsedAndItsDailyAndWeeklyGiftsTaken()
         {
             var me = TestHost.EnterGameAsGuest();
-            ReadyVipPrefabs();
             Have(me, 0, 0);
             Assert.False(me.IsValidVip);
             var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
@@ -281,7 +257,6 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             Assert.False(me.IsValidVip);
-            AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPRenewView").GetComponent<UIVIPRenewView>().m_MinDay = 3;
             var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
             badge.enabled = false;
             badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
@@ -313,8 +288,6 @@ namespace Tests
         public void TheFirstPayHintShowsOnTheDaysPackUntilTheFirstPayViewIsOpenedAndThePackIsGivenOnlyOnceConfirmed()
         {
             var me = TestHost.EnterGameAsGuest();
-            var item = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIFirstPayItem.RES_NAME).GetComponent<UIFirstPayItem>();
-            item.m_sprsSaveBG = new UnityEngine.Sprite[2];
             Assert.Equal(0, PlayerController.Instance.FinishGuide());
             Assert.True(TestHost.Pump(() => me.FinishGuideForDay == 1));
             var badge = new UnityEngine.GameObject("UIVIPFirstPayHint").AddComponent<Image>();
