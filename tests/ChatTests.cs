@@ -238,11 +238,6 @@ namespace Tests
             Assert.True(TestHost.Pump(() => family.MyFamily == null));
         }
 
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
         [Fact]
         public void FightChatSendsAPhraseAndAnEmojiFromTheFightsChatPanel()
         {
@@ -254,43 +249,27 @@ namespace Tests
             var before = FightManager.Instance.Controller;
             Assert.Equal(0, RoomManager.Instance.StartFight());
             Assert.True(TestHost.Pump(() => FightManager.Instance.Controller != before && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
-            // The panel the fight view starts once its fight is ready.
+            // The fight view's chat panel, started once its fight is ready.
             var controller = FightManager.Instance.Controller;
-            var panel = new UnityEngine.GameObject("FightChatPnl").AddComponent<FightChatPnl>();
-            panel.Init(controller);
-            var selector = Field<ChatPhrasesSelector>(panel, "chatPhrasesSelector");
+            Assert.True(TestHost.Pump(() => controller.StateId == PVPFightStateId.RelaxedBattlingState));
+            var panel = (FightChatPnl)typeof(BasePvpFightView).GetField("fightChatPnl", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(UnityEngine.Object.FindObjectOfType<LinePVPFightView>());
             var hint = Field<UnityEngine.GameObject>(Field<FightChatThumbFrame>(panel, "_fightChatThumbFrame"), "hint");
 
-            var phrase = new UnityEngine.GameObject("Phrase").AddComponent<Text>();
-            phrase.text = "good game";
-            SetField(selector, "phrases", new[] { phrase });
-            selector.OnClickPhrase(0);
+            Field<ChatPhrasesSelector>(panel, "chatPhrasesSelector").OnClickPhrase(0);
             var messages = Field<ScrollRect>(panel, "msgScrollView").content;
             Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && messages.childCount == 1));
             Assert.False(hint.activeSelf);
-            Assert.Equal(("good game", ChatType.Fight), (Chats(other)[0].Content, Chats(other)[0].ChatType));
-            Assert.Equal(me.NickName + "\u00A0:\u00A0good\u00A0game", messages.GetChild(0).GetComponent<Text>().text);
+            Assert.Equal(("Good game!", ChatType.Fight), (Chats(other)[0].Content, Chats(other)[0].ChatType));
+            Assert.Equal(me.NickName + "\u00A0:\u00A0Good\u00A0game!", messages.GetChild(0).GetComponent<Text>().text);
 
-            var popup = Field<EmojiPopupFrame>(panel, "emojiPopupFrame");
-            var emojis = new[] { "Emoji2", "NoSuchEmoji" }.Select(name =>
-            {
-                var item = new UnityEngine.GameObject(name).AddComponent<EmojiItem>();
-                item.transform.SetParent(popup.transform);
-                SetField(item, "emojiName", name);
-                return item;
-            }).ToList();
-            popup.SetItems();
             var emojiButton = Field<Toggle>(panel, "_emojiBtn");
             emojiButton.isOn = true;
-            emojis[1].OnClick();
-            Assert.True(emojiButton.isOn);
-            emojis[0].OnClick();
+            Field<EmojiPopupFrame>(panel, "emojiPopupFrame").GetComponentsInChildren<EmojiItem>(true).Single(e => e.EmojiName == "Emoji2").OnClick();
             Assert.False(emojiButton.isOn);
             Assert.True(TestHost.Pump(() => Chats(other).Count == 2 && messages.childCount == 2));
             Assert.Equal("[/cry]", Chats(other)[1].Content);
 
-            panel.UnInit(controller);
-            UnityEngine.Object.Destroy(panel.gameObject);
             Assert.Equal(0, controller.Quit());
             Assert.Equal(Server.ChatErrorCode.NotInFight, RefusedCode(FightChatChannel.Instance, "still there?"));
             if (RoomManager.Instance.Room != null && RoomManager.Instance.LeaveRoom() == 0)

@@ -53,38 +53,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
-        /// graphic, the last stand's skills panel and players, the skill icon's way and the parts nested deeper than
-        /// placeholders.
+        /// What the last-stand view needs beyond its prefab: its skills panel and players, the skill icon's way and
+        /// the parts nested deeper than placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME, "Views/Fight/" + LineContestFightView.VIEW_NAME })
-                ReadyFightView(AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<BasePvpFightView>());
-            // A row's buttons sit in containers of their own (the row hides those).
-            var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);
-            foreach (var name in new[] { "giveLikeBtn", "addFriendBtn", "reportCheaterBtn" })
-            {
-                var container = new GameObject(name + "Container");
-                container.transform.SetParent(row.transform);
-                ((Component)typeof(FightRecordBaseItem).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<FightRecordBaseItem>())).transform.SetParent(container.transform);
-            }
-            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME,
-                TeamModeFightRecordItem.RES_PATH, "Views/Fight/" + TeamModeFightResultView.VIEW_NAME })
-                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
-            var spectate = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UISpectateView.VIEW_NAME);
-            typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
-            Deepen(spectate);
-            foreach (var path in new[] { "Views/Fight/" + UI.View.FightReplayView.VIEW_NAME, "Views/Items/OthersCheckerboard" })
-                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
-            var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
-            playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
             var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
             var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
             if (panel.GetValue(lastStand) == null)
@@ -98,27 +74,6 @@ namespace Tests
             typeof(LastStandPlayerStatusManager).GetField("_attackIndicatorResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, "Views/Fight/LastStandAttackIndicator");
             foreach (var status in lastStand.GetComponentsInChildren<LastStandPlayerStatus>(true))
                 typeof(LastStandPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
-        }
-
-        private static void ReadyFightView(BasePvpFightView view)
-        {
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(view) == null)
-                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
-            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
-            Deepen(view.gameObject);
-            // A skill's flying icon goes from the attacker's status to the target's; its lasting effects show on the target's.
-            foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
-            {
-                typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
-                // A status lists its player's lasting skill effects, an item each.
-                var durations = typeof(FightPlayerStatus).GetField("_skillEffectDurationList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
-                typeof(UISkillEffectDurationList).GetField("_itemResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(durations, "Views/Items/UISkillEffectDurationItem");
-            }
         }
 
         /// <summary>
@@ -151,6 +106,7 @@ namespace Tests
         /// </summary>
         private static void Battle(string mapName, params OtherPlayer[] others)
         {
+            ReadyPrefabs();
             LeaveFight();
             TestHost.Server.StartFight(mapName, others.Select(o => o.UserId).Prepend(PlayerManager.MyUserId).ToArray());
             Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));
@@ -211,6 +167,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => refused != null));
                 Controller.OnConnectLineCell -= onConnect;
                 Assert.Equal(15014, refused);
+                Assert.Equal(ErrorCode.ToString(15014), HintUtility.LastHint);
                 Assert.True(ItemOf(view, first).gameObject.activeSelf);
 
                 Connect(view, first, pair);

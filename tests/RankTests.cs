@@ -37,8 +37,7 @@ namespace Tests
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
         /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval; the icons of a contest result row's first three places (by place); the
-        /// fight views' parts (the contest fight view's with the others').
+        /// registration's poll interval.
         /// </summary>
         private static void ReadyPrefabs()
         {
@@ -61,9 +60,6 @@ namespace Tests
             grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
             grow.m_Point = Children<UIGrowPoint>(grow, 2);
             Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
-            typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
-            FightTests.ReadyPrefabs();
         }
 
         [Fact]

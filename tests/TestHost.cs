@@ -92,8 +92,6 @@ namespace Tests
                 return UnityEngine.Object.FindObjectOfType<UIViewManager>() != null && UIViewManager.ViewIsShow(UILoginView.VIEW_NAME) && Singleton<NetClientServiceManager>.Instance.Connected;
             }, 30000));
             Singleton<NetMessageManager>.Instance.Start(new[] { "Tests" });
-            // Any test may start a fight (a room's start does): its view's parts are ready before.
-            FightTests.ReadyPrefabs();
         }
 
         /// <summary>

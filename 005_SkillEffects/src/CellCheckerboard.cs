@@ -131,13 +131,14 @@ public class CellCheckerboard : MonoBehaviour
     }
 
     /// <summary>
-    /// My connection the server refused is rolled back: on my board the cells it took off show again,
-    /// as the synced grid has them.
+    /// My connection the server refused is told by its error hint and rolled back: on my board the
+    /// cells it took off show again, as the synced grid has them.
     /// </summary>
     private void OnConnectLineCell(IFightController ctrller, int errorCode)
     {
         if (errorCode != ErrorCode.Success && this.FightContext.UserId == PlayerManager.MyUserId)
         {
+            HintUtility.ShowHintAtErrorCode(errorCode);
             foreach (var item in this.CellCtrller.Items)
             {
                 item.gameObject.SetActive(!ctrller.MyLineGrid.GetCell(item.CellData.Id).IsEmpty);
