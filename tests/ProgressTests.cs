@@ -282,7 +282,6 @@ namespace Tests
 
             ((UICollectImageStartView)UIViewManager.ShowView(UICollectImageStartView.VIEW_NAME)).OnClickStart();
             var book = ((UICollectImageView)UIViewManager.GetInstance().GetView(UICollectImageView.VIEW_NAME)).m_CIP;
-            book.m_Book.OnFlip.AddListener(book.OnFlipEnd);
             Assert.False(book.m_pnlAward.activeSelf);
             book.OnClickNext();
             Assert.True(TestHost.Pump(() => book.m_Book.CurrentPaper == 2 && book.m_pnlAward.activeSelf));

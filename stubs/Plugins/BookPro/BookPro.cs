@@ -4,8 +4,7 @@ using UnityEngine.Events;
 
 /// <summary>
 /// Only what the game uses: the current paper (field currentPaper and property CurrentPaper) and OnFlip, raised after
-/// a flip (AutoFlip) has changed the paper; in Unity a prefab connects OnFlip to the book's panel, here a caller adds
-/// its listener in code.
+/// a flip (AutoFlip) has changed the paper; the prefab connects OnFlip to the book's panel.
 /// </summary>
 public class BookPro : MonoBehaviour
 {
