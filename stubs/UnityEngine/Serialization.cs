@@ -308,7 +308,9 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, bool isRoot)
         {
-            var copy = new GameObject(source.name, !isRoot && source.m_ActiveSelf);
+            // Built inactive: a child gets its active flag once it hangs under the (inactive) copied root, so no
+            // Awake runs before the fields are copied.
+            var copy = new GameObject(source.name, false);
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.hideFlags = source.hideFlags;
@@ -334,6 +336,7 @@ namespace UnityEngine
                 var childCopy = CopyTree(child.m_GameObject, map, false);
                 childCopy.transform.m_Parent = copy.transform;
                 copy.transform.m_Children.Add(childCopy.transform);
+                childCopy.m_ActiveSelf = child.m_GameObject.m_ActiveSelf;
             }
             return copy;
         }
