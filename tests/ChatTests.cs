@@ -106,10 +106,6 @@ namespace Tests
 
         private static UIOfflineMessagePage OpenBoard(int userId)
         {
-            var row = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIOfflineMessageItem.RES_NAME).GetComponent<UIOfflineMessageItem>();
-            if (row.m_sprLikes.Length < 2)
-                row.m_sprLikes = new[] { UnityEngine.Sprite.Create(null, default, default), UnityEngine.Sprite.Create(null, default, default) };
-            ProfileTests.ReadySpacePrefabs();
             var view = (UIPlayerSpaceView)UIViewManager.ShowView(UIPlayerSpaceView.VIEW_NAME);
             view.QueryInfo(userId);
             view.OnClickOfflinePage(true);
@@ -142,11 +138,12 @@ namespace Tests
             page.OnClickDeleteAll();
             Confirm();
             Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
-            var more = new UnityEngine.GameObject("More").AddComponent<UIOffineMessageMore>();
+            // The board's "more" row, from its own prefab, for the board's player (no code of the page places it yet).
+            var more = AppCore.Common.GameObjectPool.Allocate(UIOffineMessageMore.RES_NAME).GetComponent<UIOffineMessageMore>();
             more.m_UserId = me.UserId;
             more.OnClickMore();
             Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop));
-            UnityEngine.Object.Destroy(more.gameObject);
+            AppCore.Common.GameObjectPool.Free(more.gameObject);
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
 

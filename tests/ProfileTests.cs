@@ -3,7 +3,6 @@ using AppCore;
 using Common;
 using Models;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -12,13 +11,7 @@ namespace Tests
     {
         private static T Show<T>(string viewName) where T : UIBaseView
         {
-            ReadySpacePrefabs();
             return (T)UIViewManager.ShowView(viewName);
-        }
-
-        private static UnityEngine.UI.Toggle NewToggle()
-        {
-            return new UnityEngine.GameObject("Toggle").AddComponent<UnityEngine.UI.Toggle>();
         }
 
         private static void Confirm()
@@ -27,40 +20,8 @@ namespace Tests
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
         }
 
-        private static void Set(object target, string field, object value)
-        {
-            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
-        }
-
-        private static UnityEngine.Sprite[] Sprites(int count)
-        {
-            return System.Linq.Enumerable.Range(0, count).Select(i => UnityEngine.Sprite.Create(new UnityEngine.Texture2D(1, 1), new UnityEngine.Rect(0, 0, 1, 1), UnityEngine.Vector2.zero)).ToArray();
-        }
-
-        private static bool _spacePrefabsReady;
-
-        /// <summary>
-        /// The sprites the widgets index (division, online state, like button) and the honour page's two tabs.
-        /// </summary>
-        internal static void ReadySpacePrefabs()
-        {
-            if (_spacePrefabsReady)
-                return;
-            _spacePrefabsReady = true;
-            var info = Prefab<UIPlayerInfoView>("Views/PlayerSpace/UIPlayerInfoView");
-            Set(info.m_DI, "m_imgIcons", Sprites(10));
-            info.m_POI.m_Sprites = Sprites(3);
-            info.m_btnLike.m_spsIcon = Sprites(3);
-            var space = Prefab<UIPlayerSpaceView>("Views/PlayerSpace/UIPlayerSpaceView");
-            Set(space.m_InfoHome.m_DivsionIcon, "m_imgIcons", Sprites(10));
-            Set(space.m_InfoHome.m_DivsionIconMax, "m_imgIcons", Sprites(10));
-            space.m_InfoHome.m_btnLike.m_spsIcon = Sprites(3);
-            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togDone");
-            Child<UnityEngine.UI.Toggle>(space.m_HonourPage.m_togRoot.transform, "togNotDone");
-        }
-
         [Fact]
-        public void AnotherPlayersInfoAndSpaceShowAndHeIsLikedOnceAndReported()
+        public void AnotherPlayersInfoAndSpaceShowAndHeIsLikedOnceAskedToBeFriendsBlockedAndReported()
         {
             var me = TestHost.EnterGameAsGuest();
             var name = "Spaced" + System.Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -74,6 +35,13 @@ namespace Tests
             Assert.True(TestHost.Pump(() => me.HasLiked(other)));
             Assert.Equal(1, TestHost.Server.WithState(s => s.FindPlayer(other).LikeCount));
             Assert.False(info.m_btnLike.m_BtnLike.interactable);
+
+            info.OnClickAddFriend(true);
+            Assert.True(TestHost.Pump(() => Singleton<FriendManager>.Instance.Friends.TryGetValue(other, out var f) && f.State == FriendState.RequestAdd));
+            info.OnClickTogBlock(true);
+            Assert.True(TestHost.Pump(() => Singleton<BlockManager>.Instance.Blocks.ContainsKey(other) && info.m_togBlock.isOn));
+            info.OnClickTogBlock(false);
+            Assert.True(TestHost.Pump(() => !Singleton<BlockManager>.Instance.Blocks.ContainsKey(other)));
 
             info.OnClickComplain();
             var complain = UnityEngine.Object.FindObjectOfType<UI.View.UIComplainView>();
@@ -150,9 +118,6 @@ namespace Tests
             foreach (var name in new[] { "RoleBoy", "FashionBoy1", "RoleGirl", "FashionGirl1" })
                 TestHost.Server.GiveDisguise(me.UserId, name);
             Assert.True(TestHost.Pump(() => me.Disguises.ContainsKey("RoleBoy") && me.Disguises.ContainsKey("RoleGirl")));
-            var prefab = Prefab<UIAvatarView>("Views/PlayerSpace/UIAvatarView");
-            if (prefab.m_togRoot.transform.childCount == 0)
-                Child<UnityEngine.UI.Toggle>(prefab.m_togRoot.transform, "togAvatar");
             var view = Show<UIAvatarView>(UIAvatarView.VIEW_NAME);
             UIAvatarItem Role(string name) => Enumerable.Range(0, view.m_AvatarPage.m_ItemRoot.transform.childCount)
                 .Select(i => view.m_AvatarPage.m_ItemRoot.transform.GetChild(i).GetComponent<UIAvatarItem>()).Single(i => i.m_Define.Name == name);
@@ -273,9 +238,6 @@ namespace Tests
         public void TheCropScreenViewCropsTheScreenWithTheShareCodeAndSavesItToAFile()
         {
             TestHost.EnterGameAsGuest();
-            var crop = Prefab<UICropScreenView>("Views/PlayerSpace/UICropScreenView").m_CropTexteure;
-            Field<UnityEngine.RectTransform>(crop, "_leftBottom").position = new UnityEngine.Vector3(0, 0, 10);
-            Field<UnityEngine.RectTransform>(crop, "_rightTop").position = new UnityEngine.Vector3(2, 1, 10);
             // The scene's camera, which the crop renders.
             var camera = new UnityEngine.GameObject("Main Camera").AddComponent<UnityEngine.Camera>();
             try
@@ -368,9 +330,7 @@ namespace Tests
         public void TheClientSettingsBlobIsSavedOnTheServerAndAHintRemoved()
         {
             var me = TestHost.EnterGameAsGuest();
-            var survey = new UnityEngine.GameObject("Survey").AddComponent<SurveyButton>();
-            survey.OnClickSurvey();
-            UnityEngine.Object.Destroy(survey.gameObject);
+            UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<SurveyButton>(true).OnClickSurvey();
             Assert.True(TestHost.Pump(() => TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Settings).Contains("\"ReadSurvey\":true")));
             Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
 
@@ -395,9 +355,6 @@ namespace Tests
             TestHost.Server.WithState(s => s.FindPlayer(me.UserId).FreeModifyTimesOfNickName = 1);
             TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = me.SyncId, PropertyName = nameof(Player.FreeModifyTimesOfNickName), Value = 1, Index = -1 });
             Assert.True(TestHost.Pump(() => me.FreeModifyTimesOfNickName == 1));
-            var prefab = Prefab<UIModifyPlayerInfoView>("Views/PlayerSpace/UIModifyPlayerInfoView");
-            if (prefab.m_togsSex.Length == 0)
-                prefab.m_togsSex = new[] { NewToggle(), NewToggle() };
             var view = Show<UIModifyPlayerInfoView>(UIModifyPlayerInfoView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => view.m_labModifyCount.text == string.Format(Language.FreeModifyNameCount, 1)));
             var diamond = me.Diamond;
@@ -415,9 +372,6 @@ namespace Tests
         public void ModifyingTheInfoChangesNicknameSignatureSexAndAge()
         {
             var me = TestHost.EnterGameAsGuest();
-            var prefab = Prefab<UIModifyPlayerInfoView>("Views/PlayerSpace/UIModifyPlayerInfoView");
-            if (prefab.m_togsSex.Length == 0)
-                prefab.m_togsSex = new[] { NewToggle(), NewToggle() };
             var view = Show<UIModifyPlayerInfoView>(UIModifyPlayerInfoView.VIEW_NAME);
             var name = "New" + me.UserId;
             view.m_edtNickname.text = name;

@@ -72,7 +72,6 @@ namespace Tests
             done.transform.parent.SetParent(achievement.transform);
             achievement.m_labDoneTime.transform.SetParent(done.transform);
             achievement.m_Awards = Children<UIAchivAward>(achievement, 2);
-            ProfileTests.ReadySpacePrefabs();
             foreach (var mission in new[] { Prefab<UIMissionItem>("Views/Active/PFBActiveMissionItem"), Prefab<UIMissionItem>(UIMissionItem.RES_NAME) })
             {
                 (mission.m_BGSprites, mission.m_BtnTextColors) = (new Sprite[3], new Color[3]);
