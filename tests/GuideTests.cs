@@ -9,7 +9,6 @@ using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -55,24 +54,19 @@ namespace Tests
         }
 
         /// <summary>
-        /// A screen's step components report the guide's steps: the first shows the guide view, a click on its mask
-        /// goes to the click step, and clicking the highlighted button finishes the guide, which is saved.
+        /// The lobby's step components report its guide's steps to a new player: the first shows the guide view, a
+        /// click on its mask goes to the click step, and clicking the highlighted button finishes the guide, which is
+        /// saved.
         /// </summary>
         [Fact]
-        public void GuideRunsItsStepsAndIsSaved()
+        public void TheLobbyGuideRunsItsStepsForANewPlayerAndIsSaved()
         {
             TestHost.EnterGameAsGuest();
             PlayerSettings.Instance.Settings.IsOldHand = false;
-            var steps = new UIGuideStep[2];
-            for (int i = 0; i < steps.Length; i++)
-            {
-                var go = new GameObject("GuideStep" + i);
-                go.SetActive(false);
-                steps[i] = go.AddComponent<UIGuideStep>();
-                typeof(UIGuideStep).GetField("_guideName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(steps[i], "Lobby_Function");
-                typeof(UIGuideStep).GetField("_step", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(steps[i], i);
-                go.SetActive(true);
-            }
+            var lobby = Object.FindObjectOfType<UILobbyView>();
+            // Back on top, the lobby replays its steps (the guide may have started at the first entry already).
+            lobby.RereportGuideStep();
+            var steps = new[] { lobby.transform.Find("guide"), lobby.transform.Find("btnFight") }.Select(t => t.GetComponent<UIGuideStep>()).ToArray();
             Assert.Equal("Lobby_Function", GuideManager.Instance.CurrentGuideName);
             var view = Object.FindObjectOfType<UIGuideView>();
             Assert.True(UIViewManager.ViewIsShow(UIGuideView.VIEW_NAME));
@@ -140,7 +134,6 @@ namespace Tests
         public void NoticeBoardShowsTheConfigNotices()
         {
             TestHost.EnterGameAsGuest();
-            ReadyNoticeBoard();
             Object.FindObjectOfType<UILobbyView>().OnClickNotice();
             var board = Object.FindObjectOfType<UINoticeBoardView>();
             var notices = LiveController.Instance.ClientConfig.GameNotices;
@@ -162,7 +155,6 @@ namespace Tests
         public void ANewGameNoticeOpensTheBoardOnce()
         {
             TestHost.EnterGameAsGuest();
-            ReadyNoticeBoard();
             LiveController.Instance.ClientConfig.GameNoticeId = PlayerPrefs.GetInt("GameNoticeId") + 1;
             var players = PlayerController.Instance;
             var entered = 0;
@@ -184,16 +176,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// The notice board's five tabs, a label each.
-        /// </summary>
-        private static void ReadyNoticeBoard()
-        {
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Lobby/UINoticeBoardView").GetComponent<UINoticeBoardView>();
-            if (template.m_togPage.Length == 0)
-                template.m_togPage = Enumerable.Range(0, 5).Select(i => Child<Text>(Child<Toggle>(template, "tog" + i), "lab").transform.parent.GetComponent<Toggle>()).ToArray();
-        }
-
-        /// <summary>
         /// World broadcasts scroll across the broadcast view one after the other, in the order they came; the view
         /// closes after the last.
         /// </summary>
@@ -201,9 +183,6 @@ namespace Tests
         public void WorldBroadcastsScrollInTurn()
         {
             TestHost.EnterGameAsGuest();
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UISystemBroadcastView").GetComponent<UIGameNoticeShowView>();
-            var item = Field(template, typeof(UIBasePoolView<UIGameNoticeItem>), "_template");
-            typeof(UIGameNoticeItem).GetField("speed", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(item, 60000f);
             var shown = new List<string>();
             System.Action<UIGameNoticeItem> onComplete = item => shown.Add(((Text)Field(item, typeof(UIGameNoticeItem), "_textUI")).text);
             UIGameNoticeItem.OnComplete += onComplete;
@@ -221,30 +200,32 @@ namespace Tests
         }
 
         /// <summary>
-        /// A switched button shows only while the live config's switch of its name is on.
+        /// A switched button shows only while the live config's switch of its name is on when its view is made: the
+        /// lobby's share button (switch off as shipped) and the bind view's.
         /// </summary>
         [Fact]
         public void SwitchButtonMaskFollowsTheConfigSwitch()
         {
             TestHost.EnterGameAsGuest();
+            Assert.False(Object.FindObjectOfType<UILobbyView>().transform.Find("btnShare").gameObject.activeSelf);
             var config = LiveController.Instance.ClientConfig;
             var switches = config.ControlSwitches;
-            var button = new GameObject("btnShare");
-            button.SetActive(false);
-            typeof(SwitchButtonMask).GetField("switchName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(button.AddComponent<SwitchButtonMask>(), SwitchNames.ShareBtn);
+            var prefab = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Login/UIBindPhoneNumberView");
+            GameObject hidden = null, shown = null;
             try
             {
                 config.ControlSwitches = new Dictionary<string, bool> { ["ShareBtn"] = false };
-                button.SetActive(true);
-                Assert.False(button.activeSelf);
+                hidden = Object.Instantiate(prefab);
+                Assert.False(hidden.transform.Find("btnShare").gameObject.activeSelf);
                 config.ControlSwitches["ShareBtn"] = true;
-                button.SetActive(true);
-                Assert.True(button.activeSelf);
+                shown = Object.Instantiate(prefab);
+                Assert.True(shown.transform.Find("btnShare").gameObject.activeSelf);
             }
             finally
             {
                 config.ControlSwitches = switches;
-                Object.Destroy(button);
+                Object.Destroy(hidden);
+                Object.Destroy(shown);
             }
         }
 
@@ -274,7 +255,8 @@ namespace Tests
             TestHost.EnterGameAsGuest();
             var path = Application.persistentDataPath + "/screenshot.jpg";
             System.IO.File.Delete(path);
-            new GameObject("btnShare").AddComponent<ShareButton>().OnClick();
+            var bind = UIViewManager.ShowView(UIBindPhoneNumberView.VIEW_NAME);
+            bind.GetComponentInChildren<ShareButton>(true).OnClick();
             var view = Object.FindObjectOfType<UICropScreenView>();
             Assert.True(UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME));
             Assert.Equal(Language.ShareContent, view.m_labShareText.text);
@@ -286,6 +268,7 @@ namespace Tests
             view.OnClickShare();
             Assert.True(System.IO.File.Exists(path));
             UIViewManager.HidView(UICropScreenView.VIEW_NAME);
+            UIViewManager.HidView(UIBindPhoneNumberView.VIEW_NAME);
         }
 
         /// <summary>
@@ -336,8 +319,6 @@ namespace Tests
         public void VideoDialogPlaysTheConfigVideo()
         {
             TestHost.EnterGameAsGuest();
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Common/UIVideoDialogView").GetComponent<UIVideoDialogView>();
-            template.m_VP.source = UnityEngine.Video.VideoSource.Url;
             UIVideoDialogView.ShowVideoDialog("Bombs", "bomb.mp4");
             var view = Object.FindObjectOfType<UIVideoDialogView>();
             Assert.Equal(LiveController.Instance.ClientConfig.VideoUrl + "bomb.mp4", view.m_VP.url);
@@ -366,36 +347,25 @@ namespace Tests
         public void SurveyAndGroupLinksOpen()
         {
             var player = TestHost.EnterGameAsGuest();
-            var go = new GameObject("btnSurvey");
-            go.SetActive(false);
-            var survey = go.AddComponent<SurveyButton>();
-            typeof(SurveyButton).GetField("m_missionName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(survey, "WeeklyFight");
+            var lobby = Object.FindObjectOfType<UILobbyView>();
+            var survey = lobby.GetComponentInChildren<SurveyButton>(true);
             var button = ((Selectable)Field(survey, typeof(SurveyButton), "m_Button")).gameObject;
-            go.SetActive(true);
-            try
-            {
-                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
-                Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("WeeklyFight") && !button.activeSelf));
-                TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
-                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Finished && button.activeSelf));
-                Assert.Equal(0, MissionManager.Instance.TakeMissionAward("WeeklyFight"));
-                Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Taken));
-                TestHost.Pump(() => false, 700);
-                Assert.True(button.activeSelf);
+            TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+            Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("WeeklyFight") && !button.activeSelf));
+            TestHost.Server.AddMissionProgress(player.UserId, "WeeklyFight", 5);
+            Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Finished && button.activeSelf));
+            Assert.Equal(0, MissionManager.Instance.TakeMissionAward("WeeklyFight"));
+            Assert.True(TestHost.Pump(() => player.MissionRecords["WeeklyFight"].State == MissionState.Taken));
+            TestHost.Pump(() => false, 700);
+            Assert.True(button.activeSelf);
 
-                survey.OnClickSurvey();
-                Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
-                Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
+            survey.OnClickSurvey();
+            Assert.True(PlayerSettings.Instance.Settings.ReadSurvey);
+            Assert.Equal(LiveController.Instance.ClientConfig.SurveyUrl, EngineHost.OpenedUrls[^1]);
 
-                var lobby = Object.FindObjectOfType<UILobbyView>();
-                Assert.True(((Button)Field(lobby, typeof(UILobbyView), "_btnQQ")).gameObject.activeSelf);
-                lobby.OnClickQQ();
-                Assert.Equal(LiveController.Instance.ClientConfig.JoinQQGroupUrl, EngineHost.OpenedUrls[^1]);
-            }
-            finally
-            {
-                Object.Destroy(go);
-            }
+            Assert.True(((Button)Field(lobby, typeof(UILobbyView), "_btnQQ")).gameObject.activeSelf);
+            lobby.OnClickQQ();
+            Assert.Equal(LiveController.Instance.ClientConfig.JoinQQGroupUrl, EngineHost.OpenedUrls[^1]);
         }
 
         private static object Field(object owner, System.Type type, string name)
