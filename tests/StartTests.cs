@@ -109,12 +109,24 @@ namespace Tests
             {
                 Singleton<LiveController>.Instance.Request();
                 Assert.True(TestHost.Pump(() => Singleton<LiveController>.Instance.ClientConfig.EnabledAuthenticateRealName));
-                var regist = new GameObject("RegistPhoneAccount").AddComponent<UIRegistPhoneAccountPnl>();
+                var login = Object.FindObjectOfType<UILoginView>();
+                Field<UILoginByPhonePnl>(login, "_phoneLoginPnl").OnClickRegister();
+                var regist = Field<UIRegistPhoneAccountPnl>(login, "_phoneRegisterPnl");
+                Assert.True(regist.gameObject.activeInHierarchy);
+                regist.OnClickRegist();
+                Assert.Equal(Language.PhoneNumberCanNotBeNull, HintUtility.LastHint);
                 Type(regist, "_phone", "13800000001");
                 Type(regist, "_password", "secret");
-                Type(regist, "_confirmPwd", "secret");
+                Type(regist, "_confirmPwd", "secreT");
                 regist.OnClickGetAuthcode();
                 Assert.True(TestHost.Pump(() => TestHost.Server.LastSmsCode("13800000001") != null));
+                Type(regist, "_authcode", TestHost.Server.LastSmsCode("13800000001"));
+                regist.OnClickRegist();
+                Assert.Equal(Language.InputPasswordIsDifferent, HintUtility.LastHint);
+                Type(regist, "_confirmPwd", "secret");
+                Type(regist, "_authcode", "000000" == TestHost.Server.LastSmsCode("13800000001") ? "111111" : "000000");
+                regist.OnClickRegist();
+                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ServerErrorCode.WrongAuthCode)));
                 Type(regist, "_authcode", TestHost.Server.LastSmsCode("13800000001"));
                 regist.OnClickRegist();
 
@@ -132,7 +144,6 @@ namespace Tests
                 Assert.NotEqual(guest.UserId, Singleton<PlayerManager>.Instance.MyPlayer.UserId);
                 Assert.True(auth.IsRealName && auth.IsAdult);
                 Assert.EndsWith("13800000001", auth.Account);
-                Object.Destroy(regist.gameObject);
             }
             finally
             {
@@ -140,6 +151,37 @@ namespace Tests
                 Singleton<LiveController>.Instance.Request();
                 TestHost.Pump(() => !Singleton<LiveController>.Instance.ClientConfig.EnabledAuthenticateRealName);
             }
+        }
+
+        [Fact]
+        public void AGuestBindsHisPhoneFromTheSettingsWithItsSmsCode()
+        {
+            TestHost.EnterGameAsGuest();
+            var auth = Singleton<AuthController>.Instance;
+            if (!auth.IsGuest)
+            {
+                // Back to the device's guest account, which the phone registration's test left.
+                auth.Logout(false, true);
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UILoginView.VIEW_NAME) && Singleton<NetClientServiceManager>.Instance.Connected));
+                Assert.Equal(0, auth.Login(AccountType.Default, AppUniqueId.Value, AppUniqueId.Value, false, string.Empty));
+                Assert.True(TestHost.Pump(() => auth.IsLogined && auth.IsGuest && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
+            }
+            UIViewManager.ShowView(UISettingView.VIEW_NAME);
+            Object.FindObjectOfType<UISettingView>().OnClickBindPhoneNumber();
+            Assert.True(UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME));
+            var bind = Object.FindObjectOfType<UIBindPhoneNumberView>();
+            Assert.Equal(Language.InputPassword, Field<InputField>(bind, "_password").placeholder.GetComponent<Text>().text);
+            Type(bind, "_phone", "13800000002");
+            bind.OnClickGetAuthcode();
+            Assert.True(TestHost.Pump(() => TestHost.Server.LastSmsCode("13800000002") != null && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            Type(bind, "_authcode", TestHost.Server.LastSmsCode("13800000002"));
+            Type(bind, "_password", "secret");
+            Type(bind, "_confirmPwd", "secret");
+            bind.OnClickBind();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME) && HintUtility.LastHint == Language.BindPhoneNumberSuccess));
+            Assert.False(auth.IsGuest);
+            Assert.EndsWith("13800000002", auth.Account);
+            UIViewManager.HidView(UISettingView.VIEW_NAME);
         }
 
         [Fact]
