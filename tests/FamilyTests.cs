@@ -181,7 +181,7 @@ namespace Tests
             var family = OwnFamily();
             var family2 = UIViewManager.ShowView(UIFamilyView.VIEW_NAME) as UIFamilyView;
             var view = (UIFamilyManagementView)UIViewManager.ShowView(UIFamilyManagementView.VIEW_NAME);
-            var hint = new GameObject("JoinFamilyRequestMsgHint").AddComponent<JoinFamilyRequestMsgHint>();
+            var hint = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<JoinFamilyRequestMsgHint>(true);
             using (var joiner = new OtherPlayer())
             using (var refused = new OtherPlayer())
             {
@@ -233,8 +233,7 @@ namespace Tests
             var player = NoFamily();
             var (owner1, familyId1, _) = OthersFamily();
             var (owner2, familyId2, _) = OthersFamily();
-            var badge = new GameObject("UIFamilyInvitedHint").AddComponent<Image>().gameObject.AddComponent<UIFamilyInvitedHint>();
-            badge.m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIFamilyInvitedHint>(true);
             try
             {
                 foreach (var owner in new[] { owner1, owner2 })

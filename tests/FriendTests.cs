@@ -83,7 +83,7 @@ namespace Tests
         public void AReceivedRequestLightsTheBadgeAndIsRejectedFromItsRow()
         {
             using var other = new OtherPlayer();
-            var watcher = new GameObject("FriendButton").AddComponent<RecvAddFriendReqCountWatcher>();
+            var watcher = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<RecvAddFriendReqCountWatcher>(true);
             var badge = Field<Image>(watcher, "friendBtnHint").gameObject;
             Assert.True(TestHost.Pump(() => !badge.activeSelf));
             other.Send(new AddFriendReqMsg { FriendId = _meId });
@@ -93,7 +93,6 @@ namespace Tests
             Rows<UIFriendItem>(Field<ScrollRect>(view, "_listView")).Single(r => r.Friend.FriendId == other.UserId).OnClickReject();
             Assert.True(other.Got<NotifyAddFriendRejectedByMsg>().FriendId == _meId);
             Assert.True(TestHost.Pump(() => FriendOf(other.UserId) == null && !badge.activeSelf));
-            UnityEngine.Object.Destroy(watcher.gameObject);
         }
 
         [Fact]

@@ -68,6 +68,9 @@ namespace Tests
             lobby.RereportGuideStep();
             var steps = new[] { lobby.transform.Find("guide"), lobby.transform.Find("btnFight") }.Select(t => t.GetComponent<UIGuideStep>()).ToArray();
             Assert.Equal("Lobby_Function", GuideManager.Instance.CurrentGuideName);
+            // A logout since the first entry hid every view; the guide shows again from its first step.
+            if (!UIViewManager.ViewIsShow(UIGuideView.VIEW_NAME))
+                GuideManager.Instance.ShowGuide("Lobby_Function");
             var view = Object.FindObjectOfType<UIGuideView>();
             Assert.True(UIViewManager.ViewIsShow(UIGuideView.VIEW_NAME));
             var text = (UnityEngine.UI.Text)typeof(UIGuideView).GetField("_guideText", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);

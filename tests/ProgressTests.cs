@@ -89,8 +89,7 @@ namespace Tests
         {
             var player = TestHost.EnterGameAsGuest();
             ReadyPrefabs();
-            var hint = new GameObject("UINewMailHint").AddComponent<UINewMailHint>();
-            hint.m_TimerInterval = 10;
+            var hint = Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UINewMailHint>(true);
             var badge = Field<Image>(hint, "mailBtnHint");
             var giftId = TestHost.Server.AddMail(player.UserId, "Gift", "For you", "Coin100Award");
             var noteId = TestHost.Server.AddMail(player.UserId, "Note", "Hello");
@@ -116,7 +115,6 @@ namespace Tests
             Assert.True(TestHost.Pump(() => !player.Mails.ContainsKey(giftId) && !player.Mails.ContainsKey(noteId)));
             Assert.DoesNotContain(list.content.GetComponentsInChildren<UIMailTitleItem>(), item => item.Mail.MailId == giftId);
             Assert.True(TestHost.Pump(() => !badge.enabled));
-            Object.Destroy(hint.gameObject);
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMailView.VIEW_NAME);
         }

@@ -36,7 +36,7 @@ namespace Tests
 
         /// <summary>
         /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
-        /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
+        /// selected on enable); the grow view's three score tiers (a sprite each), two divisions and two points; the contest
         /// registration's poll interval; the icons of a contest result row's first three places (by place); the
         /// fight views' parts (the contest fight view's with the others').
         /// </summary>
@@ -50,10 +50,6 @@ namespace Tests
             Children<Toggle>(rank.m_DivPage.m_togGroup, 3);
             Children<Toggle>(rank.m_PassPage.m_togGroup, 2);
             Children<Toggle>(rank.m_StarPage.m_togGroup, 2);
-            rank.m_ScorePage.m_MyRankScoreItem = Children<UIRankScoreItem>(rank.m_ScorePage, 1)[0];
-            rank.m_DivPage.m_MyRankDivisionItem = Children<UIRankDivisionItem>(rank.m_DivPage, 1)[0];
-            rank.m_PassPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_PassPage, 1)[0];
-            rank.m_StarPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_StarPage, 1)[0];
             var grow = Prefab<UIGrowView>("Views/Grow/UIGrowView");
             grow.m_ScoreItem = Children<UIGrowScoreItem>(grow, 3);
             foreach (var item in grow.m_ScoreItem)

@@ -209,8 +209,7 @@ namespace Tests
             Have(me, 0, 0);
             Assert.False(me.IsValidVip);
             var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
-            var badge = new UnityEngine.GameObject("UIVIPHint").AddComponent<Image>();
-            badge.gameObject.AddComponent<UIVIPHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPHint>(true).GetComponent<Image>();
             try
             {
                 Assert.Equal(Language.NotBuyVIP, view.m_Privileges[0].m_labBtnText.text);
@@ -238,7 +237,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIAwardView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
                 view.Close();
                 EndVip(me);
             }
@@ -282,9 +280,7 @@ namespace Tests
             var me = TestHost.EnterGameAsGuest();
             Assert.False(me.IsValidVip);
             AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPRenewView").GetComponent<UIVIPRenewView>().m_MinDay = 3;
-            var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
-            badge.enabled = false;
-            badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPRenewHint>(true).GetComponent<Image>();
             try
             {
                 WithSwitch("VIPRenewBtn", () =>
@@ -304,7 +300,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIVIPRenewView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
                 EndVip(me);
             }
         }
@@ -317,9 +312,7 @@ namespace Tests
             item.m_sprsSaveBG = new UnityEngine.Sprite[2];
             Assert.Equal(0, PlayerController.Instance.FinishGuide());
             Assert.True(TestHost.Pump(() => me.FinishGuideForDay == 1));
-            var badge = new UnityEngine.GameObject("UIVIPFirstPayHint").AddComponent<Image>();
-            badge.enabled = false;
-            badge.gameObject.AddComponent<UIVIPFirstPayHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPFirstPayHint>(true).GetComponent<Image>();
             try
             {
                 Assert.False(TestHost.Pump(() => badge.enabled, 300));
@@ -339,7 +332,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIFirstPayView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
             }
         }
 

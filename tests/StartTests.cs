@@ -154,7 +154,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AGuestBindsHisPhoneFromTheSettingsWithItsSmsCode()
+        public void AGuestBindsHisPhoneWithItsSmsCode()
         {
             TestHost.EnterGameAsGuest();
             var auth = Singleton<AuthController>.Instance;
@@ -166,8 +166,8 @@ namespace Tests
                 Assert.Equal(0, auth.Login(AccountType.Default, AppUniqueId.Value, AppUniqueId.Value, false, string.Empty));
                 Assert.True(TestHost.Pump(() => auth.IsLogined && auth.IsGuest && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
             }
-            UIViewManager.ShowView(UISettingView.VIEW_NAME);
-            Object.FindObjectOfType<UISettingView>().OnClickBindPhoneNumber();
+            // What the setting view's bind button does (opening the setting view would finish its side-guide mission).
+            UIViewManager.ShowView(UILoginWrapperView.VIEW_NAME);
             Assert.True(UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME));
             var bind = Object.FindObjectOfType<UIBindPhoneNumberView>();
             Assert.Equal(Language.InputPassword, Field<InputField>(bind, "_password").placeholder.GetComponent<Text>().text);
@@ -181,7 +181,6 @@ namespace Tests
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME) && HintUtility.LastHint == Language.BindPhoneNumberSuccess));
             Assert.False(auth.IsGuest);
             Assert.EndsWith("13800000002", auth.Account);
-            UIViewManager.HidView(UISettingView.VIEW_NAME);
         }
 
         [Fact]
