@@ -275,7 +275,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// The division share view shows itself for a moment, opens the crop with its text, then closes.
+        /// The division share view shows itself for a moment, opens the crop with its text and screenshot, then closes.
         /// </summary>
         [Fact]
         public void DivisionShareOpensTheCropThenCloses()
@@ -283,7 +283,9 @@ namespace Tests
             TestHost.EnterGameAsGuest();
             UIViewManager.ShowView(UIDivisionShareView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UICropScreenView.VIEW_NAME) && !UIViewManager.ViewIsShow(UIDivisionShareView.VIEW_NAME)));
-            Assert.Equal(Language.ShareDivisionContent, Object.FindObjectOfType<UICropScreenView>().m_labShareText.text);
+            var crop = Object.FindObjectOfType<UICropScreenView>();
+            Assert.Equal(Language.ShareDivisionContent, crop.m_labShareText.text);
+            Assert.True(crop.m_imgPreview.texture.width > 0 && crop.m_imgPreview.texture.height > 0);
             UIViewManager.HidView(UICropScreenView.VIEW_NAME);
         }
 

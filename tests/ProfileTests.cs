@@ -238,26 +238,17 @@ namespace Tests
         public void TheCropScreenViewCropsTheScreenWithTheShareCodeAndSavesItToAFile()
         {
             TestHost.EnterGameAsGuest();
-            // The scene's camera, which the crop renders.
-            var camera = new UnityEngine.GameObject("Main Camera").AddComponent<UnityEngine.Camera>();
-            try
-            {
-                UICropScreenView.ShowCropScreenView(Language.ShareContent);
-                var view = UnityEngine.Object.FindObjectOfType<UICropScreenView>();
-                Assert.True(TestHost.Pump(() => view.m_pnlPreview.activeSelf));
-                var cropped = view.m_imgPreview.texture;
-                Assert.True(cropped.width > cropped.height && cropped.height > 0);
-                Assert.Equal(Language.ShareContent, view.m_labShareText.text);
-                view.OnClickSave();
-                var saved = new UnityEngine.Texture2D(2, 2);
-                Assert.True(saved.LoadImage(System.IO.File.ReadAllBytes(UnityEngine.Application.persistentDataPath + "/screenshot.jpg")));
-                Assert.Equal((cropped.width, cropped.height), (saved.width, saved.height));
-                view.Close();
-            }
-            finally
-            {
-                UnityEngine.Object.Destroy(camera.gameObject);
-            }
+            UICropScreenView.ShowCropScreenView(Language.ShareContent);
+            var view = UnityEngine.Object.FindObjectOfType<UICropScreenView>();
+            Assert.True(TestHost.Pump(() => view.m_pnlPreview.activeSelf));
+            var cropped = view.m_imgPreview.texture;
+            Assert.True(cropped.width > cropped.height && cropped.height > 0);
+            Assert.Equal(Language.ShareContent, view.m_labShareText.text);
+            view.OnClickSave();
+            var saved = new UnityEngine.Texture2D(2, 2);
+            Assert.True(saved.LoadImage(System.IO.File.ReadAllBytes(UnityEngine.Application.persistentDataPath + "/screenshot.jpg")));
+            Assert.Equal((cropped.width, cropped.height), (saved.width, saved.height));
+            view.Close();
         }
 
         [Fact]
