@@ -29,8 +29,7 @@ namespace Tests
         public void MailIsHintedReadItsAttachmentTakenOnceAndMailsDeleted()
         {
             var player = TestHost.EnterGameAsGuest();
-            var hint = new GameObject("UINewMailHint").AddComponent<UINewMailHint>();
-            hint.m_TimerInterval = 10;
+            var hint = Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UINewMailHint>(true);
             var badge = Field<Image>(hint, "mailBtnHint");
             var giftId = TestHost.Server.AddMail(player.UserId, "Gift", "For you", "Coin100Award");
             var noteId = TestHost.Server.AddMail(player.UserId, "Note", "Hello");
@@ -56,11 +55,10 @@ namespace Tests
             Assert.True(TestHost.Pump(() => !player.Mails.ContainsKey(giftId) && !player.Mails.ContainsKey(noteId)));
             Assert.DoesNotContain(list.content.GetComponentsInChildren<UIMailTitleItem>(), item => item.Mail.MailId == giftId);
             Assert.True(TestHost.Pump(() => !badge.enabled));
-            Object.Destroy(hint.gameObject);
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMailView.VIEW_NAME);
         }
-            [Fact]
+        [Fact]
         public void FinishedDailyMissionsAreTakenTogetherThenTheirPointAward()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -82,7 +80,7 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UIMissionView.VIEW_NAME);
         }
-            [Fact]
+        [Fact]
         public void OpeningSignInTakesTodaysAwardAndAnUnreachedBoxOnlyShowsItsAwards()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -110,7 +108,7 @@ namespace Tests
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UISignedinView.VIEW_NAME);
         }
-            [Fact]
+        [Fact]
         public void ABagItemIsUsedUpToTheCountHeld()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -132,7 +130,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => record.Count == 0));
             UIViewManager.HidView(UIBagView.VIEW_NAME);
         }
-            [Fact]
+        [Fact]
         public void CardFragmentsAreDrawnForDiamondsComposedWornTakenOffAndTheSuitChosen()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -171,7 +169,7 @@ namespace Tests
             UIViewManager.HidView(UICardWearView.VIEW_NAME);
             UIViewManager.HidView(UICardInfoView.VIEW_NAME);
         }
-            [Fact]
+        [Fact]
         public void ABoxIsUnlockedThenOpenedAtOnceForItsDiamondsButNotWithout()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -199,7 +197,7 @@ namespace Tests
             UIViewManager.HidView(UIBoxView.VIEW_NAME);
         }
 
-            [Fact]
+        [Fact]
         public void AFinishedAchievementsAwardIsTakenOnceFromItsMainAchievementWhichTheMissionViewsAchievementPageCounts()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -231,11 +229,10 @@ namespace Tests
             missions.Close();
         }
 
-            [Fact]
+        [Fact]
         public void AnotherPlayersMedalsAreShownInTheirSpace()
         {
             TestHost.EnterGameAsGuest();
-            ProfileTests.ReadySpacePrefabs();
             using (var other = new OtherPlayer())
             {
                 TestHost.Server.FinishAchievement(other.UserId, "AchievementGrid1Top3");
@@ -249,7 +246,7 @@ namespace Tests
             }
         }
 
-            [Fact]
+        [Fact]
         public void TheActivityViewListsTheOpenActivitiesAndTakesAFinishedActivityMissionOnce()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -272,7 +269,7 @@ namespace Tests
             view.Close();
         }
 
-            [Fact]
+        [Fact]
         public void AChapterCoversAwardIsOnlyShownUntilAllItsPiecesAreThenTakenOnceFromTheCollectionBook()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -303,7 +300,7 @@ namespace Tests
             UIViewManager.HidView(UICollectImageView.VIEW_NAME);
         }
 
-            [Fact]
+        [Fact]
         public void ABuffTheServerGivesShowsInTheLobbysBufferPanelWithItsTimeLeft()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -320,7 +317,7 @@ namespace Tests
             Assert.Contains(HintUtility.LastHint, hints);
         }
 
-            [Fact]
+        [Fact]
         public void ADailyMissionIsTakenFromItsRowAndTheDailyResetNoticeRedrawsTheMissionViewAnew()
         {
             var player = TestHost.EnterGameAsGuest();
@@ -341,7 +338,7 @@ namespace Tests
             view.Close();
         }
 
-            [Fact]
+        [Fact]
         public void TheChasePackageIsDrawnFreeOnceThenCostsCoinsThatAreCheckedBeforeTheDraw()
         {
             var player = TestHost.EnterGameAsGuest();
