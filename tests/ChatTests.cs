@@ -170,7 +170,6 @@ namespace Tests
         /// </summary>
         private static void MakeRoomWith(OtherPlayer other)
         {
-            RoomTests.WireRoomView();
             Assert.Equal(0, RoomManager.Instance.AddRoom("Solo", "RoomSolo", new RoomOption()));
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room != null && UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME)));
             other.Send(new JoinRoomReqMsg { RoomId = RoomManager.Instance.Room.Id, Union = -1, Index = -1 });

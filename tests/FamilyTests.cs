@@ -10,7 +10,6 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -24,30 +23,9 @@ namespace Tests
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;
         }
 
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the views' prefabs hold beyond their root components: the page's member tab and six member slots,
-        /// and the management view's row prefab paths.
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var page = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Family/UIFamilyView").GetComponent<UIFamilyView>().m_FamilyPage;
-            Child<Toggle>(page.m_togRoot.transform, "togMember");
-            page.m_labNickNames = Enumerable.Range(0, GameConsts.MaxFamilyMemberCount).Select(i => Child<Text>(page, "labNickName" + i)).ToArray();
-            page.m_Avatars = Enumerable.Range(0, GameConsts.MaxFamilyMemberCount).Select(i => Child<Avatar>(page, "avatar" + i)).ToArray();
-            var management = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Family/UIFamilyManagementView").GetComponent<UIFamilyManagementView>();
-            foreach (var (field, path) in new[] { ("_familyMemberRowResPath", "FamilyMemberRow"), ("_familyJoinReqResPath", "FamilyJoinRequestRow"), ("_familyLogResPath", "FamilyLogRow") })
-                typeof(UIFamilyManagementView).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(management, "Views/Family/" + path);
-        }
-
         private static Player NoFamily()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             if (Singleton<FamilyManager>.Instance.MyFamily != null)
             {
                 Assert.Equal(0, Singleton<FamilyManager>.Instance.LeaveFamily());

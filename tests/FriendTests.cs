@@ -177,7 +177,6 @@ namespace Tests
 
             other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
             var roomId = other.Got<AddRoomRspMsg>().Room.Id;
-            RoomTests.WireRoomView();
             Row(view, other.UserId).OnClickTrack();
             Assert.True(TestHost.Pump(() => codes.Count == 2 && RoomManager.Instance.Room?.Id == roomId));
             FriendManager.Instance.OnTrackFriend -= tracked;
@@ -230,13 +229,6 @@ namespace Tests
             Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
 
             var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
-            if (intimacy.m_btnLevelItems.Length == 0)
-            {
-                intimacy.m_btnLevelItems = Enumerable.Range(0, 3).Select(i => new GameObject("Level" + i).AddComponent<Toggle>()).ToArray();
-                foreach (var toggle in intimacy.m_btnLevelItems)
-                    toggle.gameObject.AddComponent<UISilderHandle>();
-                intimacy.m_labLevelCount = Enumerable.Range(0, 3).Select(i => new GameObject("Count" + i).AddComponent<Text>()).ToArray();
-            }
             Field<UIIntimacyButton>(Row(view, other.UserId), "m_IntimacyButton").OnClick();
             var levels = Singleton<IntimacyLevelManager>.Instance.Table;
             Assert.Equal((levels[1].Title, "150", 0.5f, true), (intimacy.m_labTitle.text, intimacy.m_labCount.text, intimacy.m_Slider.value, intimacy.m_btnLevelItems[1].isOn));

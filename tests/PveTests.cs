@@ -30,35 +30,18 @@ namespace Tests
         private static bool _prefabsReady;
 
         /// <summary>
-        /// What the prefabs hold beyond their root components: the chapter view's chapter button, the
-        /// chapter map's section over the chapter's three levels, the level panel's level buttons and the row prefab paths.
+        /// What the fight view's prefab holds beyond its root components.
         /// </summary>
         private static void ReadyPrefabs()
         {
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            var section = Prefab<UILittleChapterItem>("Views/PVE/PFBChapter1");
-            SetField(section, "_maxLevelIndex", 2);
-            SetField(section, "_sp", new Sprite[2]);
-            Prefab<UIChoosePVEChapterView>("Views/PVE/UIChoosePVEChapterView").m_Items = new[] { new GameObject("chapter").AddComponent<PVEChapterItem>() };
-            var map = Prefab<UIChoosePVEMapView>("Views/PVE/UIChoosePVEMapView");
-            SetField(map._UiChoosePveLevel, "_pveMapItems", Enumerable.Range(0, 3).Select(i => new GameObject("level" + i).AddComponent<PVEMapItem>()).ToArray());
-            var preview = Prefab<UIPveLevelAwardPreviewView>("Views/PVE/UIPveLevelAwardPreviewView");
-            SetField(preview, "_dropItemResPath", "Views/PVE/PFBPVEDropItem");
-            SetField(preview, "_propsItemResPath", "Views/PVE/PFBPassiveSkillPropsItem");
-            var buy = Prefab<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
-            SetField(buy, "_goodsCategory", "PvePassiveProps");
-            SetField(buy, "_goodsItemResPath", "Views/PVE/PFBPassiveSkillPropsGoodsItem");
             var fight = Prefab<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
             SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
             SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
             SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
             SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
-            var pass = Prefab<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
-            SetField(pass, "_awardItemResPath", "Views/PVE/PFBPveDropAwardItem");
-            SetField(pass, "_stars", Enumerable.Range(0, 3).Select(i => new GameObject("star" + i)).ToArray());
-            Field<UnityEngine.UI.Text>(Prefab<AppCore.UIPveDropAwardItem>("Views/PVE/PFBPveDropAwardItem"), "_amount").gameObject.AddComponent<UIDropCoinText>().m_Ani.clip = new AnimationClip();
         }
 
         /// <summary>
@@ -116,7 +99,6 @@ namespace Tests
         public void ALevelIsChosenOnTheMapAndItsBoostItemIsBoughtAndTakenButALockedLevelDoesNotOpen()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var map = (UIChoosePVEMapView)UIViewManager.ShowView(UIChoosePVEMapView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => map.State == UIBaseView.ShowState.Show));
             map.OnClickChapter();
@@ -154,6 +136,8 @@ namespace Tests
             }
             boost.OnClickUse(true);
             Assert.Equal(new[] { "UpgradeDeckProps" }, Field<System.Collections.Generic.List<string>>(preview, "_passiveSkillPropsList"));
+            // The map scrolls to the chosen section 100 ms after it is drawn; it stays open till then.
+            TestHost.Pump(() => false, 200);
             CloseViews(UIPveLevelAwardPreviewView.VIEW_NAME, UIChoosePVEMapView.VIEW_NAME);
         }
     

@@ -35,32 +35,14 @@ namespace Tests
         private static bool _prefabsReady;
 
         /// <summary>
-        /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
-        /// selected on enable) and its own-rank row with its labels; the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval; the icons of a contest result row's first three places (by place); the
-        /// fight views' parts (the contest fight view's with the others').
+        /// What the views' prefabs hold beyond their root components: the icons of a contest result row's first three
+        /// places (by place); the fight views' parts (the contest fight view's with the others').
         /// </summary>
         private static void ReadyPrefabs()
         {
             if (_prefabsReady)
                 return;
             _prefabsReady = true;
-            var rank = Prefab<UIRankView>("Views/Rank/UIRankView");
-            Children<Toggle>(rank.m_ScorePage.m_togGroup, 3);
-            Children<Toggle>(rank.m_DivPage.m_togGroup, 3);
-            Children<Toggle>(rank.m_PassPage.m_togGroup, 2);
-            Children<Toggle>(rank.m_StarPage.m_togGroup, 2);
-            rank.m_ScorePage.m_MyRankScoreItem = Children<UIRankScoreItem>(rank.m_ScorePage, 1)[0];
-            rank.m_DivPage.m_MyRankDivisionItem = Children<UIRankDivisionItem>(rank.m_DivPage, 1)[0];
-            rank.m_PassPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_PassPage, 1)[0];
-            rank.m_StarPage.m_MyRankPVEItem = Children<UIRankPVEItem>(rank.m_StarPage, 1)[0];
-            var grow = Prefab<UIGrowView>("Views/Grow/UIGrowView");
-            grow.m_ScoreItem = Children<UIGrowScoreItem>(grow, 3);
-            foreach (var item in grow.m_ScoreItem)
-                item.m_sprites = new Sprite[3];
-            grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
-            grow.m_Point = Children<UIGrowPoint>(grow, 2);
-            Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
             typeof(ContestFightRecordItem).GetField("rankingIcons", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(Prefab<ContestFightRecordItem>(ContestFightRecordItem.RES_PATH), new Sprite[4]);
             FightTests.ReadyPrefabs();
@@ -70,7 +52,6 @@ namespace Tests
         public void RankViewShowsEachLeaderboardByTypeWithMyOwnRank()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var view = (UIRankView)UIViewManager.ShowView(UIRankView.VIEW_NAME);
             var scores = Singleton<ScoreRankManager>.Instance;
             Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.ThisWeek].UserId == player.UserId));
@@ -134,7 +115,6 @@ namespace Tests
         public void GrowViewLightsTheTiersUpToMyScoreLevelAndDivision()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var view = (UIGrowView)UIViewManager.ShowView(UIGrowView.VIEW_NAME);
             var level = Singleton<ScoreManager>.Instance.GetItem(player.Score).ScoreLevel;
             for (var i = 0; i < view.m_ScoreItem.Length; i++)
@@ -204,7 +184,6 @@ namespace Tests
         public void ContestIsListedRegisteredLeftReadiedWarnedAndStarted()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var contests = Singleton<ContestManager>.Instance;
             var left = -1;
             contests.OnUnregisterContest = (m, code) => left = code;

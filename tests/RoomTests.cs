@@ -9,7 +9,6 @@ using Models.Msgs;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -31,34 +30,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Gives the room view's prefab what its children are in the game (the text prefab names only the root's
-        /// components): a toggle named after each scheme, a toggle for each props option, a page of seats for each
-        /// scheme.
-        /// </summary>
-        internal static void WireRoomView()
-        {
-            var template = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Room/UIRoomView").GetComponent<UIRoomView>();
-            if (template.m_Pages.Length == 0)
-            {
-                var schemes = new[] { ("Solo", 4), ("1V1", 2), ("2V2", 4), ("3V3", 6) };
-                template.m_SchemToggles = schemes.Select(s => Child<Toggle>(template, s.Item1)).ToArray();
-                template.m_ToolsOptionToggles = Enumerable.Range(0, 3).Select(i => Child<Toggle>(template, "Props" + i)).ToArray();
-                template.m_Pages = schemes.Select(s =>
-                {
-                    var page = Child<UIRoomPage>(template, s.Item1);
-                    page.m_Schem = s.Item1;
-                    page.m_Members = Enumerable.Range(0, s.Item2).Select(i => Child<UIRoomMember>(page, "Seat" + i)).ToArray();
-                    return page;
-                }).ToArray();
-            }
-        }
-
-        /// <summary>
         /// Makes a room from the fight-mode view and waits for the room view.
         /// </summary>
         private static UIRoomView MakeRoom(Action<UIChooseFightModeView> click)
         {
-            WireRoomView();
             var choose = ShowChooseFightMode();
             click(choose);
             Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME) && RoomManager.Instance.Room != null));
@@ -173,7 +148,6 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             var rooms = RoomManager.Instance;
-            WireRoomView();
             using (var other = new OtherPlayer("room-host"))
             {
                 other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
