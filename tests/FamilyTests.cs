@@ -125,6 +125,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => view.m_FamilyPage.gameObject.activeSelf));
                 Assert.Equal(familyId, Singleton<FamilyManager>.Instance.MyFamily.FamilyId);
                 Assert.Equal("2/6", view.m_FamilyPage.m_labCount.text);
+                Assert.Contains(owner.NickName, view.m_FamilyPage.m_labNickNames.Select(l => l.text));
                 Assert.False(TestHost.Server.WithFamilies(f => f.Families.Values.Any(x => x.FamilyJoinRequests.ContainsKey(PlayerManager.MyUserId))));
 
                 view.m_FamilyPage.OnClickLeaveFamily();

@@ -58,6 +58,7 @@ namespace Tests
             Assert.Contains(scores.TypedRanks[ScoreRankType.ThisWeek], r => r.UserId == player.UserId && r.Score == player.Score);
             Assert.True(scores.TypedMyRanks[ScoreRankType.ThisWeek].Place > 0);
             Assert.Equal(scores.TypedRanks[ScoreRankType.ThisWeek].Count, view.m_ScorePage.m_ScoreList.transform.childCount);
+            Assert.Equal(player.NickName, view.m_ScorePage.m_MyRankScoreItem.m_labNickName.text);
 
             view.m_ScorePage.OnScorePreWeekChange(true);
             Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.LastWeek].UserId == player.UserId));
@@ -75,6 +76,8 @@ namespace Tests
             Assert.True(TestHost.Pump(() => Singleton<PassRankManager>.Instance.TypedMyRanks[PassRankType.ThisWeek].UserId == player.UserId
                 && Singleton<StarRankManager>.Instance.TypedMyRanks[StarRankType.ThisWeek].UserId == player.UserId));
             Assert.Contains(Singleton<StarRankManager>.Instance.TypedRanks[StarRankType.ThisWeek], r => r.UserId == player.UserId && r.Star == player.TotalPVEStar);
+            Assert.Equal(Singleton<StarRankManager>.Instance.TypedRanks[StarRankType.ThisWeek].Count, view.m_StarPage.m_List.transform.childCount);
+            Assert.Equal(player.NickName, view.m_StarPage.m_MyRankPVEItem.m_labNickName.text);
             UIViewManager.HidView(UIRankView.VIEW_NAME);
         }
 

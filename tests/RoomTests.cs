@@ -84,6 +84,10 @@ namespace Tests
                 seat.OnClickKick();
                 Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId) == null && other.Received.OfType<NotifyLeaveRoomMsg>().Any()));
                 Assert.Equal(1, rooms.Room.JoinedMemberCount);
+                Assert.True(TestHost.Pump(() => seat.m_btnInvite.gameObject.activeSelf));
+                seat.OnClickInvite();
+                Assert.True(UIViewManager.ViewIsShow(UIFriendView.VIEW_NAME));
+                UIViewManager.HidView(UIFriendView.VIEW_NAME);
             }
             finally
             {
@@ -170,6 +174,9 @@ namespace Tests
             }
 
             var view = MakeRoom(choose => choose.OnClickRoom());
+            view.OnClickRandomProps(true);
+            Assert.True(TestHost.Pump(() => rooms.Room.Option.PropsModeOption == PropsModeOption.Rand && view.m_ToolsOptionToggles[2].isOn));
+            Assert.False(view.m_ToolsOptionToggles[0].isOn || view.m_SchemToggles[3].gameObject.activeSelf);
             view.OnClick1V1Toggle(true);
             Assert.True(TestHost.Pump(() => rooms.Room.SchemeName == "1V1" && view.m_Pages[1].gameObject.activeSelf));
             int? selected = null;
