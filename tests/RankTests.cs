@@ -9,7 +9,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UI.View;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -32,43 +31,17 @@ namespace Tests
             }
         }
 
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the views' prefabs hold beyond their root components: the tabs of each rank page (the first
-        /// selected on enable); the grow view's three score tiers (a sprite each), two divisions and two points; the contest
-        /// registration's poll interval.
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var rank = Prefab<UIRankView>("Views/Rank/UIRankView");
-            Children<Toggle>(rank.m_ScorePage.m_togGroup, 3);
-            Children<Toggle>(rank.m_DivPage.m_togGroup, 3);
-            Children<Toggle>(rank.m_PassPage.m_togGroup, 2);
-            Children<Toggle>(rank.m_StarPage.m_togGroup, 2);
-            var grow = Prefab<UIGrowView>("Views/Grow/UIGrowView");
-            grow.m_ScoreItem = Children<UIGrowScoreItem>(grow, 3);
-            foreach (var item in grow.m_ScoreItem)
-                item.m_sprites = new Sprite[3];
-            grow.m_DivisionItem = Children<UIGrowDivisionItem>(grow, 2);
-            grow.m_Point = Children<UIGrowPoint>(grow, 2);
-            Prefab<UIContestRegistView>("Views/Contest/UIContestRegistView").m_TimerInterval = 5000;
-        }
-
         [Fact]
         public void RankViewShowsEachLeaderboardByTypeWithMyOwnRank()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var view = (UIRankView)UIViewManager.ShowView(UIRankView.VIEW_NAME);
             var scores = Singleton<ScoreRankManager>.Instance;
             Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.ThisWeek].UserId == player.UserId));
             Assert.Contains(scores.TypedRanks[ScoreRankType.ThisWeek], r => r.UserId == player.UserId && r.Score == player.Score);
             Assert.True(scores.TypedMyRanks[ScoreRankType.ThisWeek].Place > 0);
             Assert.Equal(scores.TypedRanks[ScoreRankType.ThisWeek].Count, view.m_ScorePage.m_ScoreList.transform.childCount);
+            Assert.Equal(player.NickName, view.m_ScorePage.m_MyRankScoreItem.m_labNickName.text);
 
             view.m_ScorePage.OnScorePreWeekChange(true);
             Assert.True(TestHost.Pump(() => scores.TypedMyRanks[ScoreRankType.LastWeek].UserId == player.UserId));
@@ -86,6 +59,8 @@ namespace Tests
             Assert.True(TestHost.Pump(() => Singleton<PassRankManager>.Instance.TypedMyRanks[PassRankType.ThisWeek].UserId == player.UserId
                 && Singleton<StarRankManager>.Instance.TypedMyRanks[StarRankType.ThisWeek].UserId == player.UserId));
             Assert.Contains(Singleton<StarRankManager>.Instance.TypedRanks[StarRankType.ThisWeek], r => r.UserId == player.UserId && r.Star == player.TotalPVEStar);
+            Assert.Equal(Singleton<StarRankManager>.Instance.TypedRanks[StarRankType.ThisWeek].Count, view.m_StarPage.m_List.transform.childCount);
+            Assert.Equal(player.NickName, view.m_StarPage.m_MyRankPVEItem.m_labNickName.text);
             UIViewManager.HidView(UIRankView.VIEW_NAME);
         }
 
@@ -126,7 +101,6 @@ namespace Tests
         public void GrowViewLightsTheTiersUpToMyScoreLevelAndDivision()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var view = (UIGrowView)UIViewManager.ShowView(UIGrowView.VIEW_NAME);
             var level = Singleton<ScoreManager>.Instance.GetItem(player.Score).ScoreLevel;
             for (var i = 0; i < view.m_ScoreItem.Length; i++)
@@ -196,7 +170,6 @@ namespace Tests
         public void ContestIsListedRegisteredLeftReadiedWarnedAndStarted()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var contests = Singleton<ContestManager>.Instance;
             var left = -1;
             contests.OnUnregisterContest = (m, code) => left = code;
@@ -298,7 +271,6 @@ namespace Tests
         public void AContestRoundIsFoughtInItsViewAndSettledTillTheContestIsOverOrThePlayerObsoleted()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var contests = RegisterForContest(player);
             TestHost.Server.ReadyContest("Contest1", 30);
             TestHost.Server.StartContest("Contest1");
@@ -347,7 +319,6 @@ namespace Tests
         public void ARoundFinishesWithItsLastFightAndTheNextRoundClosesTheResult()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var contests = RegisterForContest(player);
             var others = Enumerable.Range(0, 4).Select(i => new OtherPlayer()).ToList();
             var finished = 0;
