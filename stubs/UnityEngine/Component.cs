@@ -95,7 +95,9 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => m_Enabled && !m_Destroyed && m_GameObject != null && m_GameObject.activeInHierarchy;
+        /// <summary>As in Unity, a script is not yet active and enabled while its object activates until its OnEnable has run.</summary>
+        public bool isActiveAndEnabled => m_Enabled && !m_Destroyed && m_GameObject != null && m_GameObject.activeInHierarchy
+            && !(this is MonoBehaviour mb && !mb.m_EnableCalled);
     }
 
     /// <summary>
