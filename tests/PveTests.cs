@@ -50,11 +50,6 @@ namespace Tests
             var buy = Prefab<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
             SetField(buy, "_goodsCategory", "PvePassiveProps");
             SetField(buy, "_goodsItemResPath", "Views/PVE/PFBPassiveSkillPropsGoodsItem");
-            var fight = Prefab<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
-            SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
-            SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
-            SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
             var pass = Prefab<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
             SetField(pass, "_awardItemResPath", "Views/PVE/PFBPveDropAwardItem");
             SetField(pass, "_stars", Enumerable.Range(0, 3).Select(i => new GameObject("star" + i)).ToArray());
