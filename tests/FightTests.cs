@@ -55,8 +55,7 @@ namespace Tests
         /// <summary>
         /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
         /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
-        /// graphic, the last stand's skills panel and players, the skill icon's way and the parts nested deeper than
-        /// placeholders.
+        /// graphic, the skill icon's way and the parts nested deeper than placeholders.
         /// </summary>
         internal static void ReadyPrefabs()
         {
@@ -85,19 +84,6 @@ namespace Tests
             var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
                 .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
             playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
-            var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(lastStand) == null)
-                panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
-            var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
-            typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
-            Deepen(lastStand.gameObject);
-            // My attack targets are shown by a line each, from my status to the target's.
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicators", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, Child<Image>((Component)lastStandPlayers, "indicators").transform);
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicatorResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, "Views/Fight/LastStandAttackIndicator");
-            foreach (var status in lastStand.GetComponentsInChildren<LastStandPlayerStatus>(true))
-                typeof(LastStandPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
         }
 
         private static void ReadyFightView(BasePvpFightView view)
