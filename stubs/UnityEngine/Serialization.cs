@@ -257,7 +257,7 @@ namespace UnityEngine
             }
 
             var map = new Dictionary<Object, Object>();
-            var root = CopyTree(sourceRoot, map, null);
+            var root = CopyTree(sourceRoot, map, true);
             root.name = sourceRoot.name + "(Clone)";
 
             var source = sourceRoot.transform;
@@ -306,15 +306,9 @@ namespace UnityEngine
             return map[original];
         }
 
-        /// <summary>A child is parented before its components are added, so none wakes before the copy is complete.</summary>
-        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, Transform parent)
+        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, bool isRoot)
         {
-            var copy = new GameObject(source.name, parent != null && source.m_ActiveSelf);
-            if (parent != null)
-            {
-                copy.transform.m_Parent = parent;
-                parent.m_Children.Add(copy.transform);
-            }
+            var copy = new GameObject(source.name, !isRoot && source.m_ActiveSelf);
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.hideFlags = source.hideFlags;
@@ -337,7 +331,9 @@ namespace UnityEngine
             }
             foreach (var child in source.transform.m_Children)
             {
-                CopyTree(child.m_GameObject, map, copy.transform);
+                var childCopy = CopyTree(child.m_GameObject, map, false);
+                childCopy.transform.m_Parent = copy.transform;
+                copy.transform.m_Children.Add(childCopy.transform);
             }
             return copy;
         }
