@@ -12,7 +12,6 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -23,58 +22,8 @@ namespace Tests
     public class FightTests
     {
         private readonly Player _me = TestHost.EnterGameAsGuest();
-        private static bool _prefabsReady;
 
         private static IFightController Controller => FightManager.Instance.Controller;
-
-        /// <summary>
-        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, the sprite
-        /// lists blank sprites and the name lists a blank name.
-        /// </summary>
-        private static void Deepen(GameObject template)
-        {
-            foreach (var component in template.GetComponentsInChildren<Component>(true))
-            {
-                foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (field.FieldType == typeof(Sprite[]) && ((Sprite[])field.GetValue(component))?.Length == 0)
-                        field.SetValue(component, new Sprite[4]);
-                    else if (field.FieldType == typeof(string[]) && ((string[])field.GetValue(component))?.Length == 0)
-                        field.SetValue(component, new[] { string.Empty });
-                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
-                        && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
-                    {
-                        var part = new GameObject(field.Name);
-                        part.transform.SetParent(component.transform);
-                        field.SetValue(component, part.AddComponent(field.FieldType));
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// What the last-stand view needs beyond its prefab: its skills panel and players, the skill icon's way and
-        /// the parts nested deeper than placeholders.
-        /// </summary>
-        internal static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(lastStand) == null)
-                panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
-            var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
-            typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
-            Deepen(lastStand.gameObject);
-            // My attack targets are shown by a line each, from my status to the target's.
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicators", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, Child<Image>((Component)lastStandPlayers, "indicators").transform);
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicatorResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, "Views/Fight/LastStandAttackIndicator");
-            foreach (var status in lastStand.GetComponentsInChildren<LastStandPlayerStatus>(true))
-                typeof(LastStandPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
-        }
 
         /// <summary>
         /// Leaves the fight a test (or another area's test) left running, and its views.
@@ -106,7 +55,6 @@ namespace Tests
         /// </summary>
         private static void Battle(string mapName, params OtherPlayer[] others)
         {
-            ReadyPrefabs();
             LeaveFight();
             TestHost.Server.StartFight(mapName, others.Select(o => o.UserId).Prepend(PlayerManager.MyUserId).ToArray());
             Assert.True(TestHost.Pump(() => Controller?.MyContext != null && Controller.StateId == PVPFightStateId.RelaxedBattlingState));

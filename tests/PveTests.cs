@@ -7,7 +7,6 @@ using Models;
 using Models.Interface;
 using UnityEngine;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -20,28 +19,6 @@ namespace Tests
         private static T Field<T>(object target, string name) where T : class
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;
-        }
-
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the fight view's prefab holds beyond its root components.
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var fight = Prefab<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
-            SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
-            SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
-            SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
         }
 
         /// <summary>
@@ -145,7 +122,6 @@ namespace Tests
         public void ALevelIsPlayedFromItsStoryThroughScoreComboAndBombToItsPassWithStarsAndRecord()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var ctrller = StartLevel("PVE1_1");
             var view = UnityEngine.Object.FindObjectOfType<LinePVEFightV2View>();
             var context = (PVEFightContext)ctrller.MyContext;
@@ -188,7 +164,6 @@ namespace Tests
         public void WhenTheTimeIsUpARebirthIsBoughtForDiamondsButNotWithoutThemAndDecliningFailsTheLevel()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var ctrller = StartLevel("PVE1_1");
             var stars = player.TotalPVEStar;
             TestHost.Server.GrantCurrency(player.UserId, 0, -player.Diamond);
@@ -228,7 +203,6 @@ namespace Tests
         public void AStartWithoutPowerIsRefusedAndTwoCellsOfDifferentCardsDoNotConnectTillTheFightIsQuit()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var power = TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power);
             TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power = 0);
             try
