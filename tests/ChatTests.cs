@@ -58,7 +58,7 @@ namespace Tests
             var view = OpenWorldChat();
 
             Send(view, " ");
-            Assert.Equal(Language.CantBeEmpty, HintUtility.LastHint);
+            Assert.Equal(Language.CantBeEmpty, TestHost.Hint);
 
             Send(view, "hi badword");
             Assert.True(TestHost.Pump(() => Chats(other).Count == 1 && WorldChatChannel.Instance.Messages.Any(m => m.Sender.UserId == me.UserId)));
@@ -89,7 +89,7 @@ namespace Tests
 
             view.SetType(UIChatView.ChatViewType.cvtFriend, 999999);
             Send(view, "anyone?");
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(901)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(901)));
         }
 
         private static void Confirm()
@@ -157,7 +157,7 @@ namespace Tests
             BoardRows(page)[0].OnClickLike();
             Assert.True(TestHost.Pump(() => board.OtherReceivedItems[0].HasLiked && BoardRows(page)[0].m_labLike.text == "1"));
             BoardRows(page)[0].OnClickLike();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardCannotLike)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardCannotLike)));
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
         }
@@ -198,7 +198,7 @@ namespace Tests
             Assert.Equal(0, RoomManager.Instance.LeaveRoom());
             Assert.True(TestHost.Pump(() => RoomManager.Instance.Room == null));
             Send(view, "anyone?");
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.NotInRoom)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ChatErrorCode.NotInRoom)));
             view.Close();
         }
 
@@ -299,7 +299,7 @@ namespace Tests
             Assert.Equal("0", refused.m_labCount.text);
             refused.m_edtText.text = "once more";
             refused.OnClickSend();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardSentTimesUsedUp)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardSentTimesUsedUp)));
             Assert.True(UIViewManager.ViewIsShow(UIOfflineMessageSendView.VIEW_NAME));
             refused.Close();
             info.Close();

@@ -65,7 +65,7 @@ namespace Tests
             try
             {
                 Create("badword");
-                Assert.Equal(ErrorCode.ToString(18), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(18), TestHost.Hint);
 
                 GiveDiamonds(player.UserId, 99);
                 Create(name);
@@ -116,7 +116,7 @@ namespace Tests
                 list.OnClickSearch();
                 Assert.True(TestHost.Pump(() => list.m_ItemRoot.GetComponentsInChildren<UIFamilyListItem>().Any(i => i.m_labFamilyName.text == name)));
                 list.m_ItemRoot.GetComponentsInChildren<UIFamilyListItem>().First(i => i.m_labFamilyName.text == name).OnClickJoin();
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.JoinFamilySuccess));
+                Assert.True(TestHost.Pump(() => TestHost.Hint == Language.JoinFamilySuccess));
                 list.OnClickJoinAll();
                 var ids = Singleton<FamilyManager>.Instance.SearchResults.Select(r => r.FamilyId).ToList();
                 Assert.True(TestHost.Pump(() => TestHost.Server.WithFamilies(f => ids.All(id => f.Find(id).FamilyJoinRequests.ContainsKey(PlayerManager.MyUserId)))));
@@ -183,7 +183,7 @@ namespace Tests
                     var row = Row<FamilyMemberRow>(view, r => Field<Text>(r, "_nickname").text == joinerName);
                     row.OnClickIdentity((int)FamilyIdentity.Father);
                     Assert.True(TestHost.Pump(() => family.FamilyMembers[joiner.UserId].Identity == FamilyIdentity.Father));
-                    Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.ModifyIdentitySuccess));
+                    Assert.True(TestHost.Pump(() => TestHost.Hint == Language.ModifyIdentitySuccess));
                     row.OnClickKickout();
                     Confirm();
                     Assert.True(TestHost.Pump(() => !family.FamilyMembers.ContainsKey(joiner.UserId) && joiner.Received.OfType<NotifyKickedoutFamilyMsg>().Any()));
@@ -248,7 +248,7 @@ namespace Tests
                 var vip = UnityEngine.Object.FindObjectOfType<UIVIPView>();
                 vip.OnClickBuyFamilyVIP();
                 ShopTests.BuyFromVipShop(me, "FamilyVip30");
-                Assert.True(TestHost.Pump(() => family.IsValidVip && HintUtility.LastHint == string.Format(Language.FamilyMemberOpenFamilyVip, me.NickName, 30) && family.FamilyLogs.Count == 2));
+                Assert.True(TestHost.Pump(() => family.IsValidVip && TestHost.Hint == string.Format(Language.FamilyMemberOpenFamilyVip, me.NickName, 30) && family.FamilyLogs.Count == 2));
                 Assert.Contains(family.FamilyLogs.Values, l => l.Content == me.NickName + " opened the family VIP for 30 days");
                 vip.Close();
 
@@ -257,7 +257,7 @@ namespace Tests
                 Assert.Equal(Language.BuyAgainVIP, view.m_FamilyPage.m_labBtnVip.text);
 
                 TestHost.Server.ExpireFamilyVip(family.FamilyId);
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.FamilyVipExpired && !family.IsValidVip && family.VipExpiredNotified
+                Assert.True(TestHost.Pump(() => TestHost.Hint == Language.FamilyVipExpired && !family.IsValidVip && family.VipExpiredNotified
                     && family.FamilyLogs.Values.Any(l => l.Content == "The family VIP has expired")));
                 view.Close();
                 view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);

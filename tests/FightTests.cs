@@ -115,7 +115,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => refused != null));
                 Controller.OnConnectLineCell -= onConnect;
                 Assert.Equal(15014, refused);
-                Assert.Equal(ErrorCode.ToString(15014), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(15014), TestHost.Hint);
                 Assert.True(ItemOf(view, first).gameObject.activeSelf);
 
                 Connect(view, first, pair);
@@ -290,7 +290,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => answers.Count == 2));
                 Controller.OnFirePropsSkillRsp -= onFire;
                 Assert.Equal(1108, answers[1]);
-                Assert.Equal(ErrorCode.ToString(1108), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(1108), TestHost.Hint);
                 Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
 
                 // The compass shows a pair that links.
@@ -342,7 +342,7 @@ namespace Tests
                 ItemOf(view, target).OnClick();
                 Assert.True(TestHost.Pump(() => answers.Count == 2));
                 Assert.Equal(15013, answers[1]);
-                Assert.Equal(ErrorCode.ToString(15013), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(15013), TestHost.Hint);
                 Assert.Equal(0, cannon.SkillData.FiredCount);
                 Assert.Equal(2, Controller.MyLineGrid.DestroyedCellsCount);
             }
@@ -388,7 +388,7 @@ namespace Tests
                 var grid = Controller.MyLineGrid;
                 Connect(view, grid.GetCell(0, 0), grid.GetCell(0, 1));
                 // The reshuffle locks the board; the board left without a pair suggests the reshuffle skill.
-                Assert.True(TestHost.Pump(() => !view.MyCheckerboard.CellCtrller.Operable && HintUtility.LastHint == Language.SuggestUseChongLieProps));
+                Assert.True(TestHost.Pump(() => !view.MyCheckerboard.CellCtrller.Operable && TestHost.Hint == Language.SuggestUseChongLieProps));
                 Assert.True(Controller.MyContext.SilenceDeadline > DateTime.Now);
                 Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyStalemateChongLieMsg>().Any(m => m.Union == Controller.MyContext.Union)));
             }
@@ -452,7 +452,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => replay.FightContexts.Count == 2));
                 replay.OnPlayBtnClick(false);
                 replay.OnPlayBtnClick(true);
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == Language.BattleReplayCompelete));
+                Assert.True(TestHost.Pump(() => TestHost.Hint == Language.BattleReplayCompelete));
                 var myBoards = replay.CellCheckerboards.Where(b => b.FightContext.UserId == PlayerManager.MyUserId).ToList();
                 Assert.Equal(2, myBoards.Count);
                 Assert.All(myBoards, b => Assert.DoesNotContain(b.CellCtrller.Items, i => i.gameObject.activeSelf));

@@ -61,7 +61,7 @@ namespace Tests
             var view = ShowFriendView();
             var condition = Field<InputField>(view, "_searchCondition");
             view.OnClickSearch();
-            Assert.Equal(Language.InputFormatError, HintUtility.LastHint);
+            Assert.Equal(Language.InputFormatError, TestHost.Hint);
 
             condition.text = other.NickName;
             view.OnClickSearch();
@@ -225,7 +225,7 @@ namespace Tests
             Assert.Equal(150, other.Got<NotifyFriendIntimacyChangedMsg>().Intimacy);
 
             other.Send(new EnterGameReqMsg());
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == string.Format(Language.FriendOnLineHint, other.NickName) && FriendOf(other.UserId).Info.IsOnline));
 
             var intimacy = (UIIntimacyView)UIViewManager.ShowView(UIIntimacyView.VIEW_NAME);
             Field<UIIntimacyButton>(Row(view, other.UserId), "m_IntimacyButton").OnClick();

@@ -30,7 +30,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => player.MissionRecords.ContainsKey("UnlockIntimacy")));
 
             Assert.Null(UIViewManager.ShowView(UIIntimacyView.VIEW_NAME));
-            Assert.Equal(Language.SubsystemIsUnlock, HintUtility.LastHint);
+            Assert.Equal(Language.SubsystemIsUnlock, TestHost.Hint);
 
             Singleton<SubSystemUnlockController>.Instance.Check();
             TestHost.Server.AddMissionProgress(player.UserId, "UnlockIntimacy", 1);
@@ -118,7 +118,7 @@ namespace Tests
             Assert.IsType<AppCore.Controllers.GuidePVPFightController>(FightManager.Instance.Controller);
 
             Object.FindObjectOfType<UIGuideFightView>().OnClickQuitFight();
-            Assert.Equal(Language.QuitGuideFightHint, HintUtility.LastHint);
+            Assert.Equal(Language.QuitGuideFightHint, TestHost.Hint);
             Assert.True(UIViewManager.ViewIsShow(UIGuideFightView.VIEW_NAME));
 
             new SkipGuideFight().Skip(GuideManager.Instance, default);
@@ -241,7 +241,7 @@ namespace Tests
             var player = TestHost.EnterGameAsGuest();
             var view = (UIShareView)UIViewManager.ShowView(UIShareView.VIEW_NAME);
             Assert.Equal(view.m_labURL.text, GUIUtility.systemCopyBuffer);
-            Assert.Equal(Language.ShareUrlCopySuccesss, HintUtility.LastHint);
+            Assert.Equal(Language.ShareUrlCopySuccesss, TestHost.Hint);
             var code = System.Web.HttpUtility.ParseQueryString(new System.Uri(view.m_labURL.text).Query)["code"];
             Assert.True(ShareCode.FromString(System.Web.HttpUtility.UrlEncode(code), out var shareCode));
             Assert.Equal(player.UserId, shareCode.SharerId);
@@ -310,7 +310,7 @@ namespace Tests
             input.text = "More maps please";
             advice.OnClickCommit();
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIAdviceView.VIEW_NAME)));
-            Assert.Equal(Language.ThankYouForReport, HintUtility.LastHint);
+            Assert.Equal(Language.ThankYouForReport, TestHost.Hint);
             var complaint = TestHost.Server.Complaints[sent];
             Assert.Equal((player.UserId, ComplainReason.Advice, "More maps please"), (complaint.UserId, complaint.Reason, complaint.Remark));
 

@@ -100,7 +100,7 @@ namespace Tests
             Assert.True(info.gameObject.activeSelf);
             Assert.Equal(Language.MissionStateLocked, Field<UnityEngine.UI.Text>(info, "_expiredDate").text);
             info.OnClickUse();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ProfileErrorCode.NotOwned)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ProfileErrorCode.NotOwned)));
             TestHost.Server.WithState(s => s.FindPlayer(me.UserId).HeadFrames["VipHeadFrame"] = new HeadFrame { DefineName = "VipHeadFrame", UserId = me.UserId });
             info.OnClickUse();
             Assert.True(TestHost.Pump(() => me.HeadFrame == "VipHeadFrame"));
@@ -178,14 +178,14 @@ namespace Tests
             var page = space.m_PhotoPage;
             Assert.True(TestHost.Pump(() => page.m_ItemRoot.transform.childCount == 1 + me.Photos.Count));
             page.m_ItemRoot.transform.GetChild(0).GetComponent<UIPhotoItem>().OnClickAdd();
-            Assert.Equal(string.Format(Language.CantUsePhoto, Singleton<ScoreManager>.Instance.GetItem(1000).Name), HintUtility.LastHint);
+            Assert.Equal(string.Format(Language.CantUsePhoto, Singleton<ScoreManager>.Instance.GetItem(1000).Name), TestHost.Hint);
 
             var photo = AddPhoto(space, me);
             Assert.Equal(ImageState.Unreview, photo.ImageState);
             Assert.True(TestHost.Pump(() => page.m_imgRawImage.texture != null && page.m_imgRawImage.texture.width == 4));
             Assert.True(page.m_pnlSelf.activeSelf);
             page.OnClickLike();
-            Assert.Equal(Language.LikeSelf, HintUtility.LastHint);
+            Assert.Equal(Language.LikeSelf, TestHost.Hint);
 
             var other = TestHost.Server.AddPlayer("Album" + System.Guid.NewGuid().ToString("N").Substring(0, 6));
             TestHost.Server.WithState(s => s.FindPlayer(other).Photos[10000 + other] = new Photo
@@ -236,7 +236,7 @@ namespace Tests
             space.OnClickPhoto(true);
             Assert.True(TestHost.Pump(() => space.m_PhotoPage.m_pnlSelf.activeSelf));
             space.m_PhotoPage.OnClickDelete();
-            Assert.Equal(Language.PhotoUsedByHeadIcon, HintUtility.LastHint);
+            Assert.Equal(Language.PhotoUsedByHeadIcon, TestHost.Hint);
             space.Close();
         }
 
@@ -378,7 +378,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => me.Diamond == 0));
             view.OnClickModifyNickname();
             Confirm();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ServerErrorCode.NotEnoughDiamond)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ServerErrorCode.NotEnoughDiamond)));
             TestHost.Server.GiveDiamonds(me.UserId, 50);
             Assert.True(TestHost.Pump(() => me.Diamond >= 50));
             var diamond = me.Diamond;
@@ -394,7 +394,7 @@ namespace Tests
             view.m_edtNickname.text = "the badword king";
             view.OnClickModifyNickname();
             Confirm();
-            Assert.Equal(ErrorCode.ToString(ErrorCode.NickNameExists), HintUtility.LastHint);
+            Assert.Equal(ErrorCode.ToString(ErrorCode.NickNameExists), TestHost.Hint);
             view.Close();
 
             var home = Show<UIPlayerSpaceView>(UIPlayerSpaceView.VIEW_NAME);
@@ -402,7 +402,7 @@ namespace Tests
             home.m_InfoHome.OnEndEditMemo("hello there");
             Assert.True(TestHost.Pump(() => me.Signature == "hello there"));
             home.m_InfoHome.OnEndEditMemo(new string('x', 31));
-            Assert.Equal(Language.MemoTooLong, HintUtility.LastHint);
+            Assert.Equal(Language.MemoTooLong, TestHost.Hint);
             home.Close();
         }
     }

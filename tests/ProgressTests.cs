@@ -45,7 +45,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => player.Mails[giftId].State == MailState.HasTaken && player.Coin == coin + 100 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
 
             view.m_DetailPanel.OnClickTakeAttachments();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1102)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(1102)));
             Assert.Equal(coin + 100, player.Coin);
 
             foreach (var item in list.content.GetComponentsInChildren<UIMailTitleItem>().Where(item => item.Mail.MailId == giftId || item.Mail.MailId == noteId))
@@ -71,7 +71,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => player.MissionRecords["DailyLogin"].State == MissionState.Taken && player.Coin == coin + 100 && player.DailyMissionPoint == points + 10
                 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
             view.OnClickTakeAllDayPoint();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(1104)));
 
             var chest = view.m_Pages[0].m_btnAwards[0];
             Assert.True(chest.CanTake() && chest.m_btnTake.interactable);
@@ -148,7 +148,7 @@ namespace Tests
             }
             slot.OnClickLingTong();
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-            Assert.Equal(ErrorCode.ToString(6), HintUtility.LastHint);
+            Assert.Equal(ErrorCode.ToString(6), TestHost.Hint);
             Assert.False(TestHost.Pump(() => card.FragmentCount != start + 12, 300));
             UIViewManager.HidView(UISlotCardView.VIEW_NAME);
 
@@ -180,10 +180,10 @@ namespace Tests
             var view = (UIBoxView)UIViewManager.ShowView(UIBoxView.VIEW_NAME);
             var item = view.m_BoxItems[0];
             item.OnClick();
-            Assert.True(TestHost.Pump(() => player.Boxes[id].State == BoxState.Unlocking && HintUtility.LastHint == Language.StartUnlock));
+            Assert.True(TestHost.Pump(() => player.Boxes[id].State == BoxState.Unlocking && TestHost.Hint == Language.StartUnlock));
             item.OnClickOpenNow();
             UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(6)));
             Assert.True(player.Boxes.ContainsKey(id));
 
             TestHost.Server.GrantCurrency(player.UserId, 0, 6);
@@ -314,7 +314,7 @@ namespace Tests
             var hints = Enumerable.Range(0, 3).Select(late => string.Format(Language.BufferHint, item.m_Buff.Define.DisplayName,
                 TimeSpanExtensions.ToStringWithUnit(System.TimeSpan.FromSeconds(item.m_Buff.RemainingTime - late), true))).ToList();
             item.OnClick();
-            Assert.Contains(HintUtility.LastHint, hints);
+            Assert.Contains(TestHost.Hint, hints);
         }
 
         [Fact]
@@ -356,7 +356,7 @@ namespace Tests
 
             slot.OnClickZhuDian();
             Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
-            Assert.Equal(ErrorCode.ToString(19), HintUtility.LastHint);
+            Assert.Equal(ErrorCode.ToString(19), TestHost.Hint);
             Assert.False(TestHost.Pump(() => Fragments() != fragments + 1, 300));
             UIViewManager.HidView(UISlotCardView.VIEW_NAME);
         }

@@ -91,7 +91,7 @@ namespace Tests
             Assert.True(map._UiChoosePveLevel.IsShowing());
             Assert.Equal("1-3", Field<UnityEngine.UI.Text>(levels[2], "_title").text);
             levels[2].OnClick();
-            Assert.Equal(Language.LevelNotUnlock, HintUtility.LastHint);
+            Assert.Equal(Language.LevelNotUnlock, TestHost.Hint);
             Assert.False(UIViewManager.ViewIsShow(UIPveLevelAwardPreviewView.VIEW_NAME));
             levels[0].OnClick();
             var preview = UnityEngine.Object.FindObjectOfType<UIPveLevelAwardPreviewView>();
@@ -174,7 +174,7 @@ namespace Tests
             // Without diamonds the rebirth is refused and offered still; with them it gives the time again.
             var dialog = UnityEngine.Object.FindObjectOfType<UIPVEBuyRebornDialogView>();
             dialog.OnClickBuy();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(6)));
             Assert.True(UIViewManager.ViewIsShow(UIPVEBuyRebornDialogView.VIEW_NAME));
             TestHost.Server.GrantCurrency(player.UserId, 0, 10);
             Assert.True(TestHost.Pump(() => player.Diamond == 10));
@@ -210,7 +210,7 @@ namespace Tests
                 var preview = (UIPveLevelAwardPreviewView)UIViewManager.ShowView(UIPveLevelAwardPreviewView.VIEW_NAME);
                 preview.CustomAction(PVEChapterManager.Instance.GetLevelByName("PVE1_1"));
                 preview.OnClickStartFight();
-                Assert.True(TestHost.Pump(() => { SkipStory(); return HintUtility.LastHint == ErrorCode.ToString(1502); }));
+                Assert.True(TestHost.Pump(() => { SkipStory(); return TestHost.Hint == ErrorCode.ToString(1502); }));
                 Assert.False(FightManager.Instance.Controller is PVEFightController);
                 Assert.False(UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME));
             }

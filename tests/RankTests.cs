@@ -194,7 +194,7 @@ namespace Tests
             var coins = ContestCoins(player);
             item.OnClickGo();
             var regist = Object.FindObjectOfType<UIContestRegistView>();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == string.Format(Language.ContestPresent, 2) && ContestCoins(player) == coins + 2));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == string.Format(Language.ContestPresent, 2) && ContestCoins(player) == coins + 2));
             Assert.Equal(Language.ContestRegist, regist.m_labBtn.text);
 
             regist.OnClickRegist();
@@ -370,7 +370,7 @@ namespace Tests
             TestHost.EnterGameAsGuest();
             var view = (UIChooseContestModeView)UIViewManager.ShowView(UIChooseContestModeView.VIEW_NAME);
             view.OnClickInTheDeveloping();
-            Assert.Equal(Language.InTheDeveloping, HintUtility.LastHint);
+            Assert.Equal(Language.InTheDeveloping, TestHost.Hint);
             UIViewManager.HidView(UIChooseContestModeView.VIEW_NAME);
         }
     }

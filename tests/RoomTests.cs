@@ -67,7 +67,7 @@ namespace Tests
             {
                 view.OnClickStart();
                 Assert.True(TestHost.Pump(() => started != null));
-                Assert.Equal(ErrorCode.ToString(1307), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(1307), TestHost.Hint);
 
                 using var other = new OtherPlayer("room-guest");
                 other.Send(new JoinRoomReqMsg { RoomId = rooms.Room.Id, Union = -1, Index = -1 });
@@ -108,7 +108,7 @@ namespace Tests
             try
             {
                 match.StopMatch();
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1310)));
+                Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(1310)));
 
                 var choose = ShowChooseFightMode();
                 choose.OnClickQuick();
@@ -125,7 +125,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => match.Round != null));
                 LeaveRoom(view);
                 Assert.True(TestHost.Pump(() => match.Round == null && notices.Contains("fail")));
-                Assert.Equal(Language.MatchFail, HintUtility.LastHint);
+                Assert.Equal(Language.MatchFail, TestHost.Hint);
             }
             finally
             {

@@ -55,7 +55,7 @@ namespace Tests
             Assert.True(TestHost.Pump(() => me.Coin == 50 && me.GetPropsRecord("ZhaDanProps")?.Count == props + 1 && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
 
             info.m_GP.OnClickBuy();
-            Assert.Equal(ErrorCode.ToString(19), HintUtility.LastHint);
+            Assert.Equal(ErrorCode.ToString(19), TestHost.Hint);
             Assert.False(UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME));
             Assert.Equal(50, TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Coin));
             info.Close();
@@ -190,7 +190,7 @@ namespace Tests
             {
                 Assert.Equal(Language.NotBuyVIP, view.m_Privileges[0].m_labBtnText.text);
                 view.OnClickTakeDayAward();
-                Assert.Equal(Language.CanNotBuyVIPHint, HintUtility.LastHint);
+                Assert.Equal(Language.CanNotBuyVIPHint, TestHost.Hint);
 
                 view.OnClickBuy();
                 BuyFromVipShop(me, "PlayerVip30");
@@ -203,7 +203,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => me.Diamond == 10 && !me.HasVipDailyAward && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
                 Assert.False(view.m_btnDayAward.interactable);
                 view.OnClickTakeDayAward();
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(1104)));
+                Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(1104)));
                 Assert.Equal(10, me.Diamond);
 
                 var bombs = me.GetPropsRecord("ZhaDanProps")?.Count ?? 0;
@@ -318,11 +318,11 @@ namespace Tests
             Assert.Equal(("10", "5"), (view.m_labPrice.text, view.m_labAmount.text));
             view.OnClickOK();
             Assert.True(TestHost.Pump(() => me.Power == power + 5 && me.Diamond == 0 && !UIViewManager.ViewIsShow(UIBuyPowerView.VIEW_NAME)));
-            Assert.Equal(Language.BuyPowerSucess, HintUtility.LastHint);
+            Assert.Equal(Language.BuyPowerSucess, TestHost.Hint);
 
             view = Show<UIBuyPowerView>(UIBuyPowerView.VIEW_NAME);
             view.OnClickOK();
-            Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(6) && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(6) && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
             Assert.True(UIViewManager.ViewIsShow(UIBuyPowerView.VIEW_NAME));
             Assert.Equal(power + 5, me.Power);
             view.Close();

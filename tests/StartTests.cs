@@ -114,7 +114,7 @@ namespace Tests
                 var regist = Field<UIRegistPhoneAccountPnl>(login, "_phoneRegisterPnl");
                 Assert.True(regist.gameObject.activeInHierarchy);
                 regist.OnClickRegist();
-                Assert.Equal(Language.PhoneNumberCanNotBeNull, HintUtility.LastHint);
+                Assert.Equal(Language.PhoneNumberCanNotBeNull, TestHost.Hint);
                 Type(regist, "_phone", "13800000001");
                 Type(regist, "_password", "secret");
                 Type(regist, "_confirmPwd", "secreT");
@@ -122,11 +122,11 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => TestHost.Server.LastSmsCode("13800000001") != null));
                 Type(regist, "_authcode", TestHost.Server.LastSmsCode("13800000001"));
                 regist.OnClickRegist();
-                Assert.Equal(Language.InputPasswordIsDifferent, HintUtility.LastHint);
+                Assert.Equal(Language.InputPasswordIsDifferent, TestHost.Hint);
                 Type(regist, "_confirmPwd", "secret");
                 Type(regist, "_authcode", "000000" == TestHost.Server.LastSmsCode("13800000001") ? "111111" : "000000");
                 regist.OnClickRegist();
-                Assert.True(TestHost.Pump(() => HintUtility.LastHint == ErrorCode.ToString(Server.ServerErrorCode.WrongAuthCode)));
+                Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ServerErrorCode.WrongAuthCode)));
                 Type(regist, "_authcode", TestHost.Server.LastSmsCode("13800000001"));
                 regist.OnClickRegist();
 
@@ -178,7 +178,7 @@ namespace Tests
             Type(bind, "_password", "secret");
             Type(bind, "_confirmPwd", "secret");
             bind.OnClickBind();
-            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME) && HintUtility.LastHint == Language.BindPhoneNumberSuccess));
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIBindPhoneNumberView.VIEW_NAME) && TestHost.Hint == Language.BindPhoneNumberSuccess));
             Assert.False(auth.IsGuest);
             Assert.EndsWith("13800000002", auth.Account);
         }
@@ -191,7 +191,7 @@ namespace Tests
             var token = auth.Token;
             Singleton<NetClientServiceManager>.Instance.Disconnect();
             Assert.True(TestHost.Pump(() => !auth.IsLogined));
-            Assert.Equal(Language.NetworkDisconnected, HintUtility.LastHint);
+            Assert.Equal(Language.NetworkDisconnected, TestHost.Hint);
             Assert.True(TestHost.Pump(() => auth.IsLogined && auth.Token != token && UIViewManager.ViewIsShow(UILobbyView.VIEW_NAME)));
             Assert.Equal(player.UserId, Singleton<PlayerManager>.Instance.MyPlayer.UserId);
 
@@ -214,7 +214,7 @@ namespace Tests
                 Assert.Equal(0, auth.Login(AccountType.Default, auth.Account, "wrong", false, string.Empty));
                 Assert.True(TestHost.Pump(() => error != null));
                 Assert.NotEqual(0, error.Value);
-                Assert.Equal(ErrorCode.ToString(error.Value), HintUtility.LastHint);
+                Assert.Equal(ErrorCode.ToString(error.Value), TestHost.Hint);
 
                 error = null;
                 Assert.Equal(0, auth.Login(AccountType.Default, auth.Account, password, false, string.Empty));

@@ -142,6 +142,18 @@ namespace Tests
         }
 
         /// <summary>
+        /// The text of the newest hint on screen (the hint item last put on top of the views), null when none shows.
+        /// </summary>
+        public static string Hint
+        {
+            get
+            {
+                var item = UIViewManager.GetInstance().GetComponentsInChildren<UIHintItem>().LastOrDefault();
+                return item == null ? null : ((UnityEngine.UI.Text)typeof(UIHintItem).GetField("m_TextUI", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(item)).text;
+            }
+        }
+
+        /// <summary>
         /// The exceptions the engine caught (and logged) since the last Pump checked them.
         /// </summary>
         private static readonly List<string> EngineExceptions = new List<string>();
@@ -168,7 +180,7 @@ namespace Tests
             {
                 var caught = EngineExceptions.ToList();
                 EngineExceptions.Clear();
-                if (caught.Count > 0 && Environment.GetEnvironmentVariable("GAME_TESTS_STRICT") == "1")
+                if (caught.Count > 0)
                     Assert.Fail("The engine caught: " + string.Join("\n", caught));
             }
         }

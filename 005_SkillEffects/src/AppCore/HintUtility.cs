@@ -37,11 +37,6 @@ namespace AppCore
         static bool _listening;
 
         /// <summary>
-        /// The text of the last hint asked for (also when no hint item could be shown).
-        /// </summary>
-        public static string LastHint { get; private set; }
-
-        /// <summary>
         /// Shows the text as a hint. A null or empty text shows nothing.
         /// </summary>
         public static void ShowHint(string text)
@@ -51,7 +46,6 @@ namespace AppCore
                 return;
             }
 
-            LastHint = text;
             Listen();
 
             // Drops items that were destroyed with their parent (e.g. on a scene load).
