@@ -161,6 +161,8 @@ namespace Tests
             }
 
             var view = MakeRoom(choose => choose.OnClickRoom());
+            view.OnClickNoneProps(true);
+            Assert.True(TestHost.Pump(() => rooms.Room.Option.PropsModeOption == PropsModeOption.NotHave && !rooms.Room.Map.IsPropsMode && view.m_ToolsOptionToggles[1].isOn));
             view.OnClickRandomProps(true);
             Assert.True(TestHost.Pump(() => rooms.Room.Option.PropsModeOption == PropsModeOption.Rand && view.m_ToolsOptionToggles[2].isOn));
             Assert.False(view.m_ToolsOptionToggles[0].isOn || view.m_SchemToggles[3].gameObject.activeSelf);
