@@ -1,4 +1,4 @@
-// Stand-in for DOTween's DOTween class: settings, DOTween.To/Sequence, the global Kill/Play/Pause calls, and the hidden object whose Update advances every tween each frame.
+// Stand-in for DOTween's DOTween class: settings, DOTween.To/Sequence, the global Kill calls, and the hidden object whose Update advances every tween each frame.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -33,12 +33,7 @@ namespace DG.Tweening
 
         public static bool useSafeMode = true;
         public static LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly;
-        public static bool showUnityEditorReport;
         public static float timeScale = 1f;
-        public static bool useSmoothDeltaTime;
-        public static float maxSmoothUnscaledTime = 0.15f;
-        public static bool drawGizmos = true;
-        public static bool debugMode;
         public static UpdateType defaultUpdateType = UpdateType.Normal;
         public static bool defaultTimeScaleIndependent;
         public static AutoPlay defaultAutoPlay = AutoPlay.All;
@@ -74,10 +69,6 @@ namespace DG.Tweening
             return InitSettings.Instance;
         }
 
-        public static void SetTweensCapacity(int tweenersCapacity, int sequencesCapacity)
-        {
-        }
-
         /// <summary>Kills every tween and (with destroy) the driver object too.</summary>
         public static void Clear(bool destroy = false)
         {
@@ -88,24 +79,6 @@ namespace DG.Tweening
                 s_Driver = null;
             }
             s_Initialized = false;
-        }
-
-        public static void ClearCachedTweens()
-        {
-        }
-
-        public static int Validate()
-        {
-            int killed = 0;
-            foreach (var t in s_Tweens.ToArray())
-            {
-                if (t.target is UnityEngine.Object o && o == null)
-                {
-                    KillTween(t, false);
-                    killed++;
-                }
-            }
-            return killed;
         }
 
         // ---- making tweens ----
@@ -145,11 +118,6 @@ namespace DG.Tweening
             return Register(new TweenerCore<Color, Color, ColorOptions>(getter, setter, endValue, duration, ColorPlugin.Instance));
         }
 
-        public static TweenerCore<string, string, StringOptions> To(DOGetter<string> getter, DOSetter<string> setter, string endValue, float duration)
-        {
-            return Register(new TweenerCore<string, string, StringOptions>(getter, setter, endValue, duration, StringPlugin.Instance));
-        }
-
         /// <summary>Tweens only the alpha of a color.</summary>
         public static TweenerCore<Color, Color, ColorOptions> ToAlpha(DOGetter<Color> getter, DOSetter<Color> setter, float endValue, float duration)
         {
@@ -184,16 +152,6 @@ namespace DG.Tweening
         public static Sequence Sequence()
         {
             return Register(new Sequence());
-        }
-
-        /// <summary>Calls callback after delay seconds (a tween of nothing).</summary>
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
-        {
-            var s = Sequence();
-            s.isIndependentUpdate = ignoreTimeScale;
-            TweenSettingsExtensions.AppendInterval(s, delay);
-            s.onComplete = callback;
-            return s;
         }
 
         // ---- working on tweens by target or id ----
@@ -254,87 +212,6 @@ namespace DG.Tweening
                 }
             }
             return n;
-        }
-
-        public static int Complete(object targetOrId, bool withCallbacks = false)
-        {
-            int n = 0;
-            foreach (var t in Matching(targetOrId))
-            {
-                if (TweenExtensions.CompleteTween(t))
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        public static int CompleteAll(bool withCallbacks = false) => ForAll(t => TweenExtensions.CompleteTween(t));
-
-        public static int Pause(object targetOrId) => ForMatching(targetOrId, t => SetPlaying(t, false));
-        public static int PauseAll() => ForAll(t => SetPlaying(t, false));
-        public static int Play(object targetOrId) => ForMatching(targetOrId, t => SetPlaying(t, true));
-        public static int PlayAll() => ForAll(t => SetPlaying(t, true));
-        public static int Restart(object targetOrId, bool includeDelay = true) => ForMatching(targetOrId, t => { TweenExtensions.Restart(t, includeDelay); return true; });
-        public static int RestartAll(bool includeDelay = true) => ForAll(t => { TweenExtensions.Restart(t, includeDelay); return true; });
-        public static int Rewind(object targetOrId, bool includeDelay = true) => ForMatching(targetOrId, t => { TweenExtensions.Rewind(t, includeDelay); return true; });
-        public static int RewindAll(bool includeDelay = true) => ForAll(t => { TweenExtensions.Rewind(t, includeDelay); return true; });
-        public static int TogglePause(object targetOrId) => ForMatching(targetOrId, t => SetPlaying(t, !t.isPlaying));
-        public static int TogglePauseAll() => ForAll(t => SetPlaying(t, !t.isPlaying));
-
-        public static bool IsTweening(object targetOrId, bool alsoCheckIfIsPlaying = false)
-        {
-            foreach (var t in Matching(targetOrId))
-            {
-                if (!alsoCheckIfIsPlaying || t.isPlaying)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public static int TotalPlayingTweens()
-        {
-            int n = 0;
-            foreach (var t in s_Tweens)
-            {
-                if (t.isActive && t.isPlaying && !t.isComplete)
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        public static int TotalActiveTweens() => s_Tweens.Count;
-
-        public static List<Tween> PlayingTweens(List<Tween> fillableList = null)
-        {
-            var list = fillableList ?? new List<Tween>();
-            list.Clear();
-            foreach (var t in s_Tweens)
-            {
-                if (t.isActive && t.isPlaying && !t.isComplete)
-                {
-                    list.Add(t);
-                }
-            }
-            return list;
-        }
-
-        public static List<Tween> TweensByTarget(object target, bool playingOnly = false, List<Tween> fillableList = null)
-        {
-            var list = fillableList ?? new List<Tween>();
-            list.Clear();
-            foreach (var t in s_Tweens)
-            {
-                if (t.isActive && Equals(t.target, target) && (!playingOnly || t.isPlaying))
-                {
-                    list.Add(t);
-                }
-            }
-            return list;
         }
 
         /// <summary>Advances the UpdateType.Manual tweens.</summary>
@@ -398,45 +275,6 @@ namespace DG.Tweening
                 return true;
             }
             return x is int i && t.intId == i;
-        }
-
-        private static int ForMatching(object targetOrId, Func<Tween, bool> action)
-        {
-            int n = 0;
-            foreach (var t in Matching(targetOrId))
-            {
-                if (action(t))
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        private static int ForAll(Func<Tween, bool> action)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray())
-            {
-                if (t.isActive && action(t))
-                {
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        private static bool SetPlaying(Tween t, bool playing)
-        {
-            if (playing)
-            {
-                TweenExtensions.Play(t);
-            }
-            else
-            {
-                TweenExtensions.Pause(t);
-            }
-            return true;
         }
 
         /// <summary>Kills a tween (optionally completing it first): OnKill runs, it leaves the update list, a Sequence's tweens go with it.</summary>

@@ -50,8 +50,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween => SetTarget(t, gameObject);
-
         public static T SetTarget<T>(this T t, object target) where T : Tween
         {
             if (t != null && t.isActive)
@@ -183,37 +181,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetAs<T>(this T t, Tween asTween) where T : Tween
-        {
-            if (t == null || !t.isActive || asTween == null)
-            {
-                return t;
-            }
-            t.timeScale = asTween.timeScale;
-            t.isBackwards = asTween.isBackwards;
-            t.updateType = asTween.updateType;
-            t.isIndependentUpdate = asTween.isIndependentUpdate;
-            t.id = asTween.id;
-            t.target = asTween.target;
-            t.onStart = asTween.onStart;
-            t.onPlay = asTween.onPlay;
-            t.onRewind = asTween.onRewind;
-            t.onUpdate = asTween.onUpdate;
-            t.onStepComplete = asTween.onStepComplete;
-            t.onComplete = asTween.onComplete;
-            t.onKill = asTween.onKill;
-            t.loopCount = asTween.loopCount;
-            t.loopKind = asTween.loopKind;
-            t.delay = asTween.delay;
-            t.delayComplete = t.delay <= 0f;
-            t.isRelative = asTween.isRelative;
-            t.easeType = asTween.easeType;
-            t.customEase = asTween.customEase;
-            t.easeOvershootOrAmplitude = asTween.easeOvershootOrAmplitude;
-            t.easePeriod = asTween.easePeriod;
-            return t;
-        }
-
         // ---- callbacks ----
 
         /// <summary>Runs once, the first time the tween moves (after its delay).</summary>
@@ -226,47 +193,11 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T OnPlay<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onPlay = action;
-            }
-            return t;
-        }
-
-        public static T OnPause<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onPause = action;
-            }
-            return t;
-        }
-
-        public static T OnRewind<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onRewind = action;
-            }
-            return t;
-        }
-
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null && t.isActive)
             {
                 t.onUpdate = action;
-            }
-            return t;
-        }
-
-        public static T OnStepComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onStepComplete = action;
             }
             return t;
         }
@@ -286,15 +217,6 @@ namespace DG.Tweening
             if (t != null && t.isActive)
             {
                 t.onKill = action;
-            }
-            return t;
-        }
-
-        public static T OnWaypointChange<T>(this T t, TweenCallback<int> action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onWaypointChange = action;
             }
             return t;
         }
@@ -335,51 +257,6 @@ namespace DG.Tweening
             if (s != null && t != null && s.CanAdd(t))
             {
                 s.InsertTween(Math.Max(0f, atPosition), t);
-            }
-            return s;
-        }
-
-        public static Sequence AppendInterval(this Sequence s, float interval)
-        {
-            if (s != null && s.CanAdd(null))
-            {
-                s.AppendIntervalOf(interval);
-            }
-            return s;
-        }
-
-        public static Sequence PrependInterval(this Sequence s, float interval)
-        {
-            if (s != null && s.CanAdd(null))
-            {
-                s.Shift(Math.Max(0f, interval));
-            }
-            return s;
-        }
-
-        public static Sequence AppendCallback(this Sequence s, TweenCallback callback)
-        {
-            if (s != null && callback != null && s.CanAdd(null))
-            {
-                s.InsertCallbackAt(s.LoopDuration, callback);
-            }
-            return s;
-        }
-
-        public static Sequence PrependCallback(this Sequence s, TweenCallback callback)
-        {
-            if (s != null && callback != null && s.CanAdd(null))
-            {
-                s.InsertCallbackAt(0f, callback);
-            }
-            return s;
-        }
-
-        public static Sequence InsertCallback(this Sequence s, float atPosition, TweenCallback callback)
-        {
-            if (s != null && callback != null && s.CanAdd(null))
-            {
-                s.InsertCallbackAt(Math.Max(0f, atPosition), callback);
             }
             return s;
         }
@@ -505,39 +382,6 @@ namespace DG.Tweening
             }
         }
 
-        /// <summary>Takes the start values now instead of at the first update.</summary>
-        public static void ForceInit(this Tween t)
-        {
-            if (t != null && t.isActive && !t.startupDone && t.sequenceParent == null)
-            {
-                t.startupDone = true;
-                if (!t.Startup())
-                {
-                    DOTween.KillTween(t, false);
-                }
-            }
-        }
-
-        public static void Goto(this Tween t, float to, bool andPlay = false)
-        {
-            if (t == null || !t.isActive || t.sequenceParent != null)
-            {
-                return;
-            }
-            t.delayComplete = true;
-            t.GotoFull(to);
-            if (!t.isActive)
-            {
-                return;
-            }
-            if (t.isComplete && !t.isBackwards && t.autoKill)
-            {
-                DOTween.KillTween(t, false);
-                return;
-            }
-            t.isPlaying = andPlay && !t.isComplete;
-        }
-
         /// <summary>Kills the tween; with complete it first goes to its end (OnComplete runs if it has not).</summary>
         public static void Kill(this Tween t, bool complete = false)
         {
@@ -578,28 +422,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void PlayBackwards(this Tween t)
-        {
-            if (t != null && t.isActive && t.sequenceParent == null)
-            {
-                t.isBackwards = true;
-                if (t.fullPosition > 0f)
-                {
-                    t.isComplete = false;
-                    Play(t);
-                }
-            }
-        }
-
-        public static void PlayForward(this Tween t)
-        {
-            if (t != null && t.isActive && t.sequenceParent == null)
-            {
-                t.isBackwards = false;
-                Play(t);
-            }
-        }
-
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1f)
         {
             if (t == null || !t.isActive || t.sequenceParent != null)
@@ -637,38 +459,9 @@ namespace DG.Tweening
             DOTween.Invoke(t.onRewind, t);
         }
 
-        public static void SmoothRewind(this Tween t) => PlayBackwards(t);
-
-        public static void TogglePause(this Tween t)
-        {
-            if (t == null || !t.isActive)
-            {
-                return;
-            }
-            if (t.isPlaying)
-            {
-                Pause(t);
-            }
-            else
-            {
-                Play(t);
-            }
-        }
-
         // ---- queries ----
 
-        public static int CompletedLoops(this Tween t)
-        {
-            if (t == null || !t.isActive)
-            {
-                return 0;
-            }
-            return t.isComplete ? t.LoopsOrEndless : t.completedLoops;
-        }
-
         public static float Delay(this Tween t) => t != null && t.isActive ? t.delay : 0f;
-
-        public static float ElapsedDelay(this Tween t) => t != null && t.isActive ? t.elapsedDelay : 0f;
 
         /// <summary>One loop's duration, or all loops' (Infinity for endless loops).</summary>
         public static float Duration(this Tween t, bool includeLoops = true)
@@ -689,59 +482,11 @@ namespace DG.Tweening
             return includeLoops ? t.fullPosition : t.loopPosition;
         }
 
-        public static float ElapsedPercentage(this Tween t, bool includeLoops = true)
-        {
-            if (t == null || !t.isActive)
-            {
-                return 0f;
-            }
-            if (includeLoops)
-            {
-                float full = t.FullDuration;
-                return float.IsInfinity(full) ? 0f : full <= 0f ? (t.isComplete ? 1f : 0f) : t.fullPosition / full;
-            }
-            float d = t.LoopDuration;
-            return d <= 0f ? (t.isComplete ? 1f : 0f) : t.loopPosition / d;
-        }
-
-        public static float ElapsedDirectionalPercentage(this Tween t)
-        {
-            float p = ElapsedPercentage(t, false);
-            return t != null && t.loopKind == LoopType.Yoyo && (t.completedLoops & 1) == 1 ? 1f - p : p;
-        }
-
         public static bool IsActive(this Tween t) => t != null && t.isActive;
-
-        public static bool IsBackwards(this Tween t) => t != null && t.isActive && t.isBackwards;
-
-        public static bool IsComplete(this Tween t) => t != null && t.isActive && t.isComplete;
-
-        public static bool IsInitialized(this Tween t) => t != null && t.isActive && t.startupDone;
 
         /// <summary>True while the tween is alive, not paused and not at its end.</summary>
         public static bool IsPlaying(this Tween t) => t != null && t.isActive && t.isPlaying && !t.isComplete;
 
         public static int Loops(this Tween t) => t != null && t.isActive ? t.loopCount : 0;
-
-        /// <summary>A coroutine can yield this to wait until the tween is complete or killed.</summary>
-        public static CustomYieldInstruction WaitForCompletion(this Tween t, bool returnCustomYieldInstruction = true) => new WaitFor(() => t == null || !t.isActive || t.isComplete);
-
-        public static CustomYieldInstruction WaitForKill(this Tween t, bool returnCustomYieldInstruction = true) => new WaitFor(() => t == null || !t.isActive);
-
-        public static CustomYieldInstruction WaitForRewind(this Tween t, bool returnCustomYieldInstruction = true) => new WaitFor(() => t == null || !t.isActive || (t.fullPosition <= 0f && !t.isPlaying));
-
-        public static CustomYieldInstruction WaitForStart(this Tween t, bool returnCustomYieldInstruction = true) => new WaitFor(() => t == null || !t.isActive || t.playedOnce);
-
-        private sealed class WaitFor : CustomYieldInstruction
-        {
-            private readonly Func<bool> m_Done;
-
-            internal WaitFor(Func<bool> done)
-            {
-                m_Done = done;
-            }
-
-            public override bool keepWaiting => !m_Done();
-        }
     }
 }

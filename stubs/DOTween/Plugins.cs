@@ -57,20 +57,6 @@ namespace DG.Tweening.Plugins.Options
             up = Vector3.zero;
         }
     }
-
-    public struct StringOptions : IPlugOptions
-    {
-        public bool richTextEnabled;
-        public ScrambleMode scrambleMode;
-        public char[] scrambledChars;
-
-        public void Reset()
-        {
-            richTextEnabled = false;
-            scrambleMode = ScrambleMode.None;
-            scrambledChars = null;
-        }
-    }
 }
 
 namespace DG.Tweening.Core
@@ -241,44 +227,6 @@ namespace DG.Tweening.Core
                     break;
             }
             t.setter(value);
-        }
-    }
-
-    internal sealed class QuaternionToQuaternionPlugin : TweenPlugin<Quaternion, Quaternion, NoOptions>
-    {
-        internal static readonly QuaternionToQuaternionPlugin Instance = new QuaternionToQuaternionPlugin();
-
-        public override Quaternion ConvertToStartValue(TweenerCore<Quaternion, Quaternion, NoOptions> t, Quaternion value) => value;
-        public override Quaternion Add(Quaternion a, Quaternion b) => b * a;
-        public override Quaternion Subtract(Quaternion a, Quaternion b) => Quaternion.Inverse(b) * a;
-
-        public override void Apply(TweenerCore<Quaternion, Quaternion, NoOptions> t, float factor)
-        {
-            t.setter(Quaternion.SlerpUnclamped(t.startValue, t.endValue, factor));
-        }
-    }
-
-    /// <summary>Text typed out: the first part of the end text, the rest of the start text after it.</summary>
-    internal sealed class StringPlugin : TweenPlugin<string, string, StringOptions>
-    {
-        internal static readonly StringPlugin Instance = new StringPlugin();
-
-        public override string ConvertToStartValue(TweenerCore<string, string, StringOptions> t, string value) => value ?? string.Empty;
-        public override string Add(string a, string b) => a + b;
-        public override string Subtract(string a, string b) => a;
-
-        public override void Apply(TweenerCore<string, string, StringOptions> t, float factor)
-        {
-            var start = t.startValue ?? string.Empty;
-            var end = t.endValue ?? string.Empty;
-            factor = Math.Min(1f, Math.Max(0f, factor));
-            int shown = (int)Math.Round(end.Length * factor);
-            string text = end.Substring(0, shown);
-            if (shown < start.Length && !t.isRelative)
-            {
-                text += start.Substring(shown);
-            }
-            t.setter(text);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DOTween's ShortcutExtensions: the Transform tweens (DOMove/DOScale/DORotate..., shakes, punches, blendable moves) and the DOKill-style calls on a target.
+// Stand-in for DOTween's ShortcutExtensions: the Transform tweens (DOMove/DOScale/DORotate..., shakes, punches, blendable moves) and DOKill on a target.
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
@@ -24,24 +24,8 @@ namespace DG.Tweening
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
             => Axis(() => target.position, x => target.position = x, endValue, duration, AxisConstraint.Y, snapping, target);
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-            => Axis(() => target.position, x => target.position = x, endValue, duration, AxisConstraint.Z, snapping, target);
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
-        {
-            var t = DOTween.To(() => target.localPosition, x => target.localPosition = x, endValue, duration);
-            t.plugOptions.snapping = snapping;
-            return t.SetTarget(target);
-        }
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false)
-            => Axis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.X, snapping, target);
-
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
             => Axis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.Y, snapping, target);
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false)
-            => Axis(() => target.localPosition, x => target.localPosition = x, endValue, duration, AxisConstraint.Z, snapping, target);
 
         // ---- scale ----
 
@@ -55,14 +39,8 @@ namespace DG.Tweening
             return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         }
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleX(this Transform target, float endValue, float duration)
-            => Axis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.X, false, target);
-
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleY(this Transform target, float endValue, float duration)
             => Axis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.Y, false, target);
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScaleZ(this Transform target, float endValue, float duration)
-            => Axis(() => target.localScale, x => target.localScale = x, endValue, duration, AxisConstraint.Z, false, target);
 
         // ---- rotate ----
 
@@ -80,22 +58,7 @@ namespace DG.Tweening
             return t.SetTarget(target);
         }
 
-        public static TweenerCore<Quaternion, Quaternion, NoOptions> DORotateQuaternion(this Transform target, Quaternion endValue, float duration)
-        {
-            var t = new TweenerCore<Quaternion, Quaternion, NoOptions>(() => target.rotation, x => target.rotation = x, endValue, duration, QuaternionToQuaternionPlugin.Instance);
-            return DOTween.Register(t).SetTarget(target);
-        }
-
-        public static TweenerCore<Quaternion, Quaternion, NoOptions> DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
-        {
-            var t = new TweenerCore<Quaternion, Quaternion, NoOptions>(() => target.localRotation, x => target.localRotation = x, endValue, duration, QuaternionToQuaternionPlugin.Instance);
-            return DOTween.Register(t).SetTarget(target);
-        }
-
         // ---- punch and shake (they end where they started) ----
-
-        public static Tweener DOPunchPosition(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f, bool snapping = false)
-            => Punch(() => target.localPosition, x => target.localPosition = x, punch, duration, vibrato, elasticity, snapping, target);
 
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
             => Punch(() => target.localScale, x => target.localScale = x, punch, duration, vibrato, elasticity, false, target);
@@ -114,46 +77,12 @@ namespace DG.Tweening
 
         // ---- blendable (adds to the value, so several can run on it at once) ----
 
-        public static Tweener DOBlendableMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping = false)
-            => Blendable(() => target.position, x => target.position = x, byValue, duration, snapping, target);
-
         public static Tweener DOBlendableLocalMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping = false)
             => Blendable(() => target.localPosition, x => target.localPosition = x, byValue, duration, snapping, target);
-
-        public static Tweener DOBlendableScaleBy(this Transform target, Vector3 byValue, float duration)
-            => Blendable(() => target.localScale, x => target.localScale = x, byValue, duration, false, target);
 
         // ---- the tweens of a target ----
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
-        public static int DOComplete(this Component target, bool withCallbacks = false) => DOTween.Complete(target, withCallbacks);
-        public static int DOPause(this Component target) => DOTween.Pause(target);
-        public static int DOPlay(this Component target) => DOTween.Play(target);
-        public static int DORestart(this Component target, bool includeDelay = true) => DOTween.Restart(target, includeDelay);
-        public static int DORewind(this Component target, bool includeDelay = true) => DOTween.Rewind(target, includeDelay);
-        public static int DOTogglePause(this Component target) => DOTween.TogglePause(target);
-
-        public static int DOPlayForward(this Component target)
-        {
-            int n = 0;
-            foreach (var t in DOTween.TweensByTarget(target))
-            {
-                t.PlayForward();
-                n++;
-            }
-            return n;
-        }
-
-        public static int DOPlayBackwards(this Component target)
-        {
-            int n = 0;
-            foreach (var t in DOTween.TweensByTarget(target))
-            {
-                t.PlayBackwards();
-                n++;
-            }
-            return n;
-        }
 
         // ---- helpers ----
 

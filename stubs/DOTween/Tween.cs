@@ -8,7 +8,6 @@ using DG.Tweening.Plugins.Options;
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public delegate void TweenCallback<in T>(T value);
     public delegate float EaseFunction(float time, float duration, float overshootOrAmplitude, float period);
 
     public enum LoopType
@@ -58,31 +57,6 @@ namespace DG.Tweening
         ErrorsOnly,
     }
 
-    public enum PathType
-    {
-        Linear,
-        CatmullRom,
-        CubicBezier,
-    }
-
-    public enum PathMode
-    {
-        Ignore,
-        Full3D,
-        TopDown2D,
-        Sidescroller2D,
-    }
-
-    public enum ScrambleMode
-    {
-        None,
-        All,
-        Uppercase,
-        Lowercase,
-        Numerals,
-        Custom,
-    }
-
     /// <summary>
     /// A tween's clock. fullPosition runs from 0 to the full duration (one loop's duration times loops; endless with
     /// loops -1), after the delay. The frame pump (DOTween's driver object) advances playing tweens from the frame
@@ -105,7 +79,6 @@ namespace DG.Tweening
         public TweenCallback onStepComplete;
         public TweenCallback onComplete;
         public TweenCallback onKill;
-        public TweenCallback<int> onWaypointChange;
         public bool isFrom;
         public bool isBlendable;
         public bool isRecyclable;
@@ -439,20 +412,6 @@ namespace DG.Tweening.Core
             }
             return this;
         }
-
-        public TweenerCore<T1, T2, TPlugOptions> ChangeStartValue(T2 newStartValue, float newDuration = -1f)
-        {
-            startValue = newStartValue;
-            if (newDuration > 0f)
-            {
-                duration = newDuration;
-            }
-            if (startupDone)
-            {
-                changeValue = plugin.Subtract(endValue, startValue);
-            }
-            return this;
-        }
     }
 
     /// <summary>How one value type is tweened: its start, end arithmetic and how a factor turns into a value set on the target.</summary>
@@ -495,10 +454,10 @@ namespace DG.Tweening.Core
 namespace DG.Tweening
 {
     /// <summary>
-    /// Tweens and callbacks placed on a timeline: Append puts a tween at the current end, Join at the start of the
-    /// last placed tween, Insert at a time; callbacks run when the timeline passes them going forward. A nested
-    /// tween's delay shifts it on the timeline. The sequence moves its tweens in timeline order (in reverse going
-    /// back), so tweens of the same value hand over cleanly; a tween takes its start value when first reached.
+    /// Tweens placed on a timeline: Append puts a tween at the current end, Join at the start of the last placed
+    /// tween, Insert at a time. A nested tween's delay shifts it on the timeline. The sequence moves its tweens in
+    /// timeline order (in reverse going back), so tweens of the same value hand over cleanly; a tween takes its start
+    /// value when first reached.
     /// </summary>
     public sealed class Sequence : Tween
     {
@@ -506,15 +465,13 @@ namespace DG.Tweening
         {
             public float Start;
             public Tween Tween;
-            public TweenCallback Callback;
             public int Order;
 
-            public float At => Start + (Tween?.delay ?? 0f);
+            public float At => Start + Tween.delay;
         }
 
         private readonly List<Item> m_Items = new List<Item>();
         private Item[] m_Sorted;
-        private float m_IntervalEnd;
         private float m_LastInsertTime;
         private float m_LastLocal;
         private int m_Order;
@@ -529,10 +486,10 @@ namespace DG.Tweening
         {
             get
             {
-                float end = m_IntervalEnd;
+                float end = 0f;
                 foreach (var item in m_Items)
                 {
-                    float itemEnd = item.Tween != null ? item.At + item.Tween.LengthInSequence : item.Start;
+                    float itemEnd = item.At + item.Tween.LengthInSequence;
                     if (itemEnd > end)
                     {
                         end = itemEnd;
@@ -548,10 +505,7 @@ namespace DG.Tweening
             {
                 foreach (var item in m_Items)
                 {
-                    if (item.Tween != null)
-                    {
-                        yield return item.Tween;
-                    }
+                    yield return item.Tween;
                 }
             }
         }
@@ -569,10 +523,6 @@ namespace DG.Tweening
             {
                 DOTween.LogWarning("This Sequence has already started: nothing can be added to it.");
                 return false;
-            }
-            if (t == null)
-            {
-                return true;
             }
             if (!t.isActive)
             {
@@ -597,24 +547,12 @@ namespace DG.Tweening
             m_Sorted = null;
         }
 
-        internal void InsertCallbackAt(float at, TweenCallback callback)
-        {
-            m_Items.Add(new Item { Start = at, Callback = callback, Order = m_Order++ });
-            m_Sorted = null;
-        }
-
-        internal void AppendIntervalOf(float interval)
-        {
-            m_IntervalEnd = LoopDuration + Math.Max(0f, interval);
-        }
-
         internal void Shift(float by)
         {
             foreach (var item in m_Items)
             {
                 item.Start += by;
             }
-            m_IntervalEnd += by;
             m_LastInsertTime += by;
             m_Sorted = null;
         }
@@ -676,14 +614,6 @@ namespace DG.Tweening
                 {
                     return;
                 }
-                if (item.Tween == null)
-                {
-                    if (a < item.Start && item.Start <= b)
-                    {
-                        DOTween.Invoke(item.Callback, this);
-                    }
-                    continue;
-                }
                 var child = item.Tween;
                 float start = item.At;
                 float length = child.LengthInSequence;
@@ -701,10 +631,6 @@ namespace DG.Tweening
             for (int i = items.Length - 1; i >= 0 && isActive; i--)
             {
                 var item = items[i];
-                if (item.Tween == null)
-                {
-                    continue;
-                }
                 var child = item.Tween;
                 float start = item.At;
                 float length = child.LengthInSequence;

@@ -33,8 +33,6 @@ public class AutoFlip : MonoBehaviour
         set => m_Book = value;
     }
 
-    public bool IsFlipping => m_Flipping;
-
     public void FlipRightPage() => Flip(+1);
 
     public void FlipLeftPage() => Flip(-1);
