@@ -101,9 +101,7 @@ namespace UnityEngine
             }
         }
 
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public int GetClipCount() => m_States.Count;
 
         public AnimationState this[string name]
         {
@@ -139,8 +137,6 @@ namespace UnityEngine
         {
             m_States.RemoveAll(s => ReferenceEquals(s.clip, clip));
         }
-
-        public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public bool isPlaying => m_Playing != null && IsRunning(m_Playing);
 
@@ -229,37 +225,8 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => m_States.ToArray().GetEnumerator();
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-        protected RuntimeAnimatorController()
-        {
-        }
-
-        public AnimationClip[] animationClips => Array.Empty<AnimationClip>();
-    }
-
-    public struct AnimatorStateInfo
-    {
-        internal int m_FullPath;
-        internal int m_ShortName;
-        internal float m_NormalizedTime;
-        internal float m_Length;
-
-        public bool IsName(string name)
-        {
-            int hash = Animator.StringToHash(name);
-            return hash == m_FullPath || hash == m_ShortName;
-        }
-
-        public int fullPathHash => m_FullPath;
-        public int shortNameHash => m_ShortName;
-        public float normalizedTime => m_NormalizedTime;
-        public float length => m_Length;
-    }
-
     /// <summary>
-    /// Holds the parameters (bool, float, int, trigger) and, per layer, the state last given to Play/CrossFade.
-    /// No state machine runs: a state's normalizedTime grows with time (at speed) from 0, with length 1 second.
+    /// Holds the parameters (bool, float, int, trigger). No state machine runs: Play and CrossFade change nothing.
     /// </summary>
     public sealed class Animator : Behaviour
     {
@@ -267,10 +234,6 @@ namespace UnityEngine
         private readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
         private readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
         private readonly HashSet<int> m_Triggers = new HashSet<int>();
-        private readonly Dictionary<int, (int hash, float start)> m_States = new Dictionary<int, (int, float)>();
-
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public float speed { get; set; } = 1f;
 
         /// <summary>A stable hash of the name (not Unity's CRC, but the same for the same text).</summary>
         public static int StringToHash(string name)
@@ -306,9 +269,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) => m_Triggers.Remove(StringToHash(name));
         public void ResetTrigger(int id) => m_Triggers.Remove(id);
 
-        /// <summary>Whether a trigger is set (not a Unity member; triggers are never consumed here).</summary>
-        public bool IsTriggerSet(string name) => m_Triggers.Contains(StringToHash(name));
-
         public void Play(string stateName) => Play(StringToHash(stateName), -1, float.NegativeInfinity);
         public void Play(string stateName, int layer) => Play(StringToHash(stateName), layer, float.NegativeInfinity);
         public void Play(string stateName, int layer, float normalizedTime) => Play(StringToHash(stateName), layer, normalizedTime);
@@ -317,36 +277,9 @@ namespace UnityEngine
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
-            if (layer < 0)
-            {
-                layer = 0;
-            }
-            float offset = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-            m_States[layer] = (stateNameHash, Time.time - offset / Math.Max(Math.Abs(speed), 0.0001f));
         }
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer) => Play(stateName, layer);
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-        {
-            if (!m_States.TryGetValue(layerIndex, out var state))
-            {
-                return new AnimatorStateInfo { m_Length = 1f };
-            }
-            return new AnimatorStateInfo
-            {
-                m_FullPath = state.hash,
-                m_ShortName = state.hash,
-                m_Length = 1f,
-                m_NormalizedTime = (Time.time - state.start) * speed,
-            };
-        }
-
-        public void Rebind()
-        {
-            m_States.Clear();
-            m_Triggers.Clear();
-        }
     }
 }

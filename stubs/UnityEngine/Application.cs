@@ -57,12 +57,10 @@ namespace UnityEngine
 
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static RuntimePlatform platform => EngineHost.Platform;
         public static string version => EngineHost.Version;
         public static string identifier => EngineHost.Identifier;
         public static string dataPath => EngineHost.DataPath;
-        public static string streamingAssetsPath => EngineHost.StreamingAssetsPath;
 
         /// <summary>The host's folder; created on first use like Unity's.</summary>
         public static string persistentDataPath
@@ -86,8 +84,6 @@ namespace UnityEngine
 
         /// <summary>-1 means the platform default; the host paces its frames by it.</summary>
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
 
         /// <summary>Set by the host through EngineHost.SetApplicationFocus.</summary>
         public static bool isFocused { get; internal set; } = true;
@@ -159,8 +155,6 @@ namespace UnityEngine
 
         [ThreadStatic]
         private static bool s_InHandler;
-
-        public static bool isDebugBuild => true;
 
         public static void Log(object message) => Write(LogType.Log, ToText(message), null);
         public static void Log(object message, Object context) => Log(message);

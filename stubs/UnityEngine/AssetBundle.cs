@@ -29,8 +29,6 @@ namespace UnityEngine
             m_Entries = entries;
         }
 
-        public bool isStreamedSceneAssetBundle => false;
-
         // ---- loading a bundle ----
 
         public static AssetBundle LoadFromFile(string path) => LoadFromFile(path, 0u, 0ul);
@@ -67,14 +65,6 @@ namespace UnityEngine
         {
             s_Loaded.RemoveAll(b => b.m_Destroyed);
             return s_Loaded.ToArray();
-        }
-
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
-        {
-            foreach (var bundle in s_Loaded.ToArray())
-            {
-                bundle.Unload(unloadAllObjects);
-            }
         }
 
         /// <summary>The bundle's name for a file path: see the class comment.</summary>
@@ -149,8 +139,6 @@ namespace UnityEngine
             }
             return names;
         }
-
-        public string[] GetAllScenePaths() => new string[0];
 
         public bool Contains(string name) => FindEntry(name) != null;
 

@@ -10,14 +10,6 @@ namespace UnityEngine
         Custom = 2,
     }
 
-    public enum AudioDataLoadState
-    {
-        Unloaded = 0,
-        Loading = 1,
-        Loaded = 2,
-        Failed = 3,
-    }
-
     /// <summary>Sound data; a blank placeholder clip has no samples and a length of 0.</summary>
     public sealed class AudioClip : Object
     {
@@ -31,11 +23,6 @@ namespace UnityEngine
         public int channels { get; private set; } = 1;
         public int frequency { get; private set; } = 44100;
         public float length => frequency > 0 ? (float)samples / frequency : 0f;
-        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
-        public bool preloadAudioData => true;
-
-        public bool LoadAudioData() => true;
-        public bool UnloadAudioData() => true;
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
@@ -90,17 +77,9 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public bool ignoreListenerPause { get; set; }
-        public bool ignoreListenerVolume { get; set; }
-        public bool bypassEffects { get; set; }
         public int priority { get; set; } = 128;
-        public float panStereo { get; set; }
-        public float spatialBlend { get; set; }
-        public float dopplerLevel { get; set; } = 1f;
         public float spread { get; set; }
-        public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
 
@@ -147,12 +126,6 @@ namespace UnityEngine
             }
         }
 
-        public int timeSamples
-        {
-            get => clip != null ? (int)(time * clip.frequency) : 0;
-            set => time = clip != null && clip.frequency > 0 ? (float)value / clip.frequency : 0f;
-        }
-
         public void Play()
         {
             m_Playing = true;
@@ -161,14 +134,6 @@ namespace UnityEngine
         }
 
         public void Play(ulong delay) => Play();
-
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            m_StartTime += delay;
-        }
-
-        public void PlayScheduled(double time) => Play();
 
         public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
 
@@ -190,15 +155,6 @@ namespace UnityEngine
             {
                 m_Paused = true;
                 m_PausedAt = Time.unscaledTime;
-            }
-        }
-
-        public void UnPause()
-        {
-            if (m_Paused)
-            {
-                m_StartTime += Time.unscaledTime - m_PausedAt;
-                m_Paused = false;
             }
         }
 

@@ -72,8 +72,6 @@ namespace UnityEngine.Build.Pipeline
         /// <summary>In the order given to SetResults.</summary>
         public string[] GetAllAssetBundles() => m_Names.ToArray();
 
-        public string[] GetAllAssetBundlesWithVariant() => new string[0];
-
         public Hash128 GetAssetBundleHash(string assetBundleName) => m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) ? d.Hash : default;
 
         public uint GetAssetBundleCrc(string assetBundleName) => m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) ? d.Crc : 0u;
@@ -83,27 +81,6 @@ namespace UnityEngine.Build.Pipeline
             return m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) && d.Dependencies != null
                 ? (string[])d.Dependencies.Clone()
                 : new string[0];
-        }
-
-        /// <summary>Dependencies of dependencies too, each once.</summary>
-        public string[] GetAllDependencies(string assetBundleName)
-        {
-            var result = new List<string>();
-            var pending = new Queue<string>(GetDirectDependencies(assetBundleName));
-            while (pending.Count > 0)
-            {
-                var next = pending.Dequeue();
-                if (next == assetBundleName || result.Contains(next))
-                {
-                    continue;
-                }
-                result.Add(next);
-                foreach (var dep in GetDirectDependencies(next))
-                {
-                    pending.Enqueue(dep);
-                }
-            }
-            return result.ToArray();
         }
 
         public override string ToString()

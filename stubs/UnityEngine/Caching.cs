@@ -19,25 +19,6 @@ namespace UnityEngine
         public bool valid => !string.IsNullOrEmpty(m_Path);
         public bool ready => valid;
         public bool readOnly { get; set; }
-        public long maximumAvailableStorageSpace { get; set; }
-        public int expirationDelay { get; set; }
-
-        public long spaceOccupied
-        {
-            get
-            {
-                if (!valid || !Directory.Exists(m_Path))
-                {
-                    return 0;
-                }
-                long size = 0;
-                foreach (var file in Directory.GetFiles(m_Path, "*", SearchOption.AllDirectories))
-                {
-                    size += new FileInfo(file).Length;
-                }
-                return size;
-            }
-        }
 
         public bool ClearCache()
         {
@@ -78,26 +59,7 @@ namespace UnityEngine
         private static Cache s_Writing;
         private static string s_DefaultFolder;
 
-        public static bool compressionEnabled { get; set; } = true;
         public static bool ready => true;
-
-        public static int cacheCount
-        {
-            get
-            {
-                EnsureDefault();
-                return s_Caches.Count;
-            }
-        }
-
-        public static Cache defaultCache
-        {
-            get
-            {
-                EnsureDefault();
-                return s_Caches[0];
-            }
-        }
 
         public static Cache currentCacheForWriting
         {
@@ -146,36 +108,6 @@ namespace UnityEngine
             return cache;
         }
 
-        public static Cache GetCacheAt(int cacheIndex)
-        {
-            EnsureDefault();
-            return s_Caches[cacheIndex];
-        }
-
-        public static Cache GetCacheByPath(string cachePath)
-        {
-            EnsureDefault();
-            var full = string.IsNullOrEmpty(cachePath) ? cachePath : Path.GetFullPath(cachePath);
-            foreach (var cache in s_Caches)
-            {
-                if (string.Equals(cache.path, full, StringComparison.Ordinal))
-                {
-                    return cache;
-                }
-            }
-            return default;
-        }
-
-        public static bool RemoveCache(Cache cache)
-        {
-            EnsureDefault();
-            if (cache == s_Writing || cache == s_Caches[0])
-            {
-                return false;
-            }
-            return s_Caches.Remove(cache);
-        }
-
         public static void GetAllCachePaths(List<string> cachePaths)
         {
             if (cachePaths == null)
@@ -207,59 +139,9 @@ namespace UnityEngine
             return true;
         }
 
-        public static bool ClearCachedVersion(string assetBundleName, Hash128 hash)
-        {
-            bool removed = false;
-            foreach (var dir in VersionFolders(assetBundleName, hash))
-            {
-                Directory.Delete(dir, true);
-                removed = true;
-            }
-            return removed;
-        }
-
-        public static bool ClearAllCachedVersions(string assetBundleName)
-        {
-            EnsureDefault();
-            bool removed = false;
-            foreach (var cache in s_Caches)
-            {
-                var dir = Path.Combine(cache.path, assetBundleName);
-                if (Directory.Exists(dir))
-                {
-                    Directory.Delete(dir, true);
-                    removed = true;
-                }
-            }
-            return removed;
-        }
-
-        public static void GetCachedVersions(string assetBundleName, List<Hash128> outCachedVersions)
-        {
-            outCachedVersions.Clear();
-            EnsureDefault();
-            foreach (var cache in s_Caches)
-            {
-                var dir = Path.Combine(cache.path, assetBundleName);
-                if (!Directory.Exists(dir))
-                {
-                    continue;
-                }
-                foreach (var version in Directory.GetDirectories(dir))
-                {
-                    if (File.Exists(Path.Combine(version, DataFileName)))
-                    {
-                        outCachedVersions.Add(Hash128.Parse(Path.GetFileName(version)));
-                    }
-                }
-            }
-        }
-
         public static bool IsVersionCached(string url, Hash128 hash) => FindCachedFile(BundleNameOfUrl(url), hash) != null;
 
         public static bool IsVersionCached(CachedAssetBundle cachedBundle) => FindCachedFile(cachedBundle.name, cachedBundle.hash) != null;
-
-        public static bool MarkAsUsed(string url, Hash128 hash) => IsVersionCached(url, hash);
 
         // ---- used by the web requests ----
 

@@ -45,14 +45,12 @@ namespace UnityEngine
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
         public Camera worldCamera { get; set; }
         public float planeDistance { get; set; } = 100f;
-        public bool pixelPerfect { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
         public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int targetDisplay { get; set; }
         public float referencePixelsPerUnit { get; set; } = 100f;
-        public int renderOrder => 0;
         public Rect pixelRect => new Rect(0f, 0f, Screen.width, Screen.height);
 
         /// <summary>The UI scale (a CanvasScaler sets it); a root screen-space canvas is the screen size divided by it.</summary>
@@ -63,19 +61,6 @@ namespace UnityEngine
         }
 
         public bool isRootCanvas => ParentCanvas() == null;
-
-        public Canvas rootCanvas
-        {
-            get
-            {
-                var canvas = this;
-                for (var parent = ParentCanvas(); parent != null; parent = parent.ParentCanvas())
-                {
-                    canvas = parent;
-                }
-                return canvas;
-            }
-        }
 
         private Canvas ParentCanvas()
         {
@@ -117,30 +102,7 @@ namespace UnityEngine
     {
         private Color m_Color = Color.white;
         private readonly List<Material> m_Materials = new List<Material>();
-        private readonly List<Material> m_PopMaterials = new List<Material>();
         private Texture m_Texture;
-        private Texture m_AlphaTexture;
-
-        public bool cull { get; set; }
-        public bool cullTransparentMesh { get; set; }
-        public bool hasMoved => false;
-        public bool hasPopInstruction { get; set; }
-        public bool hasRectClipping { get; private set; }
-        public Rect clipRect { get; private set; }
-        public int absoluteDepth => -1;
-        public int relativeDepth => -1;
-
-        public int materialCount
-        {
-            get => m_Materials.Count;
-            set => Resize(m_Materials, value);
-        }
-
-        public int popMaterialCount
-        {
-            get => m_PopMaterials.Count;
-            set => Resize(m_PopMaterials, value);
-        }
 
         private static void Resize(List<Material> list, int count)
         {
@@ -156,31 +118,6 @@ namespace UnityEngine
 
         public void SetColor(Color color) => m_Color = color;
         public Color GetColor() => m_Color;
-
-        public void SetAlpha(float alpha) => m_Color.a = alpha;
-        public float GetAlpha() => m_Color.a;
-
-        /// <summary>The own alpha times the alpha of the CanvasGroups above (up to one with ignoreParentGroups).</summary>
-        public float GetInheritedAlpha()
-        {
-            float alpha = m_Color.a;
-            for (var t = transform; t != null; t = t.parent)
-            {
-                foreach (var group in t.GetComponents<CanvasGroup>())
-                {
-                    if (!group.enabled)
-                    {
-                        continue;
-                    }
-                    alpha *= group.alpha;
-                    if (group.ignoreParentGroups)
-                    {
-                        return alpha;
-                    }
-                }
-            }
-            return alpha;
-        }
 
         public void SetMaterial(Material material, int index)
         {
@@ -200,35 +137,12 @@ namespace UnityEngine
         public Material GetMaterial() => GetMaterial(0);
         public Material GetMaterial(int index) => index >= 0 && index < m_Materials.Count ? m_Materials[index] : null;
 
-        public void SetPopMaterial(Material material, int index)
-        {
-            if (index >= m_PopMaterials.Count)
-            {
-                Resize(m_PopMaterials, index + 1);
-            }
-            m_PopMaterials[index] = material;
-        }
-
-        public Material GetPopMaterial(int index) => index >= 0 && index < m_PopMaterials.Count ? m_PopMaterials[index] : null;
-
         public void SetTexture(Texture texture) => m_Texture = texture;
-        public void SetAlphaTexture(Texture texture) => m_AlphaTexture = texture;
 
         public void Clear()
         {
             m_Texture = null;
             m_Materials.Clear();
-        }
-
-        public void EnableRectClipping(Rect rect)
-        {
-            hasRectClipping = true;
-            clipRect = rect;
-        }
-
-        public void DisableRectClipping()
-        {
-            hasRectClipping = false;
         }
     }
 

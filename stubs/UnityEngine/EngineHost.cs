@@ -7,7 +7,7 @@
 //                                         pending Destroy calls. No real time passes unless the host waits.
 //   EngineHost.ResourcesPath              the folder Resources.Load reads (the player's Resources folder)
 //   EngineHost.PersistentDataPath         Application.persistentDataPath (PlayerPrefs.json lives there)
-//   EngineHost.DataPath / StreamingAssetsPath, Platform, Version, Identifier: what Application reports
+//   EngineHost.DataPath, Platform, Version, Identifier: what Application reports
 //   EngineHost.QuitRequested              set by Application.Quit; the next frame end (or RunFrame) shuts down
 //   EngineHost.Shutdown()                 OnApplicationQuit, Application.quitting, then destroys every object; HasQuit
 //   EngineHost.HasQuit                    true once shut down: the host's loop ends
@@ -49,7 +49,6 @@ namespace UnityEngine
         }
 
         public static string DataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string StreamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static string Version { get; set; } = "1.0.0";
         public static string Identifier { get; set; } = "com.company.game";

@@ -40,9 +40,6 @@ namespace UnityEngine.Events
         protected Delegate[] GetCalls() => m_Calls == null ? Array.Empty<Delegate>() : m_Calls.ToArray();
 
         public void RemoveAllListeners() => m_Calls?.Clear();
-
-        /// <summary>Listeners set in the editor: none here.</summary>
-        public int GetPersistentEventCount() => 0;
     }
 
     [Serializable]

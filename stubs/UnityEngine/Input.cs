@@ -166,26 +166,17 @@ namespace UnityEngine
     /// <summary>One finger on the screen (the host builds them and gives them to Input.SetTouches).</summary>
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
         public TouchType type { get; set; }
-        public float pressure { get; set; }
-        public float maximumPossiblePressure { get; set; }
         public float radius { get; set; }
-        public float radiusVariance { get; set; }
-        public float altitudeAngle { get; set; }
-        public float azimuthAngle { get; set; }
     }
 
     /// <summary>
     /// Input holds the state the host (or a test) gives it; nothing is read from a device.
     /// Host-facing API (not Unity's): SetMousePosition, PressKey/ReleaseKey (mouse buttons are KeyCode.Mouse0..6, or
-    /// PressMouseButton/ReleaseMouseButton), SetTouches, SetMouseScrollDelta, SetInputString, ResetInputState.
+    /// PressMouseButton/ReleaseMouseButton), SetTouches, SetMouseScrollDelta.
     /// A press or release given between frames counts for the next frame that EngineHost.RunFrame runs (given during
     /// a frame, for that frame): GetKeyDown/GetKeyUp and GetMouseButtonDown/Up are true during that one frame, GetKey
     /// and GetMouseButton while the key is held.
@@ -196,8 +187,6 @@ namespace UnityEngine
         private static readonly Dictionary<KeyCode, int> s_DownFrame = new Dictionary<KeyCode, int>();
         private static readonly Dictionary<KeyCode, int> s_UpFrame = new Dictionary<KeyCode, int>();
         private static Touch[] s_Touches = Array.Empty<Touch>();
-        private static string s_InputString = string.Empty;
-        private static int s_InputStringFrame = -1;
         private static readonly object s_Lock = new object();
 
         private static int EventFrame => EngineHost.IsInFrame ? Time.frameCount : Time.frameCount + 1;
@@ -207,24 +196,6 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
         public static Vector2 mouseScrollDelta { get; private set; }
         public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported { get; set; }
-        public static bool mousePresent { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
-        public static string compositionString => string.Empty;
-        public static IMECompositionMode imeCompositionMode { get; set; }
-        public static Vector2 compositionCursorPos { get; set; }
-
-        /// <summary>The characters typed this frame (SetInputString).</summary>
-        public static string inputString
-        {
-            get
-            {
-                lock (s_Lock)
-                {
-                    return s_InputStringFrame == Time.frameCount ? s_InputString : string.Empty;
-                }
-            }
-        }
 
         public static int touchCount
         {
@@ -258,35 +229,6 @@ namespace UnityEngine
                     throw new ArgumentException("Index out of bounds.");
                 }
                 return s_Touches[index];
-            }
-        }
-
-        public static bool anyKey
-        {
-            get
-            {
-                lock (s_Lock)
-                {
-                    return s_Held.Count > 0;
-                }
-            }
-        }
-
-        public static bool anyKeyDown
-        {
-            get
-            {
-                lock (s_Lock)
-                {
-                    foreach (var frame in s_DownFrame.Values)
-                    {
-                        if (frame == Time.frameCount)
-                        {
-                            return true;
-                        }
-                    }
-                    return false;
-                }
             }
         }
 
@@ -372,39 +314,6 @@ namespace UnityEngine
                 s_Touches = touches == null ? Array.Empty<Touch>() : (Touch[])touches.Clone();
             }
         }
-
-        public static void SetInputString(string typed)
-        {
-            lock (s_Lock)
-            {
-                s_InputString = typed ?? string.Empty;
-                s_InputStringFrame = EventFrame;
-            }
-        }
-
-        public static void ResetInputState()
-        {
-            lock (s_Lock)
-            {
-                s_Held.Clear();
-                s_DownFrame.Clear();
-                s_UpFrame.Clear();
-                s_Touches = Array.Empty<Touch>();
-                s_InputString = string.Empty;
-                s_InputStringFrame = -1;
-            }
-            mousePosition = Vector3.zero;
-            mouseScrollDelta = Vector2.zero;
-        }
-
-        public static void ResetInputAxes() => ResetInputState();
-    }
-
-    public enum IMECompositionMode
-    {
-        Auto = 0,
-        On = 1,
-        Off = 2,
     }
 
     public enum ScreenOrientation
@@ -453,17 +362,10 @@ namespace UnityEngine
 
         public static int width => s_Width;
         public static int height => s_Height;
-        public static float dpi { get; set; } = 96f;
         public static bool fullScreen { get; set; } = true;
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-
-        public static Rect safeArea => new Rect(0f, 0f, s_Width, s_Height);
 
         public static Resolution currentResolution => new Resolution { width = s_Width, height = s_Height, refreshRate = 60 };
 

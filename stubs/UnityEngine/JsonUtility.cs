@@ -50,15 +50,6 @@ namespace UnityEngine
             return JsonConvert.DeserializeObject(json, type, s_Settings);
         }
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null)
-            {
-                return;
-            }
-            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
-        }
-
         private sealed class FieldContractResolver : DefaultContractResolver
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
