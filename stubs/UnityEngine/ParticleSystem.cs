@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public bool isPlaying => m_Playing && !m_Paused && (loop || time < duration);
         public bool isPaused => m_Paused;
-        public bool isStopped => !m_Playing;
-        public int particleCount => 0;
 
         public float time => m_Playing ? (m_Paused ? m_PausedAt : Time.time) - m_StartTime : 0f;
 
@@ -85,7 +83,5 @@ namespace UnityEngine
         public void Clear(bool withChildren)
         {
         }
-
-        public bool IsAlive() => isPlaying;
     }
 }

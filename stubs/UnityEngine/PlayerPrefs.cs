@@ -64,12 +64,6 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, string.Empty);
         public static string GetString(string key, string defaultValue) => Get(s => s.Strings.TryGetValue(key, out var v) ? v : defaultValue);
 
-        public static bool HasKey(string key) => Get(s => s.Ints.ContainsKey(key) || s.Floats.ContainsKey(key) || s.Strings.ContainsKey(key));
-
-        public static void DeleteKey(string key) => Set(s => Remove(s, key));
-
-        public static void DeleteAll() => Set(s => { s.Ints.Clear(); s.Floats.Clear(); s.Strings.Clear(); });
-
         /// <summary>Writes the file (changes are written at once anyway).</summary>
         public static void Save()
         {
