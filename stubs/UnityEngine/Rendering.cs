@@ -49,13 +49,6 @@ namespace UnityEngine
         R8 = 16,
     }
 
-    public enum FilterMode
-    {
-        Point = 0,
-        Bilinear = 1,
-        Trilinear = 2,
-    }
-
     public enum TextureWrapMode
     {
         Repeat = 0,
@@ -85,14 +78,7 @@ namespace UnityEngine
             set => m_Height = value;
         }
 
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-        public int anisoLevel { get; set; } = 1;
-        public float mipMapBias { get; set; }
-        public int mipmapCount => 1;
-        public Vector2 texelSize => new Vector2(m_Width > 0 ? 1f / m_Width : 0f, m_Height > 0 ? 1f / m_Height : 0f);
-
-        public IntPtr GetNativeTexturePtr() => IntPtr.Zero;
     }
 
     /// <summary>
@@ -126,11 +112,8 @@ namespace UnityEngine
 
         public TextureFormat format => m_Format;
         public bool mipmap { get; private set; }
-        public bool isReadable => true;
-        public bool alphaIsTransparency { get; set; }
 
         public static Texture2D whiteTexture => Filled(new Color32(255, 255, 255, 255));
-        public static Texture2D blackTexture => Filled(new Color32(0, 0, 0, 255));
 
         private static Texture2D Filled(Color32 color)
         {
@@ -295,30 +278,6 @@ namespace UnityEngine
 
         public Color32[] GetPixels32() => (Color32[])m_Pixels.Clone();
 
-        public void SetPixels32(Color32[] colors)
-        {
-            if (colors == null || colors.Length < m_Pixels.Length)
-            {
-                throw new ArgumentException("Array size must be at least width*height");
-            }
-            Array.Copy(colors, m_Pixels, m_Pixels.Length);
-        }
-
-        /// <summary>RGBA bytes, bottom row first.</summary>
-        public byte[] GetRawTextureData()
-        {
-            var bytes = new byte[m_Pixels.Length * 4];
-            for (int i = 0; i < m_Pixels.Length; i++)
-            {
-                var c = m_Pixels[i];
-                bytes[i * 4] = c.r;
-                bytes[i * 4 + 1] = c.g;
-                bytes[i * 4 + 2] = c.b;
-                bytes[i * 4 + 3] = c.a;
-            }
-            return bytes;
-        }
-
         public void LoadRawTextureData(byte[] data)
         {
             if (data == null || data.Length < m_Pixels.Length * 4)
@@ -472,9 +431,6 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public int antiAliasing { get; set; } = 1;
-        public bool useMipMap { get; set; }
-        public bool IsCreated() => m_Pixels != null;
 
         public bool Create()
         {
@@ -484,17 +440,9 @@ namespace UnityEngine
 
         public void Release() => m_Pixels = null;
 
-        public void DiscardContents()
-        {
-        }
-
         public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer) => new RenderTexture(width, height, depthBuffer);
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer, format);
-
-        public static void ReleaseTemporary(RenderTexture temp)
-        {
-        }
 
         internal Color32 GetPixel(int x, int y)
         {
@@ -512,12 +460,6 @@ namespace UnityEngine
         Tight = 1,
     }
 
-    public enum SpritePackingMode
-    {
-        Tight = 0,
-        Rectangle = 1,
-    }
-
     /// <summary>A rectangle of a texture. A blank placeholder sprite has no texture and a zero rect.</summary>
     public sealed class Sprite : Object
     {
@@ -527,8 +469,6 @@ namespace UnityEngine
 
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Rect textureRect => rect;
-        public Vector2 textureRectOffset => Vector2.zero;
 
         /// <summary>The pivot in pixels from the rect's bottom left, as in Unity.</summary>
         public Vector2 pivot { get; private set; }
@@ -536,7 +476,6 @@ namespace UnityEngine
         public float pixelsPerUnit { get; private set; } = 100f;
         public Vector4 border { get; private set; }
         public bool packed => false;
-        public Texture2D associatedAlphaSplitTexture => null;
 
         public Bounds bounds
         {
@@ -585,7 +524,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         private static readonly Dictionary<string, Shader> s_Shaders = new Dictionary<string, Shader>();
-        private static readonly Dictionary<string, int> s_PropertyIds = new Dictionary<string, int>();
 
         private Shader()
         {
@@ -608,36 +546,6 @@ namespace UnityEngine
             }
         }
 
-        public static int PropertyToID(string name)
-        {
-            lock (s_PropertyIds)
-            {
-                if (!s_PropertyIds.TryGetValue(name, out var id))
-                {
-                    id = s_PropertyIds.Count + 1;
-                    s_PropertyIds[name] = id;
-                }
-                return id;
-            }
-        }
-
-        internal static string IdToName(int id)
-        {
-            lock (s_PropertyIds)
-            {
-                foreach (var pair in s_PropertyIds)
-                {
-                    if (pair.Value == id)
-                    {
-                        return pair.Key;
-                    }
-                }
-            }
-            return "#" + id;
-        }
-
-        public bool isSupported => true;
-        public int maximumLOD { get; set; } = -1;
         public int renderQueue => 2000;
 
         public static void EnableKeyword(string keyword)
@@ -658,7 +566,6 @@ namespace UnityEngine
         private readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
         private readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
         private readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
-        private readonly HashSet<string> m_Keywords = new HashSet<string>();
 
         private Material() : this(Shader.Find("Standard"))
         {
@@ -681,23 +588,10 @@ namespace UnityEngine
             foreach (var p in source.m_Textures) m_Textures[p.Key] = p.Value;
             foreach (var p in source.m_Offsets) m_Offsets[p.Key] = p.Value;
             foreach (var p in source.m_Scales) m_Scales[p.Key] = p.Value;
-            foreach (var k in source.m_Keywords) m_Keywords.Add(k);
         }
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = -1;
-        public string[] shaderKeywords
-        {
-            get => new List<string>(m_Keywords).ToArray();
-            set
-            {
-                m_Keywords.Clear();
-                foreach (var k in value ?? Array.Empty<string>())
-                {
-                    m_Keywords.Add(k);
-                }
-            }
-        }
 
         public Color color
         {
@@ -724,61 +618,33 @@ namespace UnityEngine
         }
 
         public bool HasProperty(string name) => true;
-        public bool HasProperty(int nameID) => true;
 
         public void SetFloat(string name, float value) => m_Floats[name] = value;
-        public void SetFloat(int nameID, float value) => SetFloat(Shader.IdToName(nameID), value);
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
-        public float GetFloat(int nameID) => GetFloat(Shader.IdToName(nameID));
         public void SetInt(string name, int value) => SetFloat(name, value);
-        public void SetInt(int nameID, int value) => SetFloat(nameID, value);
         public int GetInt(string name) => (int)GetFloat(name);
-        public int GetInt(int nameID) => (int)GetFloat(nameID);
 
         public void SetColor(string name, Color value) => m_Colors[name] = value;
-        public void SetColor(int nameID, Color value) => SetColor(Shader.IdToName(nameID), value);
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var v) ? v : Color.white;
-        public Color GetColor(int nameID) => GetColor(Shader.IdToName(nameID));
 
         public void SetVector(string name, Vector4 value) => m_Vectors[name] = value;
-        public void SetVector(int nameID, Vector4 value) => SetVector(Shader.IdToName(nameID), value);
         public Vector4 GetVector(string name) => m_Vectors.TryGetValue(name, out var v) ? v : Vector4.zero;
-        public Vector4 GetVector(int nameID) => GetVector(Shader.IdToName(nameID));
 
         public void SetTexture(string name, Texture value) => m_Textures[name] = value;
-        public void SetTexture(int nameID, Texture value) => SetTexture(Shader.IdToName(nameID), value);
         public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var v) ? v : null;
-        public Texture GetTexture(int nameID) => GetTexture(Shader.IdToName(nameID));
 
         public void SetTextureOffset(string name, Vector2 value) => m_Offsets[name] = value;
-        public void SetTextureOffset(int nameID, Vector2 value) => SetTextureOffset(Shader.IdToName(nameID), value);
         public Vector2 GetTextureOffset(string name) => m_Offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
-        public Vector2 GetTextureOffset(int nameID) => GetTextureOffset(Shader.IdToName(nameID));
 
         public void SetTextureScale(string name, Vector2 value) => m_Scales[name] = value;
-        public void SetTextureScale(int nameID, Vector2 value) => SetTextureScale(Shader.IdToName(nameID), value);
         public Vector2 GetTextureScale(string name) => m_Scales.TryGetValue(name, out var v) ? v : Vector2.one;
-        public Vector2 GetTextureScale(int nameID) => GetTextureScale(Shader.IdToName(nameID));
 
-        public void EnableKeyword(string keyword) => m_Keywords.Add(keyword);
-        public void DisableKeyword(string keyword) => m_Keywords.Remove(keyword);
-        public bool IsKeywordEnabled(string keyword) => m_Keywords.Contains(keyword);
-
-        public void CopyPropertiesFromMaterial(Material mat)
+        public void EnableKeyword(string keyword)
         {
-            var copy = new Material(mat);
-            m_Floats.Clear();
-            foreach (var p in copy.m_Floats) m_Floats[p.Key] = p.Value;
-            m_Colors.Clear();
-            foreach (var p in copy.m_Colors) m_Colors[p.Key] = p.Value;
-            m_Vectors.Clear();
-            foreach (var p in copy.m_Vectors) m_Vectors[p.Key] = p.Value;
-            m_Textures.Clear();
-            foreach (var p in copy.m_Textures) m_Textures[p.Key] = p.Value;
-            m_Offsets.Clear();
-            foreach (var p in copy.m_Offsets) m_Offsets[p.Key] = p.Value;
-            m_Scales.Clear();
-            foreach (var p in copy.m_Scales) m_Scales[p.Key] = p.Value;
+        }
+
+        public void DisableKeyword(string keyword)
+        {
         }
     }
 
@@ -797,8 +663,6 @@ namespace UnityEngine
             get => m_Enabled;
             set => m_Enabled = value;
         }
-
-        public bool isVisible => m_Enabled && gameObject != null && gameObject.activeInHierarchy;
 
         public Material sharedMaterial
         {
@@ -884,8 +748,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Vector2 size { get; set; } = Vector2.one;
     }
 
@@ -920,32 +782,11 @@ namespace UnityEngine
             m_Positions[index] = position;
         }
 
-        public Vector3 GetPosition(int index) => index >= 0 && index < m_Positions.Count ? m_Positions[index] : Vector3.zero;
-
-        public void SetPositions(Vector3[] positions)
-        {
-            for (int i = 0; i < positions.Length && i < m_Positions.Count; i++)
-            {
-                m_Positions[i] = positions[i];
-            }
-        }
-
-        public int GetPositions(Vector3[] positions)
-        {
-            int n = Math.Min(positions.Length, m_Positions.Count);
-            for (int i = 0; i < n; i++)
-            {
-                positions[i] = m_Positions[i];
-            }
-            return n;
-        }
-
         public float startWidth { get; set; } = 1f;
         public float endWidth { get; set; } = 1f;
         public float widthMultiplier { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
         public bool loop { get; set; }
     }
 
@@ -957,9 +798,6 @@ namespace UnityEngine
         public float widthMultiplier { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public Color endColor { get; set; } = Color.white;
-        public float minVertexDistance { get; set; } = 0.1f;
-        public bool emitting { get; set; } = true;
-        public bool autodestruct { get; set; }
 
         public void Clear()
         {
@@ -972,10 +810,8 @@ namespace UnityEngine
         public float nearClipPlane { get; set; } = 0.1f;
         public float farClipPlane { get; set; } = 100f;
         public float fieldOfView { get; set; } = 60f;
-        public float aspectRatio { get; set; } = 1f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 10f;
-        public int ignoreLayers { get; set; }
     }
 
     public enum LightType
@@ -997,11 +833,8 @@ namespace UnityEngine
     {
         public LightType type { get; set; } = LightType.Point;
         public LightShadows shadows { get; set; } = LightShadows.None;
-        public float shadowStrength { get; set; } = 1f;
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
         public float range { get; set; } = 10f;
-        public float spotAngle { get; set; } = 30f;
         public int cullingMask { get; set; } = -1;
     }
 
@@ -1064,8 +897,6 @@ namespace UnityEngine
 
         public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
 
-        public bool GetSide(Vector3 point) => GetDistanceToPoint(point) > 0f;
-
         /// <summary>Like Unity: enter is the distance along the ray; false when parallel or behind the origin.</summary>
         public bool Raycast(Ray ray, out float enter)
         {
@@ -1079,15 +910,6 @@ namespace UnityEngine
             enter = ndot / vdot;
             return enter > 0f;
         }
-    }
-
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4,
     }
 
     /// <summary>
@@ -1131,13 +953,8 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public RenderTexture targetTexture { get; set; }
         public int targetDisplay { get; set; }
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
 
         /// <summary>The viewport in normalized screen coordinates.</summary>
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
@@ -1151,16 +968,11 @@ namespace UnityEngine
             set => rect = new Rect(value.x / TargetWidth, value.y / TargetHeight, value.width / TargetWidth, value.height / TargetHeight);
         }
 
-        public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
-
         public float aspect
         {
             get => m_Aspect > 0f ? m_Aspect : (pixelRect.height > 0f ? pixelRect.width / pixelRect.height : 1f);
             set => m_Aspect = value;
         }
-
-        public void ResetAspect() => m_Aspect = -1f;
 
         public void Render()
         {
