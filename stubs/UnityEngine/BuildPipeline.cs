@@ -35,12 +35,6 @@ namespace UnityEngine.Build.Pipeline
             set => m_Hash = value.ToString();
         }
 
-        public string[] Dependencies
-        {
-            get => m_Dependencies;
-            set => m_Dependencies = value;
-        }
-
         public bool Equals(BundleDetails other) => m_FileName == other.m_FileName && m_Crc == other.m_Crc && Hash == other.Hash;
         public override bool Equals(object obj) => obj is BundleDetails other && Equals(other);
         public override int GetHashCode() => (m_FileName?.GetHashCode() ?? 0) ^ (int)m_Crc ^ Hash.GetHashCode();
@@ -48,7 +42,7 @@ namespace UnityEngine.Build.Pipeline
         public static bool operator !=(BundleDetails a, BundleDetails b) => !a.Equals(b);
     }
 
-    /// <summary>The bundle list of a build with each bundle's hash, CRC and dependencies (made by ScriptableObject.CreateInstance + SetResults).</summary>
+    /// <summary>The bundle list of a build with each bundle's hash and CRC (made by ScriptableObject.CreateInstance + SetResults).</summary>
     public class CompatibilityAssetBundleManifest : ScriptableObject
     {
         private readonly List<string> m_Names = new List<string>();
@@ -75,13 +69,6 @@ namespace UnityEngine.Build.Pipeline
         public Hash128 GetAssetBundleHash(string assetBundleName) => m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) ? d.Hash : default;
 
         public uint GetAssetBundleCrc(string assetBundleName) => m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) ? d.Crc : 0u;
-
-        public string[] GetDirectDependencies(string assetBundleName)
-        {
-            return m_Details.TryGetValue(assetBundleName ?? string.Empty, out var d) && d.Dependencies != null
-                ? (string[])d.Dependencies.Clone()
-                : new string[0];
-        }
 
         public override string ToString()
         {

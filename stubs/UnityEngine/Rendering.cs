@@ -562,7 +562,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         private readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        private readonly Dictionary<string, Vector4> m_Vectors = new Dictionary<string, Vector4>();
         private readonly Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
         private readonly Dictionary<string, Vector2> m_Offsets = new Dictionary<string, Vector2>();
         private readonly Dictionary<string, Vector2> m_Scales = new Dictionary<string, Vector2>();
@@ -584,7 +583,6 @@ namespace UnityEngine
             renderQueue = source.renderQueue;
             foreach (var p in source.m_Floats) m_Floats[p.Key] = p.Value;
             foreach (var p in source.m_Colors) m_Colors[p.Key] = p.Value;
-            foreach (var p in source.m_Vectors) m_Vectors[p.Key] = p.Value;
             foreach (var p in source.m_Textures) m_Textures[p.Key] = p.Value;
             foreach (var p in source.m_Offsets) m_Offsets[p.Key] = p.Value;
             foreach (var p in source.m_Scales) m_Scales[p.Key] = p.Value;
@@ -617,8 +615,6 @@ namespace UnityEngine
             set => SetTextureScale("_MainTex", value);
         }
 
-        public bool HasProperty(string name) => true;
-
         public void SetFloat(string name, float value) => m_Floats[name] = value;
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
         public void SetInt(string name, int value) => SetFloat(name, value);
@@ -626,9 +622,6 @@ namespace UnityEngine
 
         public void SetColor(string name, Color value) => m_Colors[name] = value;
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out var v) ? v : Color.white;
-
-        public void SetVector(string name, Vector4 value) => m_Vectors[name] = value;
-        public Vector4 GetVector(string name) => m_Vectors.TryGetValue(name, out var v) ? v : Vector4.zero;
 
         public void SetTexture(string name, Texture value) => m_Textures[name] = value;
         public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out var v) ? v : null;
@@ -894,8 +887,6 @@ namespace UnityEngine
             get => m_Distance;
             set => m_Distance = value;
         }
-
-        public float GetDistanceToPoint(Vector3 point) => Vector3.Dot(m_Normal, point) + m_Distance;
 
         /// <summary>Like Unity: enter is the distance along the ray; false when parallel or behind the origin.</summary>
         public bool Raycast(Ray ray, out float enter)

@@ -36,8 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public long dataSize => m_Bytes.Length;
-
         public override string ToString() => text;
     }
 

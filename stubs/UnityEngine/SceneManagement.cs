@@ -24,29 +24,9 @@ namespace UnityEngine.SceneManagement
         public int handle => m_Handle;
         public string name => SceneManager.NameOf(m_Handle);
         public string path => IsValid() ? "Assets/Scenes/" + name + ".unity" : string.Empty;
-        public int buildIndex => SceneManager.BuildIndexOf(m_Handle);
         public bool isLoaded => SceneManager.IsLoaded(m_Handle);
-        public bool isDirty => false;
-        public int rootCount => GetRootGameObjects().Length;
 
         public bool IsValid() => m_Handle > 0;
-
-        /// <summary>For the active scene: the root objects not kept by DontDestroyOnLoad (prefab templates excluded).</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            var roots = new List<GameObject>();
-            if (m_Handle == SceneManager.GetActiveScene().m_Handle)
-            {
-                foreach (var go in EngineHost.SceneObjects())
-                {
-                    if (go.transform.parent == null && !go.m_DontDestroyOnLoad)
-                    {
-                        roots.Add(go);
-                    }
-                }
-            }
-            return roots.ToArray();
-        }
 
         public bool Equals(Scene other) => m_Handle == other.m_Handle;
         public override bool Equals(object obj) => obj is Scene other && Equals(other);
@@ -75,24 +55,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount
-        {
-            get
-            {
-                EnsureFirst();
-                return s_Loaded.Count;
-            }
-        }
-
-        public static int sceneCountInBuildSettings
-        {
-            get
-            {
-                EnsureFirst();
-                return s_BuildOrder.Count;
-            }
-        }
-
         /// <summary>Host-facing (not Unity API): the name of the scene the program starts in.</summary>
         public static void SetFirstSceneName(string name)
         {
@@ -114,43 +76,6 @@ namespace UnityEngine.SceneManagement
         {
             EnsureFirst();
             return new Scene(s_Active);
-        }
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            EnsureFirst();
-            if (!scene.isLoaded)
-            {
-                return false;
-            }
-            var old = new Scene(s_Active);
-            s_Active = scene.m_Handle;
-            if (old != scene)
-            {
-                activeSceneChanged?.Invoke(old, scene);
-            }
-            return true;
-        }
-
-        public static Scene GetSceneByName(string name)
-        {
-            EnsureFirst();
-            for (int i = s_Names.Count - 1; i >= 0; i--)
-            {
-                if (s_Loaded.Contains(i + 1) && string.Equals(s_Names[i], name, StringComparison.OrdinalIgnoreCase))
-                {
-                    return new Scene(i + 1);
-                }
-            }
-            return default;
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            EnsureFirst();
-            var handles = new List<int>(s_Loaded);
-            handles.Sort();
-            return new Scene(handles[index]);
         }
 
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
@@ -178,26 +103,7 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        /// <summary>Destroys the scene's objects (Additive scenes hold none), raises sceneUnloaded.</summary>
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var scene = GetSceneByName(sceneName);
-            if (!scene.IsValid() || s_Loaded.Count <= 1)
-            {
-                return null;
-            }
-            var op = new SceneUnloadOperation(scene);
-            EngineHost.AddAsyncOperation(op);
-            return op;
-        }
-
         internal static string NameOf(int handle) => handle > 0 && handle <= s_Names.Count ? s_Names[handle - 1] : null;
-
-        internal static int BuildIndexOf(int handle)
-        {
-            var name = NameOf(handle);
-            return name == null ? -1 : s_BuildOrder.IndexOf(name);
-        }
 
         internal static bool IsLoaded(int handle) => s_Loaded.Contains(handle);
 
@@ -250,23 +156,6 @@ namespace UnityEngine.SceneManagement
             Raise(() => sceneLoaded?.Invoke(newScene, mode));
         }
 
-        internal static void Unload(Scene scene)
-        {
-            if (!s_Loaded.Remove(scene.m_Handle))
-            {
-                return;
-            }
-            if (scene.m_Handle == s_Active)
-            {
-                DestroySceneObjects();
-                var handles = new List<int>(s_Loaded);
-                handles.Sort();
-                s_Active = handles[handles.Count - 1];
-                Raise(() => activeSceneChanged?.Invoke(scene, new Scene(s_Active)));
-            }
-            Raise(() => sceneUnloaded?.Invoke(scene));
-        }
-
         /// <summary>Every root object of the scene that DontDestroyOnLoad does not keep, with its children.</summary>
         private static void DestroySceneObjects()
         {
@@ -312,22 +201,6 @@ namespace UnityEngine.SceneManagement
                 return false;
             }
             SceneManager.Finish(m_SceneName, m_Mode);
-            return true;
-        }
-    }
-
-    internal sealed class SceneUnloadOperation : AsyncOperation
-    {
-        private readonly Scene m_Scene;
-
-        internal SceneUnloadOperation(Scene scene)
-        {
-            m_Scene = scene;
-        }
-
-        internal override bool Poll()
-        {
-            SceneManager.Unload(m_Scene);
             return true;
         }
     }

@@ -89,9 +89,5 @@ namespace UnityEngine
                 return;
             }
         }
-
-        public void SetDirty()
-        {
-        }
     }
 }

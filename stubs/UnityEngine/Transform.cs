@@ -259,27 +259,6 @@ namespace UnityEngine
             set => m_LocalRotation = Quaternion.Euler(value);
         }
 
-        public Matrix4x4 localToWorldMatrix
-        {
-            get
-            {
-                if (m_Parent == null)
-                {
-                    SyncRoot();
-                }
-                var local = Matrix4x4.TRS(m_LocalPosition, m_LocalRotation, m_LocalScale);
-                return m_Parent == null ? local : m_Parent.localToWorldMatrix * local;
-            }
-        }
-
-        public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
-
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-        {
-            this.position = position;
-            this.rotation = rotation;
-        }
-
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 
         public void Translate(Vector3 translation, Space relativeTo)
@@ -320,13 +299,6 @@ namespace UnityEngine
             }
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            var q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
 
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
@@ -342,8 +314,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-
-        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
 
         public Vector3 TransformVector(Vector3 vector)
         {
@@ -364,16 +334,6 @@ namespace UnityEngine
             var v = m_Parent == null ? vector : m_Parent.InverseTransformVector(vector);
             return Divide(Quaternion.Inverse(m_LocalRotation) * v, m_LocalScale);
         }
-
-        public void DetachChildren()
-        {
-            foreach (var child in m_Children.ToArray())
-            {
-                child.SetParent(null, true);
-            }
-        }
-
-        public bool hasChanged { get; set; }
 
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
@@ -428,12 +388,6 @@ namespace UnityEngine
             Right = 1,
             Top = 2,
             Bottom = 3,
-        }
-
-        public enum Axis
-        {
-            Horizontal = 0,
-            Vertical = 1,
         }
 
         private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
@@ -550,20 +504,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 anchoredPosition3D
-        {
-            get
-            {
-                var a = anchoredPosition;
-                return new Vector3(a.x, a.y, m_LocalPosition.z);
-            }
-            set
-            {
-                anchoredPosition = new Vector2(value.x, value.y);
-                m_LocalPosition.z = value.z;
-            }
-        }
-
         public Vector2 anchorMin
         {
             get => m_AnchorMin;
@@ -612,15 +552,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            int i = (int)axis;
-            var parentSize = ParentSize;
-            var delta = m_SizeDelta;
-            delta[i] = size - parentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-            sizeDelta = delta;
-        }
-
         /// <summary>Anchors the rect to one edge of the parent, inset from it, with the given size along that axis.</summary>
         public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
         {
@@ -666,10 +597,6 @@ namespace UnityEngine
             {
                 fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
             }
-        }
-
-        public void ForceUpdateRectTransforms()
-        {
         }
 
         internal override void CopyLocalValuesFrom(Transform source)

@@ -14,8 +14,6 @@ namespace UnityEngine.U2D
         [SerializeField]
         private Sprite[] m_PackedSprites = Array.Empty<Sprite>();
 
-        public int spriteCount => m_PackedSprites.Length;
-
         public Sprite GetSprite(string name)
         {
             if (string.IsNullOrEmpty(name))
@@ -26,16 +24,6 @@ namespace UnityEngine.U2D
             var sprite = packed != null ? (Sprite)packed.CloneShallow() : (Sprite)SerializationRules.CreateInstance(typeof(Sprite));
             sprite.name = name;
             return sprite;
-        }
-
-        /// <summary>Copies of the packed sprites, as many as fit into sprites; the number of packed sprites is returned.</summary>
-        public int GetSprites(Sprite[] sprites)
-        {
-            for (int i = 0; i < sprites.Length && i < m_PackedSprites.Length; i++)
-            {
-                sprites[i] = GetSprite(m_PackedSprites[i]?.name);
-            }
-            return m_PackedSprites.Length;
         }
     }
 }

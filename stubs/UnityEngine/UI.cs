@@ -225,10 +225,6 @@ namespace UnityEngine.UI
         {
         }
 
-        public virtual void SetVerticesDirty()
-        {
-        }
-
         /// <summary>Unity fades the CanvasRenderer's alpha over duration; nothing is drawn here, so it takes the end value at once.</summary>
         public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
         {
@@ -639,10 +635,6 @@ namespace UnityEngine.UI
         public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
         {
         }
-
-        public static void MarkLayoutForRebuild(RectTransform rect)
-        {
-        }
     }
 
     // ---- canvas ----
@@ -690,12 +682,6 @@ namespace UnityEngine.UI
 
         protected CanvasScaler()
         {
-        }
-
-        public ScaleMode uiScaleMode
-        {
-            get => m_UiScaleMode;
-            set => m_UiScaleMode = value;
         }
 
         public float referencePixelsPerUnit

@@ -564,22 +564,6 @@ namespace UnityEngine.UI
             set => m_OnValueChanged = value;
         }
 
-        public Vector2 normalizedPosition
-        {
-            get => m_NormalizedPosition;
-            set
-            {
-                SetNormalizedPosition(value.x, 0);
-                SetNormalizedPosition(value.y, 1);
-            }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get => m_NormalizedPosition.x;
-            set => SetNormalizedPosition(value, 0);
-        }
-
         public float verticalNormalizedPosition
         {
             get => m_NormalizedPosition.y;
@@ -717,8 +701,6 @@ namespace UnityEngine.UI
             set => SetText(value, true);
         }
 
-        public void SetTextWithoutNotify(string input) => SetText(input, false);
-
         public Text textComponent
         {
             get => m_TextComponent;
@@ -732,12 +714,6 @@ namespace UnityEngine.UI
         }
 
         public bool isFocused => m_AllowInput;
-
-        public LineType lineType
-        {
-            get => m_LineType;
-            set => m_LineType = value;
-        }
 
         /// <summary>0 is no limit; setting it does not cut the current text (the next text set is cut), as in Unity.</summary>
         public int characterLimit
@@ -986,12 +962,6 @@ namespace UnityEngine.UI
                 var data = m_Options.Count > 0 ? m_Options[Mathf.Clamp(m_Value, 0, m_Options.Count - 1)] : null;
                 m_CaptionText.text = data?.text ?? string.Empty;
             }
-        }
-
-        public void AddOptions(List<string> options)
-        {
-            options.ForEach(text => m_Options.Add(new OptionData(text)));
-            RefreshShownValue();
         }
     }
 }

@@ -138,7 +138,6 @@ namespace UnityEngine.Video
             set => m_Looping = value;
         }
 
-        public bool isPrepared => m_Prepared;
         public bool isPlaying => m_Playing && !m_Paused;
         public bool isPaused => m_Paused;
 
