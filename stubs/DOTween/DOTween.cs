@@ -1,4 +1,4 @@
-// Stand-in for DOTween's DOTween class: settings, DOTween.To/Sequence, the global Kill calls, and the hidden object whose Update advances every tween each frame.
+// Stand-in for DOTween's DOTween class: settings, DOTween.To/Sequence, and the hidden object whose Update advances every tween each frame.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -23,9 +23,9 @@ namespace DG.Tweening
     /// <summary>
     /// The frame pump drives tweens: the first tween (or DOTween.Init) makes a hidden DontDestroyOnLoad GameObject
     /// "[DOTween]" whose DOTweenComponent advances the playing tweens in its Update (Time.deltaTime, or
-    /// Time.unscaledDeltaTime for SetUpdate(true)), LateUpdate (UpdateType.Late) and FixedUpdate (UpdateType.Fixed);
-    /// UpdateType.Manual tweens move only through DOTween.ManualUpdate. A tween starts moving in the frame after the
-    /// one that made it, so one of duration 0 completes in the next pumped frame.
+    /// Time.unscaledDeltaTime for SetUpdate(true)), LateUpdate (UpdateType.Late) and FixedUpdate (UpdateType.Fixed).
+    /// A tween starts moving in the frame after the one that made it, so one of duration 0 completes in the next
+    /// pumped frame.
     /// </summary>
     public static class DOTween
     {
@@ -46,7 +46,6 @@ namespace DG.Tweening
 
         private static readonly List<Tween> s_Tweens = new List<Tween>();
         private static DOTweenComponent s_Driver;
-        private static bool s_Initialized;
 
         // ---- set-up ----
 
@@ -64,21 +63,8 @@ namespace DG.Tweening
             {
                 DOTween.logBehaviour = logBehaviour.Value;
             }
-            s_Initialized = true;
             EnsureDriver();
             return InitSettings.Instance;
-        }
-
-        /// <summary>Kills every tween and (with destroy) the driver object too.</summary>
-        public static void Clear(bool destroy = false)
-        {
-            KillAll(false);
-            if (destroy && s_Driver != null)
-            {
-                UnityEngine.Object.Destroy(s_Driver.gameObject);
-                s_Driver = null;
-            }
-            s_Initialized = false;
         }
 
         // ---- making tweens ----
@@ -154,72 +140,6 @@ namespace DG.Tweening
             return Register(new Sequence());
         }
 
-        // ---- working on tweens by target or id ----
-
-        public static int Kill(object targetOrId, bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in Matching(targetOrId))
-            {
-                KillTween(t, complete);
-                n++;
-            }
-            return n;
-        }
-
-        public static int Kill(object target, object id, bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray())
-            {
-                if (t.isActive && Equals(t.target, target) && Equals(t.id, id))
-                {
-                    KillTween(t, complete);
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        public static int KillAll(bool complete = false)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray())
-            {
-                if (t.isActive)
-                {
-                    KillTween(t, complete);
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        public static int KillAll(bool complete, params object[] idsOrTargetsToExclude)
-        {
-            int n = 0;
-            foreach (var t in s_Tweens.ToArray())
-            {
-                bool excluded = false;
-                foreach (var x in idsOrTargetsToExclude ?? new object[0])
-                {
-                    excluded |= IsTargetOrId(t, x);
-                }
-                if (t.isActive && !excluded)
-                {
-                    KillTween(t, complete);
-                    n++;
-                }
-            }
-            return n;
-        }
-
-        /// <summary>Advances the UpdateType.Manual tweens.</summary>
-        public static void ManualUpdate(float deltaTime, float unscaledDeltaTime)
-        {
-            Update(UpdateType.Manual, deltaTime, unscaledDeltaTime);
-        }
-
         // ---- internals ----
 
         internal static T Register<T>(T t) where T : Tween
@@ -243,41 +163,7 @@ namespace DG.Tweening
             s_Driver = go.AddComponent<DOTweenComponent>();
         }
 
-        private static IEnumerable<Tween> Matching(object targetOrId)
-        {
-            var list = new List<Tween>();
-            if (targetOrId == null)
-            {
-                return list;
-            }
-            foreach (var t in s_Tweens.ToArray())
-            {
-                if (t.isActive && IsTargetOrId(t, targetOrId))
-                {
-                    list.Add(t);
-                }
-            }
-            return list;
-        }
-
-        private static bool IsTargetOrId(Tween t, object x)
-        {
-            if (x == null)
-            {
-                return false;
-            }
-            if (ReferenceEquals(t.target, x) || Equals(t.id, x))
-            {
-                return true;
-            }
-            if (x is string s && t.stringId == s)
-            {
-                return true;
-            }
-            return x is int i && t.intId == i;
-        }
-
-        /// <summary>Kills a tween (optionally completing it first): OnKill runs, it leaves the update list, a Sequence's tweens go with it.</summary>
+        /// <summary>Kills a tween (optionally completing it first): onKill runs, it leaves the update list, a Sequence's tweens go with it.</summary>
         internal static void KillTween(Tween t, bool complete)
         {
             if (t == null || !t.isActive)

@@ -212,15 +212,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
-        {
-            if (t != null && t.isActive)
-            {
-                t.onKill = action;
-            }
-            return t;
-        }
-
         // ---- sequences ----
 
         public static Sequence Append(this Sequence s, Tween t)
@@ -486,7 +477,5 @@ namespace DG.Tweening
 
         /// <summary>True while the tween is alive, not paused and not at its end.</summary>
         public static bool IsPlaying(this Tween t) => t != null && t.isActive && t.isPlaying && !t.isComplete;
-
-        public static int Loops(this Tween t) => t != null && t.isActive ? t.loopCount : 0;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DOTween's ShortcutExtensions: the Transform tweens (DOMove/DOScale/DORotate..., shakes, punches, blendable moves) and DOKill on a target.
+// Stand-in for DOTween's ShortcutExtensions: the Transform tweens (DOMove/DOScale/DORotate..., shakes, punches, blendable moves).
 using System;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>Each shortcut is a tween with the transform as its target (DOTween.Kill(transform) kills it).</summary>
+    /// <summary>Each shortcut is a tween with the transform as its target.</summary>
     public static class ShortcutExtensions
     {
         // ---- move ----
@@ -79,10 +79,6 @@ namespace DG.Tweening
 
         public static Tweener DOBlendableLocalMoveBy(this Transform target, Vector3 byValue, float duration, bool snapping = false)
             => Blendable(() => target.localPosition, x => target.localPosition = x, byValue, duration, snapping, target);
-
-        // ---- the tweens of a target ----
-
-        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
 
         // ---- helpers ----
 

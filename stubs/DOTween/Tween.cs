@@ -62,7 +62,7 @@ namespace DG.Tweening
     /// loops -1), after the delay. The frame pump (DOTween's driver object) advances playing tweens from the frame
     /// after they were made; a tween nested in a Sequence is moved by its sequence instead. OnStart runs the first
     /// time a tween moves, OnComplete once when it reaches its end; with autoKill (the default) it is then killed
-    /// (OnKill). A killed tween does nothing more.
+    /// (onKill). A killed tween does nothing more.
     /// </summary>
     public abstract class Tween
     {

@@ -32,14 +32,10 @@ namespace UnityEngine
 
     /// <summary>
     /// A root Canvas in a screen-space mode places its RectTransform over the screen (see RectTransform); a nested
-    /// canvas is laid out like any RectTransform. Nothing is drawn; ForceUpdateCanvases raises willRenderCanvases.
+    /// canvas is laid out like any RectTransform. Nothing is drawn.
     /// </summary>
     public sealed class Canvas : Behaviour
     {
-        public delegate void WillRenderCanvases();
-
-        public static event WillRenderCanvases willRenderCanvases;
-
         private float m_ScaleFactor = 1f;
 
         public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
@@ -74,11 +70,6 @@ namespace UnityEngine
             {
                 rt.m_Canvas = this;
             }
-        }
-
-        public static void ForceUpdateCanvases()
-        {
-            willRenderCanvases?.Invoke();
         }
 
         public static Material GetDefaultCanvasMaterial() => s_DefaultMaterial ?? (s_DefaultMaterial = new Material(Shader.Find("UI/Default")));

@@ -178,8 +178,6 @@ namespace UnityEngine
 
         public bool IsInvoking(string methodName) => EngineHost.IsInvoking(this, methodName ?? string.Empty);
 
-        public static void print(object message) => Debug.Log(message);
-
         internal override void DestroyNow()
         {
             if (m_Destroyed)

@@ -367,10 +367,6 @@ namespace UnityEngine
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
-        public static Resolution currentResolution => new Resolution { width = s_Width, height = s_Height, refreshRate = 60 };
-
-        public static Resolution[] resolutions => new[] { currentResolution };
-
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             s_Width = Math.Max(1, width);
