@@ -10,7 +10,6 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -24,30 +23,9 @@ namespace Tests
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;
         }
 
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the views' prefabs hold beyond their root components: the page's member tab and six member slots,
-        /// and the management view's row prefab paths.
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var page = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Family/UIFamilyView").GetComponent<UIFamilyView>().m_FamilyPage;
-            Child<Toggle>(page.m_togRoot.transform, "togMember");
-            page.m_labNickNames = Enumerable.Range(0, GameConsts.MaxFamilyMemberCount).Select(i => Child<Text>(page, "labNickName" + i)).ToArray();
-            page.m_Avatars = Enumerable.Range(0, GameConsts.MaxFamilyMemberCount).Select(i => Child<Avatar>(page, "avatar" + i)).ToArray();
-            var management = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Family/UIFamilyManagementView").GetComponent<UIFamilyManagementView>();
-            foreach (var (field, path) in new[] { ("_familyMemberRowResPath", "FamilyMemberRow"), ("_familyJoinReqResPath", "FamilyJoinRequestRow"), ("_familyLogResPath", "FamilyLogRow") })
-                typeof(UIFamilyManagementView).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(management, "Views/Family/" + path);
-        }
-
         private static Player NoFamily()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             if (Singleton<FamilyManager>.Instance.MyFamily != null)
             {
                 Assert.Equal(0, Singleton<FamilyManager>.Instance.LeaveFamily());
@@ -147,6 +125,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => view.m_FamilyPage.gameObject.activeSelf));
                 Assert.Equal(familyId, Singleton<FamilyManager>.Instance.MyFamily.FamilyId);
                 Assert.Equal("2/6", view.m_FamilyPage.m_labCount.text);
+                Assert.Contains(owner.NickName, view.m_FamilyPage.m_labNickNames.Select(l => l.text));
                 Assert.False(TestHost.Server.WithFamilies(f => f.Families.Values.Any(x => x.FamilyJoinRequests.ContainsKey(PlayerManager.MyUserId))));
 
                 view.m_FamilyPage.OnClickLeaveFamily();
@@ -181,7 +160,7 @@ namespace Tests
             var family = OwnFamily();
             var family2 = UIViewManager.ShowView(UIFamilyView.VIEW_NAME) as UIFamilyView;
             var view = (UIFamilyManagementView)UIViewManager.ShowView(UIFamilyManagementView.VIEW_NAME);
-            var hint = new GameObject("JoinFamilyRequestMsgHint").AddComponent<JoinFamilyRequestMsgHint>();
+            var hint = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<JoinFamilyRequestMsgHint>(true);
             using (var joiner = new OtherPlayer())
             using (var refused = new OtherPlayer())
             {
@@ -233,8 +212,7 @@ namespace Tests
             var player = NoFamily();
             var (owner1, familyId1, _) = OthersFamily();
             var (owner2, familyId2, _) = OthersFamily();
-            var badge = new GameObject("UIFamilyInvitedHint").AddComponent<Image>().gameObject.AddComponent<UIFamilyInvitedHint>();
-            badge.m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIFamilyInvitedHint>(true);
             try
             {
                 foreach (var owner in new[] { owner1, owner2 })
@@ -262,7 +240,6 @@ namespace Tests
         {
             var family = OwnFamily();
             var me = TestHost.EnterGameAsGuest();
-            ShopTests.ReadyVipPrefabs();
             var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
             try
             {

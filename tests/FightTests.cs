@@ -12,7 +12,6 @@ using Network;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -23,103 +22,8 @@ namespace Tests
     public class FightTests
     {
         private readonly Player _me = TestHost.EnterGameAsGuest();
-        private static bool _prefabsReady;
 
         private static IFightController Controller => FightManager.Instance.Controller;
-
-        /// <summary>
-        /// Gives the parts nested deeper than the engine's placeholders reach a blank part of their own, the sprite
-        /// lists blank sprites and the name lists a blank name.
-        /// </summary>
-        private static void Deepen(GameObject template)
-        {
-            foreach (var component in template.GetComponentsInChildren<Component>(true))
-            {
-                foreach (var field in component.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    if (field.FieldType == typeof(Sprite[]) && ((Sprite[])field.GetValue(component))?.Length == 0)
-                        field.SetValue(component, new Sprite[4]);
-                    else if (field.FieldType == typeof(string[]) && ((string[])field.GetValue(component))?.Length == 0)
-                        field.SetValue(component, new[] { string.Empty });
-                    else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract && field.FieldType != typeof(Transform)
-                        && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) as Component == null)
-                    {
-                        var part = new GameObject(field.Name);
-                        part.transform.SetParent(component.transform);
-                        field.SetValue(component, part.AddComponent(field.FieldType));
-                    }
-                }
-            }
-        }
-
-        /// <summary>
-        /// What the fight views need that a text prefab cannot hold: the skills panel, the players' layout, the
-        /// progress bars, the result rows' button containers, the spectators' small boards, the replay's play button
-        /// graphic, the last stand's skills panel and players, the skill icon's way and the parts nested deeper than
-        /// placeholders.
-        /// </summary>
-        internal static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            foreach (var path in new[] { "Views/Fight/UILinePVPFightView", "Views/Fight/" + UIGuideFightView.VIEW_NAME, "Views/Fight/" + LineContestFightView.VIEW_NAME })
-                ReadyFightView(AppCore.Common.ResourcePool.LoadResource<GameObject>(path).GetComponent<BasePvpFightView>());
-            // A row's buttons sit in containers of their own (the row hides those).
-            var row = AppCore.Common.ResourcePool.LoadResource<GameObject>(SoloModeFightRecordItem.RES_PATH);
-            foreach (var name in new[] { "giveLikeBtn", "addFriendBtn", "reportCheaterBtn" })
-            {
-                var container = new GameObject(name + "Container");
-                container.transform.SetParent(row.transform);
-                ((Component)typeof(FightRecordBaseItem).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row.GetComponent<FightRecordBaseItem>())).transform.SetParent(container.transform);
-            }
-            foreach (var path in new[] { "Views/Fight/Player Status", SoloModeFightRecordItem.RES_PATH, "Views/Fight/" + SoloModeFightResultView.VIEW_NAME,
-                TeamModeFightRecordItem.RES_PATH, "Views/Fight/" + TeamModeFightResultView.VIEW_NAME })
-                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
-            var spectate = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UISpectateView.VIEW_NAME);
-            typeof(UISpectateView).GetField("othersCheckerboard", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(spectate.GetComponent<UISpectateView>(), Enumerable.Range(0, 3).Select(i => new GameObject("board" + i).AddComponent<OthersCellCheckerboard>()).ToArray());
-            Deepen(spectate);
-            foreach (var path in new[] { "Views/Fight/" + UI.View.FightReplayView.VIEW_NAME, "Views/Items/OthersCheckerboard" })
-                Deepen(AppCore.Common.ResourcePool.LoadResource<GameObject>(path));
-            var playButton = (Toggle)typeof(UI.View.FightReplayView).GetField("playStatusBtn", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + UI.View.FightReplayView.VIEW_NAME).GetComponent<UI.View.FightReplayView>());
-            playButton.targetGraphic = playButton.gameObject.AddComponent<Image>();
-            var lastStand = AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/" + LineLastStandFightView.VIEW_NAME).GetComponent<LineLastStandFightView>();
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(lastStand) == null)
-                panel.SetValue(lastStand, new GameObject("skills").AddComponent<LastStandPropsOperationPnl>());
-            var lastStandPlayers = typeof(LineLastStandFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lastStand);
-            typeof(LastStandPlayerStatusManager).GetField("_otherPlayerStatus", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(lastStandPlayers, Enumerable.Range(0, 3).Select(i => Child<LastStandPlayerStatus>((Component)lastStandPlayers, "player" + i)).ToArray());
-            Deepen(lastStand.gameObject);
-            // My attack targets are shown by a line each, from my status to the target's.
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicators", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, Child<Image>((Component)lastStandPlayers, "indicators").transform);
-            typeof(LastStandPlayerStatusManager).GetField("_attackIndicatorResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(lastStandPlayers, "Views/Fight/LastStandAttackIndicator");
-            foreach (var status in lastStand.GetComponentsInChildren<LastStandPlayerStatus>(true))
-                typeof(LastStandPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
-        }
-
-        private static void ReadyFightView(BasePvpFightView view)
-        {
-            var panel = typeof(BaseLineFightView).GetField("skillOperationPnl", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (panel.GetValue(view) == null)
-                panel.SetValue(view, new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            var statuses = typeof(BasePvpFightView).GetField("_playerStatusManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(PlayerStatusManager).GetField("_layout", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(statuses, new GameObject("players").AddComponent<HorizontalLayoutGroup>());
-            var progress = typeof(BasePvpFightView).GetField("_clearCompletionProgress", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view);
-            typeof(ClearCompletionProgress).GetField("_progressHandlers", BindingFlags.Instance | BindingFlags.NonPublic)
-                .SetValue(progress, Enumerable.Range(0, 4).Select(i => new GameObject("progress" + i).AddComponent<PvpProgressHandler>()).ToArray());
-            Deepen(view.gameObject);
-            // A skill's flying icon goes from the attacker's status to the target's; its lasting effects show on the target's.
-            foreach (var status in view.GetComponentsInChildren<FightPlayerStatus>(true).Append(AppCore.Common.ResourcePool.LoadResource<GameObject>("Views/Fight/Player Status").GetComponent<FightPlayerStatus>()))
-            {
-                typeof(FightPlayerStatus).GetField("_propsEffectParams", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(status, new PropsEffectParams { FirePoint = status.transform, FireHit = status.transform });
-                // A status lists its player's lasting skill effects, an item each.
-                var durations = typeof(FightPlayerStatus).GetField("_skillEffectDurationList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
-                typeof(UISkillEffectDurationList).GetField("_itemResPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(durations, "Views/Items/UISkillEffectDurationItem");
-            }
-        }
 
         /// <summary>
         /// Leaves the fight a test (or another area's test) left running, and its views.
@@ -211,6 +115,7 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => refused != null));
                 Controller.OnConnectLineCell -= onConnect;
                 Assert.Equal(15014, refused);
+                Assert.Equal(ErrorCode.ToString(15014), HintUtility.LastHint);
                 Assert.True(ItemOf(view, first).gameObject.activeSelf);
 
                 Connect(view, first, pair);
@@ -336,6 +241,29 @@ namespace Tests
             finally
             {
                 choose.Close();
+            }
+        }
+
+        [Fact]
+        public void AFunQuickMatchOfTwoPlayersEndsInAFightOnFunSolo()
+        {
+            LeaveFight();
+            var choose = (UIChooseFightModeView)UIViewManager.ShowView(UIChooseFightModeView.VIEW_NAME);
+            using var other = new OtherPlayer();
+            try
+            {
+                choose.OnClickQuick();
+                Assert.True(TestHost.Pump(() => FightMatchManager.Instance.Round != null));
+                other.Send(new StartFightQuickMatchReqMsg { MapName = "FunSolo" });
+                Assert.True(TestHost.Pump(() => Controller?.MyContext != null && UIViewManager.ViewIsShow(LinePVPFightView.VIEW_NAME)));
+                Assert.Equal("FunSolo", Controller.Map.Name);
+                Assert.Null(FightMatchManager.Instance.Round);
+                Assert.Equal("FunSolo", other.Got<NotifyStartFightMsg>().MapName);
+            }
+            finally
+            {
+                choose.Close();
+                LeaveFight();
             }
         }
 

@@ -7,7 +7,6 @@ using Models;
 using Models.Interface;
 using UnityEngine;
 using Xunit;
-using static Tests.Prefabs;
 
 namespace Tests
 {
@@ -20,45 +19,6 @@ namespace Tests
         private static T Field<T>(object target, string name) where T : class
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target) as T;
-        }
-
-        private static void SetField(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        private static bool _prefabsReady;
-
-        /// <summary>
-        /// What the prefabs hold beyond their root components: the chapter view's chapter button, the
-        /// chapter map's section over the chapter's three levels, the level panel's level buttons and the row prefab paths.
-        /// </summary>
-        private static void ReadyPrefabs()
-        {
-            if (_prefabsReady)
-                return;
-            _prefabsReady = true;
-            var section = Prefab<UILittleChapterItem>("Views/PVE/PFBChapter1");
-            SetField(section, "_maxLevelIndex", 2);
-            SetField(section, "_sp", new Sprite[2]);
-            Prefab<UIChoosePVEChapterView>("Views/PVE/UIChoosePVEChapterView").m_Items = new[] { new GameObject("chapter").AddComponent<PVEChapterItem>() };
-            var map = Prefab<UIChoosePVEMapView>("Views/PVE/UIChoosePVEMapView");
-            SetField(map._UiChoosePveLevel, "_pveMapItems", Enumerable.Range(0, 3).Select(i => new GameObject("level" + i).AddComponent<PVEMapItem>()).ToArray());
-            var preview = Prefab<UIPveLevelAwardPreviewView>("Views/PVE/UIPveLevelAwardPreviewView");
-            SetField(preview, "_dropItemResPath", "Views/PVE/PFBPVEDropItem");
-            SetField(preview, "_propsItemResPath", "Views/PVE/PFBPassiveSkillPropsItem");
-            var buy = Prefab<UIBuyPvePassivePropsView>("Views/PVE/UIBuyPvePassivePropsView");
-            SetField(buy, "_goodsCategory", "PvePassiveProps");
-            SetField(buy, "_goodsItemResPath", "Views/PVE/PFBPassiveSkillPropsGoodsItem");
-            var fight = Prefab<LinePVEFightV2View>("Views/Fight/UILinePVEFightV2View");
-            SetField(fight, "myCheckerboard", new GameObject("board").AddComponent<PVECellCheckerboard>());
-            SetField(fight, "skillOperationPnl", new GameObject("skills").AddComponent<PVPPropsOperationPnl>());
-            SetField(Field<PveLevelTargetsController>(fight, "_levelTargetsController"), "_itemResPath", "Views/PVE/PFBPveLevelTargetItem");
-            SetField(Field<PveBombGettingProgress>(fight, "_pveBombGettingProgress"), "_getHintPrefab", "Views/PVE/PFBGetScoreBombHint");
-            var pass = Prefab<AppCore.UIPVEPassLevelV2View>("Views/PVE/UIPVEPassLevelV2View");
-            SetField(pass, "_awardItemResPath", "Views/PVE/PFBPveDropAwardItem");
-            SetField(pass, "_stars", Enumerable.Range(0, 3).Select(i => new GameObject("star" + i)).ToArray());
-            Field<UnityEngine.UI.Text>(Prefab<AppCore.UIPveDropAwardItem>("Views/PVE/PFBPveDropAwardItem"), "_amount").gameObject.AddComponent<UIDropCoinText>().m_Ani.clip = new AnimationClip();
         }
 
         /// <summary>
@@ -116,7 +76,6 @@ namespace Tests
         public void ALevelIsChosenOnTheMapAndItsBoostItemIsBoughtAndTakenButALockedLevelDoesNotOpen()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var map = (UIChoosePVEMapView)UIViewManager.ShowView(UIChoosePVEMapView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => map.State == UIBaseView.ShowState.Show));
             map.OnClickChapter();
@@ -154,6 +113,8 @@ namespace Tests
             }
             boost.OnClickUse(true);
             Assert.Equal(new[] { "UpgradeDeckProps" }, Field<System.Collections.Generic.List<string>>(preview, "_passiveSkillPropsList"));
+            // The map scrolls to the chosen section 100 ms after it is drawn; it stays open till then.
+            TestHost.Pump(() => false, 200);
             CloseViews(UIPveLevelAwardPreviewView.VIEW_NAME, UIChoosePVEMapView.VIEW_NAME);
         }
     
@@ -161,7 +122,6 @@ namespace Tests
         public void ALevelIsPlayedFromItsStoryThroughScoreComboAndBombToItsPassWithStarsAndRecord()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var ctrller = StartLevel("PVE1_1");
             var view = UnityEngine.Object.FindObjectOfType<LinePVEFightV2View>();
             var context = (PVEFightContext)ctrller.MyContext;
@@ -204,7 +164,6 @@ namespace Tests
         public void WhenTheTimeIsUpARebirthIsBoughtForDiamondsButNotWithoutThemAndDecliningFailsTheLevel()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var ctrller = StartLevel("PVE1_1");
             var stars = player.TotalPVEStar;
             TestHost.Server.GrantCurrency(player.UserId, 0, -player.Diamond);
@@ -244,7 +203,6 @@ namespace Tests
         public void AStartWithoutPowerIsRefusedAndTwoCellsOfDifferentCardsDoNotConnectTillTheFightIsQuit()
         {
             var player = TestHost.EnterGameAsGuest();
-            ReadyPrefabs();
             var power = TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power);
             TestHost.Server.WithState(s => s.FindPlayer(player.UserId).Power = 0);
             try

@@ -153,29 +153,6 @@ namespace Tests
             }
         }
 
-        private static bool _vipPrefabsReady;
-
-        /// <summary>
-        /// What the VIP prefabs hold beyond their root components: the VIP shop's two page toggles, the VIP view's two
-        /// privilege slots.
-        /// </summary>
-        internal static void ReadyVipPrefabs()
-        {
-            if (_vipPrefabsReady)
-                return;
-            _vipPrefabsReady = true;
-            var shop = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPShopView").GetComponent<UIVIPShopView>();
-            foreach (var page in new[] { UIVIPShopView.PAGE_VIP, UIVIPShopView.PAGE_FAMILY_VIP })
-                new UnityEngine.GameObject(page).AddComponent<Toggle>().transform.SetParent(shop.m_TypeToggleRoot.transform);
-            var vip = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPView").GetComponent<UIVIPView>();
-            vip.m_Privileges = Enumerable.Range(0, 2).Select(i =>
-            {
-                var privilege = new UnityEngine.GameObject("privilege" + i).AddComponent<UIVIPPrivilege>();
-                privilege.transform.SetParent(vip.transform);
-                return privilege;
-            }).ToArray();
-        }
-
         /// <summary>
         /// The VIP shop's chosen goods are bought: the money order is made and stays unpaid until the test confirms it.
         /// </summary>
@@ -205,12 +182,10 @@ namespace Tests
         public void AVipBoughtFromTheVipViewIsOpenedOnlyOnceConfirmedThenItsPrivilegeUsedAndItsDailyAndWeeklyGiftsTaken()
         {
             var me = TestHost.EnterGameAsGuest();
-            ReadyVipPrefabs();
             Have(me, 0, 0);
             Assert.False(me.IsValidVip);
             var view = Show<UIVIPView>(UIVIPView.VIEW_NAME);
-            var badge = new UnityEngine.GameObject("UIVIPHint").AddComponent<Image>();
-            badge.gameObject.AddComponent<UIVIPHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPHint>(true).GetComponent<Image>();
             try
             {
                 Assert.Equal(Language.NotBuyVIP, view.m_Privileges[0].m_labBtnText.text);
@@ -238,7 +213,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIAwardView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
                 view.Close();
                 EndVip(me);
             }
@@ -281,10 +255,7 @@ namespace Tests
         {
             var me = TestHost.EnterGameAsGuest();
             Assert.False(me.IsValidVip);
-            AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>("Views/VIP/UIVIPRenewView").GetComponent<UIVIPRenewView>().m_MinDay = 3;
-            var badge = new UnityEngine.GameObject("UIVIPRenewHint").AddComponent<Image>();
-            badge.enabled = false;
-            badge.gameObject.AddComponent<UIVIPRenewHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPRenewHint>(true).GetComponent<Image>();
             try
             {
                 WithSwitch("VIPRenewBtn", () =>
@@ -304,7 +275,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIVIPRenewView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
                 EndVip(me);
             }
         }
@@ -313,13 +283,9 @@ namespace Tests
         public void TheFirstPayHintShowsOnTheDaysPackUntilTheFirstPayViewIsOpenedAndThePackIsGivenOnlyOnceConfirmed()
         {
             var me = TestHost.EnterGameAsGuest();
-            var item = AppCore.Common.ResourcePool.LoadResource<UnityEngine.GameObject>(UIFirstPayItem.RES_NAME).GetComponent<UIFirstPayItem>();
-            item.m_sprsSaveBG = new UnityEngine.Sprite[2];
             Assert.Equal(0, PlayerController.Instance.FinishGuide());
             Assert.True(TestHost.Pump(() => me.FinishGuideForDay == 1));
-            var badge = new UnityEngine.GameObject("UIVIPFirstPayHint").AddComponent<Image>();
-            badge.enabled = false;
-            badge.gameObject.AddComponent<UIVIPFirstPayHint>().m_TimerInterval = 10;
+            var badge = UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<UIVIPFirstPayHint>(true).GetComponent<Image>();
             try
             {
                 Assert.False(TestHost.Pump(() => badge.enabled, 300));
@@ -339,7 +305,6 @@ namespace Tests
             finally
             {
                 UIViewManager.HidView(UIFirstPayView.VIEW_NAME);
-                UnityEngine.Object.Destroy(badge.gameObject);
             }
         }
 

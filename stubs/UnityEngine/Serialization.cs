@@ -257,7 +257,7 @@ namespace UnityEngine
             }
 
             var map = new Dictionary<Object, Object>();
-            var root = CopyTree(sourceRoot, map, true);
+            var root = CopyTree(sourceRoot, map, null);
             root.name = sourceRoot.name + "(Clone)";
 
             var source = sourceRoot.transform;
@@ -306,9 +306,15 @@ namespace UnityEngine
             return map[original];
         }
 
-        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, bool isRoot)
+        /// <summary>A child's copy is put under its parent's before its components are added, so none wakes before the copy is complete.</summary>
+        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, Transform parent)
         {
-            var copy = new GameObject(source.name, !isRoot && source.m_ActiveSelf);
+            var copy = new GameObject(source.name, parent != null && source.m_ActiveSelf);
+            if (parent != null)
+            {
+                copy.transform.m_Parent = parent;
+                parent.m_Children.Add(copy.transform);
+            }
             copy.tag = source.tag;
             copy.layer = source.layer;
             copy.hideFlags = source.hideFlags;
@@ -331,11 +337,20 @@ namespace UnityEngine
             }
             foreach (var child in source.transform.m_Children)
             {
-                var childCopy = CopyTree(child.m_GameObject, map, false);
-                childCopy.transform.m_Parent = copy.transform;
-                copy.transform.m_Children.Add(childCopy.transform);
+                CopyTree(child.m_GameObject, map, copy.transform);
             }
             return copy;
+        }
+
+        /// <summary>A new event with the persistent listeners of the original, pointed at the copies (run-time ones are not copied).</summary>
+        internal static UnityEventBase CopyEvent(UnityEventBase unityEvent, Dictionary<Object, Object> map)
+        {
+            var copied = (UnityEventBase)SerializationRules.CreateInstance(unityEvent.GetType());
+            foreach (var call in unityEvent.m_PersistentCalls)
+            {
+                copied.m_PersistentCalls.Add(new KeyValuePair<Object, MethodInfo>(map.TryGetValue(call.Key, out var target) ? target : call.Key, call.Value));
+            }
+            return copied;
         }
 
         private static void CopyFields(object source, object target, Dictionary<Object, Object> map)
@@ -356,8 +371,8 @@ namespace UnityEngine
                     return map.TryGetValue(obj, out var mapped) ? mapped : obj;
                 case string _:
                     return value;
-                case UnityEventBase _:
-                    return SerializationRules.CreateInstance(value.GetType());
+                case UnityEventBase unityEvent:
+                    return CopyEvent(unityEvent, map);
             }
             var type = value.GetType();
             if (type.IsPrimitive || type.IsEnum)
@@ -440,8 +455,8 @@ namespace UnityEngine
                     return value;
                 case Delegate _:
                     return null;
-                case UnityEventBase _:
-                    return SerializationRules.CreateInstance(value.GetType());
+                case UnityEventBase unityEvent:
+                    return Cloner.CopyEvent(unityEvent, map);
             }
             var type = value.GetType();
             if (type.IsValueType || depth > 8)
