@@ -8,7 +8,7 @@
 //   EngineHost.ResourcesPath              the folder Resources.Load reads (the player's Resources folder)
 //   EngineHost.PersistentDataPath         Application.persistentDataPath (PlayerPrefs.json lives there)
 //   EngineHost.PicturesPath               the phone's pictures folder: its activity (Android.cs) picks photos from it, saves images into it
-//   EngineHost.DataPath / StreamingAssetsPath, Platform, Version, Identifier: what Application reports
+//   EngineHost.DataPath, Platform, Version, Identifier: what Application reports
 //   EngineHost.QuitRequested              set by Application.Quit; the next frame end (or RunFrame) shuts down
 //   EngineHost.Shutdown()                 OnApplicationQuit, Application.quitting, then destroys every object; HasQuit
 //   EngineHost.HasQuit                    true once shut down: the host's loop ends
@@ -51,7 +51,6 @@ namespace UnityEngine
 
         public static string PicturesPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Pictures");
         public static string DataPath { get; set; } = AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string StreamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static RuntimePlatform Platform { get; set; } = RuntimePlatform.WindowsPlayer;
         public static string Version { get; set; } = "1.0.0";
         public static string Identifier { get; set; } = "com.company.game";
