@@ -30,7 +30,6 @@ namespace UnityEngine
         public T Get<T>(string fieldName) => throw NotAndroid(fieldName);
         public virtual T GetStatic<T>(string fieldName) => throw NotAndroid(fieldName);
         public void Set<T>(string fieldName, T val) => throw NotAndroid(fieldName);
-        public void SetStatic<T>(string fieldName, T val) => throw NotAndroid(fieldName);
 
         public void Dispose()
         {
