@@ -593,8 +593,10 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void WithAdvancePresentOnAConnectionShowsAtOnceAndTheServerConfirmsIt()
+        /// <summary>
+        /// A fight with the other player, run with advance present on in the live config, which is turned off again after.
+        /// </summary>
+        private static void WithAdvancePresent(Action<LinePVPFightView> fight)
         {
             var live = Singleton<LiveController>.Instance;
             TestHost.Server.ClientConfig.EnabledAdvancePresent = true;
@@ -603,14 +605,7 @@ namespace Tests
             using var other = new OtherPlayer();
             try
             {
-                var view = StartFight(other);
-                Assert.Same(Controller.MyLineGridFrontBuff, view.MyCheckerboard.LineGrid);
-                var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
-                var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).ToList();
-                Connect(view, pair[0], pair[1]);
-                Assert.False(ItemOf(view, pair[0]).gameObject.activeSelf);
-                Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
-                Assert.True(TestHost.Pump(() => Controller.MyLineGrid.DestroyedCellsCount == 2));
+                fight(StartFight(other));
             }
             finally
             {
@@ -622,16 +617,25 @@ namespace Tests
         }
 
         [Fact]
+        public void WithAdvancePresentOnAConnectionShowsAtOnceAndTheServerConfirmsIt()
+        {
+            WithAdvancePresent(view =>
+            {
+                Assert.Same(Controller.MyLineGridFrontBuff, view.MyCheckerboard.LineGrid);
+                var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
+                var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).ToList();
+                Connect(view, pair[0], pair[1]);
+                Assert.False(ItemOf(view, pair[0]).gameObject.activeSelf);
+                Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
+                Assert.True(TestHost.Pump(() => Controller.MyLineGrid.DestroyedCellsCount == 2));
+            });
+        }
+
+        [Fact]
         public void WithAdvancePresentARefusedConnectionIsRolledBack()
         {
-            var live = Singleton<LiveController>.Instance;
-            TestHost.Server.ClientConfig.EnabledAdvancePresent = true;
-            live.Request();
-            Assert.True(TestHost.Pump(() => live.ClientConfig.EnabledAdvancePresent));
-            using var other = new OtherPlayer();
-            try
+            WithAdvancePresent(view =>
             {
-                var view = StartFight(other);
                 var shown = ((IEnumerable<ILineCell>)Controller.MyLineGridFrontBuff).ToList();
                 var pair = shown.Where(c => c.CardDefineName == shown[0].CardDefineName).Take(2).ToList();
                 // The server alone takes the pair's start away: it refuses a connection the client predicts.
@@ -646,14 +650,7 @@ namespace Tests
                 Assert.Equal(Controller.MyLineGrid.GetCell(pair[0].Id).HP, pair[0].HP);
                 Assert.Equal(0, Controller.MyLineGrid.DestroyedCellsCount);
                 Assert.True(ItemOf(view, pair[0]).gameObject.activeSelf && ItemOf(view, pair[1]).gameObject.activeSelf);
-            }
-            finally
-            {
-                LeaveFight();
-                TestHost.Server.ClientConfig.EnabledAdvancePresent = false;
-                live.Request();
-                TestHost.Pump(() => !live.ClientConfig.EnabledAdvancePresent);
-            }
+            });
         }
     }
 }
