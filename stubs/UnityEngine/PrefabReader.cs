@@ -154,7 +154,7 @@ namespace UnityEngine
                 value = Get(member, target);
                 if (value == null || (value is Object o && o == null))
                 {
-                    value = typeof(Object).IsAssignableFrom(type) ? Blank(type, path[index], owner) : SerializationRules.CreateInstance(type);
+                    value = typeof(Object).IsAssignableFrom(type) ? SerializedFields.Blank(type, path[index], owner.transform) : SerializationRules.CreateInstance(type);
                 }
                 Set(value, path, index + 1, text, root, owner, add);
             }
@@ -174,7 +174,7 @@ namespace UnityEngine
             int colon = text.LastIndexOf(':');
             var path = text.Substring(0, colon).Trim();
             var name = text.Substring(colon + 1).Trim();
-            var found = path == "." ? root.transform : root.transform.Find(path) ?? throw new FormatException($"no object '{path}' in the prefab");
+            var found = Find(root, path);
             foreach (var component in found.GetComponents<Component>())
             {
                 var method = component.GetType().GetMethod(name, Flags);
@@ -184,6 +184,12 @@ namespace UnityEngine
                 }
             }
             throw new FormatException($"no component of '{path}' has a method '{name}'");
+        }
+
+        /// <summary>The object at a path of the prefab (`.` the root).</summary>
+        private static Transform Find(GameObject root, string path)
+        {
+            return path == "." ? root.transform : root.transform.Find(path) ?? throw new FormatException($"no object '{path}' in the prefab");
         }
 
         private static FieldInfo FindField(Type type, string name)
@@ -222,7 +228,7 @@ namespace UnityEngine
             }
             if (text == "_")
             {
-                return typeof(Object).IsAssignableFrom(type) ? Blank(type, name, owner) : SerializationRules.CreateInstance(type);
+                return typeof(Object).IsAssignableFrom(type) ? SerializedFields.Blank(type, name, owner.transform) : SerializationRules.CreateInstance(type);
             }
             if (text.StartsWith("[", StringComparison.Ordinal))
             {
@@ -278,7 +284,7 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
-                var found = text == "." ? root.transform : root.transform.Find(text) ?? throw new FormatException($"no object '{text}' in the prefab");
+                var found = Find(root, text);
                 if (type == typeof(GameObject) || type == typeof(Object))
                 {
                     return found.gameObject;
@@ -286,20 +292,6 @@ namespace UnityEngine
                 return found.GetComponent(type) ?? throw new FormatException($"'{text}' has no {type.Name}");
             }
             throw new FormatException($"'{text}' is no value of {type.Name}");
-        }
-
-        /// <summary>A blank placeholder: a child of the owner named after the field (with the component), or a new blank object.</summary>
-        private static Object Blank(Type type, string name, GameObject owner)
-        {
-            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-            {
-                var go = new GameObject(name);
-                go.transform.SetParent(owner.transform, false);
-                return type == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(type) ? go.transform : (Object)go.AddComponent(type);
-            }
-            var blank = (Object)SerializationRules.CreateInstance(type);
-            blank.name = name;
-            return blank;
         }
 
         private static string Unquote(string text)

@@ -208,19 +208,7 @@ namespace UnityEngine
             s_PlaceholderDepth++;
             try
             {
-                if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
-                {
-                    var go = new GameObject(name);
-                    go.transform.SetParent(owner.transform, false);
-                    if (type == typeof(GameObject))
-                    {
-                        return go;
-                    }
-                    return typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
-                }
-                var blank = (Object)SerializationRules.CreateInstance(type);
-                blank.name = name;
-                return blank;
+                return Blank(type, name, owner.transform);
             }
             catch (Exception e)
             {
@@ -231,6 +219,24 @@ namespace UnityEngine
             {
                 s_PlaceholderDepth--;
             }
+        }
+
+        /// <summary>A blank object: a child of the parent named after the field (carrying the component), or a new blank object.</summary>
+        internal static Object Blank(Type type, string name, Transform parent)
+        {
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                var go = new GameObject(name);
+                go.transform.SetParent(parent, false);
+                if (type == typeof(GameObject))
+                {
+                    return go;
+                }
+                return typeof(Transform).IsAssignableFrom(type) ? go.transform : go.AddComponent(type);
+            }
+            var blank = (Object)SerializationRules.CreateInstance(type);
+            blank.name = name;
+            return blank;
         }
     }
 
