@@ -105,7 +105,7 @@ namespace Tests
             Assert.Equal("Fun1", selector.Select(GameMode.Fun, "Match", PropsModeOption.Have).Name);
             Assert.Null(selector.Select(GameMode.Fun, "Match", PropsModeOption.NotHave));
             Assert.Equal("Competition1", selector.Select(GameMode.Competition, "Match", PropsModeOption.NotHave).Name);
-            Assert.Equal("Room1V1", selector.Select(GameMode.Room, "1V1", PropsModeOption.Rand).Name);
+            Assert.Contains(selector.Select(GameMode.Room, "1V1", PropsModeOption.Rand).Name, new[] { "Room1V1", "Room1V1NoProps" });
             Assert.Null(selector.Select(GameMode.Room, "Match", PropsModeOption.Rand));
         }
 

@@ -101,7 +101,33 @@ namespace Tests
         private static List<UIOfflineMessageItem> BoardRows(UIOfflineMessagePage page)
         {
             var root = page.m_ItemRoot.transform;
-            return Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).GetComponent<UIOfflineMessageItem>()).ToList();
+            return Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).GetComponent<UIOfflineMessageItem>()).Where(r => r != null).ToList();
+        }
+
+        /// <summary>
+        /// Clicks the page's "more" row, the last under its rows, and waits for the answer.
+        /// </summary>
+        private static void ClickMore(UIOfflineMessagePage page, int userId)
+        {
+            var root = page.m_ItemRoot.transform;
+            var more = root.GetChild(root.childCount - 1).GetComponent<UIOffineMessageMore>();
+            Assert.Equal(userId, more.m_UserId);
+            more.OnClickMore();
+            Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+        }
+
+        /// <summary>
+        /// The server's board of a player gets more messages than one answer brings, and gives their count.
+        /// </summary>
+        private static int FillBoard(int userId, OtherPlayer sender)
+        {
+            var count = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").MaxGetMessageBoardItemCount + 5;
+            return TestHost.Server.WithState(s =>
+            {
+                for (var i = 0; i < count; i++)
+                    TestHost.Server.ChatState.BoardOf(userId).Add(new MessageBoardItem { Id = TestHost.Server.ChatState.NewItemId(), UserId = sender.UserId, NickName = sender.NickName, Content = "note " + i, Time = DateTime.Now });
+                return count;
+            });
         }
 
         private static UIOfflineMessagePage OpenBoard(int userId)
@@ -138,26 +164,34 @@ namespace Tests
             page.OnClickDeleteAll();
             Confirm();
             Assert.True(TestHost.Pump(() => board.ReceivedItems.Count == 0 && BoardRows(page).Count == 0));
-            // The board's "more" row, from its own prefab, for the board's player (no code of the page places it yet).
-            var more = AppCore.Common.GameObjectPool.Allocate(UIOffineMessageMore.RES_NAME).GetComponent<UIOffineMessageMore>();
-            more.m_UserId = me.UserId;
-            more.OnClickMore();
-            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop));
-            AppCore.Common.GameObjectPool.Free(more.gameObject);
+            ClickMore(page, me.UserId);
+            Assert.True(BoardRows(page).Count == 1 && board.ReceivedItems.Single().IsTop);
+            var filled = FillBoard(me.UserId, other);
+            ClickMore(page, me.UserId);
+            Assert.Equal(filled - 4, BoardRows(page).Count);
+            ClickMore(page, me.UserId);
+            Assert.Equal(filled + 1, BoardRows(page).Count);
+            ClickMore(page, me.UserId);
+            Assert.Equal(filled + 1, BoardRows(page).Count);
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
 
+            filled = FillBoard(other.UserId, other);
             page = OpenBoard(other.UserId);
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == filled - 5));
             page.m_edtText.text = "hi badword";
             page.OnClickSend();
             Assert.Equal("hi *******", page.m_edtText.text);
-            Assert.True(TestHost.Pump(() => BoardRows(page).Count == 1));
-            Assert.Equal("hi *******", board.OtherReceivedItems[0].Content);
+            Assert.True(TestHost.Pump(() => BoardRows(page).Count == filled - 5 && BoardRows(page)[0].m_Item.Content == "hi *******"));
             Assert.Equal(1, me.MessageBoardLimits[other.UserId].SentTimes);
             BoardRows(page)[0].OnClickLike();
             Assert.True(TestHost.Pump(() => board.OtherReceivedItems[0].HasLiked && BoardRows(page)[0].m_labLike.text == "1"));
             BoardRows(page)[0].OnClickLike();
             Assert.True(TestHost.Pump(() => TestHost.Hint == ErrorCode.ToString(Server.ChatErrorCode.MessageBoardCannotLike)));
+            ClickMore(page, other.UserId);
+            Assert.Equal(filled + 1, BoardRows(page).Count);
+            ClickMore(page, other.UserId);
+            Assert.Equal(filled + 1, BoardRows(page).Count);
             UIViewManager.HidView(UIPlayerSpaceView.VIEW_NAME);
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIPlayerSpaceView.VIEW_NAME)));
         }

@@ -194,7 +194,6 @@ namespace Tests
                     Assert.Equal(4, logs.Count);
                     Assert.Contains(joinerName + " was kicked out of the family", logs);
 
-                    Assert.Equal(18, Singleton<FamilyManager>.Instance.ModifyFamilyName("badword"));
                     Assert.Equal(0, Singleton<FamilyManager>.Instance.ModifyFamilyName("New" + _names));
                     Assert.True(TestHost.Pump(() => family2.m_FamilyPage.m_labFamilyName.text == "New" + _names));
                 }

@@ -135,6 +135,40 @@ namespace Tests
         }
 
         [Fact]
+        public void EachSchemeToggleRebuildsTheRoomWithAMapOfThatSchemeUnderEachPropsOption()
+        {
+            TestHost.EnterGameAsGuest();
+            var rooms = RoomManager.Instance;
+            var view = MakeRoom(choose => choose.OnClickRoom());
+            var options = new Action<bool>[] { view.OnClickHaveProps, view.OnClickNoneProps, view.OnClickRandomProps };
+            var schemes = new Action<bool>[] { view.OnClickSoloToggle, view.OnClick1V1Toggle, view.OnClick2V2Toggle, view.OnClick3V3Toggle };
+            try
+            {
+                for (var option = 0; option < options.Length; option++)
+                {
+                    options[option](true);
+                    Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME) && view.m_ToolsOptionToggles[option].isOn));
+                    for (var scheme = 0; scheme < schemes.Length; scheme++)
+                    {
+                        schemes[scheme](true);
+                        Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME) && view.m_SchemToggles[scheme].isOn));
+                        var room = rooms.Room;
+                        Assert.Equal((view.m_SchemToggles[scheme].name, GameMode.Room, (PropsModeOption)option), (room.Map.RoomScheme, room.Map.GameMode, room.Option.PropsModeOption));
+                        if (option < 2)
+                            Assert.Equal(option == 0, room.Map.IsPropsMode);
+                        Assert.True(view.m_Pages[scheme].gameObject.activeSelf);
+                        // The 3V3 toggle shows only with props.
+                        Assert.Equal(option == 0, view.m_SchemToggles[3].gameObject.activeSelf);
+                    }
+                }
+            }
+            finally
+            {
+                LeaveRoom(view);
+            }
+        }
+
+        [Fact]
         public void InvitationsAreDeclinedOrTakenSeatsMovedTheRoomRebuiltABoardPickedAndTheRoomRestored()
         {
             var me = TestHost.EnterGameAsGuest();
@@ -161,11 +195,6 @@ namespace Tests
             }
 
             var view = MakeRoom(choose => choose.OnClickRoom());
-            view.OnClickNoneProps(true);
-            Assert.True(TestHost.Pump(() => rooms.Room.Option.PropsModeOption == PropsModeOption.NotHave && !rooms.Room.Map.IsPropsMode && view.m_ToolsOptionToggles[1].isOn));
-            view.OnClickRandomProps(true);
-            Assert.True(TestHost.Pump(() => rooms.Room.Option.PropsModeOption == PropsModeOption.Rand && view.m_ToolsOptionToggles[2].isOn));
-            Assert.False(view.m_ToolsOptionToggles[0].isOn || view.m_SchemToggles[3].gameObject.activeSelf);
             view.OnClick1V1Toggle(true);
             Assert.True(TestHost.Pump(() => rooms.Room.SchemeName == "1V1" && view.m_Pages[1].gameObject.activeSelf));
             int? selected = null;

@@ -42,7 +42,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BuyingWithCoinsGivesTheGoodsAndTooFewCoinsAreRefusedLocally()
+        public void BuyingWithCoinsGivesTheGoodsAndTooFewCoinsAreRefused()
         {
             var me = TestHost.EnterGameAsGuest();
             Have(me, 150, 0);
@@ -54,9 +54,19 @@ namespace Tests
             info.m_GP.OnClickBuy();
             Assert.True(TestHost.Pump(() => me.Coin == 50 && me.GetPropsRecord("ZhaDanProps")?.Count == props + 1 && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
 
-            info.m_GP.OnClickBuy();
-            Assert.Equal(ErrorCode.ToString(19), TestHost.Hint);
-            Assert.False(UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME));
+            int? refused = null;
+            Action<ShopManager, int, GoodsDefine> onBuy = (sender, code, define) => refused = code;
+            ShopManager.Instance.OnBuyGoods += onBuy;
+            try
+            {
+                info.m_GP.OnClickBuy();
+                Assert.True(TestHost.Pump(() => refused == 19 && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            }
+            finally
+            {
+                ShopManager.Instance.OnBuyGoods -= onBuy;
+            }
+            Assert.Equal((50, props + 1), (me.Coin, me.GetPropsRecord("ZhaDanProps").Count));
             Assert.Equal(50, TestHost.Server.WithState(s => s.FindPlayer(me.UserId).Coin));
             info.Close();
             shop.Close();

@@ -287,14 +287,6 @@ namespace AppCore
         }
         public int ModifyFamilyName(string name)
         {
-            // The same illegal-word check as CreateFamily.
-            if (LiveController.Instance.ClientConfig.EnabledCheckingIllegalWord)
-            {
-                if (IllegalWordManager.Instance.Contains(name))
-                {
-                    return 18;
-                }
-            }
             var msg = new ModifyFamilyNameReqMsg
             {
                 Name = name

@@ -39,15 +39,6 @@ namespace AppCore
         /// </summary>
         public int BuyGoods(string defineName)
         {
-            // A currency the player lacks is refused before anything is sent (the server checks again).
-            var define = DefineManager.Instance.GetDefine<GoodsDefine>(defineName);
-            if (define != null && PlayerManager.Instance.MyPlayer != null)
-            {
-                var errorCode = PlayerCurrencyHelper.CheckCurrencyEnough(PlayerManager.Instance.MyPlayer, define.CurrencyType, define.Price);
-                if (errorCode != ErrorCode.Success)
-                    return errorCode;
-            }
-
             var msg = new BuyGoodsReqMsg
             {
                 DefineName = defineName,

@@ -268,6 +268,13 @@ public class UIOfflineMessagePage : MonoBehaviour
                 item.transform.localPosition = Vector3.zero;
             }
         }
+        // The "more" row follows the oldest message and asks for the ones below it.
+        var more = AppCore.Common.GameObjectPool.Allocate(UIOffineMessageMore.RES_NAME, null, true).GetComponent<UIOffineMessageMore>();
+        more.gameObject.SetActive(true);
+        more.m_UserId = m_UserId;
+        more.transform.SetParent(m_ItemRoot.transform);
+        more.transform.localScale = Vector3.one;
+        more.transform.localPosition = Vector3.zero;
         // Delayed so the layout settles before scrolling; value 1 is the end of the scrollbar's
         // range.
         Invoke(nameof(ScrollBottom), 0.1f);
