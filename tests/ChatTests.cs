@@ -124,8 +124,10 @@ namespace Tests
             var count = Singleton<ConfigManager>.Instance.Get<Models.Misc>("Misc.json").MaxGetMessageBoardItemCount + 5;
             return TestHost.Server.WithState(s =>
             {
+                var chat = TestHost.Server.ChatState;
+                var board = chat.BoardOf(userId);
                 for (var i = 0; i < count; i++)
-                    TestHost.Server.ChatState.BoardOf(userId).Add(new MessageBoardItem { Id = TestHost.Server.ChatState.NewItemId(), UserId = sender.UserId, NickName = sender.NickName, Content = "note " + i, Time = DateTime.Now });
+                    board.Add(new MessageBoardItem { Id = chat.NewItemId(), UserId = sender.UserId, NickName = sender.NickName, Content = "note " + i, Time = DateTime.Now });
                 return count;
             });
         }
