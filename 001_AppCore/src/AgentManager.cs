@@ -63,7 +63,7 @@ namespace AppCore
                 ++_index;
                 if (_index >= AgentUrls.Length)
                 {
-                    _index = 0;
+                    _index = AgentUrls.Length > 0 ? 0 : -1;
                     ResetEnsures();
                 }
             }
