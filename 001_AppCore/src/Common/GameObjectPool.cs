@@ -65,6 +65,7 @@ namespace AppCore.Common
                     if (isResource)
                     {
                         context.Original = ResourcePool.LoadResource<GameObject>(resName);
+                        context.IsCompleted = true;
                         if (context.Original == null)
                         {
                             Debug.LogWarning($"Resource load is null: {resName}");
@@ -77,6 +78,7 @@ namespace AppCore.Common
                     {
                         // Non-resource names get an empty GameObject as their template.
                         context.Original = new GameObject(resName);
+                        context.IsCompleted = true;
                     }
                 }
 
@@ -131,6 +133,11 @@ namespace AppCore.Common
                     // Load in flight: instantiate for this caller once the shared load completes.
                     ctx.OnCompleted += sender =>
                     {
+                        if (sender.Original == null)
+                        {
+                            completed?.Invoke(null);
+                            return;
+                        }
                         var gameObject = UnityEngine.Object.Instantiate(sender.Original, parent);
                         InitGameObject(resName, gameObject);
                         completed?.Invoke(gameObject);
@@ -144,6 +151,11 @@ namespace AppCore.Common
             {
                 ctx.OnCompleted += sender =>
                 {
+                    if (sender.Original == null)
+                    {
+                        completed?.Invoke(null);
+                        return;
+                    }
                     var gameObject = UnityEngine.Object.Instantiate(sender.Original, parent);
                     InitGameObject(resName, gameObject);
                     completed?.Invoke(gameObject);
@@ -238,7 +250,15 @@ namespace AppCore.Common
 
             // Instances still in use from the unloaded resource are destroyed, not returned to the
             // pool.
-            _usedObjects.RemoveAll((go, res) => res == path, (go, res) => UnityEngine.Object.Destroy(go));
+            _usedObjects.RemoveAll((go, res) => res == path, (go, res) =>
+            {
+                var autoFree = go != null ? go.GetComponent<AutoFreeResource>() : null;
+                if (autoFree != null)
+                {
+                    autoFree.Destroy();
+                }
+                UnityEngine.Object.Destroy(go);
+            });
         }
     }
 }
