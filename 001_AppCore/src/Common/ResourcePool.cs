@@ -6,7 +6,8 @@ using UnityEngine;
 namespace AppCore.Common
 {
     /// <summary>
-    /// Synchronous load cache keyed by path, cleared per asset bundle when that bundle unloads.
+    /// Synchronous load cache keyed by path and type, cleared per asset bundle when that bundle
+    /// unloads.
     /// </summary>
     public static class ResourcePool
     {
@@ -14,6 +15,7 @@ namespace AppCore.Common
         {
             public UnityEngine.Object Object { get; set; }
             public string AssetBundleName { get; set; }
+            public string Path { get; set; }
         }
 
         private static readonly Dictionary<string, Context> _contexts = new Dictionary<string, Context>();
@@ -33,13 +35,14 @@ namespace AppCore.Common
             }
 
             // Failed loads are cached as null and not retried until their bundle unloads.
-            if (!_contexts.TryGetValue(path, out var ctx))
+            var key = (type == null ? string.Empty : type.AssemblyQualifiedName) + "|" + path;
+            if (!_contexts.TryGetValue(key, out var ctx))
             {
                 ctx = new Context
                 {
-                    Object = ResourceLoader.Instance.Load(path, type, out var assetBundleName), AssetBundleName = assetBundleName
+                    Object = ResourceLoader.Instance.Load(path, type, out var assetBundleName), AssetBundleName = assetBundleName, Path = path
                 };
-                _contexts.Add(path, ctx);
+                _contexts.Add(key, ctx);
             }
 
             return ctx.Object;
@@ -56,7 +59,7 @@ namespace AppCore.Common
             {
                 // Listeners are notified before the object is destroyed so they can drop their
                 // references.
-                OnUnload?.Invoke(path, ctx.Object);
+                OnUnload?.Invoke(ctx.Path, ctx.Object);
                 // allowDestroyingAssets is true because these are loaded assets, not scene
                 // objects.
                 UnityEngine.Object.DestroyImmediate(ctx.Object, true);
