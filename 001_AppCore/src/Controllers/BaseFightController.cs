@@ -184,7 +184,7 @@ public abstract class BaseFightController : IFightController {
       }
     }
 
-    if( LiveController.Instance.ClientConfig.EnabledAdvancePresent) {
+    if( LiveController.Instance.ClientConfig.EnabledAdvancePresent && this.MyLineGridFrontBuff != null) {
       this.MyLineGridFrontBuff.OnTerrainOverlay    -= this.TerrainCtrller.OnTerrainOverlay;
       this.MyLineGridFrontBuff.OnTerrainBackout    -= this.TerrainCtrller.OnTerrainBackout;
       this.MyLineGridFrontBuff.OnCellExchangePos   -= this.TerrainCtrller.OnCellExchangePos;
@@ -211,7 +211,7 @@ public abstract class BaseFightController : IFightController {
     this.Skills.Clear();
     this.MyPropsSkills.Clear();
     this.Awards.Clear();
-    if( LiveController.Instance.ClientConfig.EnabledAdvancePresent) {
+    if( LiveController.Instance.ClientConfig.EnabledAdvancePresent && this.MyLineGridFrontBuff != null) {
       this.MyLineGridFrontBuff.Destroy();
     }
 
