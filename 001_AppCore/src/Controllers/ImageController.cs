@@ -91,6 +91,7 @@ namespace AppCore.Controllers
                 _downloader.OnDownloadProgress -= DownloadProgress;
                 _downloader.Dispose();
                 _downloader = null;
+                _downloadQueue.Clear();
             }
         }
 
@@ -183,11 +184,8 @@ namespace AppCore.Controllers
             }
             catch
             {
-                OnUploadImageFail?.Invoke(this, request.Name, 2);
-            }
-            finally
-            {
                 IsUploading = false;
+                OnUploadImageFail?.Invoke(this, request.Name, 2);
             }
         }
 
