@@ -157,7 +157,7 @@ namespace AppCore
         /// <summary>
         /// 实体类组件类型比较器
         /// </summary>
-        protected class EntityComponentTypeComparer : IComparer<Type>
+        private class EntityComponentTypeComparer : IComparer<Type>
         {
             /// <summary>
             /// 比较过程
