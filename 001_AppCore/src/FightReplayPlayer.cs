@@ -140,13 +140,15 @@ namespace AppCore
                 elapsedMs += PlayMultiple * TickInterval;
                 var frame = _records[_playingFrameIndex];
                 //以前的帧已经全部执行过
-                if (frame.Sequence /10000 <= elapsedMs)
+                while (frame.Sequence /10000 <= elapsedMs)
                 {
                     //执行当前帧
                     var record = _records[_playingFrameIndex++];
-                    // At most one frame is delivered per tick; frames that are already due wait
-                    // for the following ticks.
+                    // Every frame that is already due is delivered within this tick.
                     OnTick?.Invoke(record);
+                    if (!_playing || _playingFrameIndex >= _frameMaxCount)
+                        break;
+                    frame = _records[_playingFrameIndex];
                 }
             }
             else
