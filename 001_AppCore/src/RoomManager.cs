@@ -373,6 +373,13 @@ namespace AppCore
                         {
                             owner.IsOwner = true;
                             owner.State = RoomMemberState.Ready;
+                            var myPlayer = PlayerManager.Instance.MyPlayer;
+                            if (myPlayer != null && message.OwnerUserId == myPlayer.UserId)
+                            {
+                                UnlockedLineGridRange = myPlayer.IsValidVip
+                                    ? LineGridRangeManager.Instance.Ranges.LastOrDefault()
+                                    : LineGridRangeManager.Instance.GetUnlockedRange(myPlayer.MaxScore);
+                            }
                         }
                     }
                     // Only the user id is passed here because the member object has already been
