@@ -151,7 +151,7 @@ namespace Models
 
                 // A partly used unit counts as a full one. For example, with 125 remaining and a
                 // unit of 60: 2 units, plus 1 for the remainder, gives 3.
-                if (RemainingUnlockTime % misec.UnlockedOpenUnitDuration > 0)
+                if ((State == BoxState.Locked ? Define.UnlockDuration : RemainingUnlockTime) % misec.UnlockedOpenUnitDuration > 0)
                 {
                     second++;
                 }
