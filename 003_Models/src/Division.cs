@@ -110,12 +110,12 @@ namespace Models
         public int MaxExp
         {
             // Highest exp still inside the last row. With ThresholdExp 900 and UpExp 100 this
-            // gives 999; if the last row's UpExp is 0 it gives 899, below that row's own
+            // gives 999; if the last row's UpExp is 0 it gives 900, that row's own
             // threshold.
             get
             {
                 var last = DivisionTable.Last();
-                return last.ThresholdExp + last.UpExp - 1;
+                return last.ThresholdExp + Math.Max(last.UpExp, 1) - 1;
             }
         }
 
