@@ -626,7 +626,8 @@ namespace Models
 			{
 				int index = SafeRandom.Instance.Next(0, keChongLieCells.Count);
 				LinePoint keChongLiePoint = keChongLieCells[index];
-				// The chosen movable point stays in keChongLieCells, and the swap is only
+				keChongLieCells.RemoveAt(index);
+				// The chosen movable point is removed from keChongLieCells, and the swap is only
 				// recorded; the caller applies it.
 				LineCellPositionExchangeInfo info = new LineCellPositionExchangeInfo { Point1 = keChongLiePoint, Point2 = target };
 				exchangeInfos.Add(info);
@@ -1060,6 +1061,8 @@ namespace Models
 							if (tempCell == default)
 							{
 								tempCell = cell;
+								tmpLineCells.RemoveAt(i);
+								break;
 							}
 							else
 							{
@@ -1157,7 +1160,7 @@ namespace Models
 			{
 				int index1 = SafeRandom.Instance.Next(0, i);
 				LinePoint firstPoint = targetCells[index1];
-				LinePoint secondPoint = targetCells[targetCells.Count - 1];
+				LinePoint secondPoint = targetCells[i - 1];
 				LineCellPositionExchangeInfo info = new LineCellPositionExchangeInfo {Point1 = firstPoint, Point2 = secondPoint};
 				exchangeInfos.Add(info);
 			}
