@@ -35,19 +35,24 @@ namespace Common
 
 		public void Set()
 		{
-			Tuple<TaskCompletionSource<bool>, CancellationTokenRegistration> entry = null;
-			lock (_waits)
+			while (true)
 			{
-				if (_waits.Count > 0)
-					entry = _waits.Dequeue();
-				else if (!_signaled)
-					_signaled = true;
-			}
+				Tuple<TaskCompletionSource<bool>, CancellationTokenRegistration> entry = null;
+				lock (_waits)
+				{
+					if (_waits.Count > 0)
+						entry = _waits.Dequeue();
+					else if (!_signaled)
+						_signaled = true;
+				}
 
-			if (entry != null)
-			{
-				entry.Item1.SetResult(true);
+				if (entry == null)
+					return;
+
+				bool released = entry.Item1.TrySetResult(true);
 				entry.Item2.Dispose();
+				if (released)
+					return;
 			}
 		}
 	}
