@@ -46,11 +46,21 @@ namespace Common
 		{
 			if (assembly != null && !assembly.IsDynamic)
 			{
-				foreach (var type in assembly.GetTypes())
+				Type[] types;
+				try
+				{
+					types = assembly.GetTypes();
+				}
+				catch (ReflectionTypeLoadException ex)
+				{
+					Singleton<Logger>.Instance.LogException(ex);
+					types = ex.Types;
+				}
+				foreach (var type in types)
 				{
 					try
 					{
-						if (type.GetCustomAttribute<TAttribute>(true) is TAttribute attribute && !callback(attribute, type))
+						if (type != null && type.GetCustomAttribute<TAttribute>(true) is TAttribute attribute && !callback(attribute, type))
 						{
 							return false;
 						}
