@@ -34,7 +34,7 @@ namespace Common
                     define.Name = datum.Key;
                     // A define with no matching entity type is still stored, with a null entity
                     // type.
-                    if (_entityTypes.TryGetValue(define.EntityType, out var entityType))
+                    if (define.EntityType != null && _entityTypes.TryGetValue(define.EntityType, out var entityType))
                     {
                         _defineTypes.Add(datum.Key, (define, entityType));
                     }
