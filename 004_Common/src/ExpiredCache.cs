@@ -21,14 +21,17 @@ namespace Common
         public Action<ExpiredCache<TKey, TValue>, TKey, TValue> OnRemove { get; set; }
 
         /// <summary>
-        /// Reads without the lock, so calls that run alongside Add or Remove are not synchronized.
+        /// Reads under the lock, so calls that run alongside Add or Remove are synchronized.
         /// </summary>
         public bool TryGetValue(TKey key, out TValue value)
         {
-            if (_items.TryGetValue(key, out var item))
+            lock (_lock)
             {
-                value = item.Value;
-                return true;
+                if (_items.TryGetValue(key, out var item))
+                {
+                    value = item.Value;
+                    return true;
+                }
             }
 
             value = default;
