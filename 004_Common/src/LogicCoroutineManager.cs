@@ -45,8 +45,11 @@ namespace Common
 
                 if (!coroutine.States.MoveNext())
                 {
-                    coroutine._manager = null;
-                    coroutine.Destroy();
+                    if (_coroutines[index] == coroutine)
+                    {
+                        coroutine._manager = null;
+                        coroutine.Destroy();
+                    }
                     _coroutines.RemoveAt(index);
                     continue;
                 }
