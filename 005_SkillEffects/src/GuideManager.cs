@@ -59,9 +59,8 @@ public class GuideManager : Singleton<GuideManager>
             {
                 if (missionRecord.State == MissionState.Finished || missionRecord.State == MissionState.Taken)
                 {
-                    // Short-circuit means once haveChange is true later Add calls are skipped, so
-                    // only the first qualifying guide per loop is recorded.
-                    haveChange = haveChange || PlayerSettings.Instance.Settings.GuideComplete.Add(name);
+                    // Add runs first so every qualifying guide is recorded.
+                    haveChange = PlayerSettings.Instance.Settings.GuideComplete.Add(name) || haveChange;
                 }
             }
         }
@@ -74,7 +73,7 @@ public class GuideManager : Singleton<GuideManager>
                 // the saved set.
                 if (PlayerSettings.Instance.Settings.GuideComplete.Contains(guide.PreGuideName))
                 {
-                    haveChange = haveChange || PlayerSettings.Instance.Settings.GuideComplete.Add(name);
+                    haveChange = PlayerSettings.Instance.Settings.GuideComplete.Add(name) || haveChange;
                 }
             }
         }
@@ -366,7 +365,7 @@ public class GuideManager : Singleton<GuideManager>
                     // for the mission to finish.
                     if (string.IsNullOrEmpty(_currentGuideStepItem.GuideConfig.MissionName))
                     {
-                        if (PlayerSettings.Instance.Settings.GuideComplete.Add(guideName))
+                        if (PlayerSettings.Instance.Settings.GuideComplete.Add(guideName) || PlayerSettings.Instance.Settings.CurrentGuideName == guideName)
                         {
                             PlayerSettings.Instance.Settings.CurrentGuideName = "";
                             PlayerSettings.Instance.Save();
