@@ -28,6 +28,12 @@ public class GuideMissionsController : Singleton<GuideMissionsController>
 
         // 解除监听
         PlayerManager.Instance.OnMyPlayerChanged -= OnMyPlayerChanged;
+        Player myPlayer = PlayerManager.Instance.MyPlayer;
+        if (myPlayer != null)
+        {
+            myPlayer.MissionRecords.OnAdd -= OnMissionRecordAdd;
+            myPlayer.MissionRecords.OnRemove -= OnMissionRecordRemove;
+        }
     }
 
     private void OnMyPlayerChanged(PlayerManager arg1, Player newVal, Player oldVal)
@@ -78,12 +84,16 @@ public class GuideMissionsController : Singleton<GuideMissionsController>
     }
 
     /// <summary>
-    /// Added records are not filtered by type, so any mission added later also shows a completion
-    /// hint.
+    /// Added records are filtered by type like collected ones, so only MainGuide and SideGuide
+    /// missions added later show a completion hint.
     /// </summary>
     private void OnMissionRecordAdd(IStrKeySyncDictionary bag, string name, object obj)
     {
         MissionRecord missionRecord = (MissionRecord)obj;
+        if (missionRecord.Define.Type != MissionType.MainGuide && missionRecord.Define.Type != MissionType.SideGuide)
+        {
+            return;
+        }
         missionRecord.PropertyChanged += OnMissionChanged;
         missionRecords.Add(missionRecord);
     }
