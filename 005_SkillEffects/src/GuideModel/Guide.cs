@@ -4,7 +4,7 @@ namespace GuideModel
     {
         // 配合资源
         public const string PVP_Mode = "PVP_Mode";
-        public const string PVE_Level = "PVP_Mode";
+        public const string PVE_Level = "PVE_Level";
 
         // 社交
         public const string Friend_Guide = nameof(Friend_Guide);
