@@ -63,6 +63,9 @@ public class JoinFamilyRequestMsgHint : MonoBehaviour
             newFamily.FamilyJoinRequests.OnRemove += OnFamilyLogsCountChanged;
         }
 
+        bool hasReq = newFamily != null && newFamily.OwnerId == PlayerManager.MyUserId && newFamily.FamilyJoinRequests.Count > 0;
+        joinFamilyReqHint.gameObject.SetActive(hasReq);
+        OnHintEvent?.Invoke(hasReq);
     }
 
     void OnFamilyLogsCountChanged(IIntKeySyncDictionary arg1, int arg2, object arg3)
@@ -77,13 +80,14 @@ public class JoinFamilyRequestMsgHint : MonoBehaviour
     void Start()
     {
         Init();
-        // Teardown is tied to app exit. OnDestroy only removes this exit hook.
+        // Teardown runs on app exit or when this object is destroyed.
         App.Instance.OnBeforeExit += OnBeforeExit;
     }
 
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        UnInit();
     }
 
     private void OnBeforeExit(App app)
