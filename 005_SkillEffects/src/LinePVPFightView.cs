@@ -140,8 +140,12 @@ public class LinePVPFightView : BasePvpFightView
     private void OnNotifyFightSettleMsg(FightManager fightManager, INotifyFightSettleMsg msg)
     {
         var fightController = fightManager.Controller;
+        if (fightController == null)
+        {
+            return;
+        }
         // TargetUserId 0 means the settle applies to everyone; otherwise it must name me.
-        // fightManager.Controller is dereferenced before the null check below.
+        // A cleared controller leaves nothing to settle or hint about.
         if (msg.TargetUserId == 0 || msg.TargetUserId == fightManager.Controller.MyContext.UserId)
         {
             if (fightController != null)
