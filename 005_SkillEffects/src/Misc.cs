@@ -55,11 +55,11 @@ public class Misc : MonoBehaviour
 			}
 			else
 			{
-				// Only the first two parts are kept, so "a=b=c" stores a = b and drops "=c".
+				// Split at the first '=' only, so "a=b=c" stores a = "b=c".
 				string[] array = text.Split(new char[]
 				{
 					'='
-				});
+				}, 2);
 				if (array.Length >= 2)
 				{
 					if (Misc.CfgDict.ContainsKey(array[0]))
