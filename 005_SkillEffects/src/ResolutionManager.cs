@@ -108,8 +108,10 @@ public class ResolutionManager
                 addResolutionValue(w, h);
             }
         }
-        // LOW is the narrowest, RECOMMENDED the middle entry, HIGH the widest; an empty list makes
-        // these indexers throw.
+        if (m_ListFullScreenResolutionNames.Count == 0)
+            addResolutionValue(systemRv);
+        // LOW is the narrowest, RECOMMENDED the middle entry, HIGH the widest; with no matching
+        // mode the desktop size is the only entry.
         m_DictLevelToResolution.Add((int)ResolutionLevel.LOW, m_ListFullScreenResolutionNames[0]);
         m_DictLevelToResolution.Add((int)ResolutionLevel.RECOMMENDED, m_ListFullScreenResolutionNames[m_ListFullScreenResolutionNames.Count/2]);
         m_DictLevelToResolution.Add((int)ResolutionLevel.HIGH, m_ListFullScreenResolutionNames[m_ListFullScreenResolutionNames.Count-1]);
