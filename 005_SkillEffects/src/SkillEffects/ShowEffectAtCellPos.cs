@@ -35,6 +35,10 @@ namespace SkillEffects
             foreach (var linePoint in cells)
             {
                 ILineCell cell = lineGrid.GetCell(linePoint);
+                if (cell == null)
+                {
+                    continue;
+                }
                 ShowEffect(View.MyCheckerboard, initialScale, cell);
             }
         }
