@@ -32,6 +32,12 @@ public class SubSystemUnlockController : Singleton<SubSystemUnlockController>
     {
         ClearMissions();
         Singleton<AppCore.PlayerManager>.Instance.OnMyPlayerChanged -= OnMyPlayerChanged;
+        Player myPlayer = Singleton<AppCore.PlayerManager>.Instance.MyPlayer;
+        if (myPlayer != null)
+        {
+            myPlayer.MissionRecords.OnAdd -= OnMissionRecordAdd;
+            myPlayer.MissionRecords.OnRemove -= OnMissionRecordRemove;
+        }
         m_currentMissionRecord = null;
         m_checking = false;
         UIViewManager.BeforeOpenViewFilterChain.RemoveFilter(m_openViewFilter);
