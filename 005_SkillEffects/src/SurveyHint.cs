@@ -36,6 +36,10 @@ public class SurveyHint : MonoBehaviour
         // A new delegate instance still removes the handler, because delegates compare equal by
         // target and method.
         instance.OnBeforeExit = (Action<AppCore.App>)Delegate.Remove(instance.OnBeforeExit, new Action<AppCore.App>(OnBeforeExit));
+        if (m_Timer != null)
+        {
+            OnBeforeExit(instance);
+        }
     }
 
     void OnBeforeExit(AppCore.App obj)
@@ -43,6 +47,7 @@ public class SurveyHint : MonoBehaviour
         // Unhook the tick before destroying the timer so it cannot call back into this component.
         m_Timer.OnTick = (Action<ITimer>)Delegate.Remove(m_Timer.OnTick, new Action<ITimer>(OnTick));
         m_Timer.Destroy();
+        m_Timer = null;
     }
 
     void OnTick(ITimer obj)
