@@ -28,10 +28,10 @@ public static class TimeSpanExtensions
             if (hasTotalMs)
             {
                 // Seconds appear only when non-zero or when nothing came before, so a zero span
-                // gives "0.0{Second}".
+                // gives "0.000{Second}".
                 if (timeSpan.Seconds > 0 || timeSpan.Milliseconds > 0 || stringBuilder.Length == 0)
                 {
-                    stringBuilder.AppendFormat("{0}.{1}{2}", timeSpan.Seconds, timeSpan.Milliseconds, Language.Second);
+                    stringBuilder.AppendFormat("{0}.{1:D3}{2}", timeSpan.Seconds, timeSpan.Milliseconds, Language.Second);
                 }
             }
             else if (timeSpan.Seconds > 0 || stringBuilder.Length == 0)
