@@ -366,13 +366,17 @@ public class TurnRoundRoot : UIBase,IDragHandler,IEndDragHandler {
 	    {
 		    // Integer division and % truncate toward zero. Example: x = 250 with spacing 100 gives
 		    // 200 and remainder 50, and a positive last delta adds a cell to reach 300. Negative
-		    // positions never get the extra cell.
+		    // positions with a negative last delta step back a cell instead.
 		    int remainder = (int)_currentPos.x % _offsetX;
 		    int divideQuotient = (int)_currentPos.x / _offsetX;
 		    _currentPos.x = divideQuotient * _offsetX;
 		    if (remainder > 0 && _distance > 0)
 		    {
 			    _currentPos.x += _offsetX;
+		    }
+		    else if (remainder < 0 && _distance < 0)
+		    {
+			    _currentPos.x -= _offsetX;
 		    }
 	    }
 	    else
@@ -383,6 +387,10 @@ public class TurnRoundRoot : UIBase,IDragHandler,IEndDragHandler {
 		    if (remainder > 0 && _distance > 0)
 		    {
 			    _currentPos.y += _offsetY;
+		    }
+		    else if (remainder < 0 && _distance < 0)
+		    {
+			    _currentPos.y -= _offsetY;
 		    }
 	    }
 	    
