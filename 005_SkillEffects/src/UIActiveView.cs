@@ -64,7 +64,10 @@ public class UIActiveView : UIBaseView
         {
             UIActiveItem ActiveItem = GetCurActiveItem();
 
-            RefreshMission(ActiveItem);
+            if (ActiveItem != null)
+            {
+                RefreshMission(ActiveItem);
+            }
         }
     }
 
