@@ -27,7 +27,7 @@ public class UIBindPhoneNumberView : UIBaseView
 
     protected override void DoCloseStart()
     {
-        base.DoCloseComplete();
+        base.DoCloseStart();
         AuthController.Instance.OnSendSmsAuthCode -= OnSendSmsAuthCode;
         AuthController.Instance.OnBindMobile -= OnBindMobile;
         AuthController.Instance.OnRebindMobile -= OnRebindMobile;
