@@ -28,11 +28,17 @@ public class UIBoxHint : MonoBehaviour
     private void OnBeforeExit(App obj)
     {
         m_Timer.Destroy();
+        m_Timer = null;
     }
 
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     private void OnTick(ITimer obj)
