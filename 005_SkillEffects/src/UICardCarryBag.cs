@@ -33,6 +33,11 @@ public class UICardCarryBag : MonoBehaviour
     /// </summary>
     private bool m_bInit;
 
+    /// <summary>
+    /// Target card last given to Refresh, kept so redraws from events keep the same target.
+    /// </summary>
+    private PropsCard m_TargetCard;
+
     // Interface
     //------------------------------------
 
@@ -60,7 +65,7 @@ public class UICardCarryBag : MonoBehaviour
 
     private void OnItemChanged(IStrKeySyncDictionary arg1, object arg2)
     {
-        Refresh(null);
+        Refresh(m_TargetCard);
     }
 
     /// <summary>
@@ -70,7 +75,7 @@ public class UICardCarryBag : MonoBehaviour
     {
         if (Error == 0)
         {
-            Refresh(null);
+            Refresh(m_TargetCard);
         }
     }
 
@@ -78,7 +83,7 @@ public class UICardCarryBag : MonoBehaviour
     {
         if (Error == 0)
         {
-            Refresh(null);
+            Refresh(m_TargetCard);
         }
     }
 
@@ -91,7 +96,7 @@ public class UICardCarryBag : MonoBehaviour
         HintUtility.ShowHintAtErrorCode(Error);
         if (Error == 0)
         {
-            RefreshCarryItem(PlayerManager.Instance.MyPlayer.CurrentPropsCardSuitIndex, null);
+            RefreshCarryItem(PlayerManager.Instance.MyPlayer.CurrentPropsCardSuitIndex, m_TargetCard);
         }
     }
 
@@ -143,6 +148,7 @@ public class UICardCarryBag : MonoBehaviour
 
     public void Refresh(PropsCard TargetCard)
     {
+        m_TargetCard = TargetCard;
         int CurrentSuitIndex = PlayerManager.Instance.MyPlayer.CurrentPropsCardSuitIndex;
 
         // Only the toggle matching the current suit is on. An index past the last toggle leaves
