@@ -28,17 +28,23 @@ public class UICardHint : MonoBehaviour
     }
 
     /// <summary>
-    /// The timer is destroyed only when the app exits. OnDestroy only removes this handler.
+    /// The timer is destroyed when the app exits or when this component is destroyed.
     /// </summary>
     private void OnBeforeExit(App obj)
     {
         m_Timer.Destroy();
+        m_Timer = null;
     }
 
     private void OnDestroy()
     {
         App app = Singleton<App>.Instance;
         app.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     private void OnTick(ITimer obj)
