@@ -139,9 +139,9 @@ public class UICellFacePage : MonoBehaviour
         {
             selectedItem.m_Toggle.isOn = true;
         }
-        else
+        else if (m_ItemRoot.transform.childCount > 0)
         {
-            // Assumes at least one owned cell face; with none, GetChild(0) throws.
+            // Selects the first row when at least one owned cell face exists.
             m_ItemRoot.transform.GetChild(0).GetComponent<UICellFaceItem>().m_Toggle.isOn = true;
         }
     }
