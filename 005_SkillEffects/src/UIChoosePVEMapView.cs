@@ -58,8 +58,11 @@ public class UIChoosePVEMapView : UIBaseView, ILittleChapterItemOnClickHandler {
             Refresh(_lastScrollToTargetLevel.Chapter,_lastScrollToTargetLevel);
         }
         
-        // Unlike Refresh, this line does not check for null.
-        GameMusic.GetInstance().Play(_lastScrollToTargetLevel.Chapter.BgmPath);
+        // Like Refresh, this line checks for null.
+        if (_lastScrollToTargetLevel != null)
+        {
+            GameMusic.GetInstance().Play(_lastScrollToTargetLevel.Chapter.BgmPath);
+        }
     }
 
     private void OnNotifyFightAwardCompleted(FightManager arg1, Models.Map arg2)
