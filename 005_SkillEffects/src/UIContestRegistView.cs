@@ -162,7 +162,10 @@ public class UIContestRegistView : UIBaseView
         {
             ConfirmDialogView.Confirm(Language.ContestRegistCoinNotEnoughHint, (ok) =>
             {
-                UIViewManager.ShowView("UIShopView").CustomAction("togRecommend");
+                if (ok)
+                {
+                    UIViewManager.ShowView("UIShopView").CustomAction("togRecommend");
+                }
             });
         }
     }
