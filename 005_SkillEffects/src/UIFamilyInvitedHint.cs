@@ -27,13 +27,22 @@ public class UIFamilyInvitedHint : MonoBehaviour
 
     private void OnBeforeExit(App obj)
     {
-        // The timer is destroyed only at app exit. OnDestroy just removes this hook.
-        m_Timer.Destroy();
+        // The timer is destroyed at app exit or in OnDestroy, whichever comes first.
+        if (m_Timer != null)
+        {
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     private void OnTick(ITimer obj)
