@@ -22,6 +22,11 @@ public class UIGuideMissionViewEntryBtn : MonoBehaviour
     private void OnDestroy()
     {
         Singleton<PlayerManager>.Instance.OnMyPlayerChanged -= OnMyPlayerChanged;
+        var myPlayer = Singleton<PlayerManager>.Instance.MyPlayer;
+        if (myPlayer != null)
+        {
+            Unregister(myPlayer);
+        }
     }
 
     private void OnMyPlayerChanged(PlayerManager sender, Player newVal, Player oldVal)
