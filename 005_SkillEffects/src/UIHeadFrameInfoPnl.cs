@@ -38,8 +38,8 @@ public class UIHeadFrameInfoPnl : MonoBehaviour
             {
                 if (headFrame.IsTimeliness)
                 {
-                    // ExpiredTimestamp is read as a count of seconds.
-                    _expiredDate.text = TimeSpan.FromSeconds(headFrame.ExpiredTimestamp).ToStringWithUnit(true, false);
+                    // ExpiredTimestamp is a Unix time in seconds; the label shows the time left.
+                    _expiredDate.text = TimeSpan.FromSeconds(Math.Max(0, headFrame.ExpiredTimestamp - ServerTimestamp.Instance.Now)).ToStringWithUnit(true, false);
                 }
                 else
                 {
