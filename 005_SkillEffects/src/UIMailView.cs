@@ -68,6 +68,7 @@ public class UIMailView : UIBaseView
         }
         ListPool<Models.Mail>.Instance.Return(mails);
         
+        m_DetailPanel.Clear();
         m_DetailPanel.Init();
         m_DetailPanel.gameObject.SetActive(_mailTitleList.content.childCount > 0);
         if (_mailTitleList.content.childCount > 0)
