@@ -70,6 +70,10 @@ public class UIPhotoItem : MonoBehaviour
         {
             Waiting.Show();
         }
+        else
+        {
+            Misc.SetActive(m_Wait.gameObject, false);
+        }
     }
 
     public void Refresh(int UserId, Photo P)
@@ -121,6 +125,10 @@ public class UIPhotoItem : MonoBehaviour
         Waiting.Hide();
 
         HintUtility.ShowHintAtErrorCode(Code);
+        if (Code != 0)
+        {
+            Misc.SetActive(m_Wait.gameObject, false);
+        }
     }
 
     private void OnReadIPictureBytesEvent(bool bOK, byte[] Data)
