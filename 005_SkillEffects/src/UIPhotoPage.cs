@@ -222,6 +222,7 @@ public class UIPhotoPage : MonoBehaviour
         
         PhotoList.Sort(delegate(Photo x, Photo y) { return y.Id.CompareTo(x.Id); });
 
+        bool Selected = false;
         for (int i = 0; i < PhotoList.Count; i++)
         {
             // Other players only see photos whose ImageState is Reviewed; the owner also sees the
@@ -239,10 +240,10 @@ public class UIPhotoPage : MonoBehaviour
                 PhotoItem.transform.localPosition = Vector3.zero;
                 PhotoItem.OnClick += OnClickItem;
                 PhotoItem.m_tog.isOn = false;
-                // Selects only when index 0 of the sorted list passes the filter; if the newest
-                // photo is hidden from a visitor, nothing is selected here.
-                if(i == 0)
+                // Selects the first photo of the sorted list that passes the filter.
+                if(!Selected)
                 {
+                    Selected = true;
                     OnClickItem(PhotoItem);
                 }
             }
@@ -375,6 +376,7 @@ public class UIPhotoPage : MonoBehaviour
     /// </summary>
     public void QueryItems(int UserId)
     {
+        CancelInvoke("GetPhoto");
         m_CurPhotoItem = null;
         m_UserId = UserId;
         ClearItems();
