@@ -62,6 +62,9 @@ public class UISelectMapGridView : UIBaseView
             if (null == define)
             {
                 Debug.Log("Define is null:" + Names[i]);
+                // Keep the slot so entry i+1 still matches LineGridFiles[i].
+                m_ddMaps.options.Add(new Dropdown.OptionData(Names[i]));
+                continue;
             }
             m_ddMaps.options.Add(new Dropdown.OptionData(define.DisplayName));
 
@@ -93,6 +96,14 @@ public class UISelectMapGridView : UIBaseView
             var Names = RoomManager.Instance.UnlockedLineGridRange.LineGridFiles;
             // Index - 1 removes the random-entry offset to get back to the file array.
             var define = DefineManager.Instance.GetDefine<LineGridFileDefine>(Names[Index - 1]);
+            if (null == define)
+            {
+                // A file kept by its name in Refresh has no preview or record to show.
+                Misc.SetActive(m_pnlInfo.gameObject, false);
+                Misc.SetActive(m_labNull.gameObject, true);
+                this.m_labFast.text = Language.None;
+                return;
+            }
             m_imgPreview.sprite = m_SA.GetSprite(define.PreviewImage);
 
             var player = PlayerManager.Instance.MyPlayer;
