@@ -28,13 +28,20 @@ public class UISettingHint : MonoBehaviour
 
     void OnBeforeExit(App obj)
     {
-        // The timer is destroyed before the app exits. OnDestroy only detaches this handler.
+        // The timer is destroyed before the app exits, or in OnDestroy if that comes first.
         m_Timer.Destroy();
+        m_Timer = null;
     }
 
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            m_Timer.OnTick -= OnTick;
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     private void OnTick(ITimer timer)
