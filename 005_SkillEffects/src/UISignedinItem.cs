@@ -47,6 +47,7 @@ public class UISignedinItem : MonoBehaviour
         m_imgIcon.gameObject.SetActive(true);
         m_imgIcon.sprite = SpriteAtlasHelper.GetSprite(
             m_SA.AwardDefine.SpriteAtlas, m_SA.AwardDefine.Icon);        
+        m_labCount.gameObject.SetActive(true);
         m_labCount.text = m_SA.AwardDefine.Amount.ToString();
         // Claimed days and all past days are dimmed, including missed ones that can still be made
         // up.
@@ -58,6 +59,7 @@ public class UISignedinItem : MonoBehaviour
         }
         if(m_labName!=null)
         {
+            m_labName.gameObject.SetActive(true);
             m_labName.text = m_SA.AwardDefine.DisplayName;
         }
     }
