@@ -97,6 +97,7 @@ public class UISignedinView : UIBaseView
         {
             UIAwardView.ShowAwardView(Award.Award, Language.GetAward);
             this.RefreshItems(m_CurPageIndex);
+            this.RefreshBox();
         }
     }
     /// <summary>
