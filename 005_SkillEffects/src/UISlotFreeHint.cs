@@ -21,8 +21,8 @@ public class UISlotFreeHint : MonoBehaviour
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;
-            // The timer is destroyed on app exit, and the exit handler is removed when this object
-            // is destroyed.
+            // The timer is destroyed on app exit or when this object is destroyed, whichever comes
+            // first.
             App.Instance.OnBeforeExit += OnBeforeExit;
         }
     }
@@ -30,11 +30,17 @@ public class UISlotFreeHint : MonoBehaviour
     private void OnBeforeExit(App obj)
     {
         m_Timer.Destroy();
+        m_Timer = null;
     }
 
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            m_Timer.Destroy();
+            m_Timer = null;
+        }
     }
 
     void OnTick(ITimer obj)
