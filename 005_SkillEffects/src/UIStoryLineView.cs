@@ -82,7 +82,7 @@ public class UIStoryLineView : UIBaseView
 
     protected override void DoOpenComplete()
     {
-        base.DoOpenStart();
+        base.DoOpenComplete();
 
         if (_storyline == null)
         {
