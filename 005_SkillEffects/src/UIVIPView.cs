@@ -154,6 +154,7 @@ public class UIVIPView : UIBaseView
     /// </summary>
     private void OnUse(PropsManager arg1, int arg2, PropsDefine arg3)
     {
+        Waiting.Hide();
         Player Player = PlayerManager.Instance.MyPlayer;
         VipLevelItem VIPItem = VipLevelManager.Instance.GetItem(Player.VipGrowth);
         RefreshData(VIPItem.Level);
@@ -346,10 +347,10 @@ public class UIVIPView : UIBaseView
             m_Slider.value = 0;
         }
 
-        // Sum of UpGrowth over all levels below Level. For example, with UpGrowth values 100 and
-        // 200, Level 3 gives 300.
+        // Sum of UpGrowth over all levels up to and including Level. For example, with UpGrowth
+        // values 100 and 200, Level 2 gives 300.
         int CurUpGrowth = 0;
-        for (int i = 0; i < Level - 1; ++i)
+        for (int i = 0; i < Level; ++i)
         {
             CurUpGrowth += VipLevelManager.Instance.Table[i].UpGrowth;
         }
