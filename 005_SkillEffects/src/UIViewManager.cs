@@ -171,6 +171,7 @@ public class UIViewManager : GameBehaviour
         }
         if (_isVerticalScreen)
         {
+            Screen.orientation = ScreenOrientation.Portrait;
             int[] arr = _jsonData.Canvas.Vertical.ReferenceResolution;
             _canvasScaler.referenceResolution = new Vector2(arr[0], arr[1]);
             // Setting 0 makes portrait scale to width. Landscape below sets 1 and scales to
@@ -678,7 +679,7 @@ public class UIViewManager : GameBehaviour
     }
 
     /// <summary>
-    /// Unregisters the view, drops it from the cache of the current orientation, and returns its
+    /// Unregisters the view, drops it from the orientation cache that holds it, and returns its
     /// object to the pool. The view is freed even when it was not registered.
     /// </summary>
     public static void RemoveDisplayerView(UIBaseView uiBaseView)
@@ -695,20 +696,35 @@ public class UIViewManager : GameBehaviour
             Debug.LogError("不在显示列表中不能移除!" + uiBaseView.name);
         }
 
-        // Looks the name up by reference. A view cached under the other orientation gives "", and
-        // nothing is removed from the cache.
+        // Looks the name up by reference in both orientation caches and removes the entry from the
+        // cache that holds this view.
         string viewName = _instance.GetViewName(uiBaseView);
         if (GetInstance().OnCloseView != null)
         {
             GetInstance().OnCloseView(viewName, uiBaseView);
         }
-        GetALLUIView().Remove(viewName);
+        UIBaseView cachedView;
+        if (_dicALLVerticalUIView.TryGetValue(viewName, out cachedView) && cachedView == uiBaseView)
+        {
+            _dicALLVerticalUIView.Remove(viewName);
+        }
+        else if (_dicALLHorizontalUIView.TryGetValue(viewName, out cachedView) && cachedView == uiBaseView)
+        {
+            _dicALLHorizontalUIView.Remove(viewName);
+        }
         GameObjectPool.Free(uiBaseView.gameObject);
     }
 
     private string GetViewName(UIBaseView BV)
     {
-        foreach (var item in GetALLUIView())
+        foreach (var item in _dicALLVerticalUIView)
+        {
+            if (item.Value == BV)
+            {
+                return item.Key;
+            }
+        }
+        foreach (var item in _dicALLHorizontalUIView)
         {
             if (item.Value == BV)
             {
@@ -787,9 +803,12 @@ public class UIViewManager : GameBehaviour
                         {
                             view = GetInstance().LoadFormsToAllUIFormsCatch(uiname);
                         }
-                        // LoadFormsToAllUIFormsCatch can return null when loading fails, so a
-                        // missing view throws here.
-                        view.SetOpenParams(splitedRootNodeValue[1]);
+                        // LoadFormsToAllUIFormsCatch can return null when loading fails, so the
+                        // params are set only on a loaded view.
+                        if (view != null)
+                        {
+                            view.SetOpenParams(splitedRootNodeValue[1]);
+                        }
                     }
                     break;
 
