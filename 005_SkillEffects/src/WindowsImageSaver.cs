@@ -24,7 +24,7 @@ public class WindowsImageSaver : IImageSaver
         ofn.initialDir = Application.dataPath;
         ofn.title = "Save Image";
         ofn.defExt = "JPG|PNG|GIF";
-        ofn.flags = 0x00080000 | 0x00001000 | 0x00000800 | 0x00000200 | 0x00000008;
+        ofn.flags = 0x00080000 | 0x00000800 | 0x00000200 | 0x00000008;
 
         if (GetSaveFileName(ofn))
         {
