@@ -60,6 +60,7 @@ namespace Network
 
                 _source = new CancellationTokenSource();
                 _httpClient = _httpClientFactory.CreateClient(string.Empty);
+                var source = _source;
 
                 OnStarted?.Invoke(this);
 
@@ -69,7 +70,8 @@ namespace Network
                     {
                         // ResponseHeadersRead returns once headers arrive, so the body streams in
                         // chunks instead of being buffered whole in memory.
-                        var response = await _httpClient.GetAsync(Url, HttpCompletionOption.ResponseHeadersRead, _source.Token);
+                        var response = await _httpClient.GetAsync(Url, HttpCompletionOption.ResponseHeadersRead, source.Token);
+                        response.EnsureSuccessStatusCode();
 
                         long totalSize = 0;
 
@@ -91,12 +93,12 @@ namespace Network
 
                         using (var netStream = await response.Content.ReadAsStreamAsync())
                         {
-                            using (var fileStream = new System.IO.FileStream(Path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
+                            using (var fileStream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Read))
                             {
                                 var buffer = new byte[MaxBufferSize];
                                 int length;
 
-                                while ((length = await netStream.ReadAsync(buffer, 0, buffer.Length)) != 0)
+                                while ((length = await netStream.ReadAsync(buffer, 0, buffer.Length, source.Token)) != 0)
                                 {
                                     await fileStream.WriteAsync(buffer, 0, length);
 
@@ -124,10 +126,11 @@ namespace Network
                     {
                         // Any failure, cancellation included, removes the partial file before
                         // OnDownloadFail is posted.
-                        DeleteFile();
+                        DeleteFile(path);
                         Singleton<MessageLooper>.Instance.Post(() =>
                         {
-                            IsDownloading = false;
+                            if (_source == source)
+                                IsDownloading = false;
 
                             OnDownloadFail?.Invoke(this);
                         });
@@ -173,9 +176,14 @@ namespace Network
 
         private void DeleteFile()
         {
+            DeleteFile(Path);
+        }
+
+        private static void DeleteFile(string path)
+        {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(path);
             }
             catch
             {
