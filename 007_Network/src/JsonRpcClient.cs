@@ -77,11 +77,11 @@ namespace Network
                         return;
                     }
 
-                    // An "error" member wins over "result". A reply with neither is treated as a
-                    // parse error.
+                    // A non-null "error" member wins over "result". A reply with neither is treated
+                    // as a parse error.
                     var json = JObject.Parse(responseData);
                     var jError = json.GetValue("error");
-                    if (jError != null)
+                    if (jError != null && jError.Type != JTokenType.Null)
                     {
                         failed?.Invoke((int)jError["code"], (string)jError["message"]);
                         return;
