@@ -182,7 +182,7 @@ namespace Network
                 catch (Exception e)
                 {
                     Logger.Instance.LogException(e);
-                    Disconnect();
+                    Task.Run(Disconnect);
                 }
                 finally
                 {
@@ -426,6 +426,10 @@ namespace Network
                     var size = await _udpServer.SendAsync(package.Buffer.Array, offset, package.Buffer.Count - offset, package.RemoteEndPoint, _source.Token);
                     offset = o + size;
                 }
+            }
+            catch (Exception e)
+            {
+                Logger.Instance.LogException(e);
             }
             finally
             {
