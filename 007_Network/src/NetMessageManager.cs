@@ -22,7 +22,10 @@ namespace Network
                 {
                     _idTypes.Add(attribute.Id, type);
                     _typeIds.Add(type, attribute.Id);
-                    _nameIds.Add(type.Name, attribute.Id);
+                    if (!_nameIds.ContainsKey(type.Name))
+                    {
+                        _nameIds.Add(type.Name, attribute.Id);
+                    }
                 }
 
                 return true;
