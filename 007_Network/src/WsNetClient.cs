@@ -24,6 +24,7 @@ namespace Network
         private ClientWebSocket              _ws;
         private ActionBlock<SendMessage>     _sendQueue;
         private CancellationTokenSource      _source;
+        private int                          _disconnecting;
 
         public bool Connected => _ws != null && _ws.State == WebSocketState.Open;
 
@@ -58,7 +59,7 @@ namespace Network
 
         public void Disconnect()
         {
-            if (_ws == null || _ws.State == WebSocketState.Closed)
+            if (_ws == null || Interlocked.Exchange(ref _disconnecting, 1) == 1)
                 return;
 
             // finish send
@@ -72,17 +73,21 @@ namespace Network
             // disconnect
             if (_source != null) {
                 // Cancelling here also stops the receive loop, which then calls Disconnect again;
-                // the state check at the top is what ends that second call.
+                // the flag check at the top is what ends that second call.
                 if (!_source.IsCancellationRequested) 
                     _source.Cancel();
 
                 // Cleanup and OnDisconnected run in the continuation, so they happen after
                 // CloseAsync finishes, whether or not it succeeded.
-                _ws.CloseAsync(WebSocketCloseStatus.NormalClosure, null, _source.Token).ContinueWith(task => {
-                    _ws.Dispose();
+                var ws = _ws;
+                var source = _source;
+                var closeTask = ws.State == WebSocketState.Closed ? Task.CompletedTask : ws.CloseAsync(WebSocketCloseStatus.NormalClosure, null, source.Token);
+                closeTask.ContinueWith(task => {
+                    ws.Dispose();
                     _ws = null;
-                    _source.Dispose();
+                    source.Dispose();
                     _source = null;
+                    Interlocked.Exchange(ref _disconnecting, 0);
 
                     OnDisconnected?.Invoke(this);
                 });
