@@ -5,8 +5,8 @@ using UnityEngine;
 namespace AppCore.Common
 {
     /// <summary>
-    /// Deduplicates asynchronous Resources loads by path; every caller of a path shares one request
-    /// and its result.
+    /// Deduplicates asynchronous Resources loads by path and type; every caller of a path and type
+    /// shares one request and its result.
     /// </summary>
     public static class AsyncResourcePool
     {
@@ -34,7 +34,8 @@ namespace AppCore.Common
                 return;
             }
 
-            if (_contexts.TryGetValue(path, out var ctx))
+            var key = (type == null ? string.Empty : type.AssemblyQualifiedName) + "|" + path;
+            if (_contexts.TryGetValue(key, out var ctx))
             {
                 // Finished entries are served from cache, including a null result from a failed
                 // load.
@@ -66,9 +67,9 @@ namespace AppCore.Common
                     };
                 }
 
-                // Registered before LoadAsync starts so a second request for the same path joins
-                // this one.
-                _contexts.Add(path, ctx);
+                // Registered before LoadAsync starts so a second request for the same path and type
+                // joins this one.
+                _contexts.Add(key, ctx);
 
                 var result = UnityEngine.Resources.LoadAsync(path, type);
                 result.completed += ao =>
