@@ -466,6 +466,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AReplayDeliversAllRecordsThatAreDueInOneTick()
+        {
+            // Sixty records of one moment: delivered one a tick, they would take six seconds.
+            var records = Enumerable.Repeat(new ReplayRecord(), 60).ToList();
+            var played = 0;
+            using var player = new FightReplayPlayer(1, records);
+            player.OnTick += record => played++;
+            player.Play();
+            Assert.True(TestHost.Pump(() => played == 60, 2000));
+        }
+
+        [Fact]
         public void WhoClearsHisBoardFirstInARankedFightWinsItsDivisionExp()
         {
             using var other = new OtherPlayer();
