@@ -169,6 +169,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AGuestLeftOwningTheRoomMayPickItsBoard()
+        {
+            var me = TestHost.EnterGameAsGuest();
+            var rooms = RoomManager.Instance;
+            using var other = new OtherPlayer("room-owner");
+            other.Send(new AddRoomReqMsg { SchemeName = "Solo", MapName = "RoomSolo", Option = new RoomOption() });
+            other.Send(new InviteRoomReqMsg { InvitedUserId = me.UserId, Union = -1, Index = -1 });
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
+            UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickComfirm();
+            Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow(UIRoomView.VIEW_NAME) && rooms.Room != null));
+            var view = UnityEngine.Object.FindObjectOfType<UIRoomView>();
+            Assert.Null(rooms.UnlockedLineGridRange);
+
+            other.Send(new LeaveRoomReqMsg());
+            Assert.True(TestHost.Pump(() => rooms.Room?.Owner?.UserId == me.UserId));
+            Assert.NotNull(rooms.UnlockedLineGridRange);
+            Assert.True(view.m_btnMap.interactable);
+            LeaveRoom(view);
+        }
+
+        [Fact]
         public void InvitationsAreDeclinedOrTakenSeatsMovedTheRoomRebuiltABoardPickedAndTheRoomRestored()
         {
             var me = TestHost.EnterGameAsGuest();
