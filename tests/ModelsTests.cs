@@ -94,6 +94,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ASkillsCellPairsNeverHoldOneCellTwice()
+        {
+            var grid = new Board("aaa").Build();
+            var pairs = new List<LineCellPair>();
+
+            Assert.True(grid.RandomTargetDestroyableCellPair(grid.GetCell(0, 0), pairs, 2));
+            var cells = pairs.SelectMany(p => new[] { p.StartCell.Id, p.EndCell.Id }).ToList();
+            Assert.Equal(cells.Count, cells.Distinct().Count());
+        }
+
+        [Fact]
         public void ConnectingTwoCellsThatBreakEmptiesThemAndCountsTheLoss()
         {
             var grid = new Board("a.a").Build();
