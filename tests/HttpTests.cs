@@ -146,5 +146,26 @@ namespace Tests
             Assert.False(File.Exists(path));
             Assert.False(downloader.IsDownloading);
         }
+
+        [Fact]
+        public void FileDownloaderFailsOnAnErrorStatusAndKeepsNoFile()
+        {
+            using var http = new LoopbackHttp(async context =>
+            {
+                context.Response.StatusCode = 404;
+                await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes("not found"));
+                context.Response.Close();
+            });
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bin");
+
+            var downloader = new FileDownloader();
+            bool? succeeded = null;
+            downloader.OnDownloadSuccess += d => succeeded = true;
+            downloader.OnDownloadFail += d => succeeded = false;
+            Assert.True(downloader.Start(http.Url + "missing", path));
+            Assert.True(TestHost.Pump(() => succeeded != null));
+            Assert.False(succeeded);
+            Assert.False(File.Exists(path));
+        }
     }
 }
