@@ -107,6 +107,34 @@ namespace Tests
         }
 
         [Fact]
+        public void WebSocketClientConnectsAgainAfterAFailedConnect()
+        {
+            var port = FreeTcpPort();
+            var client = new WsNetClient();
+            var connected = false;
+            var disconnected = false;
+            client.OnConnected += c => connected = true;
+            client.OnDisconnected += c => disconnected = true;
+            client.Connect($"ws://127.0.0.1:{port}/");
+            Assert.True(TestHost.Pump(() => disconnected), "a failed connect is not reported");
+
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            _ = Task.Run(async () =>
+            {
+                var context = await listener.GetContextAsync();
+                var ws = (await context.AcceptWebSocketAsync(null)).WebSocket;
+                await ws.ReceiveAsync(new ArraySegment<byte>(new byte[1024]), CancellationToken.None);
+            });
+            disconnected = false;
+            client.Connect($"ws://127.0.0.1:{port}/");
+            Assert.True(TestHost.Pump(() => connected), "not connected after a failed connect");
+            client.Disconnect();
+            Assert.True(TestHost.Pump(() => disconnected));
+        }
+
+        [Fact]
         public void PackageFailsToDecryptWithAnotherKey()
         {
             var key = NetPackage.Key;
