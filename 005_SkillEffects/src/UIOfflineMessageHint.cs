@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Unread-message marker: its Image is enabled while the latest fetch reports new items. It polls
-/// on a timer for as long as the app runs.
+/// on a timer for as long as it lives.
 /// </summary>
 public class UIOfflineMessageHint : MonoBehaviour
 {
@@ -23,8 +23,8 @@ public class UIOfflineMessageHint : MonoBehaviour
             m_Timer.OnTick = OnTick;
             m_Timer.Interval = m_TimerInterval;
             m_Timer.Active = true;
-            // The timer and the MessageBoard handlers are released only at app exit; OnDestroy
-            // removes only this exit handler.
+            // The timer and the MessageBoard handlers are released at app exit or in OnDestroy,
+            // whichever comes first.
             App.Instance.OnBeforeExit += OnBeforeExit;
             MessageBoard.Instance.OnGetLatestReceivedItems += OnGetLatestReceivedItems;
             MessageBoard.Instance.OnReadLatestReceivedItems += OnReadLatestReceivedItems;
@@ -59,6 +59,10 @@ public class UIOfflineMessageHint : MonoBehaviour
     private void OnDestroy()
     {
         App.Instance.OnBeforeExit -= OnBeforeExit;
+        if (m_Timer != null)
+        {
+            OnBeforeExit(App.Instance);
+        }
     }
 
     private void OnTick(ITimer obj)
