@@ -166,6 +166,16 @@ namespace Tests
 
             wear.m_CarryBag.OnToggleChange2(true);
             Assert.True(TestHost.Pump(() => player.CurrentPropsCardSuitIndex == 1));
+
+            // A suit chosen in the open wear view keeps the card to wear in its slots.
+            info.OnClickUse();
+            wear.m_CarryBag.OnToggleChange3(true);
+            Assert.True(TestHost.Pump(() => player.CurrentPropsCardSuitIndex == 2 && !UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME)));
+            wear.m_CarryBag.m_ItemRoot.GetComponentsInChildren<UICardCarryItem>().First().OnClick();
+            Assert.True(TestHost.Pump(() => player.PropsCardSuits[2].Slot0 == "ZhaDanCard"));
+            info.Refresh(card);
+            info.OnClickUse();
+            Assert.True(TestHost.Pump(() => player.PropsCardSuits[2].Slot0 == string.Empty));
             UIViewManager.HidView(UICardWearView.VIEW_NAME);
             UIViewManager.HidView(UICardInfoView.VIEW_NAME);
         }
