@@ -107,6 +107,26 @@ namespace Tests
             Assert.True(TestHost.Pump(() => player.GetAccSignedinAwardState(0) && player.Coin == coin + 100 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
             UIViewManager.HidView(UIAwardView.VIEW_NAME);
             UIViewManager.HidView(UISignedinView.VIEW_NAME);
+
+            // Today's sign-in reaches the second box's seventh day: the open view shows the day's amounts and gives the box.
+            var states = TestHost.Server.WithState(s =>
+            {
+                var me = s.FindPlayer(player.UserId);
+                me.SignedinDays = 6;
+                return me.SignedinAwardStates = BitHelper.SetBit(me.SignedinAwardStates, today, false);
+            });
+            TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.SignedinAwardStates), Index = -1, Value = states });
+            TestHost.Server.NotifyAll(new Models.Msgs.ClientSyncUpdateMsg { SyncId = player.SyncId, PropertyName = nameof(Player.SignedinDays), Index = -1, Value = 6 });
+            Assert.True(TestHost.Pump(() => player.SignedinDays == 6 && !player.GetSignedinAwardState(today)));
+            view = (UISignedinView)UIViewManager.ShowView(UISignedinView.VIEW_NAME);
+            Assert.True(TestHost.Pump(() => player.SignedinDays == 7 && UIViewManager.ViewIsShow(UIAwardView.VIEW_NAME)));
+            Assert.True(view.m_Items[0].m_labCount.gameObject.activeSelf);
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            var diamonds = player.Diamond;
+            view.m_Boxes[1].OnClick();
+            Assert.True(TestHost.Pump(() => player.GetAccSignedinAwardState(1) && player.Diamond == diamonds + 10));
+            UIViewManager.HidView(UIAwardView.VIEW_NAME);
+            UIViewManager.HidView(UISignedinView.VIEW_NAME);
         }
         [Fact]
         public void ABagItemIsUsedUpToTheCountHeld()
