@@ -155,6 +155,30 @@ namespace Tests
         }
 
         [Fact]
+        public void TheJoinRequestBadgeGoesWhenTheOwnerDissolvesHisFamily()
+        {
+            var family = OwnFamily();
+            var view = (UIFamilyView)UIViewManager.ShowView(UIFamilyView.VIEW_NAME);
+            var badge = Field<Image>(UnityEngine.Object.FindObjectOfType<UILobbyView>().GetComponentInChildren<JoinFamilyRequestMsgHint>(true), "joinFamilyReqHint");
+            using (var joiner = new OtherPlayer())
+            {
+                try
+                {
+                    Assert.Equal(0, joiner.Ask<JoinFamilyRspMsg>(new JoinFamilyReqMsg { FamilyId = family.FamilyId }).ErrorCode);
+                    Assert.True(TestHost.Pump(() => badge.gameObject.activeSelf));
+                    view.m_FamilyPage.OnClickDissolveFamily();
+                    Confirm();
+                    Assert.True(TestHost.Pump(() => Singleton<FamilyManager>.Instance.MyFamily == null));
+                    Assert.False(badge.gameObject.activeSelf);
+                }
+                finally
+                {
+                    view.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void TheOwnerAcceptsRejectsPromotesKicksAndRenamesFromTheManagementView()
         {
             var family = OwnFamily();
