@@ -20,16 +20,14 @@ public class Login
 
     public static void Init()
     {
-        AuthController authController = Singleton<AuthController>.Instance;
         // Subscribed once per Init; calling Init twice adds the handler twice, and Uninit removes
         // only one copy.
-        authController.OnBeforeLogout = (Action<AuthController>)Delegate.Combine(authController.OnBeforeLogout, new Action<AuthController>(OnBeforeLogout));
+        Singleton<AuthController>.Instance.OnBeforeLogout += OnBeforeLogout;
     }
 
     public static void Uninit()
     {
-        AuthController authController = Singleton<AuthController>.Instance;
-        authController.OnBeforeLogout = (Action<AuthController>)Delegate.Remove(authController.OnBeforeLogout, new Action<AuthController>(OnBeforeLogout));
+        Singleton<AuthController>.Instance.OnBeforeLogout -= OnBeforeLogout;
     }
 
     public static Login.LoginType GetLoginType()
@@ -69,7 +67,7 @@ public class Login
         {
             ITimer timer = TimerFactory.Instance.Create(TimerType.System, "LoginTimer", false);
             timer.Interval = 3000L;
-            timer.OnTick = (Action<ITimer>)Delegate.Combine(timer.OnTick, new Action<ITimer>(LoginRetry));
+            timer.OnTick += LoginRetry;
             timer.Active = true;
         }
     }
@@ -86,10 +84,9 @@ public class Login
         {
             Waiting.Show();
             Login.SetLoginType(Login.LoginType.Guest);
-            AuthController authController = Singleton<AuthController>.Instance;
             // The handler is attached after Regist returns, so it relies on the register result
             // arriving later rather than during the call.
-            authController.OnRegist = (Action<AuthController, int>)Delegate.Combine(authController.OnRegist, new Action<AuthController, int>(OnRegister));
+            Singleton<AuthController>.Instance.OnRegist += OnRegister;
             return;
         }
         HintUtility.ShowHintAtErrorCode(errorCode);
@@ -109,7 +106,7 @@ public class Login
     {
         // Unsubscribe and destroy before retrying, so a further error 9 creates a fresh timer
         // instead of stacking ticks.
-        timer.OnTick = (Action<ITimer>)Delegate.Remove(timer.OnTick, new Action<ITimer>(LoginRetry));
+        timer.OnTick -= LoginRetry;
         timer.Destroy();
         if (CanLoginWithLastAccount())
         {
@@ -120,8 +117,7 @@ public class Login
     private static void OnRegister(AuthController authController, int errorCode)
     {
         Waiting.Hide();
-        AuthController authController2 = Singleton<AuthController>.Instance;
-        authController2.OnRegist = (Action<AuthController, int>)Delegate.Remove(authController2.OnRegist, new Action<AuthController, int>(OnRegister));
+        Singleton<AuthController>.Instance.OnRegist -= OnRegister;
         switch (errorCode)
         {
             case 0:

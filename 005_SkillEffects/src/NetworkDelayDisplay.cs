@@ -69,16 +69,14 @@ public class NetworkDelayDisplay : MonoBehaviour
 
     void OnEnable()
     {
-        NetPinger netPinger = Singleton<NetPinger>.Instance;
         // Paired with the removal in OnDisable so a disabled icon receives no ping updates.
-        netPinger.OnTimeChanged = (System.Action<NetPinger>)System.Delegate.Combine(netPinger.OnTimeChanged, new System.Action<NetPinger>(OnTimeChanged));
+        Singleton<NetPinger>.Instance.OnTimeChanged += OnTimeChanged;
         SetDelay(Singleton<NetPinger>.Instance.Time);
     }
 
     void OnDisable()
     {
-        NetPinger netPinger = Singleton<NetPinger>.Instance;
-        netPinger.OnTimeChanged = (System.Action<NetPinger>)System.Delegate.Remove(netPinger.OnTimeChanged, new System.Action<NetPinger>(OnTimeChanged));
+        Singleton<NetPinger>.Instance.OnTimeChanged -= OnTimeChanged;
     }
 
     void OnTimeChanged(NetPinger netPinger)

@@ -24,8 +24,7 @@ public class SurveyHint : MonoBehaviour
             m_Timer.Immediately = true;
             m_Timer.Active = true;
             
-            AppCore.App instance = AppCore.App.Instance;
-            instance.OnBeforeExit = (Action<AppCore.App>)Delegate.Combine(instance.OnBeforeExit, new Action<AppCore.App>(OnBeforeExit));
+            AppCore.App.Instance.OnBeforeExit += OnBeforeExit;
         }
        
     }
@@ -35,7 +34,7 @@ public class SurveyHint : MonoBehaviour
         AppCore.App instance = AppCore.App.Instance;
         // A new delegate instance still removes the handler, because delegates compare equal by
         // target and method.
-        instance.OnBeforeExit = (Action<AppCore.App>)Delegate.Remove(instance.OnBeforeExit, new Action<AppCore.App>(OnBeforeExit));
+        instance.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
             OnBeforeExit(instance);
@@ -45,7 +44,7 @@ public class SurveyHint : MonoBehaviour
     void OnBeforeExit(AppCore.App obj)
     {
         // Unhook the tick before destroying the timer so it cannot call back into this component.
-        m_Timer.OnTick = (Action<ITimer>)Delegate.Remove(m_Timer.OnTick, new Action<ITimer>(OnTick));
+        m_Timer.OnTick -= OnTick;
         m_Timer.Destroy();
         m_Timer = null;
     }

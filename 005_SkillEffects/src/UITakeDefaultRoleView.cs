@@ -30,12 +30,10 @@ public class UITakeDefaultRoleView : UIBaseView
     {
         base.DoOpenStart();
         PlayerController playerController = Singleton<PlayerController>.Instance;
-        // Delegate.Combine keeps any handlers other views registered on the controller.
-        playerController.OnModifySex = (Action<PlayerController, int>)Delegate.Combine(playerController.OnModifySex, new Action<PlayerController, int>(this.OnModifySex));
-        PlayerController playerController2 = Singleton<PlayerController>.Instance;
-        playerController2.OnModifyNickName = (Action<PlayerController, int>)Delegate.Combine(playerController2.OnModifyNickName, new Action<PlayerController, int>(this.OnModifyNickName));
-        PlayerController playerController3 = Singleton<PlayerController>.Instance;
-        playerController3.OnTakeDefaultRole = (Action<PlayerController, int>)Delegate.Combine(playerController3.OnTakeDefaultRole, new Action<PlayerController, int>(this.OnTakeDefaultRole));
+        // += keeps any handlers other views registered on the controller.
+        playerController.OnModifySex += this.OnModifySex;
+        playerController.OnModifyNickName += this.OnModifyNickName;
+        playerController.OnTakeDefaultRole += this.OnTakeDefaultRole;
     }
 
     protected override void DoOpenComplete()
@@ -59,13 +57,11 @@ public class UITakeDefaultRoleView : UIBaseView
     protected override void DoCloseStart()
     {
         PlayerController playerController = Singleton<PlayerController>.Instance;
-        // Delegate.Remove matches on target and method, so a new delegate for the same method
-        // removes the one added on open.
-        playerController.OnModifySex = (Action<PlayerController, int>)Delegate.Remove(playerController.OnModifySex, new Action<PlayerController, int>(this.OnModifySex));
-        PlayerController playerController2 = Singleton<PlayerController>.Instance;
-        playerController2.OnModifyNickName = (Action<PlayerController, int>)Delegate.Remove(playerController2.OnModifyNickName, new Action<PlayerController, int>(this.OnModifyNickName));
-        PlayerController playerController3 = Singleton<PlayerController>.Instance;
-        playerController3.OnTakeDefaultRole = (Action<PlayerController, int>)Delegate.Remove(playerController3.OnTakeDefaultRole, new Action<PlayerController, int>(this.OnTakeDefaultRole));
+        // -= matches on target and method, so a new delegate for the same method removes the one
+        // added on open.
+        playerController.OnModifySex -= this.OnModifySex;
+        playerController.OnModifyNickName -= this.OnModifyNickName;
+        playerController.OnTakeDefaultRole -= this.OnTakeDefaultRole;
         base.DoCloseStart();
     }
 
