@@ -72,7 +72,7 @@ namespace Tests
             // A folder left by an earlier run of the same process id holds its player prefs (e.g. views opened today).
             if (Directory.Exists(folder))
                 Directory.Delete(folder, true);
-            CopyFolder(RepoPath("005_SkillEffects/Resources"), Path.Combine(folder, "Resources"));
+            CopyFolder(RepoPath("Assembly-CSharp/Resources"), Path.Combine(folder, "Resources"));
             var liveConfig = JObject.Parse(File.ReadAllText(Path.Combine(folder, "Resources/Live/LiveConfig.json")));
             liveConfig["ServerUrl"] = Server.LiveConfigUrl + "?platform={0}&os={1}&version={2}&device={3}";
             File.WriteAllText(Path.Combine(folder, "Resources/Live/LiveConfig.json"), liveConfig.ToString());

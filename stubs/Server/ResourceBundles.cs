@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the asset bundles (zip archives of 005_SkillEffects/Assets/Resource) and their manifest.
+// Stand-in for the game's servers: the asset bundles (zip archives of Assembly-CSharp/Assets/Resource) and their manifest.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -142,7 +142,7 @@ namespace Server
 
         /// <summary>
         /// The resource folder: the configured one (relative to the current folder), else
-        /// 005_SkillEffects/Assets/Resource of the repo found by walking up from the server's folder, the
+        /// Assembly-CSharp/Assets/Resource of the repo found by walking up from the server's folder, the
         /// current folder, or the folder this project was built from.
         /// </summary>
         public static string FindFolder(string configured)
@@ -165,12 +165,12 @@ namespace Server
             {
                 for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
                 {
-                    var candidate = Path.Combine(dir.FullName, "005_SkillEffects", "Assets", "Resource");
+                    var candidate = Path.Combine(dir.FullName, "Assembly-CSharp", "Assets", "Resource");
                     if (Directory.Exists(candidate))
                         return candidate;
                 }
             }
-            throw new DirectoryNotFoundException("005_SkillEffects/Assets/Resource was not found above " + string.Join(", ", starts)
+            throw new DirectoryNotFoundException("Assembly-CSharp/Assets/Resource was not found above " + string.Join(", ", starts)
                 + "; set ResourceDir in the server settings.");
         }
     }

@@ -18,7 +18,7 @@ namespace Server
 
         /// <summary>
         /// The folder zipped into the asset bundles (it holds Config/, Views/...). Empty: the repo's
-        /// 005_SkillEffects/Assets/Resource, found by walking up from the server's folder.
+        /// Assembly-CSharp/Assets/Resource, found by walking up from the server's folder.
         /// </summary>
         public string ResourceDir { get; set; }
 
