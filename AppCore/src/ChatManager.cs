@@ -62,7 +62,7 @@ namespace AppCore
             // through OnSendFail.
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -82,7 +82,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -102,7 +102,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -122,7 +122,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -142,7 +142,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }

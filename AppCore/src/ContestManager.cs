@@ -202,7 +202,7 @@ namespace AppCore
             var message = new ResotreContestReqMsg();
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -218,7 +218,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -234,7 +234,7 @@ namespace AppCore
             };
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             // Recorded only after the request is handed to the network layer, so a failed local
             // send keeps the previous name.
@@ -247,7 +247,7 @@ namespace AppCore
             var message = new UnregisterContestReqMsg();
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -276,7 +276,7 @@ namespace AppCore
             var message = new GetContestPresentReqMsg();
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref message))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }

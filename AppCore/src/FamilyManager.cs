@@ -154,7 +154,7 @@ namespace AppCore
             // the same code.
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -166,7 +166,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -179,7 +179,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -208,7 +208,7 @@ namespace AppCore
             var msg = new LeaveFamilyReqMsg();
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -221,7 +221,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -234,7 +234,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -247,7 +247,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -261,7 +261,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -280,7 +280,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;
@@ -294,7 +294,7 @@ namespace AppCore
 
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -306,7 +306,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -318,7 +318,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -330,7 +330,7 @@ namespace AppCore
             };
             if(!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }

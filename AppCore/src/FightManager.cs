@@ -282,7 +282,7 @@ namespace AppCore
 
             // When the send fails, 9 is returned instead of ErrorCode.Success. No response will
             // arrive for this request.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>
@@ -308,7 +308,7 @@ namespace AppCore
                 return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace AppCore
                 return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace AppCore
                 return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace AppCore
                 return ErrorCode.Success;
 
             // When the send fails, 9 is returned instead of Success, and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace AppCore
                 return ErrorCode.Success;
 
             // When the send fails, 9 is returned and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace AppCore
                 return ErrorCode.Success;            
 
             // When the send fails, 9 is returned and no response follows.
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         /// <summary>

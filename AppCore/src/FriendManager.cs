@@ -167,7 +167,7 @@ namespace AppCore
             var msg = new AddFriendReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -181,7 +181,7 @@ namespace AppCore
             var msg = new BatchAddFriendReqMsg { FriendIds = friendIds };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -210,7 +210,7 @@ namespace AppCore
             var msg = new RemoveFriendReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -220,7 +220,7 @@ namespace AppCore
             var msg = new AcceptAddFriendReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -230,7 +230,7 @@ namespace AppCore
             var msg = new RejectAddFriendReqMsg { FriendId = friendId, IsQuiet = isQuiet};
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -244,7 +244,7 @@ namespace AppCore
             var msg = new SearchFriendsReqMsg { Condition = condition };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -254,7 +254,7 @@ namespace AppCore
             var msg = new TrackFriendReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -264,7 +264,7 @@ namespace AppCore
             var msg = new MakeFriendRelationReqMsg { FriendId = friendId, Relation = relation };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -274,7 +274,7 @@ namespace AppCore
             var msg = new AcceptFriendRelationReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -284,7 +284,7 @@ namespace AppCore
             var msg = new RejectFriendRelationReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -294,7 +294,7 @@ namespace AppCore
             var msg = new RemoveFriendRelationReqMsg { FriendId = friendId };
             if (!NetClientServiceManager.Instance.Send(ref msg))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }

@@ -89,7 +89,7 @@ namespace AppCore
                 Content = content,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             // The other-user cache is dropped only after the send succeeds, so the next
             // GetMoreOtherReceivedItems starts again from the first page and shows the new
@@ -112,7 +112,7 @@ namespace AppCore
                 TopItemId = topItem == null ? 0 : topItem.Id,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -127,7 +127,7 @@ namespace AppCore
                 ItemId = GetMinItemId(_receivedItems),
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -146,7 +146,7 @@ namespace AppCore
                     ItemId = GetMaxItemId(_receivedItems),
                 };
                 if (!NetClientServiceManager.Instance.Send(ref msg))
-                    return 9;
+                    return ErrorCode.NotConnected;
 
                 return 0;
             }
@@ -166,7 +166,7 @@ namespace AppCore
                 ItemId = itemId,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -175,7 +175,7 @@ namespace AppCore
         {
             var msg = default(MessageBoardClearReceivedItemsReqMsg);
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -192,7 +192,7 @@ namespace AppCore
                 ItemId = _otherUserId == userId ? GetMinItemId(_otherReceivedItems) : 0L,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             // The cache is cleared only after a successful send, so a failed send leaves the
             // current board intact. The response handler clears it again if the user differs.
@@ -209,7 +209,7 @@ namespace AppCore
                 ItemId = itemId,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -221,7 +221,7 @@ namespace AppCore
                 ItemId = itemId,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }

@@ -70,7 +70,7 @@ namespace AppCore
                 DefineName = defineName
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -82,7 +82,7 @@ namespace AppCore
                 Type = type,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -94,7 +94,7 @@ namespace AppCore
                 Index = index,
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -106,7 +106,7 @@ namespace AppCore
                 Index = index
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }
@@ -118,7 +118,7 @@ namespace AppCore
                 DefineName = defineName
             };
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
 
             return 0;
         }

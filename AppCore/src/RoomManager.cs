@@ -117,7 +117,7 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -131,7 +131,7 @@ namespace AppCore
             };
 
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -147,7 +147,7 @@ namespace AppCore
                 Index = index,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -155,7 +155,7 @@ namespace AppCore
         {
             LeaveRoomReqMsg message = new LeaveRoomReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -166,7 +166,7 @@ namespace AppCore
                 KickedoutUserId = kickedoutUserId,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -174,7 +174,7 @@ namespace AppCore
         {
             MakeRoomMemberReadyReqMsg message = new MakeRoomMemberReadyReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -182,7 +182,7 @@ namespace AppCore
         {
             MakeRoomMemberNotReadyReqMsg message = new MakeRoomMemberNotReadyReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -198,7 +198,7 @@ namespace AppCore
                 Index = index,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -210,7 +210,7 @@ namespace AppCore
                 Index = index,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -218,7 +218,7 @@ namespace AppCore
         {
             RestoreRoomReqMsg message = new RestoreRoomReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -226,7 +226,7 @@ namespace AppCore
         {
             StartRoomFightReqMsg message = new StartRoomFightReqMsg();
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -238,7 +238,7 @@ namespace AppCore
                 RoomId = roomId,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -249,7 +249,7 @@ namespace AppCore
                 LineGridFile = lineGridFile,
             };
             if (!NetClientServiceManager.Instance.Send(ref message))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using AppCore;
 using Common;
+using Models;
 using UnityEngine;
 
 using AppCore.Controllers;
@@ -61,9 +62,9 @@ public class Login
             return;
         }
         HintUtility.ShowHintAtErrorCode(errorCode);
-        // Error 9 schedules a single retry after 3000 ms through a one-shot timer that LoginRetry
-        // destroys.
-        if (errorCode == 9)
+        // NotConnected schedules a single retry after 3000 ms through a one-shot timer that
+        // LoginRetry destroys.
+        if (errorCode == ErrorCode.NotConnected)
         {
             ITimer timer = TimerFactory.Instance.Create(TimerType.System, "LoginTimer", false);
             timer.Interval = 3000L;

@@ -123,7 +123,7 @@ namespace AppCore.Controllers {
             req.NationCode = nationCode;
             req.Mobile = mobile;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -139,7 +139,7 @@ namespace AppCore.Controllers {
             req.Device = AppUniqueId.Value;
             req.SharerId = shareCode == null ? 0 : shareCode.SharerId;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             Account = req.Account;
@@ -163,7 +163,7 @@ namespace AppCore.Controllers {
             req.SharerId = shareCode == null ? 0 : shareCode.SharerId;
             req.OperatingSystem = Singleton<LiveController>.Instance.OperatingSystem;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             Account = account;
@@ -197,7 +197,7 @@ namespace AppCore.Controllers {
             req.Password = password;
             req.AuthCode = authCode;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -209,7 +209,7 @@ namespace AppCore.Controllers {
             req.Password = password;
             req.AuthCode = authCode;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -222,7 +222,7 @@ namespace AppCore.Controllers {
             req.NewPassword = newPassword;
             req.AuthCode = authCode;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             Account = account;
             Password = newPassword;
@@ -232,7 +232,7 @@ namespace AppCore.Controllers {
         public int UpdateToken() {
             var req = default(UpdateTokenReqMsg);
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -242,7 +242,7 @@ namespace AppCore.Controllers {
             req.Name = name;
             req.IdCard = idCard;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }
@@ -256,7 +256,7 @@ namespace AppCore.Controllers {
             var req = new SetIsThirdGuestReqMsg();
             req.IsThirdGuest = isThirdGuest;
             if(!Singleton<NetClientServiceManager>.Instance.Send(ref req)) {
-                return 9;
+                return ErrorCode.NotConnected;
             }
             return 0;
         }

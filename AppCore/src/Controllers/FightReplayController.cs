@@ -53,7 +53,7 @@ namespace AppCore.Controllers
             // A return of 0 only means the request was sent; the replay itself arrives later
             // through OnGetFightReplayDataRsp. 9 is returned when Send reports failure.
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 

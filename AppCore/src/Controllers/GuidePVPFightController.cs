@@ -51,7 +51,7 @@ namespace AppCore.Controllers
             // 0 only means the request was sent; the server's answer comes through
             // OnSkipGuideFight. 9 is returned when Send fails.
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 

@@ -185,7 +185,7 @@ namespace AppCore.Controllers
                     AttackMode = attackMode
                 };
                 if (!NetClientServiceManager.Instance.Send(ref msg))
-                    return 9;
+                    return ErrorCode.NotConnected;
 
             }
             return 0;

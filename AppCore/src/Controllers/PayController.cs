@@ -58,7 +58,7 @@ namespace AppCore.Controllers
             // 0 only means the order request was sent. The outcome arrives through OnAddPayOrder,
             // and 9 is returned when Send fails.
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 
@@ -77,7 +77,7 @@ namespace AppCore.Controllers
             // As with AddPayOrder, the result of confirming the order arrives later through
             // OnConfirmPayOrder.
             if (!NetClientServiceManager.Instance.Send(ref msg))
-                return 9;
+                return ErrorCode.NotConnected;
             return 0;
         }
 

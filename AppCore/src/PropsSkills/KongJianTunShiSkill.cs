@@ -51,7 +51,7 @@ public class KongJianTunShiSkill : BasePropsSkill, ISkillFire, ISkillOnFireToCel
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;

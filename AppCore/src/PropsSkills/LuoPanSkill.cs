@@ -52,7 +52,7 @@ public class LuoPanSkill : BasePropsSkill, IDurativeSkill, ISkillFire, ISkillOnF
         };
         if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
         {
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         return 0;

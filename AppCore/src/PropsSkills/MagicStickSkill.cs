@@ -22,7 +22,7 @@ namespace AppCore.PropsSkills {
           };
           if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
           {
-              return 9;
+              return ErrorCode.NotConnected;
           }
 
           return 0;

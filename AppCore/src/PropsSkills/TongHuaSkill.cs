@@ -42,7 +42,7 @@ public class TongHuaSkill : BasePropsSkill, ISkillFire, ISkillOnFireToCells
 
             if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
             {
-                return 9;
+                return ErrorCode.NotConnected;
             }
 
             return 0;

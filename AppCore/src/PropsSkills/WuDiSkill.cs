@@ -22,7 +22,7 @@ public class WuDiSkill : BasePropsSkill, ISkillFire, ISkillOnFire
         };
         if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
         {
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         return 0;

@@ -21,7 +21,7 @@ public class ZhaYaoSkill : BasePropsSkill, ISkillFireToCell, ISkillOnFireToCell
         };
         if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
         {
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         return 0;

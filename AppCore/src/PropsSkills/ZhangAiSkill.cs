@@ -23,7 +23,7 @@ public class ZhangAiSkill : BasePropsSkill, ISkillFireToPlayer, ISkillOnFireToPl
         };
         if (!Singleton<NetClientServiceManager>.Instance.Send(ref req))
         {
-            return 9;
+            return ErrorCode.NotConnected;
         }
 
         return 0;
