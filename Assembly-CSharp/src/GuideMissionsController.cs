@@ -52,8 +52,8 @@ public class GuideMissionsController : Singleton<GuideMissionsController>
     }
 
     /// <summary>
-    /// Only Guide and GuideB missions are watched, so only their completion shows a hint. A null
-    /// player is ignored.
+    /// Only MainGuide and SideGuide missions are watched, so only their completion shows a hint. A
+    /// null player is ignored.
     /// </summary>
     private void CollectMissions(Player myPlayer)
     {

@@ -46,8 +46,8 @@ public class ReportAddMissionProgressController : Singleton<ReportAddMissionProg
             // Completed missions get no operator; Rewarded or other states still get one.
             if (missionRecord.State != MissionState.Finished)
             {
-                // Only Guide, GuideB and Daily missions report progress from the client; other
-                // types and progress kinds are skipped.
+                // Only MainGuide, SideGuide and Daily missions report progress from the client;
+                // other types and progress kinds are skipped.
                 if (missionDefine.Type == MissionType.MainGuide || missionDefine.Type == MissionType.SideGuide || missionDefine.Type == MissionType.Daily)
                 {
                     switch (missionDefine.AddProgressType)
