@@ -36,8 +36,7 @@ public class UIBoxHint : MonoBehaviour
         App.Instance.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
-            m_Timer.Destroy();
-            m_Timer = null;
+            OnBeforeExit(App.Instance);
         }
     }
 

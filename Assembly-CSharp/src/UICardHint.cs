@@ -42,8 +42,7 @@ public class UICardHint : MonoBehaviour
         app.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
-            m_Timer.Destroy();
-            m_Timer = null;
+            OnBeforeExit(app);
         }
     }
 

@@ -28,11 +28,8 @@ public class UIFamilyInvitedHint : MonoBehaviour
     private void OnBeforeExit(App obj)
     {
         // The timer is destroyed at app exit or in OnDestroy, whichever comes first.
-        if (m_Timer != null)
-        {
-            m_Timer.Destroy();
-            m_Timer = null;
-        }
+        m_Timer.Destroy();
+        m_Timer = null;
     }
 
     private void OnDestroy()
@@ -40,8 +37,7 @@ public class UIFamilyInvitedHint : MonoBehaviour
         App.Instance.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
-            m_Timer.Destroy();
-            m_Timer = null;
+            OnBeforeExit(App.Instance);
         }
     }
 

@@ -38,9 +38,7 @@ public class UISettingHint : MonoBehaviour
         App.Instance.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
-            m_Timer.OnTick -= OnTick;
-            m_Timer.Destroy();
-            m_Timer = null;
+            OnBeforeExit(App.Instance);
         }
     }
 

@@ -38,8 +38,7 @@ public class UISlotFreeHint : MonoBehaviour
         App.Instance.OnBeforeExit -= OnBeforeExit;
         if (m_Timer != null)
         {
-            m_Timer.Destroy();
-            m_Timer = null;
+            OnBeforeExit(App.Instance);
         }
     }
 
