@@ -17,7 +17,7 @@ namespace AppCore.Common
             public Action<Context> OnCompleted { get; set; }
         }
 
-        private static readonly Dictionary<string, Context> _contexts = new Dictionary<string, Context>();
+        private static readonly Dictionary<(string Path, Type Type), Context> _contexts = new Dictionary<(string Path, Type Type), Context>();
 
         public static void LoadResource<T>(string path, Action<T> completed) where T : UnityEngine.Object
         {
@@ -34,8 +34,7 @@ namespace AppCore.Common
                 return;
             }
 
-            var key = (type == null ? string.Empty : type.AssemblyQualifiedName) + "|" + path;
-            if (_contexts.TryGetValue(key, out var ctx))
+            if (_contexts.TryGetValue((path, type), out var ctx))
             {
                 // Finished entries are served from cache, including a null result from a failed
                 // load.
@@ -69,7 +68,7 @@ namespace AppCore.Common
 
                 // Registered before LoadAsync starts so a second request for the same path and type
                 // joins this one.
-                _contexts.Add(key, ctx);
+                _contexts.Add((path, type), ctx);
 
                 var result = UnityEngine.Resources.LoadAsync(path, type);
                 result.completed += ao =>

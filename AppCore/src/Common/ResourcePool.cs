@@ -15,10 +15,9 @@ namespace AppCore.Common
         {
             public UnityEngine.Object Object { get; set; }
             public string AssetBundleName { get; set; }
-            public string Path { get; set; }
         }
 
-        private static readonly Dictionary<string, Context> _contexts = new Dictionary<string, Context>();
+        private static readonly Dictionary<(string Path, Type Type), Context> _contexts = new Dictionary<(string Path, Type Type), Context>();
 
         public static Action<string, UnityEngine.Object> OnUnload { get; set; }
 
@@ -35,14 +34,13 @@ namespace AppCore.Common
             }
 
             // Failed loads are cached as null and not retried until their bundle unloads.
-            var key = (type == null ? string.Empty : type.AssemblyQualifiedName) + "|" + path;
-            if (!_contexts.TryGetValue(key, out var ctx))
+            if (!_contexts.TryGetValue((path, type), out var ctx))
             {
                 ctx = new Context
                 {
-                    Object = ResourceLoader.Instance.Load(path, type, out var assetBundleName), AssetBundleName = assetBundleName, Path = path
+                    Object = ResourceLoader.Instance.Load(path, type, out var assetBundleName), AssetBundleName = assetBundleName
                 };
-                _contexts.Add(key, ctx);
+                _contexts.Add((path, type), ctx);
             }
 
             return ctx.Object;
@@ -55,11 +53,11 @@ namespace AppCore.Common
 
         private static void AssetBundleUnload(string assetBundleName)
         {
-            _contexts.RemoveAll((path, ctx) => ctx.AssetBundleName == assetBundleName, (path, ctx) =>
+            _contexts.RemoveAll((key, ctx) => ctx.AssetBundleName == assetBundleName, (key, ctx) =>
             {
                 // Listeners are notified before the object is destroyed so they can drop their
                 // references.
-                OnUnload?.Invoke(ctx.Path, ctx.Object);
+                OnUnload?.Invoke(key.Path, ctx.Object);
                 // allowDestroyingAssets is true because these are loaded assets, not scene
                 // objects.
                 UnityEngine.Object.DestroyImmediate(ctx.Object, true);
