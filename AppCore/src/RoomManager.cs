@@ -273,18 +273,25 @@ namespace AppCore
                     var myMember = Room.GetMemberByUserId(player.UserId);
                     if (myMember != null && myMember.IsOwner)
                     {
-                        // A valid VIP gets the last range in the list, or null when the list is
-                        // empty. Other players get the range their best score unlocks.
-                        if (player.IsValidVip)
-                        {
-                            UnlockedLineGridRange = LineGridRangeManager.Instance.Ranges.LastOrDefault();
-                        }
-                        else
-                        {
-                            UnlockedLineGridRange = LineGridRangeManager.Instance.GetUnlockedRange(player.MaxScore);
-                        }
+                        UnlockedLineGridRange = UnlockedRangeOf(player);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The range an owner may pick boards from: a valid VIP gets the last range in the list, or
+        /// null when the list is empty. Other players get the range their best score unlocks.
+        /// </summary>
+        static LineGridRange UnlockedRangeOf(Player player)
+        {
+            if (player.IsValidVip)
+            {
+                return LineGridRangeManager.Instance.Ranges.LastOrDefault();
+            }
+            else
+            {
+                return LineGridRangeManager.Instance.GetUnlockedRange(player.MaxScore);
             }
         }
 
@@ -376,9 +383,7 @@ namespace AppCore
                             var myPlayer = PlayerManager.Instance.MyPlayer;
                             if (myPlayer != null && message.OwnerUserId == myPlayer.UserId)
                             {
-                                UnlockedLineGridRange = myPlayer.IsValidVip
-                                    ? LineGridRangeManager.Instance.Ranges.LastOrDefault()
-                                    : LineGridRangeManager.Instance.GetUnlockedRange(myPlayer.MaxScore);
+                                UnlockedLineGridRange = UnlockedRangeOf(myPlayer);
                             }
                         }
                     }
