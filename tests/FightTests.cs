@@ -576,6 +576,9 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => attacked != null));
                 lastStand.OnNotifyLastStandLaunchAttack -= onAttack;
                 Assert.Equal(me.AttackTargetsUnion, attacked);
+                // My board has lost the pair, so it is the least in danger.
+                Assert.Same(me, lastStand.DangerDegreeList.Last().FightContext);
+                Assert.True(lastStand.DangerDegreeList[0].DangerDegree > lastStand.DangerDegreeList.Last().DangerDegree);
                 Assert.True(TestHost.Pump(() => other.Received.OfType<NotifyLastStandLaunchAttackMsg>().Any(m => m.UserId == me.UserId && m.AttackTargetUnions.SequenceEqual(me.AttackTargetsUnion))));
             }
             finally

@@ -105,6 +105,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AFreezeCalledAgainLastsItsOwnDuration()
+        {
+            var cell = new Board("a").Build().GetCell(0, 0);
+            cell.Freeze(100);
+            cell.Freeze(1000);
+            var half = UnityEngine.Time.time + 0.5f;
+            Assert.True(TestHost.Pump(() => UnityEngine.Time.time > half));
+            Assert.NotEqual(0, (int)(cell.State & LineCellState.Frozen));
+            Assert.True(TestHost.Pump(() => (cell.State & LineCellState.Frozen) == 0));
+        }
+
+        [Fact]
         public void ConnectingTwoCellsThatBreakEmptiesThemAndCountsTheLoss()
         {
             var grid = new Board("a.a").Build();

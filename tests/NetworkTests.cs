@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.WebSockets;
 using System.Threading;
@@ -83,6 +84,28 @@ namespace Tests
             finally
             {
                 server.Stop();
+            }
+        }
+
+        [Fact]
+        public void KcpClientReportsAndLogsAFailedConnect()
+        {
+            var client = new KcpNetClient();
+            var (connected, disconnected) = (false, false);
+            var logs = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            Action<Logger, LogType, string> onLog = (l, type, log) => logs.Enqueue(log);
+            client.OnConnected += c => connected = true;
+            client.OnDisconnected += c => disconnected = true;
+            Singleton<Logger>.Instance.OnWriteLog += onLog;
+            try
+            {
+                client.Connect("nohost.invalid", 7000);
+                Assert.True(TestHost.Pump(() => disconnected && logs.Any(l => l.Contains(nameof(System.Net.Sockets.SocketException))), 5000));
+                Assert.False(connected);
+            }
+            finally
+            {
+                Singleton<Logger>.Instance.OnWriteLog -= onLog;
             }
         }
 

@@ -296,6 +296,7 @@ namespace Tests
             var result = Object.FindObjectOfType<ContestFightResultView>();
             var root = (Transform)typeof(ContestFightResultView).GetField("playerRecordsRoot", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(result);
             Assert.Equal(player.UserId, root.GetComponentsInChildren<ContestFightRecordItem>(true).Single().UserId);
+            Assert.Same(result.winSettleSound, UISound.GetInstance().GetComponent<AudioSource>().lastOneShotClip);
             Assert.Equal((1200, 0, false), (contests.MyRank.Score, contests.PendingFightCount, contests.IsObsoleted));
             result.OnClickBackToLobby();
             Assert.True(TestHost.Pump(() => !UIViewManager.ViewIsShow(ContestFightResultView.VIEW_NAME)));

@@ -74,6 +74,13 @@ namespace Tests
                 Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId)?.State == RoomMemberState.NotReady));
                 var seat = view.m_Pages[0].m_Members.Single(m => m.m_Member?.UserId == other.UserId);
                 Assert.True(seat.m_btnKick.gameObject.activeSelf);
+
+                // With a member joined, a new scheme asks first; cancelled, the room keeps its scheme.
+                view.m_SchemToggles[1].isOn = true;
+                Assert.True(TestHost.Pump(() => UIViewManager.ViewIsShow("UIConfirmDialogView")));
+                UnityEngine.Object.FindObjectOfType<ConfirmDialogView>().OnClickCancel();
+                Assert.True(view.m_SchemToggles[0].isOn && !view.m_SchemToggles[1].isOn);
+                Assert.False(TestHost.Pump(() => UIViewManager.ViewIsShow(UIWaitingView.VIEW_NAME) || other.Received.OfType<NotifyRebuildRoomMsg>().Any(), 500));
                 other.Send(new MakeRoomMemberReadyReqMsg());
                 Assert.True(TestHost.Pump(() => rooms.Room.GetMemberByUserId(other.UserId).State == RoomMemberState.Ready));
 

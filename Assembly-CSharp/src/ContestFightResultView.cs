@@ -50,12 +50,6 @@ public class ContestFightResultView : BasePvpFightResultView
         Singleton<ContestManager>.Instance.OnNotifyRoundStarted += OnNotifyRoundStarted;
         Singleton<ContestManager>.Instance.OnNotifyRoundFinished += OnNotifyRoundFinished;
         Singleton<ContestManager>.Instance.ReadyCountDown.OnChanged += OnCountDown;
-
-        // IsWinner is never assigned in this class, so as shown this always plays the lose sound.
-        if (IsWinner)
-            UISound.GetInstance().PlayOneShot(winSettleSound);
-        else
-            UISound.GetInstance().PlayOneShot(loseSettleSound);
     }
 
     protected override void DoCloseComplete()
@@ -82,6 +76,7 @@ public class ContestFightResultView : BasePvpFightResultView
         loserHint.SetActive(false);
 
         IsCompetitionMode = false;
+        IsWinner = false;
 
         FightId = data.FightId;
         var map = Singleton<MapManager>.Instance.GetMapByName(data.MapName);
@@ -93,6 +88,12 @@ public class ContestFightResultView : BasePvpFightResultView
                 SetContestSettleData(map, (NotifyContestSettleMsg)data);
                 break;
         }
+
+        // The sound follows the settle data, which arrives after the view has opened.
+        if (IsWinner)
+            UISound.GetInstance().PlayOneShot(winSettleSound);
+        else
+            UISound.GetInstance().PlayOneShot(loseSettleSound);
     }
 
     private void SetContestSettleData(Map map, NotifyContestSettleMsg data)
@@ -105,6 +106,9 @@ public class ContestFightResultView : BasePvpFightResultView
         var maxComboCount = data.Results.Max(a => a.MaxComboCount);
         foreach (var result in data.Results)
         {
+            if (result.UserId == PlayerManager.MyUserId && data.WinnerUnion == result.Union)
+                IsWinner = true;
+
             // A user already shown under the root is skipped, so a duplicate entry in Results
             // never produces a second row.
             if (CheckUserRepetition(playerRecordsRoot, result.UserId))

@@ -84,6 +84,7 @@ public class UIActiveView : UIBaseView
             var child = m_ActiveRoot.transform.GetChild(0);
             var item = child.gameObject.GetComponent<UIActiveItem>();
             item.OnClick -= OnClickActive;
+            item.Clear();
             GameObjectPool.Free(child.gameObject);
         }
 

@@ -234,7 +234,7 @@ public class UIRoomView : UIBaseView
                     Code = RoomManager.Instance.MakeNotReady();
                     break;
                 case RoomMemberState.Empty:
-                    break;
+                    return;
             }
 
             HintUtility.ShowHintAtErrorCode(Code);
@@ -505,9 +505,9 @@ public class UIRoomView : UIBaseView
                 }
                 else
                 {
-                    // This puts back the previous selection on cancel. Setting isOn here runs that
-                    // toggle's own handler, because m_bRefresh is false at this point.
-                    m_SchemToggles[m_SchemIndex].isOn = true;
+                    // This puts back the previous selection on cancel, without running that
+                    // toggle's own handler, which would rebuild the room.
+                    m_SchemToggles[m_SchemIndex].SetIsOnWithoutNotify(true);
                 }
             });
         }
@@ -537,7 +537,7 @@ public class UIRoomView : UIBaseView
                 }
                 else
                 {
-                    m_SchemToggles[m_SchemIndex].isOn = true;
+                    m_SchemToggles[m_SchemIndex].SetIsOnWithoutNotify(true);
                 }
             });
         }
@@ -564,7 +564,7 @@ public class UIRoomView : UIBaseView
                 }
                 else
                 {
-                    m_SchemToggles[m_SchemIndex].isOn = true;
+                    m_SchemToggles[m_SchemIndex].SetIsOnWithoutNotify(true);
                 }
             });
         }
@@ -591,7 +591,7 @@ public class UIRoomView : UIBaseView
                 }
                 else
                 {
-                    m_SchemToggles[m_SchemIndex].isOn = true;
+                    m_SchemToggles[m_SchemIndex].SetIsOnWithoutNotify(true);
                 }
             });
         }

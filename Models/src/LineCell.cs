@@ -289,6 +289,8 @@ namespace Models
         public void Freeze(in int duration)
         {
             Freeze();
+            // A pending unfreeze from an earlier call gives way to this one.
+            _unfreezeTimer?.Destroy();
             _unfreezeTimer = TimerFactory.Instance.Create(TimerType.Unity);
             _unfreezeTimer.Interval = duration;
             _unfreezeTimer.OnTick += OnUnfreeze;

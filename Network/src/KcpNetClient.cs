@@ -57,6 +57,8 @@ namespace Network
             {
                 _udpClient.ConnectAsync(host, port, _source.Token).ContinueWith(task =>
                 {
+                    // A failed connect throws here, so the next continuation disconnects and logs it.
+                    task.GetAwaiter().GetResult();
                     UdpConnected();
                 }, _source.Token).ContinueWith(task =>
                 {
@@ -185,7 +187,7 @@ namespace Network
                     // between updates rather than spinning.
                     await Task.Delay(_kcp.Check(now), _source.Token);
                 }
-            }, _source.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default).ContinueWith(task =>
+            }, _source.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default).Unwrap().ContinueWith(task =>
             {
                 Disconnect();
 
@@ -337,6 +339,7 @@ namespace Network
                 _connectTimer = null;
             }
 
+            Interlocked.Exchange(ref _heartbeatTime, 0);
             _heartbeatTimer = TimerFactory.Instance.Create(TimerType.System);
             _heartbeatTimer.Interval = HeartbeatInterval;
             _heartbeatTimer.OnTick += HeartbeatTimerTick;

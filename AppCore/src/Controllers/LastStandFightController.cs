@@ -20,7 +20,7 @@ namespace AppCore.Controllers
         /// </summary>
         public class LineGridContext
         {
-            public float DangerDegree { get; private set; }
+            public float DangerDegree => (float)LineGrid.DestroyableCellsCount / LineGrid.GridSize;
 
             public ILineGrid LineGrid { get; private set; }
 
